@@ -1,0 +1,168 @@
+#pragma warning disable 1591
+
+namespace com.quavanex.enovtranslationservices
+{
+	using CATServlet = com.quavanex.catjsystem.CATServlet;
+	using CATEnvironment = com.quavanex.catjsystem.catjsyenv.CATEnvironment;
+	using CATSetting = com.quavanex.catjsystem.CATSetting;
+	using CATSettingException = com.quavanex.catjsystem.catjsysetting.CATSettingException;
+	using CATSession = com.quavanex.catjsystem.CATSession;
+	using ENOVTranslationStack = com.quavanex.enovtranslationservices.msg.ENOVTranslationStack;
+	using ENOVTranslationStackChecker = com.quavanex.enovtranslationservices.msg.ENOVTranslationStackChecker;
+	using ENOVTranslationParser = com.quavanex.enovtranslationservices.utils.ENOVTranslationParser;
+	using ENOVTranslationServerResponse = com.quavanex.enovtranslationservices.utils.ENOVTranslationServerResponse;
+	using ENOVTranslationServicesParser = com.quavanex.enovtranslationservices.utils.ENOVTranslationServicesParser;
+	using ResponseException = com.quavanex.enovtranslationservices.exceptions.ResponseException;
+
+	/// 
+	/// <summary>
+	/// <p>Translation Service Servlet, an implementation of CATServlet.</p>
+	/// </summary>
+	public class ENOVTranslationServlet : CATServlet
+	{
+		// message stack
+		private ENOVTranslationStack stack;
+		// message stack checker
+		private ENOVTranslationStackChecker checker;
+
+		/// <summary>
+		/// Set by init before setSettings runs; setSettings reads it to build the CATSetting.
+		/// </summary>
+		private CATEnvironment curEnv;
+		/// <summary>
+		/// Nothing in this class assigns it, so while it stays null setSettings skips publishing
+		/// TSStorePath and getResponse hands null to ENOVDTUResponseManager.
+		/// </summary>
+		private CATSession curSession;
+		private string destinationDirectory;
+		/// <summary>
+		/// Filled in the constructor from java.io.File.separatorChar, so setSettings can rely on it
+		/// being set before init is called.
+		/// </summary>
+		private char separator;
+
+		/// 
+		/// <summary>
+		/// Sets the response of a correct request.
+		/// <p>This method throws no exceptions but adds them to the response instead</p>
+		/// <p>It uses an ENOVTranslationServicesParser to parse the XML file and an ENOVTranslationParser
+		/// for the data in the xml.</p>
+		/// </summary>
+		/// <param name="XMLMessage"> Well-formed xml parameter string </param>
+		/// <param name="message"> Returned xml message </param>
+		/// <param name="parser"> Xml data parser </param>
+		public virtual void getResponse(string XMLMessage, ENOVTranslationServerResponse message, ENOVTranslationParser parser)
+		{
+			// A fresh parser per call, so concurrent requests never share parse state.
+			ENOVTranslationServicesParser servicesParser = new ENOVTranslationServicesParser();
+
+
+			try
+			{
+				servicesParser.parse(XMLMessage);
+				// A parse that throws nothing but yields no document still counts as a bad
+				// request, and the request is not passed on.
+				if (servicesParser.isDocNull())
+				{
+					message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
+					return;
+				}
+
+				// The raw XMLMessage is passed on rather than the parsed document, so the manager
+				// does its own parsing.
+				ENOVDTUResponseManager dtu = new ENOVDTUResponseManager(XMLMessage, message, parser, curSession, stack);
+				dtu.getResponse();
+
+			}
+			catch (java.io.IOException e)
+			{
+				// IO and SAX failures both map to the same bad-request code, so a caller cannot
+				// tell them apart.
+				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
+			}
+			catch (org.xml.sax.SAXException e)
+			{
+				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
+			}
+			catch (ResponseException e)
+			{
+				// The exception's own type string becomes the error code in the response, so
+				// ResponseException types must match codes the client knows.
+				java.lang.System.@out.println("ResponseException of type " + e.getType());
+				message.addError(e.getType());
+				e.printStackTrace();
+			}
+		}
+
+		/// <summary>
+		/// Called by the provoking SERVICE upon startup
+		/// </summary>
+		/// <param name="iEnv"> The environment of the process </param>
+
+		public override void init(CATEnvironment iEnv)
+		{
+			// Order matters: setSettings needs curEnv, and the checker thread starts only after
+			// the settings are read.
+			curEnv = iEnv;
+			setSettings();
+			startThread();
+		}
+
+		public virtual void startThread()
+		{
+			// Each call starts a new thread on the same checker and stack, so calling this twice
+			// runs two checkers over one stack.
+			java.lang.Thread t = new java.lang.Thread((java.lang.Runnable) checker);
+			t.start();
+		}
+
+
+		/// 
+		/// <summary>
+		/// Gets the settings
+		/// </summary>
+		public virtual void setSettings()
+		{
+			CATSetting cs = new CATSetting(curEnv, true);
+			try
+			{
+				destinationDirectory = cs.getString("TranslationService", "TSStorePath", "");
+				// A missing or empty TSStorePath ends up as an empty string, never null.
+				if (destinationDirectory != null && !(destinationDirectory.Equals("")))
+				{
+					// Ensures a trailing separator so callers can append a file name directly, for
+					// example "/data/ts" becomes "/data/ts/" on Unix.
+					if (destinationDirectory[destinationDirectory.Length - 1] != separator)
+						destinationDirectory += separator;
+				}
+				else
+				{
+					destinationDirectory = "";
+				}
+
+			}
+			catch (CATSettingException ex)
+			{
+				// A settings failure is treated the same as an unset path: empty string.
+				destinationDirectory = "";
+			}
+			if (curSession != null)
+				curSession.setProperty("TSStorePath", destinationDirectory);
+		}
+
+
+		/// 
+		/// <summary>
+		/// Constructor
+		/// </summary>
+		public ENOVTranslationServlet() : base()
+		{
+			stack = new ENOVTranslationStack();
+			checker = new ENOVTranslationStackChecker(stack);
+			separator = java.io.File.separatorChar;
+		}
+	}
+
+}
+
+#pragma warning restore 1591

@@ -1,0 +1,89 @@
+using System;
+namespace com.quavanex.defaultkit.BOEngineImpl.util
+{
+	
+	[com.ms.vjsharp.cor.JavaFlags(32)]
+	public class VariableExpression : Expression
+	{
+		private System.String v;
+		
+		[com.ms.vjsharp.cor.JavaFlags(0)]
+		public VariableExpression(System.String a) : base()
+		{
+			v = a;
+		}
+		
+		public override java.util.Vector getVariableExpression(java.util.Vector _variables)
+		{
+			// Appends on every call, so duplicate names are kept.
+			_variables.addElement(v);
+			return _variables;
+		}
+		
+		public virtual System.String getVariableName()
+		{
+			return v;
+		}
+		
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOEvaluateExpressionError;")]
+		public override System.String stringValue(java.util.Hashtable pgm)
+		{
+			// Only names with a variable prefix are looked up; any other name evaluates to itself.
+			// A prefixed name that is missing from the map is an error.
+			if (v.StartsWith("BOColumn.", StringComparison.Ordinal) || v.StartsWith("BOVariable.", StringComparison.Ordinal) || v.StartsWith("BO.", StringComparison.Ordinal))
+			{				
+				System.String str = (System.String) pgm.get(v);
+				
+				if (str == null)
+					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is undefined");
+				return str;
+			}
+			else
+			{				
+				return v;
+			}
+		}
+		
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOEvaluateExpressionError;")]
+		public override int getValueType(java.util.Hashtable pgm)
+		{
+			if (v.StartsWith("BOColumn.", StringComparison.Ordinal) || v.StartsWith("BOVariable.", StringComparison.Ordinal) || v.StartsWith("BO.", StringComparison.Ordinal))
+			{
+				System.Object objValue = pgm.get(v);
+				if (objValue == null)
+					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is undefined");
+				
+				// Any value that is not a string counts as T_DOUBLE.
+				if (objValue is System.String)
+					return T_STRING;
+				else
+					return T_DOUBLE;
+			}
+			else
+			{				
+				return T_STRING;
+			}
+		}
+		
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOEvaluateExpressionError;")]
+		public override double value(java.util.Hashtable pgm)
+		{			
+			// The lookup applies whatever the prefix; a missing entry is reported as undefined.
+			java.lang.Double d = (java.lang.Double) pgm.get(v);
+			if (d == null)
+				throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is undefined");
+			
+			return d.doubleValue();
+		}
+		
+		public override System.String unparse()
+		{
+			return v;
+		}
+		
+		public override System.String ToString()
+		{			
+			return "VariableExpression: " + v;
+		}
+	}
+}
