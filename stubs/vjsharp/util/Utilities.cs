@@ -1,0 +1,23 @@
+// Stand-in for the J# runtime's com.ms.vjsharp.util.Utilities: helpers the J# compiler calls.
+namespace com.ms.vjsharp.util
+{
+    public static class Utilities
+    {
+        /// <summary>The J# compiler calls this after main. The threads the program left running are
+        /// foreground threads, which the process waits for, as the JVM does: nothing is left to do.</summary>
+        public static void cleanupAfterMainReturns()
+        {
+        }
+
+        /// <summary>Java's (long) cast of a double: NaN gives 0, out-of-range values clamp.</summary>
+        public static long doubleToLong(double d)
+        {
+            if (double.IsNaN(d)) return 0;
+            if (d >= long.MaxValue) return long.MaxValue;
+            if (d <= long.MinValue) return long.MinValue;
+            return (long)d;
+        }
+
+        public static int callCompareTo(java.lang.Comparable c, object o) { return c.compareTo(o); }
+    }
+}
