@@ -10,6 +10,8 @@ namespace BackEnd
     {
         private static readonly Dictionary<string, Action<string[]>> Mains = new Dictionary<string, Action<string[]>>
         {
+            { "ReleaseUtil", com.quavanex.Base.System.ReleaseUtil.main },
+            { "ReleaseControl", com.quavanex.Base.System.ReleaseControl.main },
         };
 
         public static int Main(string[] args)

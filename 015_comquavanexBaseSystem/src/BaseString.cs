@@ -233,6 +233,42 @@ namespace com.quavanex.Base.System
       return CreateTimeInSec(ioTimeInSec, iDate, java.util.TimeZone.getDefault());
     } // eof CreateTimeInSec
 
+    public static int CreateTimeInSec(long[]             ioTimeInSec,
+                                      string             iDate,
+                                      java.util.TimeZone iTimeZone)
+    {
+      // Reads what CreateDate writes, "M-D-YYYY.h-m-s.dow-doy-dst[.seconds]": the seconds, when
+      // there, are the time itself; otherwise the date and time are read in the given zone.
+      // "NoDate" and anything else gives -1.
+      java.util.Vector listOfPart = new java.util.Vector();
+      java.util.Vector listOfField = new java.util.Vector();
+      long[] values = new long[6];
+      CreateListOfString(listOfPart, iDate, ".");
+      if (listOfPart.size() == 4)
+      {
+        if (!long.TryParse((string)listOfPart.elementAt(3), global::System.Globalization.NumberStyles.AllowLeadingSign, global::System.Globalization.CultureInfo.InvariantCulture, out values[0]))
+          return (-1);
+        ioTimeInSec[0] = values[0];
+        return (0);
+      }
+      if (listOfPart.size() != 3)
+        return (-1);
+      for (int i = 0; i <= 1; i++)
+      {
+        if (CreateListOfString(listOfField, (string)listOfPart.elementAt(i), "-") != 3)
+          return (-1);
+        for (int j = 0; j <= 2; j++)
+          if (!long.TryParse((string)listOfField.elementAt(j), global::System.Globalization.NumberStyles.None, global::System.Globalization.CultureInfo.InvariantCulture, out values[i * 3 + j]))
+            return (-1);
+      }
+      if (values[0] < 1 || values[0] > 12 || values[1] < 1 || values[1] > 31 || values[3] > 23 || values[4] > 59 || values[5] > 59)
+        return (-1);
+      java.util.Calendar calendar = new java.util.GregorianCalendar(iTimeZone);
+      calendar.set((int)values[2], (int)values[0] - 1, (int)values[1], (int)values[3], (int)values[4], (int)values[5]);
+      ioTimeInSec[0] = calendar.getTime().getTime() / 1000;
+      return (0);
+    } // eof CreateTimeInSec
+
     public static int CreateDate(java.lang.StringBuffer ioDate,
                                  long                   iTimeInSec,
                                  int                    iGmtDate)
@@ -321,6 +357,38 @@ namespace com.quavanex.Base.System
       }
       return (1);
     } // eof GetDecryptedLoginAndPassword
+
+    // The host ID cipher of the product is not in this part. This one is a plain reversible
+    // encoding of the text (Base64 of its UTF-8 bytes), so that an ID written by CryptString is
+    // read back by DecryptString; mode 0 is the only one. Both return 0 on success, else 1.
+    public static int CryptString(string                 iStringToCrypt,
+                                  java.lang.StringBuffer oCryptedString,
+                                  int                    iMode)
+    {
+      oCryptedString.setLength(0);
+      if (iMode != 0 || iStringToCrypt == null)
+        return (1);
+      oCryptedString.append(global::System.Convert.ToBase64String(global::System.Text.Encoding.UTF8.GetBytes(iStringToCrypt)));
+      return (0);
+    } // eof CryptString
+
+    public static int DecryptString(string                 iStringToDecrypt,
+                                    java.lang.StringBuffer oDecryptedString,
+                                    int                    iMode)
+    {
+      oDecryptedString.setLength(0);
+      if (iMode != 0 || iStringToDecrypt == null)
+        return (1);
+      try
+      {
+        oDecryptedString.append(new global::System.Text.UTF8Encoding(false, true).GetString(global::System.Convert.FromBase64String(iStringToDecrypt)));
+        return (0);
+      }
+      catch (global::System.Exception)
+      {
+        return (1);
+      }
+    } // eof DecryptString
 
   } // eof class BaseString
 } //eof namespace com.quavanex.Base.System

@@ -186,8 +186,9 @@ namespace com.quavanex.Base.System
         /// </summary>
         public virtual void RemoveTargetCommand(Command iTargetCommand)
         {
-            TargetVector.removeElement(iTargetCommand);
-            iTargetCommand.RemoveSourceCommand(this);
+            // Only a link that was there is removed on the other side; this ends the mutual calls.
+            if (TargetVector.removeElement(iTargetCommand))
+                iTargetCommand.RemoveSourceCommand(this);
         }
 
         /// <summary>
@@ -217,8 +218,8 @@ namespace com.quavanex.Base.System
 
         public virtual void RemoveSourceCommand(Command iSourceCommand)
         {
-            SourceVector.removeElement(iSourceCommand);
-            iSourceCommand.RemoveTargetCommand(this);
+            if (SourceVector.removeElement(iSourceCommand))
+                iSourceCommand.RemoveTargetCommand(this);
         }
 
         /// <summary>
@@ -853,6 +854,31 @@ namespace com.quavanex.Base.System
         }
 
         /// <summary>
+        /// Judges one operand of CheckExpression against the return code: an operator (==, !=, &lt;,
+        /// &lt;=, &gt;, &gt;=) and an integer, e.g. "!=0". Returns 1 when it holds, 0 when not, and
+        /// -1 when the token is malformed.
+        /// </summary>
+        public static int EvalExpression(string iToken, int iReferenceValue)
+        {
+            int Index_78;
+            int iOperand;
+            for (Index_78 = 0; Index_78 < StringImpl.length(iToken) && "=!<>".IndexOf(iToken[Index_78]) != -1; Index_78++)
+                ;
+            if (!int.TryParse(StringImpl.substring(iToken, Index_78), global::System.Globalization.NumberStyles.AllowLeadingSign, global::System.Globalization.CultureInfo.InvariantCulture, out iOperand))
+                return -1;
+            switch (StringImpl.substring(iToken, 0, Index_78))
+            {
+                case "==": return iReferenceValue == iOperand ? 1 : 0;
+                case "!=": return iReferenceValue != iOperand ? 1 : 0;
+                case "<": return iReferenceValue < iOperand ? 1 : 0;
+                case "<=": return iReferenceValue <= iOperand ? 1 : 0;
+                case ">": return iReferenceValue > iOperand ? 1 : 0;
+                case ">=": return iReferenceValue >= iOperand ? 1 : 0;
+            }
+            return -1;
+        }
+
+        /// <summary>
         /// The executed-on fields are overwritten outright. The "NoHost" and "NoType" defaults are
         /// lost once this is called.
         /// </summary>
@@ -1476,7 +1502,7 @@ namespace com.quavanex.Base.System
 
         [JavaFlags(4227077)]
         [JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
-        public virtual object MemberwiseClone()
+        public new virtual object MemberwiseClone()
         {
             ObjectImpl.clone(this);
             return base.MemberwiseClone();

@@ -36,7 +36,7 @@ namespace com.quavanex.Base.System
 			_Value.setLength(0);
 			_Value.append(iValue);
 		}
-		public virtual int GetType()
+		public new virtual int GetType()
 		{
 			return _Type;
 		}

@@ -2161,5 +2161,744 @@ namespace com.quavanex.Base.System
             }
             return ;
         }
+
+        /// <summary>
+        /// The definition parser, on lines already stripped by StripBlankNoCommandArgument. Blocks,
+        /// classes and their instances are read first, then the command data, visibility, instance
+        /// and host checks, and the sources; then the instance model is computed and the runtime
+        /// lines are generated. Every problem goes to _ListOfCheckedString as "Line N : ...".
+        /// Returns the number of errors, so 0 when the definition is correct.
+        /// </summary>
+        public virtual int LoadDefinitionFromListOfString(java.util.Vector iListOfString)
+        {
+            this.Reset();
+            for (int i = 0; i <= iListOfString.size() - 1; i++)
+                this._ListOfLineStatus.addElement(new java.lang.Integer(0));
+            java.util.Vector tempListOfClass = new java.util.Vector();
+            java.util.Vector tempListOfPriorClassInstance = new java.util.Vector();
+            java.util.Vector tempListOfClassInstance = new java.util.Vector();
+            java.util.Vector tempListOfClassToDelete = new java.util.Vector();
+            java.util.Hashtable tempClassInstanceHashTable = new java.util.Hashtable();
+            java.util.Hashtable tempSequenceClassHashTable = new java.util.Hashtable();
+            java.util.Hashtable tempCommandClassHashTable = new java.util.Hashtable();
+            java.util.Hashtable tempSequenceUniqueHashTable = new java.util.Hashtable();
+            java.util.Hashtable tempCommandUniqueHashTable = new java.util.Hashtable();
+            java.util.Vector tempListOfInternalString = new java.util.Vector();
+            java.util.Vector tempListOfString = new java.util.Vector();
+            this.SearchAllClassToDelete(iListOfString, tempListOfClassToDelete);
+            this.SearchAllClassInstance(iListOfString, tempListOfPriorClassInstance);
+            // First pass: comments, hosts, the release name and the top-level blocks, whose bodies
+            // are skipped here.
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                String tempLine = (String)iListOfString.elementAt(iString);
+                if (tempLine.Length == 0 || tempLine.IndexOf("#", 0) == 0)
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    continue;
+                }
+                BaseString.CreateListOfString(tempListOfInternalString, tempLine, ":");
+                String tempType = (String)tempListOfInternalString.elementAt(0);
+                if ((tempType == "Host") && (tempListOfInternalString.size() >= 3))
+                    this.AnalyzeReleaseHost(iString, tempListOfInternalString);
+                else if ((tempType == "RelSeq") && (tempListOfInternalString.size() == 2))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    this._ReleaseSequenceName.setLength(0);
+                    this._ReleaseSequenceName.append((String)tempListOfInternalString.elementAt(1));
+                }
+                else if (((tempType == "Seq") || (tempType == "SeqReg")) && (tempListOfInternalString.size() >= 2) && (((String)tempListOfInternalString.elementAt(1)).IndexOf("(", 0) != 0))
+                {
+                    String tempName = (String)tempListOfInternalString.elementAt(1);
+                    int tempHeader = iString;
+                    this.PutInListOfLineStatus(iString, 1);
+                    iString = this.GetInternalListOfString(iListOfString, 0, iString, tempType, tempListOfString);
+                    if ((tempName.Length != 0) && (tempName.IndexOf(".") == -1) && (this.IsInClassList(tempSequenceClassHashTable, tempName) == null) && (this.PutInUniqueList(tempSequenceUniqueHashTable, tempName, tempType) != 0))
+                    {
+                        if (tempType == "Seq")
+                        {
+                            this.AddSequence(new Sequence(tempName));
+                            this.AnalyzeSequence(tempHeader, tempName, _CurrentPosition, tempListOfString, tempSequenceClassHashTable, tempCommandClassHashTable, tempSequenceUniqueHashTable, tempCommandUniqueHashTable);
+                        }
+                        else
+                        {
+                            this.AddSequence(new SequenceRegion(tempName));
+                            this.AnalyzeSequenceRegion(tempHeader, tempListOfClass, tempName, _CurrentPosition, tempListOfString, tempListOfPriorClassInstance, tempListOfClassInstance, tempClassInstanceHashTable, tempSequenceClassHashTable, tempCommandClassHashTable, tempSequenceUniqueHashTable, tempCommandUniqueHashTable, tempListOfClassToDelete);
+                        }
+                    }
+                    else
+                        this.PutInListOfDeclarationError(tempHeader, (tempType == "Seq") ? "Sequence" : "SequenceRegion", tempName);
+                }
+                else if ((tempType == "Class") && (tempListOfInternalString.size() >= 3) && (((String)tempListOfInternalString.elementAt(1) == "Seq") || ((String)tempListOfInternalString.elementAt(1) == "SeqReg")))
+                {
+                    String tempClassType = (String)tempListOfInternalString.elementAt(1);
+                    String tempName = (String)tempListOfInternalString.elementAt(2);
+                    int tempHeader = iString;
+                    this.PutInListOfLineStatus(iString, 1);
+                    iString = this.GetInternalListOfString(iListOfString, 0, iString, tempClassType, tempListOfString);
+                    if ((tempName.Length != 0) && (tempName.IndexOf(".") == -1) && (this.IsInUniqueList(tempSequenceUniqueHashTable, tempName) == null) && (this.PutInClassList(tempListOfClass, tempSequenceClassHashTable, tempName, tempClassType, null) != 0))
+                    {
+                        Definition tempClassSequence = (tempClassType == "Seq") ? (Definition)new SequenceDefinition(tempName) : (Definition)new SequenceRegionDefinition(tempName);
+                        this.AddSequence((Sequence)tempClassSequence);
+                        java.util.Vector tempListOfClassInstanceFound = this.FindClassInstance(tempName, tempClassType, tempListOfPriorClassInstance);
+                        java.util.Vector tempListOfClassCreatedInstanceString = new java.util.Vector();
+                        for (int iClassInstanceFound = 0; iClassInstanceFound <= tempListOfClassInstanceFound.size() - 1; iClassInstanceFound++)
+                        {
+                            BaseString.CreateListOfString(tempListOfClassCreatedInstanceString, (String)tempListOfClassInstanceFound.elementAt(iClassInstanceFound), ",");
+                            if ((tempListOfClassCreatedInstanceString.size() == 2) || (tempListOfClassCreatedInstanceString.size() == 3))
+                                tempClassSequence.CreateInstance((String)tempListOfClassCreatedInstanceString.elementAt(0), (String)tempListOfClassCreatedInstanceString.elementAt(1), ((tempListOfClassCreatedInstanceString.size() != 3) ? null : (String)tempListOfClassCreatedInstanceString.elementAt(2)));
+                        }
+                        if ((tempListOfClassToDelete.size() == 0) || (this.IsClassToDelete(tempName, tempClassType, tempListOfClassToDelete) == 0))
+                            this.AddInInstanceList(tempName, tempClassType, tempListOfClassInstanceFound, tempListOfClassInstance, tempClassInstanceHashTable);
+                        if (tempClassType == "Seq")
+                            this.AnalyzeSequenceClass(tempHeader, tempListOfClass, tempName, _CurrentPosition, tempListOfString, tempListOfClassInstanceFound, tempListOfClassInstance, tempClassInstanceHashTable, tempSequenceClassHashTable, tempCommandClassHashTable, tempSequenceUniqueHashTable, tempCommandUniqueHashTable, tempListOfClassToDelete);
+                        else
+                            this.AnalyzeSequenceRegionClass(tempHeader, tempListOfClass, tempName, _CurrentPosition, tempListOfString, tempListOfClassInstanceFound, tempListOfClassInstance, tempClassInstanceHashTable, tempSequenceClassHashTable, tempCommandClassHashTable, tempSequenceUniqueHashTable, tempCommandUniqueHashTable, tempListOfClassToDelete);
+                        // The instances made before the body was read get their commands and
+                        // sub-sequences now.
+                        tempClassSequence.UpdateInstances();
+                    }
+                    else
+                        this.PutInListOfDeclarationError(tempHeader, (tempClassType == "Seq") ? "Class Sequence" : "Class SequenceRegion", tempName);
+                }
+            }
+            this.HashListOfReleaseHost();
+            // Second pass: the lines that refer to what the first pass declared.
+            java.util.Vector tempListOfReleaseHost = new java.util.Vector();
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                BaseString.CreateListOfString(tempListOfInternalString, (String)iListOfString.elementAt(iString), ":");
+                if (tempListOfInternalString.size() < 2)
+                    continue;
+                String tempType = (String)tempListOfInternalString.elementAt(0);
+                String tempName = (String)tempListOfInternalString.elementAt(1);
+                if ((tempType == "Com") && (tempListOfInternalString.size() >= 4) && this.IsCommandAttribute((String)tempListOfInternalString.elementAt(2)))
+                {
+                    // "Com:name:Data:..." for a command, or "Com:(Class,host,type[,opt]):..." for a
+                    // command instance, whose values then stop following the class.
+                    this.PutInListOfLineStatus(iString, 1);
+                    Command tempCommand = this.FindCommand(tempName);
+                    String tempGeneratedName = tempName;
+                    if ((tempName.IndexOf("(", 0) == 0) && (tempName.IndexOf(")", tempName.Length - 1) == tempName.Length - 1))
+                    {
+                        BaseString.CreateListOfString(tempListOfString, tempName.Substring(1, tempName.Length - 2), ",");
+                        tempCommand = null;
+                        if (((tempListOfString.size() == 3) || (tempListOfString.size() == 4)) && (this.FindCommand((String)tempListOfString.elementAt(0)) is CommandDefinition))
+                        {
+                            tempGeneratedName = this.CreateClassInstanceName((String)tempListOfString.elementAt(0), (String)tempListOfString.elementAt(1), (String)tempListOfString.elementAt(2), (tempListOfString.size() == 4) ? (String)tempListOfString.elementAt(3) : "");
+                            tempCommand = (Command)((CommandDefinition)this.FindCommand((String)tempListOfString.elementAt(0))).FindInstance(tempGeneratedName);
+                            if (tempCommand == null)
+                            {
+                                this.PutInListOfErrorString(iString, "Warning unable to replace Instance " + tempName + " since it is not created");
+                                continue;
+                            }
+                            String tempAttribute = (String)tempListOfInternalString.elementAt(2);
+                            if (tempAttribute == "TimeOut")
+                                tempCommand.UnSynchronizeTimeOut();
+                            else if (tempAttribute == "Retry")
+                                tempCommand.UnSynchronizeRetryNumberAndExpression();
+                            else if (tempAttribute == "DesactivateTimeOut")
+                                tempCommand.UnSynchronizeDesactivateTimeOut();
+                        }
+                    }
+                    if ((tempCommand == null) || (tempCommand is CommandDefinition))
+                    {
+                        this.PutInListOfErrorString(iString, "Error Command " + tempName + " is not declared");
+                        this._NumberOfError++;
+                    }
+                    else if ((this.AnalyzeCommandAttribute(iString, tempCommand, tempListOfInternalString, 2) == 0) && (tempCommand.GetInstanceVisibility() == 0))
+                        this._ListOfGeneratedString.addElement(this.CreateCommandDataString(tempGeneratedName, (String)tempListOfInternalString.elementAt(2), this.JoinListOfString(tempListOfInternalString, 3)));
+                }
+                else if ((tempType == "Com") && (tempListOfInternalString.size() >= 6) && (this.FindCommand(tempName) != null) && (tempName.IndexOf("(", 0) != 0))
+                {
+                    // A command runs on a declared host; "NoHost" stands for any host of the type.
+                    String tempHostName = (String)tempListOfInternalString.elementAt(2);
+                    if (tempHostName != "NoHost")
+                        tempHostName = tempHostName.ToLower();
+                    if (this.ExistReleaseHost(tempListOfReleaseHost, tempHostName, (String)tempListOfInternalString.elementAt(3)) == 0)
+                    {
+                        this.PutInListOfErrorString(iString, "Error Host (" + tempHostName + "," + (String)tempListOfInternalString.elementAt(3) + ") of Command (" + tempName + ") is not declared");
+                        this._NumberOfError++;
+                    }
+                }
+                else if ((tempType == "!Class") && (tempListOfInternalString.size() == 3))
+                {
+                    // Hides a class and its instances: its local visibility becomes 1.
+                    Object tempClass = ((String)tempListOfInternalString.elementAt(1) == "Com") ? (Object)this.FindCommand((String)tempListOfInternalString.elementAt(2)) : (Object)this.FindSequence((String)tempListOfInternalString.elementAt(2));
+                    if ((tempClass is Definition) && ((((String)tempListOfInternalString.elementAt(1) == "Com") && (tempClass is CommandDefinition)) || (((String)tempListOfInternalString.elementAt(1) == "Seq") && (tempClass is SequenceDefinition)) || (((String)tempListOfInternalString.elementAt(1) == "SeqReg") && (tempClass is SequenceRegionDefinition))))
+                        ((Definition)tempClass).SetLocalVisibility(1);
+                    else
+                    {
+                        this.PutInListOfErrorString(iString, "Error Class (" + (String)tempListOfInternalString.elementAt(2) + ") of type (" + (String)tempListOfInternalString.elementAt(1) + ") is not defined");
+                        this._NumberOfError++;
+                    }
+                }
+                else if (((tempType == "Seq") || (tempType == "SeqReg")) && (tempName.IndexOf("(", 0) == 0) && (tempName.IndexOf(")", tempName.Length - 1) == tempName.Length - 1))
+                {
+                    // An instance needs a class of its type and a declared host.
+                    BaseString.CreateListOfString(tempListOfString, tempName.Substring(1, tempName.Length - 2), ",");
+                    if ((tempListOfString.size() == 3) || (tempListOfString.size() == 4))
+                    {
+                        if (this.IsInClassList(tempSequenceClassHashTable, (String)tempListOfString.elementAt(0), tempType) == 0)
+                        {
+                            this.PutInListOfErrorString(iString, "Error Class (" + (String)tempListOfString.elementAt(0) + ") of Instance " + tempName + " is not defined or has a bad type");
+                            this._NumberOfError++;
+                        }
+                        else if (this.ExistReleaseHost(tempListOfReleaseHost, ((String)tempListOfString.elementAt(1)).ToLower(), (String)tempListOfString.elementAt(2)) == 0)
+                        {
+                            this.PutInListOfErrorString(iString, "Error Host (" + ((String)tempListOfString.elementAt(1)).ToLower() + "," + (String)tempListOfString.elementAt(2) + ") of Instance " + tempName + " is not declared");
+                            this._NumberOfError++;
+                        }
+                    }
+                }
+            }
+            // Third pass: the sources, once every sequence, class and instance is known.
+            java.util.Vector tempListOfSequence = new java.util.Vector();
+            java.util.Vector tempListOfSequenceToReset = new java.util.Vector();
+            this.ResetAllCyclicityFlag();
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                BaseString.CreateListOfString(tempListOfInternalString, (String)iListOfString.elementAt(iString), ":");
+                int tempSourcePosition = -1;
+                if ((tempListOfInternalString.size() >= 3) && (((String)tempListOfInternalString.elementAt(0) == "Seq") || ((String)tempListOfInternalString.elementAt(0) == "SeqReg")) && ((String)tempListOfInternalString.elementAt(2) == "Source"))
+                    tempSourcePosition = 2;
+                else if ((tempListOfInternalString.size() >= 4) && ((String)tempListOfInternalString.elementAt(0) == "Class") && (((String)tempListOfInternalString.elementAt(1) == "Seq") || ((String)tempListOfInternalString.elementAt(1) == "SeqReg")) && ((String)tempListOfInternalString.elementAt(3) == "Source"))
+                    tempSourcePosition = 3;
+                if (tempSourcePosition == -1)
+                    continue;
+                java.lang.StringBuffer tempTargetName = new java.lang.StringBuffer((String)tempListOfInternalString.elementAt(tempSourcePosition - 1));
+                if (tempSourcePosition == 2)
+                    this.ReplaceClassInstanceName(iString, tempTargetName, (String)tempListOfInternalString.elementAt(0), tempClassInstanceHashTable, tempSequenceClassHashTable, tempSequenceUniqueHashTable, tempListOfClassToDelete);
+                Sequence tempTarget = (tempTargetName.length() != 0) ? this.FindSequence(tempTargetName.ToString()) : null;
+                if (tempTarget == null)
+                    continue;
+                tempListOfString.removeAllElements();
+                for (int iSource = tempSourcePosition + 1; iSource <= tempListOfInternalString.size() - 1; iSource++)
+                {
+                    // A class stays the source of a class; elsewhere it stands for its instances.
+                    if ((tempTarget is Definition) && (this.IsInClassList(tempSequenceClassHashTable, (String)tempListOfInternalString.elementAt(iSource)) != null))
+                        tempListOfSequence.addElement(this.FindSequence((String)tempListOfInternalString.elementAt(iSource)));
+                    else
+                        tempListOfString.addElement((String)tempListOfInternalString.elementAt(iSource));
+                }
+                if (!(tempTarget is Definition))
+                    this.ReplaceListOfClassName(tempListOfString, tempSequenceClassHashTable, tempListOfClassInstance, tempListOfClassToDelete);
+                this.ReplaceListOfClassInstanceName(iString, tempListOfString, null, tempClassInstanceHashTable, tempSequenceClassHashTable, tempSequenceUniqueHashTable, tempListOfClassToDelete);
+                for (int iSource = 0; iSource <= tempListOfString.size() - 1; iSource++)
+                    tempListOfSequence.addElement(this.FindSequence((String)tempListOfString.elementAt(iSource)));
+                for (int iSource = 0; iSource <= tempListOfSequence.size() - 1; iSource++)
+                {
+                    if (tempListOfSequence.elementAt(iSource) != null)
+                        this.AddSourceSequenceChecked(iString, tempTarget, (Sequence)tempListOfSequence.elementAt(iSource));
+                }
+                tempListOfSequence.removeAllElements();
+            }
+            this.ComputeInstanceModel();
+            // The runtime lines: the sources of the instance model, the hosts, and the release
+            // first.
+            for (int iSequence = 0; iSequence <= this.SequenceVector.size() - 1; iSequence++)
+            {
+                Sequence tempSequence = (Sequence)this.SequenceVector.elementAt(iSequence);
+                if (!(tempSequence is Definition) && (tempSequence.GetInstanceVisibility() == 0) && (tempSequence.InstanceSourceVector.size() != 0))
+                {
+                    tempListOfString.removeAllElements();
+                    for (int iSource = 0; iSource <= tempSequence.InstanceSourceVector.size() - 1; iSource++)
+                        tempListOfString.addElement(((Sequence)tempSequence.InstanceSourceVector.elementAt(iSource)).GetSequenceName());
+                    if (tempSequence is SequenceRegion)
+                        this._ListOfGeneratedString.addElement(this.CreateSequenceRegionString(tempSequence.GetSequenceName(), "Source", tempListOfString));
+                    else
+                        this._ListOfGeneratedString.addElement(this.CreateSequenceString(tempSequence.GetSequenceName(), tempListOfString));
+                }
+            }
+            for (int iReleaseHost = 0; iReleaseHost <= this.ReleaseHostVector.size() - 1; iReleaseHost++)
+                ((ReleaseHost)this.ReleaseHostVector.elementAt(iReleaseHost)).WriteReleaseHostToListOfString(this._ListOfGeneratedString);
+            this._ListOfGeneratedString.insertElementAt("RelSeq:" + this._ReleaseSequenceName.ToString() + ":" + this._ReleaseSequenceBeginDate.ToString(), 0);
+            this.PutInListOfIgnoredLine(iListOfString);
+            return this._NumberOfError;
+        }
+
+        /// <summary>
+        /// Parses the body of a Seq class: "Class:Com:Name:Mode[expr]:Argument" declares a command
+        /// class, "Class:Com:Name:TimeOut|Retry|DesactivateTimeOut|Data|StaticData:..." sets its
+        /// values. For each instance "host,type[,option]" of the class, unless it is excluded, the
+        /// runtime lines of the instance sequence and of its commands are generated.
+        /// </summary>
+        public virtual void AnalyzeSequenceClass(int iLineNumber, java.util.Vector ioListOfClass, String iSequenceClassName, int iLinePosition, java.util.Vector iListOfClassString, java.util.Vector iListOfClassInstanceFound, java.util.Vector ioListOfClassInstance, java.util.Hashtable ioClassInstanceHashTable, java.util.Hashtable ioSequenceClassHashTable, java.util.Hashtable ioCommandClassHashTable, java.util.Hashtable ioSequenceUniqueHashTable, java.util.Hashtable ioCommandUniqueHashTable, java.util.Vector ioListOfClassToDelete)
+        {
+            SequenceDefinition tempSequenceDefinition = (SequenceDefinition)this.FindSequence(iSequenceClassName);
+            java.util.Vector tempListOfInternalString = new java.util.Vector();
+            java.util.Vector tempListOfInstance = new java.util.Vector();
+            java.util.Vector tempListOfParameter = new java.util.Vector();
+            // The instances as "host,type,option" triples; none when the class is excluded.
+            if ((ioListOfClassToDelete.size() == 0) || (this.IsClassToDelete(iSequenceClassName, "Seq", ioListOfClassToDelete) == 0))
+            {
+                for (int iInstance = 0; iInstance <= iListOfClassInstanceFound.size() - 1; iInstance++)
+                {
+                    BaseString.CreateListOfString(tempListOfParameter, (String)iListOfClassInstanceFound.elementAt(iInstance), ",");
+                    if ((tempListOfParameter.size() == 2) || (tempListOfParameter.size() == 3))
+                    {
+                        tempListOfInstance.addElement(new String[] { (String)tempListOfParameter.elementAt(0), (String)tempListOfParameter.elementAt(1), (tempListOfParameter.size() == 3) ? (String)tempListOfParameter.elementAt(2) : "" });
+                        this._ListOfGeneratedString.addElement(this.CreateSequenceString(this.CreateClassInstanceName(iSequenceClassName, (String)tempListOfParameter.elementAt(0), (String)tempListOfParameter.elementAt(1), (tempListOfParameter.size() == 3) ? (String)tempListOfParameter.elementAt(2) : ""), null));
+                    }
+                }
+            }
+            for (int iString = 0; iString <= iListOfClassString.size() - 1; iString++)
+            {
+                int tempNumber = iLinePosition + iString + 1;
+                BaseString.CreateListOfString(tempListOfInternalString, (String)iListOfClassString.elementAt(iString), ":");
+                if ((tempListOfInternalString.size() < 5) || ((String)tempListOfInternalString.elementAt(0) != "Class") || ((String)tempListOfInternalString.elementAt(1) != "Com"))
+                    continue;
+                this.PutInListOfLineStatus(tempNumber, 1);
+                String tempName = (String)tempListOfInternalString.elementAt(2);
+                bool tempVisible = (ioListOfClassToDelete.size() == 0) || (this.IsClassToDelete(tempName, "Com", ioListOfClassToDelete) == 0);
+                if (this.IsCommandAttribute((String)tempListOfInternalString.elementAt(3)))
+                {
+                    Command tempCommand = this.FindCommand(tempName);
+                    if ((tempCommand == null) || !(tempCommand is CommandDefinition) || (tempCommand.AttachedSequence != tempSequenceDefinition))
+                    {
+                        this.PutInListOfErrorString(tempNumber, "Error Class Command (" + tempName + ") is not declared in Class Sequence (" + iSequenceClassName + ")");
+                        this._NumberOfError++;
+                    }
+                    else if ((this.AnalyzeCommandAttribute(tempNumber, tempCommand, tempListOfInternalString, 3) == 0) && tempVisible)
+                    {
+                        for (int iInstance = 0; iInstance <= tempListOfInstance.size() - 1; iInstance++)
+                        {
+                            String[] tempParameter = (String[])tempListOfInstance.elementAt(iInstance);
+                            this._ListOfGeneratedString.addElement(this.CreateCommandDataString(this.CreateClassInstanceName(tempName, tempParameter[0], tempParameter[1], tempParameter[2]), (String)tempListOfInternalString.elementAt(3), this.JoinListOfString(tempListOfInternalString, 4)));
+                        }
+                    }
+                }
+                else if ((tempName.Length != 0) && (tempName.IndexOf(".") == -1) && (this.IsInUniqueList(ioCommandUniqueHashTable, tempName) == null) && (this.PutInClassList(ioListOfClass, ioCommandClassHashTable, tempName, "Com", null) != 0))
+                {
+                    java.lang.StringBuffer tempStrType = new java.lang.StringBuffer();
+                    java.lang.StringBuffer tempStrExpression = new java.lang.StringBuffer();
+                    this.AnalyzeCommandMode((String)tempListOfInternalString.elementAt(3), tempStrType, tempStrExpression);
+                    String tempArgument = this.JoinListOfString(tempListOfInternalString, 4);
+                    CommandDefinition tempCommandDefinition = new CommandDefinition(tempName, tempArgument, tempStrType.ToString(), tempStrExpression.ToString());
+                    tempSequenceDefinition.AddCommand(tempCommandDefinition);
+                    this.AddCommand(tempCommandDefinition);
+                    if (tempVisible)
+                    {
+                        for (int iInstance = 0; iInstance <= tempListOfInstance.size() - 1; iInstance++)
+                        {
+                            String[] tempParameter = (String[])tempListOfInstance.elementAt(iInstance);
+                            this._ListOfGeneratedString.addElement(this.CreateCommandString(this.CreateClassInstanceName(tempName, tempParameter[0], tempParameter[1], tempParameter[2]), this.CreateClassInstanceName(iSequenceClassName, tempParameter[0], tempParameter[1], tempParameter[2]), (String)tempListOfInternalString.elementAt(3), (tempParameter[0] != "NoHost") ? tempParameter[0].ToLower() : tempParameter[0], tempParameter[1], tempArgument));
+                        }
+                    }
+                }
+                else
+                    this.PutInListOfDeclarationError(tempNumber, "Class Command", tempName);
+            }
+            return ;
+        }
+
+        /// <summary>
+        /// Loads a runtime release sequence, the text WriteReleaseSequenceToListOfString writes:
+        /// "RelSeq:name:date", the hosts ("Host:name:type:Info:port:state[:Seq:..:Com:..]" and
+        /// their data), the sequences ("Seq:name", "SeqReg:name:Sub:...", "...:Source:..."), the
+        /// commands ("Com:name:Seq:seq:state:type[expr]:code:host:hosttype:argument") and their
+        /// data and dates. The names of the sequences go to ioListOfSequence in file order. Then
+        /// the links between commands are computed. Returns the number of errors.
+        /// </summary>
+        public virtual int LoadReleaseSequenceFromListOfString(java.util.Vector iListOfString, java.util.Vector ioListOfSequence)
+        {
+            this.Reset();
+            ioListOfSequence.removeAllElements();
+            for (int i = 0; i <= iListOfString.size() - 1; i++)
+                this._ListOfLineStatus.addElement(new java.lang.Integer(0));
+            java.util.Vector tempListOfInternalString = new java.util.Vector();
+            // First pass: the release, the hosts and the sequences.
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                String tempLine = (String)iListOfString.elementAt(iString);
+                if (tempLine.Trim().Length == 0 || tempLine.IndexOf("#", 0) == 0)
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    continue;
+                }
+                BaseString.CreateListOfString(tempListOfInternalString, tempLine, ":");
+                String tempType = (String)tempListOfInternalString.elementAt(0);
+                if ((tempType == "RelSeq") && (tempListOfInternalString.size() == 3))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    this._ReleaseSequenceName.setLength(0);
+                    this._ReleaseSequenceName.append((String)tempListOfInternalString.elementAt(1));
+                    this._ReleaseSequenceBeginDate.setLength(0);
+                    this._ReleaseSequenceBeginDate.append((String)tempListOfInternalString.elementAt(2));
+                }
+                else if ((tempType == "Host") && (tempListOfInternalString.size() >= 5) && ((String)tempListOfInternalString.elementAt(3) != "Info" || tempListOfInternalString.size() >= 6))
+                    this.AnalyzeReleaseHost(iString, tempListOfInternalString);
+                else if (((tempType == "Seq") && (tempListOfInternalString.size() == 2)) || ((tempType == "SeqReg") && (tempListOfInternalString.size() >= 3) && ((String)tempListOfInternalString.elementAt(2) == "Sub")))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    String tempName = (String)tempListOfInternalString.elementAt(1);
+                    if ((tempName.Length != 0) && (this.FindSequence(tempName) == null))
+                    {
+                        this.AddSequence((tempType == "Seq") ? new Sequence(tempName) : new SequenceRegion(tempName));
+                        ioListOfSequence.addElement(tempName);
+                    }
+                    else
+                        this.PutInListOfDeclarationError(iString, (tempType == "Seq") ? "Sequence" : "SequenceRegion", tempName);
+                }
+            }
+            // Second pass: the commands, the sub-sequences and the sources.
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                BaseString.CreateListOfString(tempListOfInternalString, (String)iListOfString.elementAt(iString), ":");
+                if (tempListOfInternalString.size() < 3)
+                    continue;
+                String tempType = (String)tempListOfInternalString.elementAt(0);
+                String tempName = (String)tempListOfInternalString.elementAt(1);
+                if ((tempType == "Com") && (tempListOfInternalString.size() >= 10) && ((String)tempListOfInternalString.elementAt(2) == "Seq"))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    Sequence tempSequence = this.FindSequence((String)tempListOfInternalString.elementAt(3));
+                    long[] tempState = new long[1];
+                    long[] tempReturnCode = new long[1];
+                    if ((tempName.Length == 0) || (this.FindCommand(tempName) != null))
+                        this.PutInListOfDeclarationError(iString, "Command", tempName);
+                    else if (tempSequence == null)
+                    {
+                        this.PutInListOfErrorString(iString, "Error Sequence (" + (String)tempListOfInternalString.elementAt(3) + ") of Command (" + tempName + ") is not declared");
+                        this._NumberOfError++;
+                    }
+                    else if ((this.ParseNumber((String)tempListOfInternalString.elementAt(4), tempState) != 0) || (this.ParseNumber((String)tempListOfInternalString.elementAt(6), tempReturnCode) != 0))
+                    {
+                        this.PutInListOfErrorString(iString, "Error state or return code of Command (" + tempName + ") is not a number");
+                        this._NumberOfError++;
+                    }
+                    else
+                    {
+                        java.lang.StringBuffer tempStrType = new java.lang.StringBuffer();
+                        java.lang.StringBuffer tempStrExpression = new java.lang.StringBuffer();
+                        this.AnalyzeCommandMode((String)tempListOfInternalString.elementAt(5), tempStrType, tempStrExpression);
+                        Command tempCommand = new Command(tempName, (String)tempListOfInternalString.elementAt(7), (String)tempListOfInternalString.elementAt(8), this.JoinListOfString(tempListOfInternalString, 9), (int)tempState[0], tempStrType.ToString(), tempStrExpression.ToString(), (int)tempReturnCode[0]);
+                        tempSequence.AddCommand(tempCommand);
+                        this.AddCommand(tempCommand);
+                    }
+                }
+                else if (((tempType == "SeqReg") && ((String)tempListOfInternalString.elementAt(2) == "Sub")) || (((tempType == "Seq") || (tempType == "SeqReg")) && ((String)tempListOfInternalString.elementAt(2) == "Source")))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    Sequence tempSequence = this.FindSequence(tempName);
+                    if ((tempSequence == null) || ((tempType == "SeqReg") != (tempSequence is SequenceRegion)))
+                    {
+                        this.PutInListOfErrorString(iString, "Error " + ((tempType == "Seq") ? "Sequence (" : "SequenceRegion (") + tempName + ") is not declared");
+                        this._NumberOfError++;
+                        continue;
+                    }
+                    for (int iSequence = 3; iSequence <= tempListOfInternalString.size() - 1; iSequence++)
+                    {
+                        Sequence tempOther = this.FindSequence((String)tempListOfInternalString.elementAt(iSequence));
+                        if (tempOther == null)
+                        {
+                            this.PutInListOfErrorString(iString, "Error Sequence (" + (String)tempListOfInternalString.elementAt(iSequence) + ") is not declared");
+                            this._NumberOfError++;
+                        }
+                        else if ((String)tempListOfInternalString.elementAt(2) == "Source")
+                            this.AddSourceSequenceChecked(iString, tempSequence, tempOther);
+                        else if ((tempOther.AttachedSequenceRegion != null) || (this.ExistSubSequenceCyclicity(tempOther, tempSequence) != 0))
+                        {
+                            this.PutInListOfErrorString(iString, "Error SubSequence (" + tempOther.GetSequenceName() + ") of SequenceRegion (" + tempName + ") is already in a region or contains it");
+                            this._NumberOfError++;
+                        }
+                        else
+                            ((SequenceRegion)tempSequence).AddSubSequence(tempOther);
+                    }
+                }
+            }
+            // Third pass: the values of the commands and what the hosts hold.
+            for (int iString = 0; iString <= iListOfString.size() - 1; iString++)
+            {
+                BaseString.CreateListOfString(tempListOfInternalString, (String)iListOfString.elementAt(iString), ":");
+                if (tempListOfInternalString.size() < 4)
+                    continue;
+                String tempType = (String)tempListOfInternalString.elementAt(0);
+                String tempName = (String)tempListOfInternalString.elementAt(1);
+                if ((tempType == "Com") && (this.IsCommandAttribute((String)tempListOfInternalString.elementAt(2)) || ((String)tempListOfInternalString.elementAt(2) == "Date")))
+                {
+                    this.PutInListOfLineStatus(iString, 1);
+                    Command tempCommand = this.FindCommand(tempName);
+                    if (tempCommand == null)
+                    {
+                        this.PutInListOfErrorString(iString, "Error Command (" + tempName + ") is not declared");
+                        this._NumberOfError++;
+                    }
+                    else if ((String)tempListOfInternalString.elementAt(2) != "Date")
+                        this.AnalyzeCommandAttribute(iString, tempCommand, tempListOfInternalString, 2);
+                    else if (tempListOfInternalString.size() == 9)
+                    {
+                        tempCommand.SetBeginExportedDate((String)tempListOfInternalString.elementAt(3));
+                        tempCommand.SetEndExportedDate((String)tempListOfInternalString.elementAt(4));
+                        tempCommand.SetBeginExecutedDate((String)tempListOfInternalString.elementAt(5));
+                        tempCommand.SetEndExecutedDate((String)tempListOfInternalString.elementAt(6));
+                        tempCommand.SetCommandExecutedOnHostInfo((String)tempListOfInternalString.elementAt(7), (String)tempListOfInternalString.elementAt(8));
+                    }
+                    else
+                    {
+                        this.PutInListOfErrorString(iString, "Error Date of Command (" + tempName + ") needs four dates, a host and a type");
+                        this._NumberOfError++;
+                    }
+                }
+                else if ((tempType == "Host") && (tempListOfInternalString.size() >= 7) && ((String)tempListOfInternalString.elementAt(3) == "Info") && ((String)tempListOfInternalString.elementAt(6) == "Seq"))
+                {
+                    // What is exported on the host: ":Seq:s1:s2:Com:c1".
+                    ReleaseHost tempReleaseHost = this.FindReleaseHost(tempName + ":" + (String)tempListOfInternalString.elementAt(2));
+                    int tempComPosition = tempListOfInternalString.indexOf("Com");
+                    for (int iItem = 7; (tempReleaseHost != null) && (iItem <= tempListOfInternalString.size() - 1); iItem++)
+                    {
+                        String tempItem = (String)tempListOfInternalString.elementAt(iItem);
+                        if (iItem == tempComPosition)
+                            continue;
+                        Sequence tempSequence = (tempComPosition == -1 || iItem < tempComPosition) ? this.FindSequence(tempItem) : null;
+                        Command tempCommand = (tempComPosition != -1 && iItem > tempComPosition) ? this.FindCommand(tempItem) : null;
+                        if (tempSequence != null)
+                            tempReleaseHost.AddSequence(tempSequence);
+                        else if (tempCommand != null)
+                            tempReleaseHost.AddCommand(tempCommand);
+                        else
+                        {
+                            this.PutInListOfErrorString(iString, "Error " + ((tempComPosition == -1 || iItem < tempComPosition) ? "Sequence (" : "Command (") + tempItem + ") exported on host [" + tempReleaseHost.GetReleaseHostKey() + "] is not declared");
+                            this._NumberOfError++;
+                        }
+                    }
+                }
+            }
+            this.ComputeCommandSourceTarget();
+            this.HashListOfReleaseHost();
+            this.PutInListOfIgnoredLine(iListOfString);
+            return this._NumberOfError;
+        }
+
+        /// <summary>
+        /// A "Host:name:type..." line: "Host:name:type" (definition) or "Host:name:type:Info:port:
+        /// state..." (runtime) declares the host, its name in lower case; Data, StaticData,
+        /// CryptedID, UpdateTimeOut and WaitTimeOut lines set a declared host.
+        /// </summary>
+        public virtual void AnalyzeReleaseHost(int iLineNumber, java.util.Vector iListOfInternalString)
+        {
+            this.PutInListOfLineStatus(iLineNumber, 1);
+            String tempName = ((String)iListOfInternalString.elementAt(1)).ToLower();
+            String tempType = (String)iListOfInternalString.elementAt(2);
+            ReleaseHost tempReleaseHost = this.FindReleaseHost(tempName + ":" + tempType);
+            String tempAttribute = (iListOfInternalString.size() >= 4) ? (String)iListOfInternalString.elementAt(3) : null;
+            String tempValue = this.JoinListOfString(iListOfInternalString, 4);
+            long[] tempNumber = new long[2];
+            int tempStatus = 0;
+            if ((tempAttribute == null) || (tempAttribute == "Info"))
+            {
+                if ((tempName.Length == 0) || (tempType.Length == 0) || (tempReleaseHost != null))
+                {
+                    this.PutInListOfErrorString(iLineNumber, "Error declaration of Host (" + tempName + "," + tempType + ") " + ((tempReleaseHost != null) ? "is previously defined" : "has an empty name or type"));
+                    this._NumberOfError++;
+                    return ;
+                }
+                tempReleaseHost = new ReleaseHost(tempName, tempType);
+                if (tempAttribute != null)
+                {
+                    if ((this.ParseNumber((String)iListOfInternalString.elementAt(4), tempNumber) != 0) || (this.ParseNumber((String)iListOfInternalString.elementAt(5), tempNumber, 1) != 0))
+                    {
+                        this.PutInListOfErrorString(iLineNumber, "Error port or state of Host (" + tempName + "," + tempType + ") is not a number");
+                        this._NumberOfError++;
+                        return ;
+                    }
+                    tempReleaseHost.SetReleaseHostPort((int)tempNumber[0]);
+                    tempReleaseHost.SetReleaseHostState((int)tempNumber[1]);
+                }
+                this.AddReleaseHost(tempReleaseHost);
+                return ;
+            }
+            if (tempReleaseHost == null)
+                tempStatus = 3;
+            else if (tempAttribute == "Data")
+                tempStatus = tempReleaseHost.PutReleaseHostDataString(tempValue, 1);
+            else if (tempAttribute == "StaticData")
+                tempStatus = tempReleaseHost.PutReleaseHostStaticDataString(tempValue, 1);
+            else if ((tempAttribute == "CryptedID") && (tempValue.Length != 0))
+                tempReleaseHost.SetReleaseHostCryptedID(tempValue);
+            else if (((tempAttribute == "UpdateTimeOut") || (tempAttribute == "WaitTimeOut")) && (this.ParseNumber(tempValue, tempNumber) == 0) && (tempNumber[0] > 0))
+            {
+                if (tempAttribute == "UpdateTimeOut")
+                    tempReleaseHost.SetReleaseHostUpdateTimeOut(tempNumber[0]);
+                else
+                    tempReleaseHost.SetReleaseHostWaitTimeOut(tempNumber[0]);
+            }
+            else
+                tempStatus = 1;
+            if (tempStatus != 0)
+            {
+                if (tempStatus == 3)
+                    this.PutInListOfErrorString(iLineNumber, "Error Host (" + tempName + "," + tempType + ") is not declared");
+                else if (tempStatus == 2)
+                    this.PutInListOfErrorString(iLineNumber, "Error Host (" + tempName + "," + tempType + ") data (" + tempValue + ") is previously defined as StaticData");
+                else
+                    this.PutInListOfErrorString(iLineNumber, "Error Host (" + tempName + "," + tempType + ") " + tempAttribute + " (" + tempValue + ") is not valid");
+                this._NumberOfError++;
+            }
+            return ;
+        }
+
+        /// <summary>
+        /// True for the names of the lines that set a command: TimeOut, Retry, DesactivateTimeOut,
+        /// Data and StaticData.
+        /// </summary>
+        public virtual bool IsCommandAttribute(String iAttribute)
+        {
+            return (iAttribute == "TimeOut") || (iAttribute == "Retry") || (iAttribute == "DesactivateTimeOut") || (iAttribute == "Data") || (iAttribute == "StaticData");
+        }
+
+        /// <summary>
+        /// Sets one value of a command from its line, whose attribute is at iPosition:
+        /// "TimeOut:t:tForce", "Retry:[expr]:n", "DesactivateTimeOut:n", "Data:name=value" or
+        /// "StaticData:name=value". Returns 0, or -1 after reporting the error.
+        /// </summary>
+        public virtual int AnalyzeCommandAttribute(int iLineNumber, Command ioCommand, java.util.Vector iListOfInternalString, int iPosition)
+        {
+            String tempAttribute = (String)iListOfInternalString.elementAt(iPosition);
+            String tempValue = this.JoinListOfString(iListOfInternalString, iPosition + 1);
+            long[] tempNumber = new long[2];
+            int tempStatus = -1;
+            int tempSize = iListOfInternalString.size() - iPosition - 1;
+            if ((tempAttribute == "TimeOut") && (tempSize == 2) && (this.ParseNumber((String)iListOfInternalString.elementAt(iPosition + 1), tempNumber) == 0) && (this.ParseNumber((String)iListOfInternalString.elementAt(iPosition + 2), tempNumber, 1) == 0))
+            {
+                ioCommand.SetCommandTimeOut(tempNumber[0], tempNumber[1]);
+                tempStatus = 0;
+            }
+            else if ((tempAttribute == "Retry") && (tempSize == 2) && (this.ParseNumber((String)iListOfInternalString.elementAt(iPosition + 2), tempNumber) == 0))
+            {
+                String tempExpression = (String)iListOfInternalString.elementAt(iPosition + 1);
+                if ((tempExpression.Length >= 2) && (tempExpression.IndexOf("[", 0) == 0) && (tempExpression.IndexOf("]", 0) == tempExpression.Length - 1) && (Command.CheckExpression(tempExpression.Substring(1, tempExpression.Length - 2), 0) != -1))
+                {
+                    ioCommand.SetCommandRetryNumberAndExpression((int)tempNumber[0], tempExpression.Substring(1, tempExpression.Length - 2));
+                    tempStatus = 0;
+                }
+            }
+            else if ((tempAttribute == "DesactivateTimeOut") && (tempSize == 1) && (this.ParseNumber(tempValue, tempNumber) == 0))
+            {
+                ioCommand.SetCommandDesactivateTimeOut(tempNumber[0]);
+                tempStatus = 0;
+            }
+            else if (tempAttribute == "Data")
+            {
+                tempStatus = ioCommand.PutCommandDataString(tempValue);
+                if (tempStatus == 2)
+                    tempAttribute = "Data previously defined as StaticData";
+            }
+            else if (tempAttribute == "StaticData")
+                tempStatus = ioCommand.PutCommandStaticDataString(tempValue);
+            if (tempStatus != 0)
+            {
+                this.PutInListOfErrorString(iLineNumber, "Error " + tempAttribute + " (" + tempValue + ") of Command (" + ioCommand.GetCommandName() + ") is not valid");
+                this._NumberOfError++;
+                return -1;
+            }
+            return 0;
+        }
+
+        /// <summary>
+        /// Splits a mode field "Type[expr]" as AnalyzeSequence does: a type other than Blocking or
+        /// BlockingAbort, a bad expression, or NoBlocking with an expression gives NoBlocking.
+        /// </summary>
+        public virtual void AnalyzeCommandMode(String iMode, java.lang.StringBuffer ioType, java.lang.StringBuffer ioExpression)
+        {
+            ioType.setLength(0);
+            ioExpression.setLength(0);
+            int tempExpressionOption = iMode.IndexOf("[", 0);
+            int tempStatus = 0;
+            if (tempExpressionOption != -1)
+            {
+                ioType.append(iMode.Substring(0, tempExpressionOption));
+                int tempEndExpressionOption = iMode.IndexOf("]", tempExpressionOption + 1);
+                if (tempEndExpressionOption != -1)
+                {
+                    ioExpression.append(iMode.Substring(tempExpressionOption + 1, tempEndExpressionOption - tempExpressionOption - 1));
+                    tempStatus = (Command.CheckExpression(ioExpression.ToString(), 0) == -1) ? -1 : 1;
+                }
+                else
+                    tempStatus = -1;
+            }
+            else
+                ioType.append(iMode);
+            if ((tempStatus == -1) || ((ioType.ToString() != "NoBlocking" || tempStatus != 0) && (ioType.ToString() != "BlockingAbort") && (ioType.ToString() != "Blocking")))
+            {
+                ioExpression.setLength(0);
+                ioType.setLength(0);
+                ioType.append("NoBlocking");
+            }
+            return ;
+        }
+
+        /// <summary>
+        /// Adds a source and reports a cycle it makes ("Error Source ... makes a cycle").
+        /// </summary>
+        public virtual void AddSourceSequenceChecked(int iLineNumber, Sequence ioSequence, Sequence iSourceSequence)
+        {
+            java.util.Vector tempListOfSequence = new java.util.Vector();
+            java.util.Vector tempListOfSequenceToReset = new java.util.Vector();
+            int tempCycle = this.ExistSourceCyclicity(iSourceSequence, ioSequence, tempListOfSequence, tempListOfSequenceToReset);
+            this.ResetAllCyclicityFlag(tempListOfSequenceToReset);
+            if (tempCycle == 0)
+                ioSequence.AddSourceSequence(iSourceSequence);
+            else
+            {
+                java.lang.StringBuffer tempString = new java.lang.StringBuffer("Error Source (" + iSourceSequence.GetSequenceName() + ") of (" + ioSequence.GetSequenceName() + ") makes a cycle:");
+                for (int i = 0; i <= tempListOfSequence.size() - 1; i++)
+                    tempString.append(" ").append(((Sequence)tempListOfSequence.elementAt(i)).GetSequenceName());
+                this.PutInListOfErrorString(iLineNumber, tempString.ToString());
+                this._NumberOfError++;
+            }
+        }
+
+        public virtual void PutInListOfDeclarationError(int iLineNumber, String iDeclaration, String iName)
+        {
+            java.lang.StringBuffer tempString = new java.lang.StringBuffer("Error ");
+            if (iName.Length == 0)
+                tempString.append(iDeclaration).append(" name is empty");
+            else
+                tempString.append("declaration of ").append(iDeclaration).append(" (").append(iName).append((iName.IndexOf(".") != -1) ? ") contains a . character" : ") is previously defined");
+            this.PutInListOfErrorString(iLineNumber, tempString.ToString());
+            this._NumberOfError++;
+        }
+
+        /// <summary>
+        /// Warns about every line that no declaration took.
+        /// </summary>
+        public virtual void PutInListOfIgnoredLine(java.util.Vector iListOfString)
+        {
+            for (int i = 0; i <= this._ListOfLineStatus.size() - 1; i++)
+            {
+                if (((java.lang.Integer)this._ListOfLineStatus.elementAt(i)).intValue() == 0)
+                    this.PutInListOfErrorString(i, "Warning declaration ignored (" + (String)iListOfString.elementAt(i) + ")");
+            }
+        }
+
+        /// <summary>
+        /// The fields from iPosition on, joined again with ":" (an argument or a value may hold
+        /// some); "" when there are none.
+        /// </summary>
+        public virtual String JoinListOfString(java.util.Vector iListOfString, int iPosition)
+        {
+            java.lang.StringBuffer tempString = new java.lang.StringBuffer();
+            for (int i = iPosition; i <= iListOfString.size() - 1; i++)
+            {
+                tempString.append((String)iListOfString.elementAt(i));
+                if (i != iListOfString.size() - 1)
+                    tempString.append(":");
+            }
+            return tempString.ToString();
+        }
+
+        public virtual int ParseNumber(String iString, long[] ioNumber)
+        {
+            return this.ParseNumber(iString, ioNumber, 0);
+        }
+
+        /// <summary>
+        /// Reads a decimal integer into ioNumber[iIndex]; returns 0, or -1 when it is not one.
+        /// </summary>
+        public virtual int ParseNumber(String iString, long[] ioNumber, int iIndex)
+        {
+            return Int64.TryParse(iString, global::System.Globalization.NumberStyles.AllowLeadingSign, global::System.Globalization.CultureInfo.InvariantCulture, out ioNumber[iIndex]) ? 0 : -1;
+        }
     }
 }

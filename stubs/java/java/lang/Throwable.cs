@@ -98,6 +98,12 @@ namespace java.lang
         public ArrayIndexOutOfBoundsException(string message) : base(message) { }
     }
 
+    public class StringIndexOutOfBoundsException : IndexOutOfBoundsException
+    {
+        public StringIndexOutOfBoundsException() { }
+        public StringIndexOutOfBoundsException(string message) : base(message) { }
+    }
+
     public class CloneNotSupportedException : Exception
     {
         public CloneNotSupportedException() { }

@@ -1,0 +1,23 @@
+// Stand-in for java.io.InputStreamReader: decodes a byte stream with the default charset (UTF-8).
+namespace java.io
+{
+    public class InputStreamReader : Reader
+    {
+        private readonly InputStream _in;
+        private readonly global::System.IO.StreamReader _reader;
+
+        public InputStreamReader(InputStream input)
+        {
+            _in = input;
+            _reader = new global::System.IO.StreamReader(input.ToStream(), new global::System.Text.UTF8Encoding(false), false);
+        }
+
+        public override int read()
+        {
+            try { return _reader.Read(); }
+            catch (global::System.IO.IOException e) { throw new IOException(e.Message); }
+        }
+
+        public override void close() { _in.close(); }
+    }
+}
