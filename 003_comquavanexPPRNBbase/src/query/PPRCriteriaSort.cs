@@ -36,9 +36,7 @@ namespace com.quavanex.PPRNBbase.query
 		public new static void contributeToXmlApplication(com.quavanex.catjsystem.catjsyxmlapp.CATXmlElement element)
 		{
 			com.quavanex.PPRNBbase.utils.PPRXmlBase.contributeToXmlApplication(element);
-			// Written as "Attribute" but readCriteriaSort reads "AttributeName", so the names used
-			// by the two paths are not the same.
-			element.addAttribute("Attribute", "getAttributeName", "setAttributeName", true);
+			element.addAttribute("AttributeName", "getAttributeName", "setAttributeName", true);
 			element.addAttribute("Ascending", "getAscending", "setAscending", true);
 		}
 		

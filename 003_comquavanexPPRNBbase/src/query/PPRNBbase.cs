@@ -37,7 +37,22 @@ namespace com.quavanex.PPRNBbase.query
 		private java.util.Vector _filters;
 		private string _name;
 
-		public static CATXmlApplication xmlApplication;
+		public static CATXmlApplication xmlApplication = createXmlApplication();
+
+		/// <summary>
+		/// Root "Criteria" with the "Condition", "Context", "Sort" and "Filter" children that the
+		/// reader below also knows.
+		/// </summary>
+		private static CATXmlApplication createXmlApplication()
+		{
+			CATXmlApplication application = new CATXmlApplication("PPRCriteria");
+			application.addElement("Criteria", typeof(PPRCriteria));
+			application.addElement("Condition", typeof(PPRCriteriaCondition));
+			application.addElement("Context", typeof(PPRCriteriaContext));
+			application.addElement("Sort", typeof(PPRCriteriaSort));
+			application.addElement("Filter", typeof(PPRCriteriaFilter));
+			return application;
+		}
 
 		public static CATXmlApplication getXmlApplication()
 		{

@@ -6,7 +6,7 @@ namespace com.quavanex.PPRNBbase.uid
 	public class PortalUIDServices
 	{
 
-		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPR/PortalUIDServices");
 
 		public static string convertID(string adapter, string environment, string id, string type)
 		{
@@ -82,13 +82,13 @@ namespace com.quavanex.PPRNBbase.uid
 
 				// The '#' separators are dropped and the remaining tokens are concatenated. The
 				// result is then decoded as a single string.
-				SupportClass.Tokenizer stringtokenizer = new SupportClass.Tokenizer(iCvtId, "#");
+				java.util.StringTokenizer stringtokenizer = new java.util.StringTokenizer(iCvtId, "#");
 				String tmpId = "";
 				do 
 				{
-					if (!stringtokenizer.HasMoreTokens())
+					if (!stringtokenizer.hasMoreTokens())
 						break;
-					String s = stringtokenizer.NextToken();
+					String s = stringtokenizer.nextToken();
 					tmpId += s;
 				}
 				while (true);
@@ -190,7 +190,7 @@ namespace com.quavanex.PPRNBbase.uid
 					portalUID = PortalUID.getPortalUID(decoded_adapter, com.quavanex.PPRNBbase.utils.EncodeDecodeString.decode(source), decoded_id, com.quavanex.PPRNBbase.utils.EncodeDecodeString.decode(type));
 
 					if (@params != null)
-						portalUID.parameters = new StringBuilder(@params);
+						portalUID.parameters = new java.lang.StringBuffer(@params);
 				}
 			}
 			return portalUID;

@@ -117,6 +117,79 @@ public class EncodeDecodeString
 		}
 	}
 
+	// encode
+	// Characters of unencodedCharSet are kept; any other run of characters is written in ENC and
+	// each byte given as %XX (upper-case hex). A space stays a space (no '+').
+	//@param s  the value to encode.
+	//@return the encoded string
+	public static string encode(string s)
+	{
+		if (s == null)
+			return null;
+		java.lang.StringBuffer @out = new java.lang.StringBuffer(s.Length);
+		java.io.ByteArrayOutputStream buf = new java.io.ByteArrayOutputStream(10);
+		java.io.BufferedWriter writer = getWriter(buf);
+		for (int i = 0; i < s.Length; i++)
+		{
+			int c = s[i];
+			if (unencodedCharSet.get(c))
+			{
+				@out.append((char)c);
+				continue;
+			}
+			writer.write(c);
+			// A surrogate pair is one character: both halves go through the writer together.
+			if (c >= 0xD800 && c <= 0xDBFF && i + 1 < s.Length && s[i + 1] >= 0xDC00 && s[i + 1] <= 0xDFFF)
+				writer.write(s[++i]);
+			writer.flush();
+			sbyte[] ba = buf.toByteArray();
+			for (int j = 0; j < ba.Length; j++)
+			{
+				@out.append('%');
+				char ch = "0123456789abcdef"[(ba[j] >> 4) & 0xF];
+				if (Char.IsLetter(ch))
+					ch -= (char)caseDiff;
+				@out.append(ch);
+				ch = "0123456789abcdef"[ba[j] & 0xF];
+				if (Char.IsLetter(ch))
+					ch -= (char)caseDiff;
+				@out.append(ch);
+			}
+			buf.reset();
+		}
+		return @out.ToString();
+	}
+
+	// decode
+	// Each run of %XX bytes is read back in ENC. A '+' stays a '+', and a '%' not followed by two
+	// hex digits is kept as it is.
+	//@param s  the value to decode.
+	//@return the decoded string
+	public static string decode(string s)
+	{
+		if (s == null || s.IndexOf('%') == -1)
+			return s;
+		java.lang.StringBuffer @out = new java.lang.StringBuffer(s.Length);
+		java.io.ByteArrayOutputStream buf = new java.io.ByteArrayOutputStream(10);
+		int i = 0;
+		while (i < s.Length)
+		{
+			while (i + 2 < s.Length && s[i] == '%' && Uri.IsHexDigit(s[i + 1]) && Uri.IsHexDigit(s[i + 2]))
+			{
+				buf.write(Convert.ToInt32(s.Substring(i + 1, 2), 16));
+				i += 3;
+			}
+			if (buf.size() > 0)
+			{
+				@out.append(buf.toString(ENC));
+				buf.reset();
+			}
+			if (i < s.Length)
+				@out.append(s[i++]);
+		}
+		return @out.ToString();
+	}
+
 	// getValidFilename
 	//@param filename  the value to encode.
 	//@param ignoreFileSeparators true do not convert file separators in "_", false convert

@@ -87,7 +87,7 @@ namespace com.quavanex.PPRNBbase.utils
 			_matrix = iMatrix;
 			// An existing Matrix element is reused, so calling this twice moves it rather than
 			// adding a second one.
-			org.w3c.dom.Element docMatrix = rootnode.getElementById("Matrix");
+			org.w3c.dom.Element docMatrix = (org.w3c.dom.Element)rootnode.getElementsByTagName("Matrix").item(0);
 			if (docMatrix == null)
 				docMatrix = rootnode.createElement("Matrix");
 			java.lang.StringBuffer matbuf = new java.lang.StringBuffer();
@@ -119,7 +119,7 @@ namespace com.quavanex.PPRNBbase.utils
 					matbuf.append(";");
 			}
 			Console.Out.WriteLine("iMatrix="+matbuf.ToString());
-			docMatrix.setAttribute("Value",matbuf.ToString());
+			docMatrix.setAttribute("value",matbuf.ToString());
 			rootnode.getElementsByTagName("TranslateDocument").item(0).appendChild(docMatrix);
 		}
 		
@@ -321,6 +321,17 @@ namespace com.quavanex.PPRNBbase.utils
 			Ext.setAttribute("value",  type);
             DefType.setAttribute("MessageID",  iMessageID);
             DefType.setAttribute("MessageLabel",  iMessageLabel);
+		}
+
+		/// <summary>
+		/// The document built by the init method, as XML text.
+		/// </summary>
+		public virtual System.String getXMLStream()
+		{
+			java.io.ByteArrayOutputStream os = new java.io.ByteArrayOutputStream();
+			XMLWriter writer = new XMLWriter(os);
+			writer.print(rootnode);
+			return os.ToString();
 		}
 	}
 }

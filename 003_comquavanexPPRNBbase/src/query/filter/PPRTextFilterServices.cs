@@ -32,6 +32,7 @@ namespace com.quavanex.PPRNBbase.query.filter
 				var v = new java.util.Vector();
 				int previousSplitterPosition = -1;
 				int nextSplitterPosition = -1;
+				this._mustStartWithFirstPattern = true;
 				// Example: "ab*cd*" gives patterns {"ab","cd"}, must start with "ab", may end
 				// freely.
 				while ((nextSplitterPosition = com.ms.vjsharp.lang.StringImpl.indexOf(filter, "*", (previousSplitterPosition + 1))) != -1)

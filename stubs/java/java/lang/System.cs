@@ -1,4 +1,4 @@
-// Stand-in for java.lang.System: the standard streams, exit, the environment and the clock.
+// Stand-in for java.lang.System: the standard streams, exit, the environment, the clock and the system properties.
 namespace java.lang
 {
     public static class System
@@ -15,6 +15,29 @@ namespace java.lang
         }
 
         public static string getenv(string name) { return global::System.Environment.GetEnvironmentVariable(name); }
+
+        private static java.util.Properties _props = InitProperties();
+
+        private static java.util.Properties InitProperties()
+        {
+            java.util.Properties p = new java.util.Properties();
+            p.put("file.separator", global::System.IO.Path.DirectorySeparatorChar.ToString());
+            p.put("path.separator", global::System.IO.Path.PathSeparator.ToString());
+            p.put("line.separator", global::System.Environment.NewLine);
+            p.put("user.dir", global::System.IO.Directory.GetCurrentDirectory());
+            p.put("user.home", global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile));
+            p.put("user.name", global::System.Environment.UserName);
+            p.put("java.io.tmpdir", global::System.IO.Path.GetTempPath());
+            p.put("os.name", global::System.OperatingSystem.IsWindows() ? "Windows" : global::System.OperatingSystem.IsMacOS() ? "Mac OS X" : "Linux");
+            return p;
+        }
+
+        /// <summary>The live table: changes made to it are seen by getProperty.</summary>
+        public static java.util.Properties getProperties() { return _props; }
+        public static void setProperties(java.util.Properties props) { _props = props ?? InitProperties(); }
+        public static string getProperty(string key) { return _props.getProperty(key); }
+        public static string getProperty(string key, string def) { return _props.getProperty(key, def); }
+        public static string setProperty(string key, string value) { return (string)_props.setProperty(key, value); }
 
         public static long currentTimeMillis() { return global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
     }

@@ -1,0 +1,11 @@
+// Stand-in for org.w3c.dom.Element.
+namespace org.w3c.dom
+{
+    public interface Element : Node
+    {
+        string getTagName();
+        string getAttribute(string name);
+        void setAttribute(string name, string value);
+        NodeList getElementsByTagName(string name);
+    }
+}

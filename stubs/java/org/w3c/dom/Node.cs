@@ -1,0 +1,18 @@
+// Stand-in for org.w3c.dom.Node: a node of a DOM tree (implemented by DomNode over System.Xml).
+namespace org.w3c.dom
+{
+    public interface Node
+    {
+        short getNodeType();
+        string getNodeName();
+        string getNodeValue();
+        Node getParentNode();
+        NodeList getChildNodes();
+        Node getFirstChild();
+        Node getNextSibling();
+        NamedNodeMap getAttributes();
+        Document getOwnerDocument();
+        Node appendChild(Node newChild);
+        Node removeChild(Node oldChild);
+    }
+}
