@@ -10,6 +10,7 @@ namespace BackEnd
     {
         private static readonly Dictionary<string, Action<string[]>> Mains = new Dictionary<string, Action<string[]>>
         {
+            { "DNBSORWSSocketServer", com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWSSocketServer.main },
         };
 
         public static int Main(string[] args)

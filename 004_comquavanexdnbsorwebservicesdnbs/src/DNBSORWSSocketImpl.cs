@@ -13,6 +13,32 @@ namespace com.quavanex.dnbsorwebservices.dnbsorws
 		{
 
 		}
+		/// <summary>
+		/// Sends one request (the operation's name, then its input) to the listener on a machine
+		/// and port and returns its answer; a refusal comes back as the exception it throws.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public virtual object sendRequest(string machineName, int port, string operation, object input)
+		{
+			java.net.Socket socket = new java.net.Socket(machineName, port);
+			try
+			{
+				java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(socket.getOutputStream());
+				output.writeObject(operation);
+				output.writeObject(input);
+				output.flush();
+				object answer = new java.io.ObjectInputStream(socket.getInputStream()).readObject();
+				if (answer is java.lang.Throwable)
+				{
+					throw (java.lang.Throwable)answer;
+				}
+				return answer;
+			}
+			finally
+			{
+				socket.close();
+			}
+		}
 		[JavaFlags(4227077), JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]
 		public virtual object MemberwiseClone()
 		{

@@ -34,6 +34,39 @@ namespace com.quavanex.dnbsorwebservices.dnbsorws
 			// Runs on every path so runtime resources are released after main returns.
 			Utilities.cleanupAfterMainReturns();
 		}
+		/// <summary>
+		/// Port of the listener on each machine: the DNBSORWS_PORT setting, else 7410.
+		/// </summary>
+		public static int getPort()
+		{
+			string port = java.lang.System.getenv("DNBSORWS_PORT");
+			return (port == null) ? 7410 : int.Parse(port);
+		}
+		/// <summary>
+		/// Listens on 127.0.0.1 and hands each connection to a runtime handler, until one of them
+		/// receives the stop request.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public static void startListener()
+		{
+			java.net.ServerSocket serverSocket = new java.net.ServerSocket(getPort(), 50, java.net.InetAddress.getByName("127.0.0.1"));
+			java.lang.System.@out.println("DNBSORWSSocketServer listening on 127.0.0.1:" + serverSocket.getLocalPort());
+			bool listening = true;
+			while (listening)
+			{
+				java.net.Socket socket = serverSocket.accept();
+				listening = new DNBSORWSRuntimeSocketImpl().handle(socket);
+			}
+			serverSocket.close();
+		}
+		/// <summary>
+		/// Sends the stop request to the listener running on this machine.
+		/// </summary>
+		[JavaThrownExceptions("1;java/lang/Exception;")]
+		public static void stopListener()
+		{
+			new DNBSORWSSocketImpl().sendRequest("127.0.0.1", getPort(), DNBSORWSRuntimeSocketImpl.STOP, null);
+		}
 		public DNBSORWSSocketServer()
 		{
 

@@ -104,6 +104,10 @@ namespace java.io
             {
                 throw new EOFException();
             }
+            catch (System.IO.IOException e)
+            {
+                throw new IOException(e.Message);
+            }
         }
 
         private object Read()

@@ -44,7 +44,7 @@ namespace java.net
             catch (global::System.Net.Sockets.SocketException e)
             {
                 _client.Dispose();
-                throw new ConnectException(e.Message + " (" + host + ":" + port + ")");
+                throw new ConnectException(e.Message);
             }
         }
 
