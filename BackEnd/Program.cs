@@ -1,6 +1,6 @@
 // The program's start: `BackEnd <Class> [args]` runs that class's main(string[]) as `java <class>`
 // would; the exit code is 0 when main returns, the one main gives through java.lang.System.exit,
-// or 1 when main throws.
+// or 1 when main throws. `BackEnd serve` starts the portal back end (Portal.cs).
 using System;
 using System.Collections.Generic;
 
@@ -11,6 +11,7 @@ namespace BackEnd
         private static readonly Dictionary<string, Action<string[]>> Mains = new Dictionary<string, Action<string[]>>
         {
             { "DNBSORWSSocketServer", com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWSSocketServer.main },
+            { "serve", Portal.serve },
         };
 
         public static int Main(string[] args)

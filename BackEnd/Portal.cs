@@ -1,0 +1,46 @@
+// The portal back end (`BackEnd serve`): the framework servers, services and servlets of the parts, joined to the
+// framework's host on 127.0.0.1. A part adds its line to one of the three tables below.
+using System;
+using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsyenv;
+
+namespace BackEnd
+{
+    public static class Portal
+    {
+        /// <summary>Framework servers, each created by name on the first CATServerManager.getServer.</summary>
+        public static readonly (string Name, Func<CATServer> Make)[] Servers =
+        {
+            ("CATPPRNavigator", () => new com.quavanex.PPRNBbase.server.CATPPRNavServer()),
+        };
+
+        /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;.</summary>
+        public static readonly (string Name, Func<object> Make)[] Services =
+        {
+        };
+
+        /// <summary>Servlets, by the URI under the root that they answer.</summary>
+        public static readonly (string Uri, Func<CATServlet> Make)[] Servlets =
+        {
+        };
+
+        /// <summary>Registers the servers and services.</summary>
+        public static void register()
+        {
+            foreach ((string name, Func<CATServer> make) in Servers) CATServerManager.register(name, make);
+            foreach ((string name, Func<object> make) in Services) CATServiceManager.register(name, make());
+        }
+
+        /// <summary>Serves until the process is stopped, at the port of the environment value CATHttpPort (default 8080).</summary>
+        public static void serve(string[] args)
+        {
+            CATEnvironment env = new CATEnvironment("portal");
+            register();
+            CATServletHost host = new CATServletHost(env, java.lang.Integer.parseInt(env.getValue("CATHttpPort", "8080")));
+            foreach ((string uri, Func<CATServlet> make) in Servlets) host.mount(uri, make());
+            host.start();
+            java.lang.System.@out.println("serving http://127.0.0.1:" + host.getPort() + host.getRootURI() + " from " + env.getValue("CATInstallPath", null));
+            host.join();
+        }
+    }
+}

@@ -1,0 +1,209 @@
+// Stand-in for the framework's HTTP host: serves http://127.0.0.1:<port><root> (root = environment value
+// CATServletRootURI, default "/"). A request to <root><uri>[/...] goes to the servlet mounted at <uri> (the longest
+// that fits); a request to <root>service/<name>/<operation> calls that operation of the service registered under
+// <name> in CATServiceManager (see CallService). Each client keeps its CATSession through the cookie CATSession.
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Net;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using com.quavanex.catjsystem.catjsyenv;
+
+namespace com.quavanex.catjsystem
+{
+    public class CATServletHost
+    {
+        public const string SessionCookie = "CATSession";
+
+        private readonly CATEnvironment _env;
+        private readonly int _port;
+        private readonly string _root;
+        private readonly HttpListener _listener = new HttpListener();
+        private readonly ConcurrentDictionary<string, Lazy<CATServlet>> _servlets = new ConcurrentDictionary<string, Lazy<CATServlet>>();
+        private readonly ManualResetEventSlim _stopped = new ManualResetEventSlim(false);
+
+        public CATServletHost(CATEnvironment env, int port)
+        {
+            _env = env;
+            _port = port;
+            string root = env.getValue("CATServletRootURI", "/");
+            _root = (root.StartsWith("/") ? root : "/" + root).TrimEnd('/') + "/";
+            _listener.Prefixes.Add("http://127.0.0.1:" + port + _root);
+        }
+
+        public virtual int getPort() { return _port; }
+        public virtual string getRootURI() { return _root; }
+
+        /// <summary>Mounts the servlet at uri (relative to the root); its init(env) runs before its first request.</summary>
+        public virtual void mount(string uri, CATServlet servlet)
+        {
+            _servlets[uri.Trim('/')] = new Lazy<CATServlet>(() => { servlet.init(_env); return servlet; });
+        }
+
+        public virtual void start()
+        {
+            _listener.Start();
+            new Thread(Loop) { IsBackground = true, Name = "CATServletHost:" + _port }.Start();
+        }
+
+        public virtual void stop()
+        {
+            _listener.Close();
+            _stopped.Set();
+        }
+
+        /// <summary>Waits until stop() is called.</summary>
+        public virtual void join() { _stopped.Wait(); }
+
+        private void Loop()
+        {
+            while (_listener.IsListening)
+            {
+                HttpListenerContext ctx;
+                try { ctx = _listener.GetContext(); }
+                catch (Exception e) when (e is HttpListenerException || e is ObjectDisposedException || e is InvalidOperationException) { return; }
+                ThreadPool.QueueUserWorkItem(_ => Serve(ctx));
+            }
+        }
+
+        private void Serve(HttpListenerContext ctx)
+        {
+            HttpListenerResponse response = ctx.Response;
+            try
+            {
+                CATSession session = SessionOf(ctx);
+                CATSession.setCurrentSession(session);
+                string path = ctx.Request.Url.AbsolutePath;
+                string rel = path.Length >= _root.Length ? Uri.UnescapeDataString(path.Substring(_root.Length)) : "";
+                NameValueCollection parameters = Parameters(ctx.Request);
+                if (rel.StartsWith("service/", StringComparison.Ordinal))
+                    CallService(rel.Substring("service/".Length), session, parameters, response);
+                else
+                    CallServlet(rel, session, parameters, ctx.Request.HttpMethod, response);
+                session.clearVolatileProperties();
+            }
+            catch (Exception e)
+            {
+                Send(response, 500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(java.lang.Throwable.JavaString(Unwrap(e))));
+            }
+            finally
+            {
+                CATSession.setCurrentSession(null);
+                try { response.Close(); } catch (Exception) { }
+            }
+        }
+
+        private CATSession SessionOf(HttpListenerContext ctx)
+        {
+            CATSessionManager manager = CATSessionManager.getSessionManager(_env);
+            Cookie cookie = ctx.Request.Cookies[SessionCookie];
+            CATSession session = manager.getSession(cookie?.Value);
+            if (session == null)
+            {
+                session = manager.createSession();
+                ctx.Response.Headers.Add("Set-Cookie", SessionCookie + "=" + session.getId() + "; Path=" + _root + "; HttpOnly");
+            }
+            session.setProperty("HTTP.Server", "http://127.0.0.1:" + _port);
+            return session;
+        }
+
+        private static NameValueCollection Parameters(HttpListenerRequest request)
+        {
+            NameValueCollection p = System.Web.HttpUtility.ParseQueryString(request.Url.Query);
+            if (request.HasEntityBody && request.ContentType != null && request.ContentType.StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+            {
+                using (System.IO.StreamReader r = new System.IO.StreamReader(request.InputStream, Encoding.UTF8))
+                    p.Add(System.Web.HttpUtility.ParseQueryString(r.ReadToEnd()));
+            }
+            return p;
+        }
+
+        private void CallServlet(string rel, CATSession session, NameValueCollection parameters, string method, HttpListenerResponse response)
+        {
+            string uri = null;
+            foreach (string mounted in _servlets.Keys)
+                if ((rel == mounted || rel.StartsWith(mounted + "/", StringComparison.Ordinal)) && (uri == null || mounted.Length > uri.Length))
+                    uri = mounted;
+            if (uri == null)
+            {
+                Send(response, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("no servlet at " + _root + rel));
+                return;
+            }
+            CATServletRequest request = new CATServletRequest(method, parameters, _root);
+            _servlets[uri].Value.request(rel.Substring(uri.Length), session, request);
+            if (request.getRedirect() != null)
+            {
+                response.Redirect(request.getRedirect());
+                return;
+            }
+            byte[] body = request.getBody();
+            int length = request.getContentLength();
+            if (length >= 0 && length < body.Length) Array.Resize(ref body, length);
+            Send(response, 200, request.getContentType(), body);
+        }
+
+        /// <summary>
+        /// Calls &lt;operation&gt; on the service &lt;name&gt; ("&lt;name&gt;/&lt;operation&gt;"), with the request parameters
+        /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments
+        /// (a CATSession parameter is given the caller's session and takes no argN). Each argument is converted
+        /// to the parameter's type (string, int, long, bool, double). The answer is 200 with the result as text
+        /// (a string[] one item per line, an sbyte[] as bytes), 204 when it is null or void, 404 for an unknown
+        /// service or operation, 500 with the Java exception text when the operation throws.
+        /// </summary>
+        private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerResponse response)
+        {
+            int slash = rel.IndexOf('/');
+            object service = slash < 0 ? null : CATServiceManager.findService(rel.Substring(0, slash));
+            string operation = slash < 0 ? null : rel.Substring(slash + 1);
+            List<string> args = new List<string>();
+            while (parameters["arg" + args.Count] != null) args.Add(parameters.GetValues("arg" + args.Count)[0]);
+            MethodInfo method = null;
+            if (service != null)
+                foreach (MethodInfo m in service.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
+                    if (m.Name == operation && Array.FindAll(m.GetParameters(), p => p.ParameterType != typeof(CATSession)).Length == args.Count)
+                        method = m;
+            if (method == null)
+            {
+                Send(response, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("no operation " + rel));
+                return;
+            }
+            ParameterInfo[] ps = method.GetParameters();
+            object[] values = new object[ps.Length];
+            for (int i = 0, a = 0; i < ps.Length; i++)
+                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : Convert(args[a++], ps[i].ParameterType);
+            object result;
+            try { result = method.Invoke(service, values); }
+            catch (TargetInvocationException e)
+            {
+                Send(response, 500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(java.lang.Throwable.JavaString(e.InnerException)));
+                return;
+            }
+            if (result == null) { Send(response, 204, null, new byte[0]); return; }
+            if (result is sbyte[] bytes) { Send(response, 200, "application/octet-stream", (byte[])(Array)bytes); return; }
+            string text = result is string[] lines ? string.Join("\n", lines) : java.lang.StringBuffer.valueOf(result);
+            Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
+        }
+
+        private static object Convert(string s, Type t)
+        {
+            if (t == typeof(int)) return java.lang.Integer.parseInt(s);
+            if (t == typeof(long)) return long.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+            if (t == typeof(bool)) return java.lang.Boolean.parseBoolean(s);
+            if (t == typeof(double)) return double.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+            return s;
+        }
+
+        private static Exception Unwrap(Exception e) { return e is TargetInvocationException t && t.InnerException != null ? t.InnerException : e; }
+
+        private static void Send(HttpListenerResponse response, int status, string contentType, byte[] body)
+        {
+            response.StatusCode = status;
+            if (contentType != null) response.ContentType = contentType;
+            response.ContentLength64 = body.Length;
+            if (body.Length > 0) response.OutputStream.Write(body, 0, body.Length);
+        }
+    }
+}
