@@ -82,7 +82,7 @@ namespace com.quavanex.PPRNBbase.query.filter
 						// endPosition >= newPosition keeps that end match from overlapping the
 						// earlier patterns.
 						int endPosition = com.ms.vjsharp.lang.StringImpl.length(text) - com.ms.vjsharp.lang.StringImpl.length(this._filterPatterns[index]);
-						matchStatus = (endPosition >= newPosition && com.ms.vjsharp.lang.StringImpl.indexOf(text, this._filterPatterns[index], endPosition) == endPosition) ? true : false;
+						matchStatus = (matchStatus && endPosition >= newPosition && com.ms.vjsharp.lang.StringImpl.indexOf(text, this._filterPatterns[index], endPosition) == endPosition) ? true : false;
 					}
 					// The next search starts after this match, so patterns cannot overlap.
 					newPositionStart = newPosition + com.ms.vjsharp.lang.StringImpl.length(this._filterPatterns[index]);
