@@ -801,10 +801,13 @@ namespace com.quavanex.Base.System
         public virtual void PrintFormatedListOfString(java.util.Vector iListOfString, int iWidth, int iSeparatorWidth, int iTabulation, java.util.Vector ioListOfString)
         {
             int tempTypeWidth = 0;
+            int tempLast = -1;
             for (int i = 0; i <= iListOfString.size() - 1; i++)
             {
                 if (((String)iListOfString.elementAt(i)).Length > tempTypeWidth)
                     tempTypeWidth = ((String)iListOfString.elementAt(i)).Length;
+                if (((String)iListOfString.elementAt(i)).Length != 0)
+                    tempLast = i;
             }
             int tempTypePerLine = (iWidth - iTabulation) / (tempTypeWidth + iSeparatorWidth);
             int tempTypeCount = 1;
@@ -826,8 +829,9 @@ namespace com.quavanex.Base.System
                         for (int tempJ = 1; tempJ <= tempTypeWidth + iSeparatorWidth - ((String)iListOfString.elementAt(i1)).Length; tempJ++)
                             tempTypesInLine.append(" ");
                     }
-                    // A line is flushed when it is full or when the last element has been placed.
-                    if ((tempTypeCount < tempTypePerLine) && (tempTypePerLine > 1) && (i1 != iListOfString.size() - 1))
+                    // A line is flushed when it is full or when the last non-empty element has
+                    // been placed.
+                    if ((tempTypeCount < tempTypePerLine) && (tempTypePerLine > 1) && (i1 != tempLast))
                         tempTypeCount++;
                     else
                     {

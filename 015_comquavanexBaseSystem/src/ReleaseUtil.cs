@@ -131,7 +131,7 @@ namespace com.quavanex.Base.System
 									if (seqRemoteComponent is Definition)
 									{
 										error(errorVector, "Extracting component (" + szComponent.ToString() + ")..." );
-										((Definition)seqRemoteComponent).CreateInstance(szHostName.ToString(), szHostType.ToString(), null);
+										((Definition)seqRemoteComponent).CreateInstance(szHostName.ToString().ToLower(), szHostType.ToString(), null);
 									}
 								}
 							}

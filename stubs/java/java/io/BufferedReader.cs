@@ -6,19 +6,32 @@ namespace java.io
     public class BufferedReader : Reader
     {
         private readonly Reader _in;
-        private int _pending = -2;
+        private readonly char[] _buf = new char[8192];
+        private int _pos;
+        private int _count;
 
         public BufferedReader(Reader input) { _in = input; }
 
         public override int read()
         {
-            if (_pending != -2)
+            if (_pos >= _count)
             {
-                int c = _pending;
-                _pending = -2;
-                return c;
+                _count = _in.read(_buf, 0, _buf.Length);
+                _pos = 0;
+                if (_count <= 0) { _count = 0; return -1; }
             }
-            return _in.read();
+            return _buf[_pos++];
+        }
+
+        public override int read(char[] cbuf, int off, int len)
+        {
+            if (len == 0) return 0;
+            int c = read();
+            if (c == -1) return -1;
+            cbuf[off] = (char)c;
+            int n = 1;
+            while (n < len && _pos < _count) cbuf[off + n++] = _buf[_pos++];
+            return n;
         }
 
         /// <summary>The next line without its end, or null at the end of the stream.</summary>
@@ -35,7 +48,7 @@ namespace java.io
             if (c == '\r')
             {
                 int next = read();
-                if (next != '\n') _pending = next;
+                if (next != '\n' && next != -1) _pos--;
             }
             return b.ToString();
         }

@@ -12,9 +12,14 @@ namespace java.io
             _reader = new global::System.IO.StreamReader(input.ToStream(), new global::System.Text.UTF8Encoding(false), false);
         }
 
-        public override int read()
+        public override int read(char[] cbuf, int off, int len)
         {
-            try { return _reader.Read(); }
+            if (len == 0) return 0;
+            try
+            {
+                int n = _reader.Read(cbuf, off, len);
+                return n == 0 ? -1 : n;
+            }
             catch (global::System.IO.IOException e) { throw new IOException(e.Message); }
         }
 

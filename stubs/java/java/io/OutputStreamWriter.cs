@@ -1,36 +1,29 @@
-// Stand-in for java.io.OutputStreamWriter: encodes chars to a byte stream with a named charset;
-// an unknown charset throws UnsupportedEncodingException.
+// Stand-in for java.io.OutputStreamWriter: characters encoded onto a byte stream.
 namespace java.io
 {
     public class OutputStreamWriter : Writer
     {
         private readonly OutputStream _out;
-        private readonly global::System.Text.Encoding _encoding;
+        private readonly global::System.Text.Encoding _enc;
+        private readonly string _encName;
 
+        public OutputStreamWriter(OutputStream output) : this(output, "UTF8") { }
         public OutputStreamWriter(OutputStream output, string charsetName)
         {
-            try { _encoding = global::System.Text.Encoding.GetEncoding(charsetName.Replace("ISO8859_1", "ISO-8859-1").Replace("UTF8", "UTF-8")); }
-            catch (global::System.ArgumentException) { throw new UnsupportedEncodingException(charsetName); }
             _out = output;
+            _enc = Charset(charsetName);
+            _encName = charsetName;
         }
 
-        public override void write(string s)
+        public virtual string getEncoding() { return _encName; }
+
+        public override void write(char[] cbuf, int off, int len)
         {
-            byte[] b = _encoding.GetBytes(s);
-            try { _out.write((sbyte[])(global::System.Array)b, 0, b.Length); }
-            catch (global::System.IO.IOException e) { throw new IOException(e.Message); }
+            byte[] b = _enc.GetBytes(cbuf, off, len);
+            _out.write((sbyte[])(global::System.Array)b, 0, b.Length);
         }
 
-        public override void flush()
-        {
-            try { _out.flush(); }
-            catch (global::System.IO.IOException e) { throw new IOException(e.Message); }
-        }
-
-        public override void close()
-        {
-            flush();
-            _out.close();
-        }
+        public override void flush() { _out.flush(); }
+        public override void close() { flush(); _out.close(); }
     }
 }

@@ -17,6 +17,12 @@ namespace java.io
         /// <summary>Over a byte stream, in the default charset (UTF-8), without automatic flushing.</summary>
         public PrintWriter(OutputStream output) : this(new OutputStreamWriter(output, "UTF8"), false) { }
 
+        public override void write(char[] cbuf, int off, int len)
+        {
+            try { _out.write(cbuf, off, len); }
+            catch (global::System.Exception e) when (e is IOException || e is global::System.IO.IOException || e is global::System.ObjectDisposedException) { _error = true; }
+        }
+
         public override void write(string s)
         {
             try { _out.write(s); }

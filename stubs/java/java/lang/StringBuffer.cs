@@ -1,4 +1,4 @@
-// Stand-in for java.lang.StringBuffer: a growable string over System.Text.StringBuilder.
+// Stand-in for java.lang.StringBuffer: a mutable string whose append returns itself and prints values as Java does.
 using System.Globalization;
 using System.Text;
 
@@ -6,51 +6,56 @@ namespace java.lang
 {
     public sealed class StringBuffer
     {
-        private readonly StringBuilder _b;
+        private readonly StringBuilder _sb;
 
-        public StringBuffer() { _b = new StringBuilder(); }
+        public StringBuffer() { _sb = new StringBuilder(); }
+        public StringBuffer(string s) { _sb = new StringBuilder(s ?? throw new NullPointerException()); }
+        public StringBuffer(int capacity) { _sb = new StringBuilder(capacity); }
 
-        public StringBuffer(string s)
+        public StringBuffer append(string s) { _sb.Append(s ?? "null"); return this; }
+        public StringBuffer append(object o) { _sb.Append(valueOf(o)); return this; }
+        public StringBuffer append(int i) { _sb.Append(i.ToString(CultureInfo.InvariantCulture)); return this; }
+        public StringBuffer append(long l) { _sb.Append(l.ToString(CultureInfo.InvariantCulture)); return this; }
+        public StringBuffer append(char c) { _sb.Append(c); return this; }
+        public StringBuffer append(char[] c) { _sb.Append(c); return this; }
+        public StringBuffer append(bool b) { _sb.Append(b ? "true" : "false"); return this; }
+        public StringBuffer append(double d) { _sb.Append(DoubleToString(d)); return this; }
+        public StringBuffer append(float f) { _sb.Append(DoubleToString(f)); return this; }
+
+        public int length() { return _sb.Length; }
+        public char charAt(int i) { return _sb[i]; }
+        public void setLength(int n) { _sb.Length = n; }
+        public StringBuffer insert(int offset, string s) { _sb.Insert(offset, s ?? "null"); return this; }
+        public override string ToString() { return _sb.ToString(); }
+
+        /// <summary>String.valueOf(Object): "null", lower-case booleans, Java's double form, else toString.</summary>
+        public static string valueOf(object o)
         {
-            if (s == null) throw new NullPointerException();
-            _b = new StringBuilder(s);
+            if (o == null) return "null";
+            if (o is bool b) return b ? "true" : "false";
+            if (o is double d) return DoubleToString(d);
+            if (o is float f) return DoubleToString(f);
+            return o.ToString();
         }
 
-        public StringBuffer append(string s) { _b.Append(s ?? "null"); return this; }
-        public StringBuffer append(StringBuffer sb) { _b.Append(sb == null ? "null" : sb.ToString()); return this; }
-        public StringBuffer append(object o) { _b.Append(o == null ? "null" : o is bool v ? (v ? "true" : "false") : o.ToString()); return this; }
-        public StringBuffer append(char c) { _b.Append(c); return this; }
-        public StringBuffer append(int i) { _b.Append(i.ToString(CultureInfo.InvariantCulture)); return this; }
-        public StringBuffer append(long l) { _b.Append(l.ToString(CultureInfo.InvariantCulture)); return this; }
-        public StringBuffer append(bool v) { _b.Append(v ? "true" : "false"); return this; }
-        public StringBuffer append(double d) { _b.Append(DoubleString(d)); return this; }
-
-        public int length() { return _b.Length; }
-
-        /// <summary>Java's setLength: cuts the content, or pads it with '\0'.</summary>
-        public void setLength(int newLength)
-        {
-            if (newLength < 0) throw new StringIndexOutOfBoundsException(newLength.ToString(CultureInfo.InvariantCulture));
-            if (newLength <= _b.Length) _b.Length = newLength;
-            else _b.Append('\0', newLength - _b.Length);
-        }
-
-        public override string ToString() { return _b.ToString(); }
-
-        /// <summary>Double.toString: "1.0" for whole values, "E" notation below 1e-3 and from 1e7 on.</summary>
-        private static string DoubleString(double d)
+        /// <summary>Double.toString: "1.0", "0.5", "1.0E10", "NaN", "Infinity".</summary>
+        public static string DoubleToString(double d)
         {
             if (double.IsNaN(d)) return "NaN";
             if (double.IsPositiveInfinity(d)) return "Infinity";
             if (double.IsNegativeInfinity(d)) return "-Infinity";
+            if (d == 0) return (1 / d < 0) ? "-0.0" : "0.0";
             double a = global::System.Math.Abs(d);
-            if (a != 0 && (a < 1e-3 || a >= 1e7))
+            if (a >= 1e-3 && a < 1e7)
             {
-                string e = d.ToString("0.0################E0", CultureInfo.InvariantCulture);
-                return e;
+                string s = d.ToString("R", CultureInfo.InvariantCulture);
+                return s.Contains(".") ? s : s + ".0";
             }
-            string s = d.ToString("R", CultureInfo.InvariantCulture);
-            return s.IndexOf('.') < 0 ? s + ".0" : s;
+            int exp = (int)global::System.Math.Floor(global::System.Math.Log10(a));
+            double m = d / global::System.Math.Pow(10, exp);
+            string ms = m.ToString("R", CultureInfo.InvariantCulture);
+            if (!ms.Contains(".")) ms += ".0";
+            return ms + "E" + exp.ToString(CultureInfo.InvariantCulture);
         }
     }
 }

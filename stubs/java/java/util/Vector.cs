@@ -1,43 +1,37 @@
-// Stand-in for java.util.Vector: an ordered list whose lookups use equals (Equals).
+// Stand-in for java.util.Vector: a growable array of objects, in Java's order and bounds rules.
 using System.Collections.Generic;
 
 namespace java.util
 {
-    public class Vector
+    public class Vector : java.lang.Cloneable
     {
-        private readonly List<object> _items = new List<object>();
+        private List<object> _items;
 
-        public Vector() { }
+        public Vector() { _items = new List<object>(); }
+        public Vector(int initialCapacity)
+        {
+            if (initialCapacity < 0) throw new java.lang.IllegalArgumentException("Illegal Capacity: " + initialCapacity);
+            _items = new List<object>(initialCapacity);
+        }
 
         public virtual int size() { return _items.Count; }
-
+        public virtual bool isEmpty() { return _items.Count == 0; }
         public virtual void addElement(object o) { _items.Add(o); }
-
-        public virtual object elementAt(int index)
-        {
-            Check(index, _items.Count);
-            return _items[index];
-        }
-
-        public virtual void setElementAt(object o, int index)
-        {
-            Check(index, _items.Count);
-            _items[index] = o;
-        }
+        public virtual bool add(object o) { _items.Add(o); return true; }
 
         public virtual void insertElementAt(object o, int index)
         {
-            Check(index, _items.Count + 1);
+            if (index < 0 || index > _items.Count) throw new java.lang.ArrayIndexOutOfBoundsException(index + " > " + _items.Count);
             _items.Insert(index, o);
         }
 
-        public virtual void removeElementAt(int index)
-        {
-            Check(index, _items.Count);
-            _items.RemoveAt(index);
-        }
+        public virtual object elementAt(int index) { Check(index); return _items[index]; }
+        public virtual object get(int index) { return elementAt(index); }
+        public virtual object firstElement() { if (_items.Count == 0) throw new NoSuchElementException(); return _items[0]; }
+        public virtual object lastElement() { if (_items.Count == 0) throw new NoSuchElementException(); return _items[_items.Count - 1]; }
+        public virtual void setElementAt(object o, int index) { Check(index); _items[index] = o; }
+        public virtual void removeElementAt(int index) { Check(index); _items.RemoveAt(index); }
 
-        /// <summary>Removes the first element equal to o; false when there is none.</summary>
         public virtual bool removeElement(object o)
         {
             int i = indexOf(o);
@@ -48,8 +42,7 @@ namespace java.util
 
         public virtual void removeAllElements() { _items.Clear(); }
 
-        public virtual bool contains(object o) { return indexOf(o) >= 0; }
-
+        /// <summary>Java's indexOf: by equals, null matching null.</summary>
         public virtual int indexOf(object o)
         {
             for (int i = 0; i < _items.Count; i++)
@@ -57,10 +50,53 @@ namespace java.util
             return -1;
         }
 
-        private static void Check(int index, int limit)
+        public virtual bool contains(object o) { return indexOf(o) >= 0; }
+
+        /// <summary>Copies into the given array, which must be long enough (ArrayStoreException as an
+        /// invalid cast otherwise).</summary>
+        public virtual void copyInto(object[] array)
         {
-            if (index < 0 || index >= limit)
-                throw new java.lang.ArrayIndexOutOfBoundsException(index + " >= " + (limit == 0 ? 0 : limit));
+            for (int i = 0; i < _items.Count; i++) array[i] = _items[i];
+        }
+
+        public virtual Enumeration elements() { return new ListEnumeration(_items); }
+
+        /// <summary>Object.clone: a shallow copy.</summary>
+        public new virtual object MemberwiseClone()
+        {
+            Vector v = (Vector)base.MemberwiseClone();
+            v._items = new List<object>(_items);
+            return v;
+        }
+
+        public override string ToString()
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("[");
+            for (int i = 0; i < _items.Count; i++)
+            {
+                if (i > 0) sb.Append(", ");
+                sb.Append(java.lang.StringBuffer.valueOf(_items[i]));
+            }
+            return sb.Append(']').ToString();
+        }
+
+        private void Check(int index)
+        {
+            if (index < 0 || index >= _items.Count) throw new java.lang.ArrayIndexOutOfBoundsException(index + " >= " + _items.Count);
+        }
+
+        /// <summary>Walks the live list, as Vector.elements() does.</summary>
+        internal sealed class ListEnumeration : Enumeration
+        {
+            private readonly IList<object> _list;
+            private int _next;
+            public ListEnumeration(IList<object> list) { _list = list; }
+            public bool hasMoreElements() { return _next < _list.Count; }
+            public object nextElement()
+            {
+                if (_next >= _list.Count) throw new NoSuchElementException("Vector Enumeration");
+                return _list[_next++];
+            }
         }
     }
 }
