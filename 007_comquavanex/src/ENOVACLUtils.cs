@@ -12,9 +12,9 @@ namespace com.quavanex
 
 			public partial class ENOVACLUtils
 			{
-				private static CATTrace _trace;
-				private static CATSecurityToken _readAccess;
-				private static CATSecurityToken _writeAccess;
+				private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "ENOVACLUtils");
+				private static CATSecurityToken _readAccess = new CATSecurityToken("Read");
+				private static CATSecurityToken _writeAccess = new CATSecurityToken("Write");
 				
 				/// <summary>
 				/// Tests if the user can read given Workspace.
@@ -89,6 +89,27 @@ namespace com.quavanex
 						}
 					}
 					return canRead;
+				}
+				
+				/// <summary>
+				/// Tests if the session's user can read the workspace whose attributes are given.
+				/// </summary>
+				public static bool canUserReadWorkspace(CATSession iSession, com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap iWorkspace)
+				{
+					return canUserRead(iSession.getUserID(), iWorkspace);
+				}
+				
+				/// <summary>
+				/// The owner reads his workspace; another user when the workspace's ACL grants him read access.
+				/// No workspace (null) is not readable.
+				/// </summary>
+				internal static bool canUserRead(System.String user, com.quavanex.enovfederationaccess.enovfedeutils.ENOVMap iWorkspace)
+				{
+					if (iWorkspace == null)
+						return false;
+					if (user != null && user.Equals(iWorkspace.get("RichAtt:Workspace_Creator")))
+						return true;
+					return new CATACL((System.String) iWorkspace.get("RichAtt:Workspace_ACL")).isGranted(user, _readAccess);
 				}
 			}
 			//End of class ENOVACLUtils

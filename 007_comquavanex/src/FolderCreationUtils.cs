@@ -9,12 +9,11 @@ namespace com.quavanex
 			using com.quavanex.catjsystem;
 			using com.quavanex.PPRNBbase.guid;
 			using com.quavanex.PPRNBbase.exception;
-			using com.quavanex.catjsystem.catjsyremovedmethods;
 			using com.quavanex.PPRNBbase.uid;
 
 			public partial class FolderCreationUtils
 			{
-				private static CATTrace _trace;
+				private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "FolderCreationUtils");
 				
 				private System.String userId;
 				
@@ -39,6 +38,30 @@ namespace com.quavanex
 						return ;
 					System.Boolean isAdmin = false;
 					scanDeclarationFiles(iSession, isAdmin, rootId);
+				}
+				
+				/// <summary>
+				/// Builds the admin tree under the Administrator's home workspace, made if missing.
+				/// </summary>
+				public virtual void  createAdminContent(CATSession iSession)
+				{
+					System.String guid = GUIDGenerator.generate();
+					System.String rootId = PPRAccessFactory.getAccess(iSession).CreateWorkspaceHomeIfNotExist("Administrator", PortalUID.getPortalUID("Workspace", "default", "Workspace#Workspace_ID#" + guid, "AdminWorkspace").ToString());
+					scanDeclarationFiles(iSession, true, rootId);
+				}
+				
+				/// <summary>
+				/// A declared document goes in its folder once: its name is "Sys#catalog#Document.name"
+				/// for the admin, else the catalog's text; its path is the declared UID, its MIME type the Type.
+				/// </summary>
+				private void  createdocument(CATSession iSession, System.String catalogName, System.String docName, System.String docUid, System.String parentWSId, System.String docType, bool isAdmin)
+				{
+					System.String sname = isAdmin ? "Sys#" + catalogName + "#Document." + docName : iSession.getMessageCatalog().get(catalogName, "Document." + docName);
+					if (sname == null)
+						sname = docName;
+					PPRAccess access = PPRAccessFactory.getAccess(iSession);
+					if (!access.isDocExist(sname, parentWSId))
+						access.CreateDoc(null, sname, docUid, parentWSId, isAdmin ? "Administrator" : userId, null, docType);
 				}
 				
 				/// <summary>
@@ -158,9 +181,8 @@ namespace com.quavanex
 									tcat = FolderClassificationUtils.getInstance(iSession).declareType(types[i], tcat);
 						}
 						System.String sTcat = System.Convert.ToString(tcat);
-						// The lookup uses the current session user, while the folder is created
-						// for "Administrator".
-						System.String wid = PPRAccessFactory.getAccess(iSession).getWIDFromTypeWorkspace(sTcat, iSession.getUserID());
+						// The lookup is for "Administrator", the owner the folder is created for.
+						System.String wid = PPRAccessFactory.getAccess(iSession).getWIDFromTypeWorkspace(sTcat, "Administrator");
 						if (wid != null)
 							return wid;
 						System.String wsId = pUidWSID.ToString();

@@ -7,21 +7,19 @@ namespace com.quavanex
 			using System;
 			using System.Collections;
 			using com.quavanex.catjsystem;
-			using com.quavanex.catjsystem.catjsypo;
-			using com.quavanex.enovfederationaccess.enovfdasoap;
 			using com.quavanex.enovfederationaccess.enovfedeutils;
 
 			/// <summary> Acces class to C WKSP administration.
 			/// </summary>
-			public partial class JDBCCalls:PPRAccess
+			public partial class JDBCCalls:PPRAccessSQL, PPRAccess
 			{
 				/// <summary>
 				/// Turned on only when tracing is active at construction time.
 				/// </summary>
 				private java.lang.Boolean debug;
-				private static CATTrace _trace;
+				private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "JDBCCalls");
 				private dbConnect sag;
-				private static java.util.Hashtable Equivalence;
+				private static java.util.Hashtable Equivalence = dbConnect.equivalence();
 
 
 				/// <summary> Constructor.
@@ -259,6 +257,18 @@ namespace com.quavanex
 					{
 						e.printStackTrace();
 					}
+				}
+
+				protected override dbConnect connectionToBase()
+				{
+					return sag;
+				}
+
+				/// <summary> Today as a JDBC date, yyyy-mm-dd.
+				/// </summary>
+				protected override System.String today()
+				{
+					return System.DateTime.Now.ToString("yyyy-MM-dd", System.Globalization.CultureInfo.InvariantCulture);
 				}
 			}
 			//End of class JDBCCalls

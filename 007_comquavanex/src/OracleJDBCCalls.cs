@@ -7,21 +7,19 @@ namespace com.quavanex
 			using System;
 			using System.Collections;
 			using com.quavanex.catjsystem;
-			using com.quavanex.catjsystem.catjsypo;
-			using com.quavanex.enovfederationaccess.enovfdasoap;
 			using com.quavanex.enovfederationaccess.enovfedeutils;
 
 			/// <summary> Acces class to Oracle/OLE DB administration.
 			/// </summary>
-			public partial class OracleJDBCCalls:PPRAccess
+			public partial class OracleJDBCCalls:PPRAccessSQL, PPRAccess
 			{
 				private java.lang.Boolean debug;
-				private static CATTrace _trace;
+				private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "OracleJDBCCalls");
                 /// <summary>
-                /// Static, so each new instance replaces the connection shared by all instances.
+                /// One connection per instance.
                 /// </summary>
-                private static OracleConnect sag;
-				private static java.util.Hashtable Equivalence;
+                private OracleConnect sag;
+				private static java.util.Hashtable Equivalence = dbConnect.equivalence();
 
 
 				/// <summary> Constructor.
@@ -240,6 +238,18 @@ namespace com.quavanex
 					if (_trace.isActivated())
 						_trace.println("GetOracleDate(" + date + ") returns " + date);
 					return date;
+				}
+
+				protected override dbConnect connectionToBase()
+				{
+					return sag;
+				}
+
+				/// <summary> Today as an Oracle DD-MON-YYYY date.
+				/// </summary>
+				protected override System.String today()
+				{
+					return GetOracleDate(System.DateTime.Now.ToString("dd-MMMM-yyyy", System.Globalization.CultureInfo.InvariantCulture));
 				}
 			}
 			//End of class OracleJDBCCalls

@@ -4,7 +4,6 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.quavanex.catjsystem;
-using com.quavanex.catjsystem.catjsypo;
 using com.quavanex.catjsystem.catjsyreplica;
 using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.catjwsitype;
@@ -22,7 +21,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces
             /// Static, so one trace object is shared by every caller of the factory in the process
             /// rather than held per session.
             /// </summary>
-            private static CATTrace _trace;
+            private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "PPRAccessFactory");
 
             /// <summary>
             /// A private constructor keeps the factory from being instantiated; it is reached only
@@ -42,6 +41,19 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces
                 // this form.
                 return getAccess(CATSession.getCurrentSession());
             }
+
+            /** @javaflags public static */
+            public static PPRAccess getAccess(CATSession iSession)
+            {
+                // The setting PPRAccess.Implementation picks the class: "Oracle" for OracleJDBCCalls,
+                // JDBCCalls otherwise.
+                String implementation = new CATSetting(iSession.getEnv(), true).getString("PPRAccess", "Implementation", "JDBC");
+                if (_trace.isActivated())
+                    _trace.println("getAccess: " + implementation);
+                if ("Oracle".Equals(implementation))
+                    return new OracleJDBCCalls(iSession);
+                return new JDBCCalls(iSession);
+            }
             }
 
 /** @javaflags public */    public sealed class VaultAccessFactory
@@ -55,7 +67,7 @@ namespace com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces
             /// Static and shared by every caller of this factory, like the trace field in
             /// PPRAccessFactory.
             /// </summary>
-            private static CATTrace _trace;
+            private static CATTrace _trace = new CATTrace("ENOVCollaborativeWorkspace", "VaultAccessFactory");
 
             /// <summary>
             /// A private constructor keeps this factory from being instantiated, so all access goes

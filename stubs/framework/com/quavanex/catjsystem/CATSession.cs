@@ -35,6 +35,7 @@ namespace com.quavanex.catjsystem
         public virtual CATEnvironment getEnv() { return _env; }
         public virtual string getUser() { return _user; }
         public virtual void setUser(string user) { _user = user; }
+        public virtual string getUserID() { return _user; }
 
         public virtual object getProperty(string name) { return _properties.TryGetValue(name, out object v) ? v : null; }
 

@@ -8,5 +8,7 @@ namespace com.quavanex.catjsystem
         public CATTrace(string component, string name) { _monitor = catjsymonitor.CATMonitorServices.createTrace(component + "/" + name); }
 
         public virtual void println(string text) { _monitor.traceText(text); }
+
+        public virtual bool isActivated() { return _monitor.isActivated(); }
     }
 }

@@ -41,6 +41,24 @@ namespace com.quavanex.catjsystem
             return names.ToArray();
         }
 
+        /// <summary>The files with that extension in relativeDir under every root, in root then name order;
+        /// an empty array when there are none.</summary>
+        public static java.io.File[] searchFiles(string installPath, string relativeDir, string extension)
+        {
+            List<java.io.File> files = new List<java.io.File>();
+            if (installPath != null)
+                foreach (string root in Roots(installPath))
+                {
+                    string dir = Combine(root, relativeDir);
+                    if (!global::System.IO.Directory.Exists(dir)) continue;
+                    string[] found = global::System.IO.Directory.GetFiles(dir, "*" + extension);
+                    global::System.Array.Sort(found, global::System.StringComparer.Ordinal);
+                    foreach (string f in found)
+                        if (f.EndsWith(extension, global::System.StringComparison.Ordinal)) files.Add(new java.io.File(f));
+                }
+            return files.ToArray();
+        }
+
         private static IEnumerable<string> Roots(string installPath)
         {
             foreach (string r in installPath.Split(';'))
