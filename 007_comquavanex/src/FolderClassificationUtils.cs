@@ -72,14 +72,14 @@ namespace com.quavanex
 				/// Hands out the stored counter plus one and saves the new value, so each call uses
 				/// a new root. With nothing stored the first call returns 10, then 11. If saving
 				/// fails the error is printed and the number is still returned, so it may be given
-				/// out again later.
+				/// out again later. If the counter can't be read, -1 (no root) is returned.
 				/// </summary>
 				private int  getAFreeRoot()
 				{
-					int nextRoot = 9;
+					int nextRoot = - 1;
 					try
 					{
-						nextRoot = settings.getInt(AVAILABLEROOT_REP, NEXTROOT_ATTR, nextRoot);
+						nextRoot = settings.getInt(AVAILABLEROOT_REP, NEXTROOT_ATTR, 9);
 						settings.setInt(AVAILABLEROOT_REP, NEXTROOT_ATTR, ++nextRoot);
 						settings.saveRepo(AVAILABLEROOT_REP);
 					}

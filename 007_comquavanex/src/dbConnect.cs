@@ -12,7 +12,7 @@ namespace com.quavanex
 			using com.quavanex.enovfederationaccess.enovfedeutils;
 
 			/// <summary> Connection to the C WKSP database, its tables and views.
-			/// The database file is the setting PPRAccess.Database (relative to CATInstallPath).
+			/// The database file is the setting PPRAccess.Database (relative to CATInstallPath's first root).
 			/// </summary>
 			public class dbConnect
 			{
@@ -46,7 +46,7 @@ namespace com.quavanex
 					CATSession session = CATSession.getCurrentSession();
 					CATEnvironment env = session != null ? session.getEnv() : new CATEnvironment("PPRAccess");
 					System.String file = new CATSetting(env, true).getString("PPRAccess", "Database", "PPRAccess.db");
-					file = System.IO.Path.Combine(env.getValue("CATInstallPath", "."), file);
+					file = System.IO.Path.Combine(env.getValue("CATInstallPath", ".").Split(';')[0], file);
 					connectionString = new SqliteConnectionStringBuilder { DataSource = file }.ToString();
 				}
 

@@ -1,4 +1,4 @@
-// Stand-in for the framework's com.quavanex.catjsystem.CATSetting: settings repositories kept as "attr=value" lines in <CATInstallPath (first root)>/resources/settings/<repo>.CATSetting.
+// Stand-in for the framework's com.quavanex.catjsystem.CATSetting: settings repositories kept as "attr=value" lines in <root>/resources/settings/<repo>.CATSetting, read from the first root of CATInstallPath that has the file, saved in the first root.
 using System.Collections.Generic;
 using System.IO;
 using System.Text;
@@ -9,21 +9,30 @@ namespace com.quavanex.catjsystem
 {
     public class CATSetting
     {
-        private readonly string _dir;
+        private readonly string[] _dirs;
         /// <summary>Values set and not yet saved, by repository.</summary>
         private readonly Dictionary<string, Dictionary<string, string>> _pending = new Dictionary<string, Dictionary<string, string>>();
 
         public CATSetting(CATEnvironment env, bool iUserLevel)
         {
-            _dir = Path.Combine(env.getValue("CATInstallPath", ".").Split(';')[0], "resources", "settings");
+            string[] roots = env.getValue("CATInstallPath", ".").Split(';');
+            _dirs = new string[roots.Length];
+            for (int i = 0; i < roots.Length; i++) _dirs[i] = Path.Combine(roots[i].Trim(), "resources", "settings");
         }
 
-        private string FileOf(string repo) { return Path.Combine(_dir, repo + ".CATSetting"); }
+        private string FileOf(string repo) { return Path.Combine(_dirs[0], repo + ".CATSetting"); }
+
+        private string ReadFileOf(string repo)
+        {
+            foreach (string dir in _dirs)
+                if (File.Exists(Path.Combine(dir, repo + ".CATSetting"))) return Path.Combine(dir, repo + ".CATSetting");
+            return FileOf(repo);
+        }
 
         private Dictionary<string, string> Read(string repo)
         {
             Dictionary<string, string> values = new Dictionary<string, string>();
-            string file = FileOf(repo);
+            string file = ReadFileOf(repo);
             try
             {
                 if (File.Exists(file))
@@ -74,7 +83,7 @@ namespace com.quavanex.catjsystem
                 foreach (KeyValuePair<string, string> e in values) sb.Append(e.Key).Append('=').Append(e.Value).Append('\n');
                 try
                 {
-                    Directory.CreateDirectory(_dir);
+                    Directory.CreateDirectory(_dirs[0]);
                     File.WriteAllText(FileOf(repo), sb.ToString(), Encoding.UTF8);
                 }
                 catch (IOException e) { throw new CATSettingException("cannot save " + FileOf(repo), e); }
