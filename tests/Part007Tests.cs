@@ -45,7 +45,7 @@ namespace BackEndTests
         private static PPRAccess Access(string implementation, string user = "alice", string db = null)
         {
             Directory.CreateDirectory(Settings);
-            File.WriteAllText(Path.Combine(Settings, "PPRAccess.CATSetting"), "Implementation=" + implementation + "\nDatabase=" + (db ?? Guid.NewGuid().ToString("N") + ".db") + "\n");
+            File.WriteAllText(Path.Combine(Settings, "PPRAccess.properties"), "Implementation=" + implementation + "\nDatabase=" + (db ?? Guid.NewGuid().ToString("N") + ".db") + "\n");
             PPRAccess access = PPRAccessFactory.getAccess(Session(user));
             access.createTableandViews();
             return access;
@@ -322,7 +322,7 @@ namespace BackEndTests
             Assert.Equal(42, roots.declareType(type, 50));
             Assert.Equal(-1, roots.declareType(null));
 
-            string counter = Path.Combine(Settings, "FavoritesAvailableRoot.CATSetting");
+            string counter = Path.Combine(Settings, "FavoritesAvailableRoot.properties");
             string saved = File.Exists(counter) ? File.ReadAllText(counter) : null;
             File.WriteAllText(counter, "NextRoot=unreadable\n");
             try

@@ -22,7 +22,7 @@ public static class WorkspaceExample
         foreach (string implementation in new[] { "JDBC", "Oracle" })
         {
             Directory.CreateDirectory(Path.Combine(work, "resources", "settings"));
-            File.WriteAllText(Path.Combine(work, "resources", "settings", "PPRAccess.CATSetting"), "Implementation=" + implementation + "\nDatabase=PPRAccess.db\n");
+            File.WriteAllText(Path.Combine(work, "resources", "settings", "PPRAccess.properties"), "Implementation=" + implementation + "\nDatabase=PPRAccess.db\n");
             Run(env);
         }
         return 0;

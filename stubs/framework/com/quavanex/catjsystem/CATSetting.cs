@@ -1,7 +1,5 @@
-// Stand-in for the framework's com.quavanex.catjsystem.CATSetting: settings repositories kept as "attr=value" lines in <root>/resources/settings/<repo>.CATSetting, read from the first root of CATInstallPath that has the file, saved in the first root.
-using System.Collections.Generic;
-using System.IO;
-using System.Text;
+// Stand-in for the framework's CATSetting: settings repositories kept as plain files under the install tree,
+// <CATInstallPath>/resources/settings/<repository>.properties (name=value), the first root holding the file.
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjsystem.catjsysetting;
 
@@ -9,87 +7,82 @@ namespace com.quavanex.catjsystem
 {
     public class CATSetting
     {
-        private readonly string[] _dirs;
-        /// <summary>Values set and not yet saved, by repository.</summary>
-        private readonly Dictionary<string, Dictionary<string, string>> _pending = new Dictionary<string, Dictionary<string, string>>();
+        private readonly CATEnvironment _env;
+        private readonly java.util.Hashtable _repositories = new java.util.Hashtable();
 
-        public CATSetting(CATEnvironment env, bool iUserLevel)
+        /// <summary>iUserLevel: the user's settings (true) or the administrator's (false); both levels are the
+        /// same files under the install tree.</summary>
+        public CATSetting(CATEnvironment iEnv, bool iUserLevel)
         {
-            string[] roots = env.getValue("CATInstallPath", ".").Split(';');
-            _dirs = new string[roots.Length];
-            for (int i = 0; i < roots.Length; i++) _dirs[i] = Path.Combine(roots[i].Trim(), "resources", "settings");
+            _env = iEnv;
         }
 
-        private string FileOf(string repo) { return Path.Combine(_dirs[0], repo + ".CATSetting"); }
-
-        private string ReadFileOf(string repo)
+        /// <summary>The value of name in the repository, or the default when the repository or the name is missing;
+        /// CATSettingException when the repository file cannot be read.</summary>
+        public virtual string getString(string repository, string name, string defaultValue)
         {
-            foreach (string dir in _dirs)
-                if (File.Exists(Path.Combine(dir, repo + ".CATSetting"))) return Path.Combine(dir, repo + ".CATSetting");
-            return FileOf(repo);
+            string v = Repository(repository).getProperty(name);
+            return v ?? defaultValue;
         }
 
-        private Dictionary<string, string> Read(string repo)
+        /// <summary>The number under name, or the default when it is missing; CATSettingException when the value is
+        /// not a number.</summary>
+        public virtual int getInt(string repository, string name, int defaultValue)
         {
-            Dictionary<string, string> values = new Dictionary<string, string>();
-            string file = ReadFileOf(repo);
+            string v = getString(repository, name, null);
+            if (v == null) return defaultValue;
+            try { return java.lang.Integer.parseInt(v.Trim()); }
+            catch (java.lang.NumberFormatException) { throw new CATSettingException(repository + "." + name + " is not a number: " + v); }
+        }
+
+        /// <summary>Sets the value in memory; saveRepo writes it.</summary>
+        public virtual void setInt(string repository, string name, int value)
+        {
+            Repository(repository).setProperty(name, java.lang.Integer.toString(value));
+        }
+
+        /// <summary>Writes the repository to the first root's resources/settings (made if missing); the next read
+        /// takes the file again.</summary>
+        public virtual void saveRepo(string repository)
+        {
+            java.util.Properties p = Repository(repository);
+            string root = _env.getValue("CATInstallPath", ".").Split(';')[0].Trim();
+            string dir = global::System.IO.Path.Combine(root, "resources", "settings");
+            global::System.Text.StringBuilder text = new global::System.Text.StringBuilder();
+            for (java.util.Enumeration e = p.propertyNames(); e.hasMoreElements(); )
+            {
+                string name = (string)e.nextElement();
+                text.Append(name).Append('=').Append(p.getProperty(name)).Append('\n');
+            }
             try
             {
-                if (File.Exists(file))
-                    foreach (string line in File.ReadAllLines(file, Encoding.UTF8))
-                    {
-                        int eq = line.IndexOf('=');
-                        if (eq > 0 && !line.StartsWith("#")) values[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
-                    }
+                global::System.IO.Directory.CreateDirectory(dir);
+                global::System.IO.File.WriteAllText(global::System.IO.Path.Combine(dir, repository + ".properties"), text.ToString());
             }
-            catch (IOException e) { throw new CATSettingException("cannot read " + file, e); }
-            return values;
-        }
-
-        public virtual string getString(string repo, string attr, string defaultValue)
-        {
-            lock (_pending)
+            catch (global::System.Exception e) when (e is global::System.IO.IOException || e is global::System.UnauthorizedAccessException)
             {
-                if (_pending.TryGetValue(repo, out Dictionary<string, string> p) && p.TryGetValue(attr, out string v)) return v;
-                return Read(repo).TryGetValue(attr, out string s) ? s : defaultValue;
+                throw new CATSettingException(repository + ": " + e.Message);
             }
+            _repositories.remove(repository);
         }
 
-        public virtual int getInt(string repo, string attr, int defaultValue)
+        private java.util.Properties Repository(string repository)
         {
-            string s = getString(repo, attr, null);
-            if (s == null) return defaultValue;
-            if (!int.TryParse(s, out int i)) throw new CATSettingException(repo + "." + attr + " is not an integer: " + s);
-            return i;
-        }
-
-        public virtual void setInt(string repo, string attr, int value)
-        {
-            lock (_pending)
+            java.util.Properties p = (java.util.Properties)_repositories.get(repository);
+            if (p != null) return p;
+            p = new java.util.Properties();
+            java.io.File file = CATUtilities.searchFile(_env.getValue("CATInstallPath", null), "resources/settings/" + repository + ".properties");
+            if (file != null)
             {
-                if (!_pending.TryGetValue(repo, out Dictionary<string, string> p)) _pending[repo] = p = new Dictionary<string, string>();
-                p[attr] = value.ToString();
-            }
-        }
-
-        public virtual void saveRepo(string repo)
-        {
-            lock (_pending)
-            {
-                Dictionary<string, string> values = Read(repo);
-                if (_pending.TryGetValue(repo, out Dictionary<string, string> p))
-                    foreach (KeyValuePair<string, string> e in p) values[e.Key] = e.Value;
-                StringBuilder sb = new StringBuilder();
-                foreach (KeyValuePair<string, string> e in values) sb.Append(e.Key).Append('=').Append(e.Value).Append('\n');
                 try
                 {
-                    Directory.CreateDirectory(_dirs[0]);
-                    File.WriteAllText(FileOf(repo), sb.ToString(), Encoding.UTF8);
+                    java.io.InputStream s = new java.io.FileInputStream(file);
+                    try { p.load(s); } finally { s.close(); }
                 }
-                catch (IOException e) { throw new CATSettingException("cannot save " + FileOf(repo), e); }
-                catch (global::System.UnauthorizedAccessException e) { throw new CATSettingException("cannot save " + FileOf(repo), e); }
-                _pending.Remove(repo);
+                catch (java.io.IOException e) { throw new CATSettingException(repository + ": " + e.getMessage()); }
             }
+            _repositories.put(repository, p);
+            return p;
         }
     }
 }

@@ -1,9 +1,8 @@
-// Stand-in for the framework's com.quavanex.catjsystem.catjsysetting.CATSettingException: a settings repository that can't be read or saved.
+// Stand-in for the framework's CATSettingException: a settings repository that cannot be read.
 namespace com.quavanex.catjsystem.catjsysetting
 {
     public class CATSettingException : java.lang.Exception
     {
         public CATSettingException(string message) : base(message) { }
-        public CATSettingException(string message, global::System.Exception cause) : base(message, cause) { }
     }
 }
