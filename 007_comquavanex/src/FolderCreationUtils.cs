@@ -9,6 +9,7 @@ namespace com.quavanex
 			using com.quavanex.catjsystem;
 			using com.quavanex.PPRNBbase.guid;
 			using com.quavanex.PPRNBbase.exception;
+			using com.quavanex.catjsystem.catjsyremovedmethods;
 			using com.quavanex.PPRNBbase.uid;
 
 			public partial class FolderCreationUtils

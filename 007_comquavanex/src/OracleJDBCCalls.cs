@@ -7,6 +7,8 @@ namespace com.quavanex
 			using System;
 			using System.Collections;
 			using com.quavanex.catjsystem;
+			using com.quavanex.catjsystem.catjsypo;
+			using com.quavanex.enovfederationaccess.enovfdasoap;
 			using com.quavanex.enovfederationaccess.enovfedeutils;
 
 			/// <summary> Acces class to Oracle/OLE DB administration.

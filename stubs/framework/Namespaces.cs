@@ -16,3 +16,6 @@ namespace com.quavanex.photon.maths { internal static class NamespaceMarker { } 
 namespace com.quavanex.photon.graphics { internal static class NamespaceMarker { } }
 namespace com.quavanex.photon.events { internal static class NamespaceMarker { } }
 namespace com.quavanex.photon.structures { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.catjsypo { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.catjsyremovedmethods { internal static class NamespaceMarker { } }
+namespace com.quavanex.enovfederationaccess.enovfdasoap { internal static class NamespaceMarker { } }

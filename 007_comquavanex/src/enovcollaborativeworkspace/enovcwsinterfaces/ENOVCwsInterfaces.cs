@@ -4,6 +4,7 @@ using System;
 using com.ms.vjsharp.cor;
 using com.ms.vjsharp.lang;
 using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsypo;
 using com.quavanex.catjsystem.catjsyreplica;
 using com.quavanex.catjwsinfra;
 using com.quavanex.catjwsinfra.catjwsitype;
