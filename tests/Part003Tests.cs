@@ -210,6 +210,21 @@ namespace BackEndTests
             Assert.Equal(new PPRNLSStringIF[] { items[0] }, PPRNLSStringServices.filterList(items, "abc"));
         }
 
+        [Fact]
+        public void AttributeLookups()
+        {
+            PPRAttributesDefinition def = new PPRAttributesDefinition();
+            def.add(new PPRAttributeDefinition(new PPRNLSString("Name", "Nom"), 1));
+            def.add(new PPRAttributeDefinition(new PPRNLSString("Size"), 2));
+            Assert.Equal(1, com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeIndex(def, "Size"));
+            Assert.Equal(-1, com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeIndex(def, "Nom"));
+            Assert.Equal("Nom", def.getAttributeName(0).getNLSName(null));
+            Assert.Equal(2, def.getAttributeType(1));
+            Assert.Equal(-1, def.getAttributeType(2));
+            Assert.Null(def.getAttributeInternalName(-1));
+            Assert.Null(com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeNlsValue(null, def, 0, "x"));
+        }
+
         // ---- the adapter registry ----
 
         private static CATEnvironment Env(string installPath)

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.Net;
 using System.Net.Http;
+using System.Threading.Tasks;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.PPRNBbase.uid;
@@ -15,7 +16,7 @@ namespace BackEndTests
     public class ServeTests
     {
         [Fact]
-        public void ServeStartsAndAnswersOnItsPort()
+        public async Task ServeStartsAndAnswersOnItsPort()
         {
             string port = Part004Tests.FreePort().ToString();
             Process serve = Part004Tests.StartProgram("CATHttpPort", port, "serve");
@@ -24,10 +25,10 @@ namespace BackEndTests
                 Assert.StartsWith("serving http://127.0.0.1:" + port + "/ from ", serve.StandardOutput.ReadLine());
                 using (HttpClient client = new HttpClient())
                 {
-                    HttpResponseMessage r = client.GetAsync("http://127.0.0.1:" + port + "/nothing/here").Result;
+                    HttpResponseMessage r = await client.GetAsync("http://127.0.0.1:" + port + "/nothing/here");
                     Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
                     Assert.StartsWith(CATServletHost.SessionCookie + "=", string.Join(";", r.Headers.GetValues("Set-Cookie")));
-                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync("http://127.0.0.1:" + port + "/service/None/op").Result.StatusCode);
+                    Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("http://127.0.0.1:" + port + "/service/None/op")).StatusCode);
                 }
             }
             finally
@@ -67,7 +68,7 @@ namespace BackEndTests
         }
 
         [Fact]
-        public void ServletOverHttpKeepsTheSessionAndRedirects()
+        public async Task ServletOverHttpKeepsTheSessionAndRedirects()
         {
             CATServletHost host = Host(out _);
             TypeServlet servlet = new TypeServlet();
@@ -79,22 +80,22 @@ namespace BackEndTests
                 using (HttpClient client = new HttpClient())
                 {
                     string uid = Uri.EscapeDataString(EncodeDecodeString.encode("UID/RemoteFile/default/a b.CATPart"));
-                    Assert.Equal("|CATPart|1", client.GetStringAsync(baseUri + "type/start?PortalUID=" + uid).Result);
-                    Assert.Equal("/more|CATPart|2", client.GetStringAsync(baseUri + "type/start/more?PortalUID=" + uid).Result);
+                    Assert.Equal("|CATPart|1", await client.GetStringAsync(baseUri + "type/start?PortalUID=" + uid));
+                    Assert.Equal("/more|CATPart|2", await client.GetStringAsync(baseUri + "type/start/more?PortalUID=" + uid));
 
                     // A UID without a type is sent on, under the root, to the same URI with the type "txt".
-                    HttpResponseMessage r = client.GetAsync(baseUri + "type/start?PortalUID=" + Uri.EscapeDataString("UID/RemoteFile/default/a.")).Result;
+                    HttpResponseMessage r = await client.GetAsync(baseUri + "type/start?PortalUID=" + Uri.EscapeDataString("UID/RemoteFile/default/a."));
                     Assert.Equal(HttpStatusCode.OK, r.StatusCode);
-                    Assert.Equal("|txt|3", r.Content.ReadAsStringAsync().Result);
+                    Assert.Equal("|txt|3", await r.Content.ReadAsStringAsync());
                     Assert.Equal("/portal/type/start", r.RequestMessage.RequestUri.AbsolutePath);
 
-                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(baseUri + "type/stop").Result.StatusCode);
+                    Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(baseUri + "type/stop")).StatusCode);
                     // A servlet that throws answers 500 with the exception.
-                    r = client.GetAsync(baseUri + "type/start").Result;
+                    r = await client.GetAsync(baseUri + "type/start");
                     Assert.Equal(HttpStatusCode.InternalServerError, r.StatusCode);
                 }
                 using (HttpClient other = new HttpClient())
-                    Assert.Equal("|CATPart|1", other.GetStringAsync(baseUri + "type/start?PortalUID=" + Uri.EscapeDataString("UID/RemoteFile/default/a b.CATPart")).Result);
+                    Assert.Equal("|CATPart|1", await other.GetStringAsync(baseUri + "type/start?PortalUID=" + Uri.EscapeDataString("UID/RemoteFile/default/a b.CATPart")));
                 Assert.Equal(1, servlet.Inits);
             }
             finally
@@ -104,7 +105,7 @@ namespace BackEndTests
         }
 
         [Fact]
-        public void ServiceOperationCalledOverHttp()
+        public async Task ServiceOperationCalledOverHttp()
         {
             CATServletHost host = Host(out CATEnvironment env);
             BackEnd.Portal.register();
@@ -115,14 +116,14 @@ namespace BackEndTests
                 string service = "http://127.0.0.1:" + host.getPort() + "/portal/service/PPRNavigator/";
                 using (HttpClient client = new HttpClient())
                 {
-                    Assert.Equal("QuickSearch\nSimpleSearch\nProperties", client.GetStringAsync(service + "getSupportedAccessWidgets?arg0=RemoteFile").Result);
-                    HttpResponseMessage r = client.PostAsync(service + "checkAdapter",
-                        new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("arg0", "TeamPDM") })).Result;
-                    Assert.Equal("true", r.Content.ReadAsStringAsync().Result);
-                    Assert.Equal("false", client.GetStringAsync(service + "checkAdapter?arg0=Collaboration").Result);
-                    Assert.Equal(HttpStatusCode.NoContent, client.GetAsync(service + "getSettingsLayout?arg0=TeamPDM").Result.StatusCode);
-                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(service + "checkAdapter?arg0=a&arg1=b").Result.StatusCode);
-                    Assert.Equal(HttpStatusCode.NotFound, client.GetAsync(service + "noSuchOperation").Result.StatusCode);
+                    Assert.Equal("QuickSearch\nSimpleSearch\nProperties", await client.GetStringAsync(service + "getSupportedAccessWidgets?arg0=RemoteFile"));
+                    HttpResponseMessage r = (await client.PostAsync(service + "checkAdapter",
+                        new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("arg0", "TeamPDM") })));
+                    Assert.Equal("true", await r.Content.ReadAsStringAsync());
+                    Assert.Equal("false", await client.GetStringAsync(service + "checkAdapter?arg0=Collaboration"));
+                    Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync(service + "getSettingsLayout?arg0=TeamPDM")).StatusCode);
+                    Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(service + "checkAdapter?arg0=a&arg1=b")).StatusCode);
+                    Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(service + "noSuchOperation")).StatusCode);
                 }
             }
             finally

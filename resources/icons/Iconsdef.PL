@@ -1,0 +1,2 @@
+# Object type = icon name, read by IconsServices.getIconName.
+DIRECTORY=Folder.gif
