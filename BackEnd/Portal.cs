@@ -15,8 +15,9 @@ namespace BackEnd
         };
 
         /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;.</summary>
-        public static readonly (string Name, Func<object> Make)[] Services =
+        public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
+            ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
@@ -24,18 +25,18 @@ namespace BackEnd
         {
         };
 
-        /// <summary>Registers the servers and services.</summary>
-        public static void register()
+        /// <summary>Registers the servers, and the services of that environment.</summary>
+        public static void register(CATEnvironment env)
         {
             foreach ((string name, Func<CATServer> make) in Servers) CATServerManager.register(name, make);
-            foreach ((string name, Func<object> make) in Services) CATServiceManager.register(name, make());
+            foreach ((string name, Func<CATEnvironment, object> make) in Services) CATServiceManager.register(name, make(env));
         }
 
         /// <summary>Serves until the process is stopped, at the port of the environment value CATHttpPort (default 8080).</summary>
         public static void serve(string[] args)
         {
             CATEnvironment env = new CATEnvironment("portal");
-            register();
+            register(env);
             CATServletHost host = new CATServletHost(env, java.lang.Integer.parseInt(env.getValue("CATHttpPort", "8080")));
             foreach ((string uri, Func<CATServlet> make) in Servlets) host.mount(uri, make());
             host.start();

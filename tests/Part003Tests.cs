@@ -236,7 +236,7 @@ namespace BackEndTests
 
         private static CATPPRNavServer NavServer(CATEnvironment env)
         {
-            BackEnd.Portal.register();
+            BackEnd.Portal.register(env);
             return (CATPPRNavServer)CATServerManager.getServer(env, "CATPPRNavigator");
         }
 

@@ -29,6 +29,8 @@ namespace BackEndTests
                     Assert.Equal(HttpStatusCode.NotFound, r.StatusCode);
                     Assert.StartsWith(CATServletHost.SessionCookie + "=", string.Join(";", r.Headers.GetValues("Set-Cookie")));
                     Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("http://127.0.0.1:" + port + "/service/None/op")).StatusCode);
+                    Assert.Equal("QuickSearch\nAdvancedSearch\nProperties",
+                        await client.GetStringAsync("http://127.0.0.1:" + port + "/service/CATPPRNavigator/getSupportedAccessWidgets?arg0=TeamPDM"));
                 }
             }
             finally
@@ -108,12 +110,11 @@ namespace BackEndTests
         public async Task ServiceOperationCalledOverHttp()
         {
             CATServletHost host = Host(out CATEnvironment env);
-            BackEnd.Portal.register();
-            CATServiceManager.register("PPRNavigator", CATServerManager.getServer(env, "CATPPRNavigator"));
+            BackEnd.Portal.register(env);
             host.start();
             try
             {
-                string service = "http://127.0.0.1:" + host.getPort() + "/portal/service/PPRNavigator/";
+                string service = "http://127.0.0.1:" + host.getPort() + "/portal/service/CATPPRNavigator/";
                 using (HttpClient client = new HttpClient())
                 {
                     Assert.Equal("QuickSearch\nSimpleSearch\nProperties", await client.GetStringAsync(service + "getSupportedAccessWidgets?arg0=RemoteFile"));
