@@ -11,6 +11,8 @@ namespace BackEnd
         private static readonly Dictionary<string, Action<string[]>> Mains = new Dictionary<string, Action<string[]>>
         {
             { "DNBSORWSSocketServer", com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWSSocketServer.main },
+            { "ReleaseUtil", com.quavanex.Base.System.ReleaseUtil.main },
+            { "ReleaseControl", com.quavanex.Base.System.ReleaseControl.main },
             { "serve", Portal.serve },
         };
 
