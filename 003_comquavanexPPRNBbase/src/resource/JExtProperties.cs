@@ -6,7 +6,7 @@ namespace com.quavanex.PPRNBbase.resource
 	public partial class JExtProperties : java.util.Properties
 	{
 		public java.util.Properties _default;
-		private static CATTrace _trace;
+		private static CATTrace _trace = new CATTrace("PPRNBbase", "JExtProperties");
 
 		/// <summary>
 		/// Loads nothing unless a current session with an environment exists. Lookups then fall

@@ -1,14 +1,7 @@
-using com.quavanex.catjsystem;
-
 namespace com.quavanex.PPRNBbase.resource
 {
 	public partial class JExtProperties
 	{
-		static JExtProperties()
-		{
-			_trace = new CATTrace("PPRNBbase", "JExtProperties");
-		}
-
 		/// <summary>
 		/// The property as an int; the default when it is missing or not a number.
 		/// </summary>

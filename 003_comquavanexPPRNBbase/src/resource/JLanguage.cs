@@ -9,8 +9,8 @@ namespace com.quavanex.PPRNBbase.resource
 		/// Every registered instance, so that setLocale can reload all of them. Entries are never
 		/// removed.
 		/// </summary>
-		private static java.util.Vector languageVector;
-		private static java.util.Locale locale;
+		private static java.util.Vector languageVector = new java.util.Vector();
+		private static java.util.Locale locale = java.util.Locale.getDefault();
 
 		public java.util.PropertyResourceBundle widgetsRB;
 		public java.util.PropertyResourceBundle messagesRB;

@@ -2,12 +2,6 @@ namespace com.quavanex.PPRNBbase.resource
 {
 	public partial class JLanguage
 	{
-		static JLanguage()
-		{
-			languageVector = new java.util.Vector();
-			locale = java.util.Locale.getDefault();
-		}
-
 		/// <summary>
 		/// The bundle of the file for the current language ("name_xx.ext", else "name.ext"), linked
 		/// to iLinked; null when neither file can be opened.

@@ -830,7 +830,7 @@ namespace com.quavanex.PPRNBbase.server
 		
 		// Fields --->
 		
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATMonitorServices.createTrace("PPR/CATPPRNavServer");
 		
 		private Hashtable _adapters;
 		private string[] _orderedAdapters;

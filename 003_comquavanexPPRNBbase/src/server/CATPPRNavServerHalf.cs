@@ -1,18 +1,12 @@
 using System;
 using java.util;
 using com.quavanex.catjsystem;
-using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.PPRNBbase.interfaces;
 
 namespace com.quavanex.PPRNBbase.server
 {
 	public partial class CATPPRNavServer
 	{
-		static CATPPRNavServer()
-		{
-			_trace = CATMonitorServices.createTrace("PPR/CATPPRNavServer");
-		}
-
 		/// <summary>
 		/// The adapters configured for the session: every adapter whose descriptor the install tree
 		/// holds. Never null.

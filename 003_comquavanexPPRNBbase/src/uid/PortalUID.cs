@@ -9,7 +9,7 @@ public partial class PortalUID
 	// -------------------------------------------------------------
 	//  Member
 	// -------------------------------------------------------------
-	private static CATIMonitor		_trace;
+	private static CATIMonitor		_trace = CATMonitorServices.createTrace("PPR/PortalUID");
 	// 
 	public string _adapter			= null;
 	public string _env				= null;

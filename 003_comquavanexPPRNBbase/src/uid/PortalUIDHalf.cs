@@ -1,15 +1,9 @@
-using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.PPRNBbase.utils;
 
 namespace com.quavanex.PPRNBbase.uid
 {
 public partial class PortalUID
 {
-	static PortalUID()
-	{
-		_trace = CATMonitorServices.createTrace("PPR/PortalUID");
-	}
-
 // --------------------------------------------------------------------------
 //  Renvoi le type physique associé au PortalUID : the stored type decoded, with
 //  the '*' that getPortalUID put in place of each '.' turned back.

@@ -85,7 +85,7 @@ namespace com.quavanex.PPRNBbase.utils
 		
 
         private const System.String COMPONENT_NAME = "PPRNBbase";
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace(COMPONENT_NAME + "/UIDTranslateServices");
         
         /// <summary>
         /// Properties of translateClassNames

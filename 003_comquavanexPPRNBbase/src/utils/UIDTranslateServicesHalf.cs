@@ -1,16 +1,10 @@
 using System;
-using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.PPRNBbase.interfaces;
 
 namespace com.quavanex.PPRNBbase.utils
 {
 	public partial class UIDTranslateServices
 	{
-		static UIDTranslateServices()
-		{
-			_trace = CATMonitorServices.createTrace(COMPONENT_NAME + "/UIDTranslateServices");
-		}
-
 		/// <summary>
 		/// One instance per class name, made on first use.
 		/// </summary>
