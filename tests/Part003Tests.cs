@@ -413,6 +413,49 @@ namespace BackEndTests
         }
 
         [Fact]
+        public void ResourcesReadFromTheInstallTree()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "res" + Guid.NewGuid().ToString("N"));
+            string resources = Path.Combine(root, "resources");
+            Directory.CreateDirectory(Path.Combine(resources, "x"));
+            Directory.CreateDirectory(Path.Combine(resources, "msgcatalog"));
+            Directory.CreateDirectory(Path.Combine(resources, "language"));
+            File.WriteAllText(Path.Combine(resources, "x", "app.properties"), "n = 12\nbad=x\n");
+            File.WriteAllText(Path.Combine(resources, "msgcatalog", "Cat.properties"), "Hello=Hi /p1\n");
+            File.WriteAllText(Path.Combine(resources, "language", "w.properties"), "k=base\nonly=base\n");
+            File.WriteAllText(Path.Combine(resources, "language", "w_" + java.util.Locale.getDefault().getLanguage() + ".properties"), "k=local\n");
+            CATSession session = new CATSession(Env(root));
+            CATSession.setCurrentSession(session);
+            try
+            {
+                java.util.Properties defaults = new java.util.Properties();
+                defaults.put("d", "1");
+                com.quavanex.PPRNBbase.resource.JExtProperties p = new com.quavanex.PPRNBbase.resource.JExtProperties(session.getEnv(), "x/app.properties", defaults);
+                Assert.Equal(12, p.getIntProperty("n"));
+                Assert.Equal(0, p.getIntProperty("bad"));
+                Assert.Equal("1", p.getProperty("d"));
+                Assert.Equal("z", p.getProperty("none", "z"));
+
+                Assert.Equal("Hi you", PPRStatusDetailMessage.getMsgText("Cat", "Hello", "dft", "you", session));
+                Assert.Equal("dft", PPRStatusDetailMessage.getMsgText("Cat", "None", "dft", (string)null, session));
+                PPRStatusDetailMessage message = new PPRStatusDetailMessage();
+                message.setStatus("Failed");
+                message.pushDetailMessage("Cat", "Hello", "dft", new[] { (string)null }, 2, session);
+                message.pushDetailMessage("Cat", "None", "dft", (string[])null, 1, session);
+                Assert.Equal("Failed\n[2] Hi \n[1] dft", message.getDisplayableMessage());
+
+                com.quavanex.PPRNBbase.resource.JLanguage language = new com.quavanex.PPRNBbase.resource.JLanguage("w.properties", "none.properties");
+                Assert.Equal("local", language.widgetsRB.getString("k"));
+                Assert.Null(language.messagesRB);
+            }
+            finally
+            {
+                CATSession.setCurrentSession(null);
+                Directory.Delete(root, true);
+            }
+        }
+
+        [Fact]
         public void LicenceServerRefusesEveryProduct()
         {
             CATSession session = new CATSession(Env(null));
