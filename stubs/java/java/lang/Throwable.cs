@@ -203,3 +203,13 @@ namespace java.net
         public MalformedURLException(string message) : base(message) { }
     }
 }
+
+namespace java.text
+{
+    public class ParseException : java.lang.Exception
+    {
+        private readonly int _errorOffset;
+        public ParseException(string message, int errorOffset) : base(message) { _errorOffset = errorOffset; }
+        public virtual int getErrorOffset() { return _errorOffset; }
+    }
+}

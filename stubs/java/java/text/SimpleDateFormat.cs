@@ -1,4 +1,4 @@
-// Stand-in for java.text.SimpleDateFormat: formats a Date with a Java pattern (letters E, M, d, H,
+// Stand-in for java.text.SimpleDateFormat: formats (and parses) a Date with a Java pattern (letters E, M, d, H,
 // m, s, y; quoted text) in English, in the zone set on it.
 using System.Globalization;
 using System.Text;
@@ -22,6 +22,17 @@ namespace java.text
         {
             global::System.DateTime t = global::System.TimeZoneInfo.ConvertTime(date.ToDateTimeOffset(), _zone.Zone).DateTime;
             return t.ToString(NetPattern(_pattern), CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>The date the text gives in the pattern, in the zone set on it; ParseException when the text
+        /// does not match.</summary>
+        public virtual java.util.Date parse(string text)
+        {
+            if (text == null) throw new java.lang.NullPointerException();
+            if (!global::System.DateTime.TryParseExact(text, NetPattern(_pattern), CultureInfo.InvariantCulture, DateTimeStyles.None, out global::System.DateTime t))
+                throw new ParseException("Unparseable date: \"" + text + "\"", 0);
+            global::System.DateTimeOffset o = new global::System.DateTimeOffset(t, _zone.Zone.GetUtcOffset(t));
+            return new java.util.Date(o.ToUnixTimeMilliseconds());
         }
 
         /// <summary>The .NET custom format for a Java pattern: EEE gives ddd, EEEE dddd, the other

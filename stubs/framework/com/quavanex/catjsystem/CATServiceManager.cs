@@ -11,5 +11,15 @@ namespace com.quavanex.catjsystem
 
         /// <summary>The service registered under that name, or null.</summary>
         public static object findService(string name) { return name != null && Services.TryGetValue(name, out object s) ? s : null; }
+
+        /// <summary>The manager, for callers that reach the services through getInstance().findService(name).</summary>
+        public static Instance getInstance() { return TheInstance; }
+
+        private static readonly Instance TheInstance = new Instance();
+
+        public sealed class Instance
+        {
+            public object findService(string name) { return CATServiceManager.findService(name); }
+        }
     }
 }

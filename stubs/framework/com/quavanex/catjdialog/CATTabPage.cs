@@ -1,0 +1,31 @@
+// Stand-in for the dialog toolkit's CATTabPage: tabs (child frames) by name with their titles, the selected tab, and
+// the texts of its dialog resource (the message catalog named after the dialog that holds it).
+namespace com.quavanex.catjdialog
+{
+    public class CATTabPage : CATDialog
+    {
+        private readonly CATNotification _activated = new CATNotification();
+        private readonly java.util.Hashtable _titles = new java.util.Hashtable();
+        private string _selection;
+
+        public CATTabPage(CATDialog parent, string name) : base(parent, name) { }
+
+        public virtual void addTab(string name) { if (_selection == null) _selection = name; }
+        public virtual void setTabTitle(string name, string title) { _titles.put(name, title); }
+        public virtual string getTabTitle(string name) { return (string)_titles.get(name); }
+        public virtual void setSelection(string name) { _selection = name; }
+        public virtual string getSelection() { return _selection; }
+        public virtual CATNotification getTabActivatedNotification() { return _activated; }
+
+        /// <summary>The text of key in the catalog of the dialog holding this page (its resource name), or the default.</summary>
+        public virtual string getNLS(string key, string defaultValue)
+        {
+            CATDialog d = getParent();
+            while (d != null && !(d is CATUserDialog)) d = d.getParent();
+            string catalog = d == null ? null : ((CATUserDialog)d).getResource();
+            com.quavanex.catjsystem.CATSession session = getSession();
+            string text = session == null ? null : session.getMessageCatalog().get(catalog, key);
+            return text ?? defaultValue;
+        }
+    }
+}

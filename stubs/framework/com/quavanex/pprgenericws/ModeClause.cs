@@ -1,0 +1,10 @@
+// Stand-in for the framework's com.quavanex.pprgenericws.ModeClause: the mode of an attribute-definition request.
+namespace com.quavanex.pprgenericws
+{
+    public class ModeClause
+    {
+        private readonly string _clause;
+        public ModeClause(string clause) { _clause = clause; }
+        public virtual string getClause() { return _clause; }
+    }
+}

@@ -1,0 +1,20 @@
+// Stand-in for the framework's com.quavanex.pprgenericws.PackageIdentifier: a package's name and id.
+namespace com.quavanex.pprgenericws
+{
+    public class PackageIdentifier
+    {
+        private readonly string _name;
+        private readonly sbyte[] _pkID;
+
+        public PackageIdentifier(string name, sbyte[] pkID)
+        {
+            _name = name;
+            _pkID = pkID;
+        }
+
+        public virtual string getName() { return _name; }
+        public virtual sbyte[] getpkID() { return _pkID; }
+
+        public override string ToString() { return _name; }
+    }
+}

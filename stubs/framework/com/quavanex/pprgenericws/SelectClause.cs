@@ -1,0 +1,10 @@
+// Stand-in for the framework's com.quavanex.pprgenericws.SelectClause: the select text of a getObject.
+namespace com.quavanex.pprgenericws
+{
+    public class SelectClause
+    {
+        private readonly string _value;
+        public SelectClause(string value) { _value = value; }
+        public virtual string getValue() { return _value; }
+    }
+}
