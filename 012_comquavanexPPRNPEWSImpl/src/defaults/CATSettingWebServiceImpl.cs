@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNPEWSImpl.defaults
 public class CATSettingWebServiceImpl : PPRGenericServicesHelper
 {
 	private	const string COMPONENT_NAME = "PPRNPEWSImpl";
-	private	static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+	private	static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/CATSettingWebServiceImpl");
 
   	/// <summary>
   	/// Fills the "GetObject" replica with one instance of the UID's type that holds the UID. Query

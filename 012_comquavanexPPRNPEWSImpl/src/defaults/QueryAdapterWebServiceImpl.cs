@@ -17,7 +17,7 @@ namespace com.quavanex.PPRNPEWSImpl.defaults
 public class QueryAdapterWebServiceImpl : PPRGenericServicesHelper
 {
 	private	const string COMPONENT_NAME = "PPRNPEWSImpl";
-	private	static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+	private	static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/QueryAdapterWebServiceImpl");
 
   	/// <summary>
   	/// Fills the "GetObject" replica with the query's UID and name, then with type-specific fields.

@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
         /// <summary>
         /// Monitor DLG
         /// </summary>
-        public static CATIMonitor _trace = null;
+        public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRCriteriaWSModel");
 
         /// <summary>
         /// Abstract method that must be implemented by childs to specify the default adapter
@@ -40,8 +40,6 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
                 CATPPRAccessError err = new CATPPRAccessError(new java.lang.Exception("PPRCriteriaWSModel.assertAdapter"),
                                                  "PPRNUIQuery",
                                                  "no_adapter_error");
-                // _trace is static and starts out null, so it must be set before any of these
-                // checks or queries run.
                 _trace.traceException("PPRCriteriaWSModel.assertAdapter", err);
                 throw err;
             }

@@ -27,7 +27,7 @@ public abstract class PPRQueryResultWSModel : PPRQueryResultModelIF
 /// <summary>
 ///  Trace
 /// </summary>	
-  	public static CATIMonitor _trace=null;
+  	public static CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRQueryResultWSModel");
 /// <summary>
 /// getAdapter Return PPR adapter ex: EWS
 /// </summary>	
@@ -54,9 +54,6 @@ public abstract class PPRQueryResultWSModel : PPRQueryResultModelIF
   		if(getAdapter()==null)
   			{
   			CATPPRAccessError iErr = new CATPPRAccessError(new java.lang.Exception("PPRQueryResultWSModel.assertAdapter"),"PPRNUIQuery","no_adapter_error");
-	  		// The trace object is static and never set here, so it must be assigned before any
-	  		// method of this class runs, or this line and every traced entry point throw a null
-	  		// reference error.
 	  		_trace.traceException("PPRQueryResultWSModel.assertAdapter",iErr );
 	  		throw iErr;
   		    }
@@ -147,10 +144,10 @@ public abstract class PPRQueryResultWSModel : PPRQueryResultModelIF
   		if(status!=null)
 			{
 			String s=status.getStatus();
-  			// A status is treated as a failure only when its text contains "failed" in any letter
-  			// case; a null status or null text passes, so the caller then reads whatever the
-  			// holder received.
-  			if(s!=null && s.ToLower().IndexOf("failed")!=-1 ) throw new CATPPRAccessError(new java.lang.Exception("WebService error:"+s),
+  			// A status is a failure when its text contains "failed" in any letter case, ends with
+  			// " KO", or is a server error "(key) message"; a null status or null text passes, so
+  			// the caller then reads whatever the holder received.
+  			if(s!=null && (s.ToLower().IndexOf("failed")!=-1 || s.EndsWith(" KO") || s.StartsWith("(")) ) throw new CATPPRAccessError(new java.lang.Exception("WebService error:"+s),
   				"PPRNUIQuery","query_error");
   			}
   	}

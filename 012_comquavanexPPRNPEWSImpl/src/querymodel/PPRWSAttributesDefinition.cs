@@ -21,7 +21,7 @@ public class PPRWSAttributesDefinition : PPRAttributesDefinitionIF,PPRAttributes
 /// <summary>
 ///  Trace
 /// </summary>	
-  	public static CATIMonitor _trace=null;
+  	public static CATIMonitor _trace=com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSAttributesDefinition");
  
   	InstanceSet _attrDef = null;     
   	

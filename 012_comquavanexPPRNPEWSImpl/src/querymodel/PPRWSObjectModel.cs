@@ -24,7 +24,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 	[JavaInterfaces("1;com/quavanex/PPRNBbase/interfaces/PPRObjectModelIF;")]
 	public class PPRWSObjectModel : PPRWSObjectsBase , PPRObjectModelIF
 	{
-		public new static CATIMonitor _trace;
+		public new static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSObjectModel");
 		[JavaFlags(4)]
 		public String _uid;
 		[JavaFlags(4)]

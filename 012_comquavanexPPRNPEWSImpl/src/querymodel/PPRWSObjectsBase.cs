@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 #pragma warning disable 626, 109
 	public partial class PPRWSObjectsBase 
 	{
-		public static CATIMonitor _trace;
+		public static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSObjectsBase");
 		[JavaFlags(4)]
 		public InstanceSet _objects;
 		[JavaFlags(4)]

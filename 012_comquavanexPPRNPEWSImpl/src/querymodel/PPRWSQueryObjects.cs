@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNPEWSImpl.querymodel
 	[JavaInterfaces("1;com/quavanex/PPRNBbase/interfaces/PPRQueryObjectsIF;")]
 	public class PPRWSQueryObjects : PPRWSObjectsBase, PPRQueryObjectsIF
 	{
-		public new static CATIMonitor _trace;
+		public new static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSQueryObjects");
 
 		/// <summary>
 		/// startRange and endRange are inclusive, so 0 and 9 give a page length of 10.

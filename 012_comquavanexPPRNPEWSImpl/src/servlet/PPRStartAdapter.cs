@@ -1,6 +1,7 @@
 using System;
 
 using com.quavanex.catjdialog;
+using GC = com.quavanex.catjdialog.GC;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.interfaces;

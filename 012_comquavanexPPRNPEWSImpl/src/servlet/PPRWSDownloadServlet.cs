@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
 {
   public class PPRWSDownloadServlet : CATServlet
   {
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSDownloadServlet");
 
     public override void request(global::System.String iPathInfo, CATSession iSession, CATServletRequest iRequest)
     {

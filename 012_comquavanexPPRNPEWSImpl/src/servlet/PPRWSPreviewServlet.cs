@@ -12,7 +12,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
   public class PPRWSPreviewServlet : CATServlet
   {
     private const global::System.String COMPONENT_NAME = "PPRWSPreviewServlet";
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/PPRWSPreviewServlet");
 
     public override void request(String iPathInfo, CATSession iSession, CATServletRequest iRequest)
     {
@@ -38,7 +38,7 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
             var server = settings.getValue("Server");
             var port = settings.getValue("Port");
             SessionToken sessionToken = WSRegisterManager.getRegisterManager(iSession).getSessionToken(current_uid.getAdapter());
-            var url = "http://" + server + ":" + port + "/GetPreview?SessionID=" + sessionToken.getSessionId() + "&Path=" + current_uid.getID();
+            var url = "http://" + server + ":" + port + "/GetPreview?SessionID=" + sessionToken.getSessionId() + "&Path=" + java.net.URLEncoder.encode(current_uid.getID());
             if (url != null)
             {
               _trace.traceText("PPRWSPreviewServlet by URL=" + "http://" + server + ":" + port + "/GetPreview?SessionID=***&Path=" + current_uid.getID());

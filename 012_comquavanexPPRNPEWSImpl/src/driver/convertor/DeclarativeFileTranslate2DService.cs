@@ -16,7 +16,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.convertor{
     /// </summary>
     public class DeclarativeFileTranslate2DService : ITranslateService
     {
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("PPRNPEWSImpl", "DeclarativeFileTranslate2DService");
 
     public virtual String getName()
     {
@@ -25,6 +25,22 @@ namespace com.quavanex.PPRNPEWSImpl.driver.convertor{
     public virtual int getVersion()
     {
         return 0;
+    }
+
+    /// <summary>
+    /// Builds a viewer message that opens the document from the download servlet.
+    /// </summary>
+    public virtual String translate(PortalUID uid)
+    {
+        java.util.Hashtable parameters=uid.extractParameters();
+        String name= "NoName";
+        if(parameters!=null && parameters.get("Nickname")!=null)
+            name = (String)parameters.get("Nickname");
+        UIDTranslateUtils01 tsu=new UIDTranslateUtils01(name, uid.ToString(), uid.getType());
+        tsu.initWithDefTypeUrl(DeclarativeFileTranslate3DService.buildUrl(CATSession.getCurrentSession(), uid));
+        String translateMessage= tsu.getXMLStream();
+        _trace.println("TranslateMessage="+translateMessage);
+        return translateMessage;
     }
   }
 }

@@ -15,7 +15,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.convertor{
     // It covers structured and declarative documents, i.e. CatProducts and CGRs
     public class DeclarativeFileTranslate3DService : ITranslateService
     {
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("PPRNPEWSImpl", "DeclarativeFileTranslate3DService");
 
     public virtual String getName()
     {// Human readable name
@@ -24,6 +24,35 @@ namespace com.quavanex.PPRNPEWSImpl.driver.convertor{
     public virtual int getVersion()
             { // always 0 
         return 0;
+    }
+
+    /// <summary>
+    /// Builds the viewer message of the document from its viewer format (see buildTranslateMessage).
+    /// </summary>
+    [JavaThrownExceptions("1;com/quavanex/PPRNBbase/exception/TranslateServiceException;")]
+    public virtual String translate(PortalUID uid)
+    {
+        String os="NONE";
+        try
+            {
+                com.quavanex.PPRNBregistry.services.adapter.PPRSettingAdapter specificAdapter=com.quavanex.PPRNBregistry.services.adapter.PPRSettingAdapter.loadSettingAdapter("DeclarativeFile");
+                if(specificAdapter.getOS()!=null)
+                    os=specificAdapter.getOS().ToUpper();
+            }
+        catch(CATPPRAccessError e)
+           {
+               e.printStackTrace();
+           }
+        Hashtable parameters=uid.extractParameters();
+        String name= "NoName";
+        if(parameters!=null && parameters.get("Nickname")!=null)
+            name = (String)parameters.get("Nickname");
+        UIDTranslateUtils01 tsu=new UIDTranslateUtils01(name, uid.ToString(), uid.getType());
+        CATSession iSession= CATSession.getCurrentSession();
+        int docType = PPRViewerServices.getViewerFormatType(iSession, RemoteFileTranslate2DService.getViewerType(iSession, uid.getType()));
+        String translateMessage= buildTranslateMessage(tsu, os, docType, uid).getXMLStream();
+        _trace.println("TranslateMessage="+translateMessage);
+        return translateMessage;
     }
 
     // Build the stream for the translate service 

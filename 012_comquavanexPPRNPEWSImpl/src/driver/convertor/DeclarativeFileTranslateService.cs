@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.convertor{
     // structure and declarative files
     public class DeclarativeFileTranslateService : ITranslateService
     {
-    private static CATTrace _trace;
+    private static CATTrace _trace = new CATTrace("PPRNPEWSImpl", "DeclarativeFileTranslateService");
 
     public virtual String getName()
     {

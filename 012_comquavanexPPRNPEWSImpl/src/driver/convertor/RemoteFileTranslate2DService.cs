@@ -19,6 +19,18 @@ public class RemoteFileTranslate2DService : ITranslateService
 	return 0;
       }
 
+	/// <summary>
+	/// Builds a viewer message that opens the document from the download servlet.
+	/// </summary>
+	public virtual string translate( com.quavanex.PPRNBbase.uid.PortalUID uid )
+	{
+		java.util.Hashtable paramPortalUid = uid.extractParameters();
+		string nickname = paramPortalUid != null ? (string) paramPortalUid.get("Nickname") : uid.toStringWithoutParameters();
+		com.quavanex.PPRNBbase.utils.UIDTranslateUtils01 tsu = new com.quavanex.PPRNBbase.utils.UIDTranslateUtils01( nickname, uid.ToString(), uid.getType() );
+		tsu.initWithDefTypeUrl( DeclarativeFileTranslate3DService.buildUrl( CATSession.getCurrentSession(), uid ) );
+		return tsu.getXMLStream();
+	}
+
 
 	/// <summary>
 	/// Returns iType unchanged unless the viewer does not know it (format type 0) and the part

@@ -22,6 +22,31 @@ public class RemoteFileTranslate3DService : ITranslateService
 	return 0;
       }
 
+	/// <summary>
+	/// Builds the viewer message of the document from its viewer format: a Builder message for an
+	/// assembly, a Utility message with its path for a 3D document, an error message otherwise.
+	/// </summary>
+	public virtual string translate( PortalUID uid )
+	{
+		string os = "NONE";
+		try
+		{
+			com.quavanex.PPRNBregistry.services.adapter.PPRSettingAdapter plugin = com.quavanex.PPRNBregistry.services.adapter.PPRSettingAdapter.loadSettingAdapter("RemoteFile");
+			if( plugin.getOS() != null )
+				os = plugin.getOS().ToUpper();
+		}
+		catch(com.quavanex.PPRNBbase.exception.CATPPRAccessError pluginException)
+		{
+			pluginException.printStackTrace();
+		}
+		Hashtable paramPortalUid = uid.extractParameters();
+		string nickname = paramPortalUid != null ? (string) paramPortalUid.get("Nickname") : uid.toStringWithoutParameters();
+		UIDTranslateUtils01 tsu = new UIDTranslateUtils01( nickname, uid.ToString(), uid.getType() );
+		com.quavanex.catjsystem.CATSession session = com.quavanex.catjsystem.CATSession.getCurrentSession();
+		int docType = PPRViewerServices.getViewerFormatType( session, RemoteFileTranslate2DService.getViewerType( session, uid.getType() ) );
+		return buildTranslateMessage( tsu, os, docType, uid ).getXMLStream();
+	}
+
 
 	private UIDTranslateUtils01 buildTranslateMessage( UIDTranslateUtils01 tsu, string os, int docType, PortalUID uid)
 	{

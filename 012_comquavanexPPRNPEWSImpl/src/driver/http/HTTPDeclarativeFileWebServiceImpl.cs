@@ -35,7 +35,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         private const String COMPONENT_NAME = "HTTPDeclarativeFileWebServiceImpl";
 
         
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/HTTPDeclarativeFileWebServiceImpl");
         private static String[] environment = { "MetaSearch", "Browse" };
         private static String directory_type = "MetaDirectory";
         private static int iDirType = CATXmlQueryVisitor.DIR_TYPE;
@@ -47,7 +47,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
         private String serverHost = null;
         private String port = null;
 
-        private static readonly java.text.SimpleDateFormat _dateFormat;
+        private static readonly java.text.SimpleDateFormat _dateFormat = new java.text.SimpleDateFormat("yyyy/MM/dd HH:mm:ss");
 
 
 
@@ -309,14 +309,14 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                 ClassIdentifier[] vTypes = null;
                 CATSession session = CATSession.getCurrentSession();
 
-                if ("default".Equals(iPackages[0].getName()))
+                if ("default".Equals(iPackages[0].getName()) || environment[0].Equals(iPackages[0].getName()))
                 {
                     vTypes = new ClassIdentifier[(3)];
                     vTypes[0] = new ClassIdentifier(session.getMessageCatalog().get("MetaDataDeclarativeFile", directory_type + ".Alias"), StringImpl.getBytes(directory_type));
                     vTypes[1] = new ClassIdentifier(session.getMessageCatalog().get("MetaDataDeclarativeFile", document_type + ".Alias"), StringImpl.getBytes(document_type));
                     vTypes[2] = new ClassIdentifier(session.getMessageCatalog().get("MetaDataDeclarativeFile", projet_type + ".Alias"), StringImpl.getBytes(projet_type));
                 }
-                else if ("details".Equals(iPackages[0].getName()))
+                else if ("details".Equals(iPackages[0].getName()) || environment[1].Equals(iPackages[0].getName()))
                 {
                     vTypes = new ClassIdentifier[(2)];
                     vTypes[0] = new ClassIdentifier(session.getMessageCatalog().get("MetaDataDeclarativeFile", directory_type + ".Alias"), StringImpl.getBytes(directory_type));
@@ -479,7 +479,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
                     String docID = uid.getID();
                     String mask = getMaskFromSelectExpression(iSelectClause);
                     String maskID = null;
-                    if ("TreeMask".Equals(mask))
+                    if ("_TREEMASK".Equals(mask))
                         maskID = environment[0];
                     else
                         maskID = environment[1];

@@ -36,7 +36,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 		//------------------------------------------------------------------------------------    
 		private const String COMPONENT_NAME = "HTTPRemoteFileWebServiceImpl";
 
-		private static CATIMonitor _trace = null;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNPEWSImpl/HTTPRemoteFileWebServiceImpl");
 
 		// Filesystem items
 		private static String[] environment = new String[] { "all_with_version", "all" };
@@ -59,7 +59,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 
 		private String port = null;
 
-		private static readonly SimpleDateFormat _dateFormat;
+		private static readonly SimpleDateFormat _dateFormat = new SimpleDateFormat("yyyy/MM/dd HH:mm:ss"); //$NON-NLS-1$
 
 		//--------------------------------------------------------------------
 		// Loads the service properties
@@ -270,7 +270,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 			{
 				ClassIdentifier[] types = null;
 				CATSession session = CATSession.getCurrentSession();
-				if (iPackages[0].getName().Equals("default")) //$NON-NLS-1$
+				if (iPackages[0].getName().Equals("default") || iPackages[0].getName().Equals(environment[0])) //$NON-NLS-1$
 				{
 					int length = 3;
 					types = new ClassIdentifier[length];
@@ -279,7 +279,7 @@ namespace com.quavanex.PPRNPEWSImpl.driver.http
 					types[2] = new ClassIdentifier(session.getMessageCatalog().get("MetaDataRemoteFile", projet_type + ".Alias"), StringImpl.getBytes(projet_type)); //$NON-NLS-1$ //$NON-NLS-2$
 				}
 				else
-					if (iPackages[0].getName().Equals("details")) //$NON-NLS-1$
+					if (iPackages[0].getName().Equals("details") || iPackages[0].getName().Equals(environment[1])) //$NON-NLS-1$
 				{
 					int length = 2;
 					types = new ClassIdentifier[length];

@@ -1,4 +1,5 @@
 using com.quavanex.catjdialog;
+using GC = com.quavanex.catjdialog.GC;
 using com.quavanex.catjsystem;
 using System;
 

@@ -4,6 +4,7 @@ using java.util;
 using com.quavanex.PPRNPEWSImpl.settings.model;
 
 using com.quavanex.catjdialog;
+using GC = com.quavanex.catjdialog.GC;
 using com.quavanex.catjsystem;
 
 using com.quavanex.PPRNBbase.exception;

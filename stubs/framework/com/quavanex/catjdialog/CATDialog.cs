@@ -4,7 +4,7 @@ using com.quavanex.catjsystem;
 
 namespace com.quavanex.catjdialog
 {
-    public class CATDialog
+    public class CATDialog : CATCallbackSource
     {
         private readonly CATDialog _parent;
         private readonly string _name;
@@ -59,6 +59,12 @@ namespace com.quavanex.catjdialog
         {
             _callbacks.addElement(new object[] { iNotification, iTarget, iMethod, iData });
         }
+
+        /// <summary>The class that extends iClass for the extension iExtension (none here).</summary>
+        public virtual string getExtensionClass(string iClass, string iExtension) { return null; }
+
+        /// <summary>Object.clone: a shallow copy.</summary>
+        public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
 
         /// <summary>Calls the callbacks set on that notification.</summary>
         public virtual void sendNotification(CATNotification iNotification)

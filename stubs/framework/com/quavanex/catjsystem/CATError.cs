@@ -26,7 +26,8 @@ namespace com.quavanex.catjsystem
             if (index >= 1) _parameters.setElementAt(value ?? "", index - 1);
         }
 
-        public virtual global::System.Exception getFatherError() { return InnerException; }
+        /// <summary>The error that caused this one (a Java exception), or null.</summary>
+        public virtual java.lang.Throwable getFatherError() { return InnerException as java.lang.Throwable; }
 
         /// <summary>The catalog text of the key in the current session (the key itself when the catalog has
         /// none), with its parameters put in.</summary>

@@ -41,6 +41,12 @@ namespace com.quavanex.catjsystem
             Repository(repository).setProperty(name, java.lang.Integer.toString(value));
         }
 
+        /// <summary>Sets the value in memory; saveRepo writes it.</summary>
+        public virtual void setString(string repository, string name, string value)
+        {
+            Repository(repository).setProperty(name, value);
+        }
+
         /// <summary>Writes the repository to the first root's resources/settings (made if missing); the next read
         /// takes the file again.</summary>
         public virtual void saveRepo(string repository)

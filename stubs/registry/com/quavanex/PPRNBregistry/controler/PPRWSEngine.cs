@@ -1,0 +1,96 @@
+// Stand-in for the registry's web-service engine: the calls the navigator makes on an adapter's web service (found
+// through WSRegisterManager and CATServiceManager, with the session's token). A missing service or token, a status
+// that leaves the answer empty, or a CATServiceException gives a CATPPRCtrlError (catalog PPRNBregistry).
+using com.quavanex.catjsystem;
+using com.quavanex.catjwsinfra;
+using com.quavanex.catjwsinfra.catjwsitype;
+using com.quavanex.pprgenericws;
+using com.quavanex.PPRNBbase.exception;
+using com.quavanex.PPRNBbase.interfaces;
+using com.quavanex.PPRNBbase.interfaces.implementation;
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.PPRNBregistry.services.register;
+using StringImpl = com.ms.vjsharp.lang.StringImpl;
+
+namespace com.quavanex.PPRNBregistry.controler
+{
+    public class PPRWSEngine
+    {
+        private static CATPPRCtrlError Error(global::System.Exception father, string key, string adapter, string status)
+        {
+            CATPPRCtrlError e = new CATPPRCtrlError(father ?? new java.lang.Exception(key + " " + adapter + ": " + status), "PPRNBregistry", key);
+            e.setParameter(1, adapter);
+            e.setParameter(2, status);
+            return e;
+        }
+
+        private static IPPRGenericServices2 Service(CATSession iSession, string iAdapter, out SessionToken token)
+        {
+            WSRegisterManager register = WSRegisterManager.getRegisterManager(iSession);
+            IPPRGenericServices2 service = CATServiceManager.findService(register.getWebServiceForAdapter(iAdapter)) as IPPRGenericServices2;
+            if (service == null) throw Error(null, "no_webservice", iAdapter, null);
+            token = register.getSessionToken(iAdapter);
+            if (token == null) throw Error(null, "no_session", iAdapter, null);
+            return service;
+        }
+
+        /// <summary>The adapter's packages: their names, with their aliases as NLS names.</summary>
+        public virtual PPRNLSStringArrayIF getEnvironmentList(CATSession iSession, string iAdapter)
+        {
+            IPPRGenericServices2 service = Service(iSession, iAdapter, out SessionToken token);
+            PackageDefinitionArrayHolder holder = new PackageDefinitionArrayHolder();
+            Status status;
+            try { status = service.getPackagesDefinition(token, holder); }
+            catch (CATServiceException e) { throw Error(e, "env_error", iAdapter, null); }
+            if (holder.getValue() == null) throw Error(null, "env_error", iAdapter, status == null ? null : status.getStatus());
+            java.util.Vector names = new java.util.Vector(), nls = new java.util.Vector();
+            foreach (PackageDefinition p in holder.getValue())
+            {
+                names.addElement(p.getIdentifier().getName());
+                nls.addElement(p.getAlias());
+            }
+            return new PPRNLSStringArray(names, nls);
+        }
+
+        /// <summary>The types of the package: their ids (the bytes a ClassIdentifier carries), with their names as NLS names.</summary>
+        public virtual PPRNLSStringArrayIF getTypeList(CATSession iSession, string iAdapter, string iEnvironment)
+        {
+            IPPRGenericServices2 service = Service(iSession, iAdapter, out SessionToken token);
+            ClassIdentifierArrayHolder holder = new ClassIdentifierArrayHolder();
+            Status status;
+            try { status = service.getClassesShortDefinition(token, new[] { new PackageIdentifier(iEnvironment, StringImpl.getBytes(iEnvironment)) }, holder); }
+            catch (CATServiceException e) { throw Error(e, "types_error", iAdapter, null); }
+            if (holder.getValue() == null) throw Error(null, "types_error", iAdapter, status == null ? null : status.getStatus());
+            java.util.Vector names = new java.util.Vector(), nls = new java.util.Vector();
+            foreach (ClassIdentifier c in holder.getValue())
+            {
+                string id = c.getpkID() == null ? c.getName() : StringImpl.createString(c.getpkID());
+                names.addElement(id);
+                nls.addElement(c.getName() ?? id);
+            }
+            return new PPRNLSStringArray(names, nls);
+        }
+
+        /// <summary>Fills oAttributes with the attribute definitions of the type of that package.</summary>
+        public virtual void getAttributesDefinition(CATSession iSession, string iAdapter, string iEnvironment, string iType, ModeClause iMode, ReplicaHolder oAttributes)
+        {
+            IPPRGenericServices2 service = Service(iSession, iAdapter, out SessionToken token);
+            Status status;
+            try { status = service.getAttributesDefinition(token, new ClassIdentifier(iType, StringImpl.getBytes(iEnvironment)), null, iMode, oAttributes); }
+            catch (CATServiceException e) { throw Error(e, "attributes_error", iAdapter, null); }
+            if (oAttributes.getValue() == null) throw Error(null, "attributes_error", iAdapter, status == null ? null : status.getStatus());
+        }
+
+        /// <summary>The URL the adapter's service gives for the document.</summary>
+        public virtual string getDocumentURL(CATSession iSession, PortalUID iUid)
+        {
+            IPPRGenericServices2 service = Service(iSession, iUid.getAdapter(), out SessionToken token);
+            StringHolder holder = new StringHolder();
+            Status status;
+            try { status = service.getDocumentURL(token, new Identifier(StringImpl.getBytes(iUid.ToString())), holder); }
+            catch (CATServiceException e) { throw Error(e, "document_url_error", iUid.getAdapter(), null); }
+            if (holder.getValue() == null) throw Error(null, "document_url_error", iUid.getAdapter(), status == null ? null : status.getStatus());
+            return holder.getValue();
+        }
+    }
+}
