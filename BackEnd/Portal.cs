@@ -18,11 +18,17 @@ namespace BackEnd
         public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
+            ("HTTPRemoteFileWebService", env => new com.quavanex.PPRNPEWSImpl.driver.http.HTTPRemoteFileWebServiceImpl()),
+            ("HTTPDeclarativeFileWebService", env => new com.quavanex.PPRNPEWSImpl.driver.http.HTTPDeclarativeFileWebServiceImpl()),
+            ("CATSettingWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.CATSettingWebServiceImpl()),
+            ("QueryAdapterWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.QueryAdapterWebServiceImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
         public static readonly (string Uri, Func<CATServlet> Make)[] Servlets =
         {
+            ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
+            ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
         };
 
         /// <summary>Registers the servers, and the services of that environment.</summary>

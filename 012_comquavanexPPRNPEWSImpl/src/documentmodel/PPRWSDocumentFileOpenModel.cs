@@ -35,6 +35,14 @@ public class PPRWSDocumentFileOpenModel : PPRDocumentFileOpen {
 	{
 		return false ;
 	}
+
+	/// <summary>
+	/// The document's URL, as the adapter's web service gives it (through the web-service engine).
+	/// </summary>
+	public override string getDocumentURL(CATSession iSession, PortalUID iUid)
+	{
+		return com.quavanex.PPRNBregistry.controler.PPREngineControler.getPPRWSEngine().getDocumentURL(iSession, iUid);
+	}
 } // EOJ:PPRWSDocumentFileOpenModel
 
 }

@@ -147,11 +147,15 @@ namespace com.quavanex.catjsystem
 
         /// <summary>
         /// Calls &lt;operation&gt; on the service &lt;name&gt; ("&lt;name&gt;/&lt;operation&gt;"), with the request parameters
-        /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments
-        /// (a CATSession parameter is given the caller's session and takes no argN). Each argument is converted
-        /// to the parameter's type (string, int, long, bool, double). The answer is 200 with the result as text
-        /// (a string[] one item per line, an sbyte[] as bytes), 204 when it is null or void, 404 for an unknown
-        /// service or operation, 500 with the Java exception text when the operation throws.
+        /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments.
+        /// A CATSession parameter is given the caller's session and an out holder (a type named ...Holder) a new
+        /// holder, neither taking an argN; a string, int, long, bool or double parameter takes one argN, converted,
+        /// an sbyte[] one (its UTF-8 bytes); another type takes as many argN as its public constructor of such
+        /// parameters has (one for a type made without any), and is null when they are all empty; an array of it
+        /// takes those of one element. The answer is 200 with the result as text (a string[] one item per line,
+        /// an sbyte[] as bytes) followed by one line per holder with the value it received (an array one item per
+        /// line), 204 when there is nothing to send, 404 for an unknown service or operation, 500 with the Java
+        /// exception text when the operation throws.
         /// </summary>
         private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerResponse response)
         {
@@ -163,7 +167,7 @@ namespace com.quavanex.catjsystem
             MethodInfo method = null;
             if (service != null)
                 foreach (MethodInfo m in service.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-                    if (m.Name == operation && Array.FindAll(m.GetParameters(), p => p.ParameterType != typeof(CATSession)).Length == args.Count)
+                    if (m.Name == operation && System.Linq.Enumerable.Sum(Array.ConvertAll(m.GetParameters(), p => ArgCount(p.ParameterType))) == args.Count)
                         method = m;
             if (method == null)
             {
@@ -172,8 +176,9 @@ namespace com.quavanex.catjsystem
             }
             ParameterInfo[] ps = method.GetParameters();
             object[] values = new object[ps.Length];
-            for (int i = 0, a = 0; i < ps.Length; i++)
-                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : Convert(args[a++], ps[i].ParameterType);
+            int a = 0;
+            for (int i = 0; i < ps.Length; i++)
+                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : IsHolder(ps[i].ParameterType) ? Activator.CreateInstance(ps[i].ParameterType) : Make(args, ref a, ps[i].ParameterType);
             object result;
             try { result = method.Invoke(service, values); }
             catch (TargetInvocationException e)
@@ -181,10 +186,73 @@ namespace com.quavanex.catjsystem
                 Send(response, 500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(java.lang.Throwable.JavaString(e.InnerException)));
                 return;
             }
-            if (result == null) { Send(response, 204, null, new byte[0]); return; }
             if (result is sbyte[] bytes) { Send(response, 200, "application/octet-stream", (byte[])(Array)bytes); return; }
-            string text = result is string[] lines ? string.Join("\n", lines) : java.lang.StringBuffer.valueOf(result);
-            Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
+            List<string> lines = new List<string>();
+            if (result != null) lines.Add(Text(result));
+            for (int i = 0; i < ps.Length; i++)
+                if (IsHolder(ps[i].ParameterType)) lines.Add(Text(ps[i].ParameterType.GetMethod("getValue", Type.EmptyTypes).Invoke(values[i], null)));
+            if (lines.Count == 0) { Send(response, 204, null, new byte[0]); return; }
+            Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(string.Join("\n", lines)));
+        }
+
+        private static bool IsSimple(Type t)
+        {
+            return t == typeof(string) || t == typeof(int) || t == typeof(long) || t == typeof(bool) || t == typeof(double) || t == typeof(sbyte[]);
+        }
+
+        private static bool IsHolder(Type t) { return t.Name.EndsWith("Holder", StringComparison.Ordinal) && t.GetConstructor(Type.EmptyTypes) != null; }
+
+        /// <summary>The public constructor of simple parameters with the most parameters.</summary>
+        private static ConstructorInfo Constructor(Type t)
+        {
+            ConstructorInfo best = null;
+            foreach (ConstructorInfo c in t.GetConstructors())
+                if (Array.TrueForAll(c.GetParameters(), p => IsSimple(p.ParameterType)) && (best == null || c.GetParameters().Length > best.GetParameters().Length))
+                    best = c;
+            return best;
+        }
+
+        private static int ArgCount(Type t)
+        {
+            if (t == typeof(CATSession) || IsHolder(t)) return 0;
+            if (IsSimple(t)) return 1;
+            if (t.IsArray) return ArgCount(t.GetElementType());
+            ConstructorInfo c = Constructor(t);
+            return c == null ? 1 : Math.Max(1, c.GetParameters().Length);
+        }
+
+        private static object Make(List<string> args, ref int a, Type t)
+        {
+            if (IsSimple(t)) return Convert(args[a++], t);
+            if (t.IsArray)
+            {
+                object element = Make(args, ref a, t.GetElementType());
+                if (element == null) return null;
+                Array array = Array.CreateInstance(t.GetElementType(), 1);
+                array.SetValue(element, 0);
+                return array;
+            }
+            int n = ArgCount(t);
+            bool empty = args.GetRange(a, n).TrueForAll(s => s.Length == 0);
+            ConstructorInfo c = Constructor(t);
+            if (empty || c == null) { a += n; return null; }
+            ParameterInfo[] ps = c.GetParameters();
+            object[] values = new object[ps.Length];
+            for (int i = 0; i < ps.Length; i++) values[i] = Convert(args[a++], ps[i].ParameterType);
+            if (ps.Length == 0) a++;
+            return c.Invoke(values);
+        }
+
+        private static string Text(object value)
+        {
+            if (value == null) return "";
+            if (value is Array array && !(value is sbyte[]))
+            {
+                List<string> items = new List<string>();
+                foreach (object o in array) items.Add(Text(o));
+                return string.Join("\n", items);
+            }
+            return java.lang.StringBuffer.valueOf(value);
         }
 
         private static object Convert(string s, Type t)
@@ -193,6 +261,7 @@ namespace com.quavanex.catjsystem
             if (t == typeof(long)) return long.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
             if (t == typeof(bool)) return java.lang.Boolean.parseBoolean(s);
             if (t == typeof(double)) return double.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
+            if (t == typeof(sbyte[])) return (sbyte[])(Array)Encoding.UTF8.GetBytes(s);
             return s;
         }
 
