@@ -21,11 +21,11 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 	private const int SERVICE_ERROR = 1;
 
 	private String _serverName;
-	private static CATIMonitor mon;
+	private static CATIMonitor mon = CATMonitorServices.createTrace("SSOServer/SSOServerImpl");
 	private DirectoryAccessInterface _repo;
 	private String _currentUser;
 	private static String[] _internalRegisteredApplication;
-	private static java.util.Hashtable _internalCredentialDescrTable;
+	private static java.util.Hashtable _internalCredentialDescrTable = new java.util.Hashtable();
 	private const String SSO_SERVER = "SSO_Server_Application";
 	
 	/// <summary>
