@@ -719,7 +719,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
         }
       }
       else {
-	  	throw new CATServiceException(SERVICE_ERROR, "The SSO repository doesn't implements the functianality");
+	  	throw new CATServiceException(SERVICE_ERROR, "The SSO repository is not implemented");
       }
 
 	}
@@ -760,7 +760,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
             }
         }
         else {
-            throw new CATServiceException(SERVICE_ERROR, "The SSO repository doesn't implements the functianality");
+            throw new CATServiceException(SERVICE_ERROR, "The SSO repository is not implemented");
         }
 
     }
