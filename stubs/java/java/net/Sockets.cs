@@ -26,6 +26,19 @@ namespace java.net
 
         internal IPAddress Address => _address;
         public string getHostAddress() { return _address.ToString(); }
+
+        private string _hostName;
+
+        /// <summary>The local host, by its name; UnknownHostException when the name doesn't resolve.</summary>
+        public static InetAddress getLocalHost()
+        {
+            string name = Dns.GetHostName();
+            InetAddress a = getByName(name);
+            a._hostName = name;
+            return a;
+        }
+
+        public string getHostName() { return _hostName ?? getHostAddress(); }
     }
 
     public class Socket
