@@ -17,7 +17,7 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 		{
 			return _currentUser;
 		}
-		return CATSession.getCurrentSession().getUserID();
+		return CATSession.getCurrentSession().getUser();
 	}
 
 	///

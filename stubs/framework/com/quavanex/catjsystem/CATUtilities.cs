@@ -41,6 +41,24 @@ namespace com.quavanex.catjsystem
             return names.ToArray();
         }
 
+        /// <summary>The files in relativeDir whose names end with extension, over every root, in root then name
+        /// order; an empty array when there are none.</summary>
+        public static java.io.File[] searchFiles(string installPath, string relativeDir, string extension)
+        {
+            List<java.io.File> files = new List<java.io.File>();
+            if (installPath != null)
+                foreach (string root in Roots(installPath))
+                {
+                    string dir = Combine(root, relativeDir);
+                    if (!global::System.IO.Directory.Exists(dir)) continue;
+                    string[] paths = global::System.IO.Directory.GetFiles(dir, "*" + extension);
+                    global::System.Array.Sort(paths, global::System.StringComparer.Ordinal);
+                    foreach (string p in paths)
+                        if (p.EndsWith(extension, global::System.StringComparison.Ordinal)) files.Add(new java.io.File(p));
+                }
+            return files.ToArray();
+        }
+
         private static IEnumerable<string> Roots(string installPath)
         {
             foreach (string r in installPath.Split(';'))
