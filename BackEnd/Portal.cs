@@ -14,10 +14,12 @@ namespace BackEnd
             ("CATPPRNavigator", () => new com.quavanex.PPRNBbase.server.CATPPRNavServer()),
         };
 
-        /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;.</summary>
+        /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;
+        /// (a Func&lt;object&gt; is made anew for each call).</summary>
         public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
+            ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>

@@ -6,6 +6,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -76,11 +77,12 @@ namespace com.quavanex.catjsystem
             {
                 CATSession session = SessionOf(ctx);
                 CATSession.setCurrentSession(session);
+                session.setVolatileProperty("CATCookies", ctx.Request.Cookies.Cast<Cookie>().Select(c => new catjsyhttp.CATCookie(c.Name, c.Value, c.Domain == "" ? null : c.Domain, c.Path == "" ? null : c.Path)).ToArray());
                 string path = ctx.Request.Url.AbsolutePath;
                 string rel = path.Length >= _root.Length ? Uri.UnescapeDataString(path.Substring(_root.Length)) : "";
                 NameValueCollection parameters = Parameters(ctx.Request);
                 if (rel.StartsWith("service/", StringComparison.Ordinal))
-                    CallService(rel.Substring("service/".Length), session, parameters, response);
+                    CallService(rel.Substring("service/".Length), session, parameters, ctx.Request, response);
                 else
                     CallServlet(rel, session, parameters, ctx.Request.HttpMethod, response);
                 session.clearVolatileProperties();
@@ -149,17 +151,21 @@ namespace com.quavanex.catjsystem
         /// Calls &lt;operation&gt; on the service &lt;name&gt; ("&lt;name&gt;/&lt;operation&gt;"), with the request parameters
         /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments
         /// (a CATSession parameter is given the caller's session and takes no argN). Each argument is converted
-        /// to the parameter's type (string, int, long, bool, double). The answer is 200 with the result as text
-        /// (a string[] one item per line, an sbyte[] as bytes), 204 when it is null or void, 404 for an unknown
-        /// service or operation, 500 with the Java exception text when the operation throws.
+        /// to the parameter's type (string, int, long, bool, double; an array from each value of a repeated argN;
+        /// a bean from "Name=value&amp;..." through its setName setters). The answer is 200 with the result as text
+        /// (an array one item per line, a bean as "Name=value&amp;..." of its getters, an sbyte[] as bytes), 204 when
+        /// it is null or void, 404 for an unknown service or operation, 500 with the Java exception text when the
+        /// operation throws. A service registered as a Func&lt;object&gt; is made anew for each call, in the caller's
+        /// session; an IDeserializable service is given the request body (other than a form) before the call.
         /// </summary>
-        private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerResponse response)
+        private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerRequest request, HttpListenerResponse response)
         {
             int slash = rel.IndexOf('/');
             object service = slash < 0 ? null : CATServiceManager.findService(rel.Substring(0, slash));
+            if (service is Func<object> make) service = make();
             string operation = slash < 0 ? null : rel.Substring(slash + 1);
-            List<string> args = new List<string>();
-            while (parameters["arg" + args.Count] != null) args.Add(parameters.GetValues("arg" + args.Count)[0]);
+            List<string[]> args = new List<string[]>();
+            while (parameters["arg" + args.Count] != null) args.Add(parameters.GetValues("arg" + args.Count));
             MethodInfo method = null;
             if (service != null)
                 foreach (MethodInfo m in service.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
@@ -174,6 +180,8 @@ namespace com.quavanex.catjsystem
             object[] values = new object[ps.Length];
             for (int i = 0, a = 0; i < ps.Length; i++)
                 values[i] = ps[i].ParameterType == typeof(CATSession) ? session : Convert(args[a++], ps[i].ParameterType);
+            if (service is catjsyhttp.IDeserializable d && request.HasEntityBody && !(request.ContentType ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+                d.deserialize(new java.io.StreamInputStream(request.InputStream));
             object result;
             try { result = method.Invoke(service, values); }
             catch (TargetInvocationException e)
@@ -183,12 +191,40 @@ namespace com.quavanex.catjsystem
             }
             if (result == null) { Send(response, 204, null, new byte[0]); return; }
             if (result is sbyte[] bytes) { Send(response, 200, "application/octet-stream", (byte[])(Array)bytes); return; }
-            string text = result is string[] lines ? string.Join("\n", lines) : java.lang.StringBuffer.valueOf(result);
+            string text = result is Array items ? string.Join("\n", items.Cast<object>().Select(Text)) : Text(result);
             Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
+        }
+
+        private static object Convert(string[] values, Type t)
+        {
+            if (!t.IsArray) return Convert(values[0], t);
+            Array array = Array.CreateInstance(t.GetElementType(), values.Length);
+            for (int i = 0; i < values.Length; i++) array.SetValue(Convert(values[i], t.GetElementType()), i);
+            return array;
+        }
+
+        /// <summary>A bean (a class without its own ToString) as "Name=value&amp;..." of its getters, else String.valueOf.</summary>
+        private static string Text(object o)
+        {
+            if (o == null || o is string || o.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object)) return java.lang.StringBuffer.valueOf(o);
+            return string.Join("&", o.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .Where(m => m.Name.StartsWith("get") && m.GetParameters().Length == 0).OrderBy(m => m.Name, StringComparer.Ordinal)
+                .Select(m => m.Name.Substring(3) + "=" + Uri.EscapeDataString(java.lang.StringBuffer.valueOf(m.Invoke(o, null)))));
         }
 
         private static object Convert(string s, Type t)
         {
+            if (t.IsClass && t != typeof(string) && t.GetConstructor(Type.EmptyTypes) != null)
+            {
+                object bean = Activator.CreateInstance(t);
+                NameValueCollection p = System.Web.HttpUtility.ParseQueryString(s);
+                foreach (string name in p.AllKeys)
+                {
+                    MethodInfo set = t.GetMethods().FirstOrDefault(m => m.Name == "set" + name && m.GetParameters().Length == 1) ?? throw new java.lang.IllegalArgumentException("no setter set" + name + " on " + t.FullName);
+                    set.Invoke(bean, new[] { Convert(p[name], set.GetParameters()[0].ParameterType) });
+                }
+                return bean;
+            }
             if (t == typeof(int)) return java.lang.Integer.parseInt(s);
             if (t == typeof(long)) return long.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
             if (t == typeof(bool)) return java.lang.Boolean.parseBoolean(s);
