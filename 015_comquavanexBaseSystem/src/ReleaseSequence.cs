@@ -2647,7 +2647,7 @@ namespace com.quavanex.Base.System
                 else if ((tempType == "Host") && (tempListOfInternalString.size() >= 7) && ((String)tempListOfInternalString.elementAt(3) == "Info") && ((String)tempListOfInternalString.elementAt(6) == "Seq"))
                 {
                     // What is exported on the host: ":Seq:s1:s2:Com:c1".
-                    ReleaseHost tempReleaseHost = this.FindReleaseHost(tempName + ":" + (String)tempListOfInternalString.elementAt(2));
+                    ReleaseHost tempReleaseHost = this.FindReleaseHost(tempName.ToLower() + ":" + (String)tempListOfInternalString.elementAt(2));
                     int tempComPosition = tempListOfInternalString.indexOf("Com");
                     for (int iItem = 7; (tempReleaseHost != null) && (iItem <= tempListOfInternalString.size() - 1); iItem++)
                     {
