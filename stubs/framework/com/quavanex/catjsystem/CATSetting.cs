@@ -25,6 +25,47 @@ namespace com.quavanex.catjsystem
             return v ?? defaultValue;
         }
 
+        /// <summary>The number under name, or the default when it is missing; CATSettingException when the value is
+        /// not a number.</summary>
+        public virtual int getInt(string repository, string name, int defaultValue)
+        {
+            string v = getString(repository, name, null);
+            if (v == null) return defaultValue;
+            try { return java.lang.Integer.parseInt(v.Trim()); }
+            catch (java.lang.NumberFormatException) { throw new CATSettingException(repository + "." + name + " is not a number: " + v); }
+        }
+
+        /// <summary>Sets the value in memory; saveRepo writes it.</summary>
+        public virtual void setInt(string repository, string name, int value)
+        {
+            Repository(repository).setProperty(name, java.lang.Integer.toString(value));
+        }
+
+        /// <summary>Writes the repository to the first root's resources/settings (made if missing); the next read
+        /// takes the file again.</summary>
+        public virtual void saveRepo(string repository)
+        {
+            java.util.Properties p = Repository(repository);
+            string root = _env.getValue("CATInstallPath", ".").Split(';')[0].Trim();
+            string dir = global::System.IO.Path.Combine(root, "resources", "settings");
+            global::System.Text.StringBuilder text = new global::System.Text.StringBuilder();
+            for (java.util.Enumeration e = p.propertyNames(); e.hasMoreElements(); )
+            {
+                string name = (string)e.nextElement();
+                text.Append(name).Append('=').Append(p.getProperty(name)).Append('\n');
+            }
+            try
+            {
+                global::System.IO.Directory.CreateDirectory(dir);
+                global::System.IO.File.WriteAllText(global::System.IO.Path.Combine(dir, repository + ".properties"), text.ToString());
+            }
+            catch (global::System.Exception e) when (e is global::System.IO.IOException || e is global::System.UnauthorizedAccessException)
+            {
+                throw new CATSettingException(repository + ": " + e.Message);
+            }
+            _repositories.remove(repository);
+        }
+
         private java.util.Properties Repository(string repository)
         {
             java.util.Properties p = (java.util.Properties)_repositories.get(repository);
