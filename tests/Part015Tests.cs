@@ -129,6 +129,7 @@ namespace BackEndTests
         [InlineData("SeqReg:R\n{\nSeq:A:Source:R\n{\n}\n}", "Line 3 : Error Source (R) of (A) makes a cycle: R A")]
         [InlineData("Seq:A\n{\nCom:C:srv1:unix:NoBlocking:x\nCom:C:Retry:!=0:2\n}", "Line 4 : Error Retry (!=0:2) of Command (C) is not valid")]
         [InlineData("Host:srv1:unix", "Line 1 : Error declaration of Host (srv1,unix) is previously defined")]
+        [InlineData("Host:b:unix\nHost:c:aix\nSeq:A\n{\nCom:C:NoHost:hpux:Blocking:x\nCom:D:c:aix:NoBlocking:y\nCom:E:B:unix:NoBlocking:z\nCom:F:NoHost:aix:NoBlocking:w\n}", "Line 5 : Error Host (NoHost,hpux) of Command (C) is not declared")]
         public void DefinitionRuleIsReported(string body, string message)
         {
             ReleaseSequence r = LoadDefinition("Host:SRV1:unix\n" + body, out int errors);
