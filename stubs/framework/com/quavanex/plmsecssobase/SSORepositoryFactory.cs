@@ -7,10 +7,12 @@ namespace com.quavanex.plmsecssobase
 
         public SSORepositoryFactory(string installPath) { _installPath = installPath; }
 
-        /// <summary>The directory stand-in kept in &lt;installPath&gt;/resources/ssorepository/SSORepository.xml.</summary>
+        /// <summary>The directory stand-in kept in resources/ssorepository/SSORepository.xml under the install path's
+        /// first root.</summary>
         public virtual DirectoryAccessInterface getSSORepository()
         {
-            return new SSODirectoryRepository(global::System.IO.Path.Combine(_installPath, "resources", "ssorepository", "SSORepository.xml"));
+            string root = (_installPath ?? "").Split(';')[0].Trim();
+            return new SSODirectoryRepository(global::System.IO.Path.Combine(root, "resources", "ssorepository", "SSORepository.xml"));
         }
     }
 }
