@@ -18,6 +18,7 @@ namespace BackEnd
         public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
+            ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
