@@ -12,9 +12,10 @@ using Xunit;
 
 namespace BackEndTests
 {
-    /// <summary>The collaborative workspace store (007) through PPRAccessFactory: each test its own SQLite file,
-    /// the settings in a temporary first install root, the declaration files from the repository's resources/.</summary>
-    public class Part007Tests
+    /// <summary>The collaborative workspace store (007) through PPRAccessFactory: each test its own schema on the
+    /// PostgreSQL server of the shipped settings (dropped after the test), the settings in a temporary first install
+    /// root, the declaration files from the repository's resources/.</summary>
+    public class Part007Tests : IDisposable
     {
         private static readonly string Work = Path.Combine(Path.GetTempPath(), "part007-" + Guid.NewGuid().ToString("N"));
         private static readonly string Settings = Path.Combine(Work, "resources", "settings");
@@ -41,14 +42,34 @@ namespace BackEndTests
             return s;
         }
 
-        /// <summary>The access the setting names, on a database file of its own (or the one given), tables made.</summary>
-        private static PPRAccess Access(string implementation, string user = "alice", string db = null)
+        private readonly List<string> _schemas = new List<string>();
+
+        /// <summary>The shipped settings with that implementation and schema (the later line wins).</summary>
+        private static void WriteSettings(string implementation, string schema)
         {
             Directory.CreateDirectory(Settings);
-            File.WriteAllText(Path.Combine(Settings, "PPRAccess.properties"), "Implementation=" + implementation + "\nDatabase=" + (db ?? Guid.NewGuid().ToString("N") + ".db") + "\n");
+            File.WriteAllText(Path.Combine(Settings, "PPRAccess.properties"), File.ReadAllText(Path.Combine(CATEnvironment.FindInstallPath(), "resources", "settings", "PPRAccess.properties"))
+                + "\nImplementation=" + implementation + "\nSchema=" + schema + "\n");
+        }
+
+        /// <summary>The access the setting names, on a schema of its own (or the one given), tables made.</summary>
+        private PPRAccess Access(string implementation, string user = "alice", string schema = null)
+        {
+            if (schema == null) _schemas.Add(schema = "part007_" + Guid.NewGuid().ToString("N"));
+            WriteSettings(implementation, schema);
             PPRAccess access = PPRAccessFactory.getAccess(Session(user));
             access.createTableandViews();
             return access;
+        }
+
+        public void Dispose()
+        {
+            foreach (string schema in _schemas)
+            {
+                WriteSettings("JDBC", schema);
+                Session("alice");
+                new dbConnect().executeUpdate("DROP SCHEMA IF EXISTS \"" + schema + "\" CASCADE");
+            }
         }
 
         private static string WID(string name)
@@ -112,12 +133,11 @@ namespace BackEndTests
         [Fact]
         public void BothImplementationsWorkOnTheSameRows()
         {
-            string db = Guid.NewGuid().ToString("N") + ".db";
-            string ws = Access("JDBC", db: db).CreateWS("Shared", "alice", new CATACL(), null, "20");
-            PPRAccess oracle = Access("Oracle", db: db);
+            string ws = Access("JDBC").CreateWS("Shared", "alice", new CATACL(), null, "20");
+            PPRAccess oracle = Access("Oracle", schema: _schemas[0]);
             Assert.Equal("Shared", oracle.getWNameFromWID(ws));
             oracle.UpdateWSName(ws, "Renamed");
-            Assert.Equal("Renamed", Access("JDBC", db: db).getWNameFromWID(ws));
+            Assert.Equal("Renamed", Access("JDBC", schema: _schemas[0]).getWNameFromWID(ws));
         }
 
         [Fact]

@@ -346,7 +346,7 @@ namespace com.quavanex
 
 				public virtual void deleteDoc(System.String WSID, System.String DName, System.String DURL)
 				{
-					ENOVContainer docs = connectionToBase().executeQuery("SELECT DID FROM WSDOCUMENT WHERE WSID = ? AND DNAME = ? AND DPATH IS ?", WSID, DName, DURL);
+					ENOVContainer docs = connectionToBase().executeQuery("SELECT DID FROM WSDOCUMENT WHERE WSID = ? AND DNAME = ? AND DPATH IS NOT DISTINCT FROM ?", WSID, DName, DURL);
 					for (int i = 0; i < docs.size(); i++)
 						deleteDocument((System.String) ((ENOVMap) docs.elementAt(i)).get("RichAtt:Document_ID"), WSID);
 				}

@@ -6,13 +6,13 @@ namespace com.quavanex
 		{
 			using System;
 			using System.Data.Common;
-			using Microsoft.Data.Sqlite;
+			using Npgsql;
 			using com.quavanex.catjsystem;
 			using com.quavanex.catjsystem.catjsyenv;
 			using com.quavanex.enovfederationaccess.enovfedeutils;
 
-			/// <summary> Connection to the C WKSP database, its tables and views.
-			/// The database file is the setting PPRAccess.Database (relative to CATInstallPath's first root).
+			/// <summary> Connection to the C WKSP database, its tables and views: a PostgreSQL server reached with the
+			/// settings PPRAccess.Host, Port, Database, User and Password; the tables are in the schema PPRAccess.Schema.
 			/// </summary>
 			public class dbConnect
 			{
@@ -40,14 +40,17 @@ namespace com.quavanex
 				private const System.String DOCCOLUMNS = "D.DID, D.DNAME, D.DPATH, D.DCREATOR, D.DCHECK, D.DMIMETYPE, D.DSIZE, D.DMETADATA, D.DICON, D.DMETA, D.DDATE";
 
 				private System.String connectionString;
+				private System.String schema;
 
 				public dbConnect()
 				{
 					CATSession session = CATSession.getCurrentSession();
 					CATEnvironment env = session != null ? session.getEnv() : new CATEnvironment("PPRAccess");
-					System.String file = new CATSetting(env, true).getString("PPRAccess", "Database", "PPRAccess.db");
-					file = System.IO.Path.Combine(env.getValue("CATInstallPath", ".").Split(';')[0], file);
-					connectionString = new SqliteConnectionStringBuilder { DataSource = file }.ToString();
+					CATSetting setting = new CATSetting(env, true);
+					schema = "\"" + setting.getString("PPRAccess", "Schema", "public").Replace("\"", "\"\"") + "\"";
+					connectionString = new NpgsqlConnectionStringBuilder { Host = setting.getString("PPRAccess", "Host", "127.0.0.1"), Port = setting.getInt("PPRAccess", "Port", 5432),
+						Database = setting.getString("PPRAccess", "Database", "ppraccess"), Username = setting.getString("PPRAccess", "User", "ppraccess"),
+						Password = setting.getString("PPRAccess", "Password", null), SearchPath = schema }.ToString();
 				}
 
 				/// <summary> The column to result-key table (Equivalence).
@@ -68,7 +71,7 @@ namespace com.quavanex
 				{
 					try
 					{
-						using (SqliteConnection c = open())
+						using (NpgsqlConnection c = open())
 							return true;
 					}
 					catch (java.sql.SQLException)
@@ -77,30 +80,28 @@ namespace com.quavanex
 					}
 				}
 
-				private SqliteConnection open()
+				private NpgsqlConnection open()
 				{
+					NpgsqlConnection c = new NpgsqlConnection(connectionString);
 					try
 					{
-						System.String dir = System.IO.Path.GetDirectoryName(new SqliteConnectionStringBuilder(connectionString).DataSource);
-						if (dir.Length > 0)
-							System.IO.Directory.CreateDirectory(dir);
-						SqliteConnection c = new SqliteConnection(connectionString);
 						c.Open();
 						return c;
 					}
-					catch (System.Exception e) when (e is DbException || e is System.IO.IOException || e is System.UnauthorizedAccessException)
+					catch (DbException e)
 					{
 						throw new java.sql.SQLException(e.Message, e);
 					}
 				}
 
-				/// <summary> Create the tables: workspaces, workspace-home hierarchy, documents with their content, and contain.
+				/// <summary> Create the schema and the tables: workspaces, workspace-home hierarchy, documents with their content, and contain.
 				/// </summary>
 				public virtual void createTableWS()
 				{
+					executeUpdate("CREATE SCHEMA IF NOT EXISTS " + schema);
 					executeUpdate("CREATE TABLE IF NOT EXISTS WORKSPACE (WID VARCHAR(512) PRIMARY KEY, WNAME VARCHAR(255), WCREATOR VARCHAR(255), WFATHER VARCHAR(512), WTYPE VARCHAR(32), WACL VARCHAR(2000), WURL VARCHAR(1024), WICON VARCHAR(1024), WSHDESC VARCHAR(255), WLODESC VARCHAR(2000), WLOCK VARCHAR(16), WDATE VARCHAR(32))");
 					executeUpdate("CREATE TABLE IF NOT EXISTS WSHOME (WID_FATHER VARCHAR(512), WID_SON VARCHAR(512), PRIMARY KEY (WID_FATHER, WID_SON))");
-					executeUpdate("CREATE TABLE IF NOT EXISTS DOCUMENT (DID VARCHAR(512) PRIMARY KEY, DNAME VARCHAR(255), DPATH VARCHAR(1024), DCREATOR VARCHAR(255), DCHECK VARCHAR(32), DMIMETYPE VARCHAR(128), DSIZE INTEGER, DMETADATA VARCHAR(4000), DCONTENT BLOB, DICON VARCHAR(1024), DMETA VARCHAR(4000), DDATE VARCHAR(32))");
+					executeUpdate("CREATE TABLE IF NOT EXISTS DOCUMENT (DID VARCHAR(512) PRIMARY KEY, DNAME VARCHAR(255), DPATH VARCHAR(1024), DCREATOR VARCHAR(255), DCHECK VARCHAR(32), DMIMETYPE VARCHAR(128), DSIZE INTEGER, DMETADATA VARCHAR(4000), DCONTENT BYTEA, DICON VARCHAR(1024), DMETA VARCHAR(4000), DDATE VARCHAR(32))");
 					executeUpdate("CREATE TABLE IF NOT EXISTS CONTAIN (WSID VARCHAR(512), DID VARCHAR(512), PRIMARY KEY (WSID, DID))");
 				}
 
@@ -108,8 +109,8 @@ namespace com.quavanex
 				/// </summary>
 				public virtual void createViewWS()
 				{
-					executeUpdate("CREATE VIEW IF NOT EXISTS WSDOCUMENT AS SELECT C.WSID, " + DOCCOLUMNS + " FROM CONTAIN C JOIN DOCUMENT D ON C.DID = D.DID");
-					executeUpdate("CREATE VIEW IF NOT EXISTS WSHOMECHILD AS SELECT H.WID_FATHER, W.* FROM WSHOME H JOIN WORKSPACE W ON H.WID_SON = W.WID");
+					executeUpdate("CREATE OR REPLACE VIEW WSDOCUMENT AS SELECT C.WSID, " + DOCCOLUMNS + " FROM CONTAIN C JOIN DOCUMENT D ON C.DID = D.DID");
+					executeUpdate("CREATE OR REPLACE VIEW WSHOMECHILD AS SELECT H.WID_FATHER, W.* FROM WSHOME H JOIN WORKSPACE W ON H.WID_SON = W.WID");
 				}
 
 				/// <summary> Run an update; the values fill the ? of the statement in order.
@@ -118,8 +119,8 @@ namespace com.quavanex
 				/// </returns>
 				public virtual int executeUpdate(System.String sql, params System.Object[] values)
 				{
-					using (SqliteConnection c = open())
-					using (SqliteCommand cmd = command(c, sql, values))
+					using (NpgsqlConnection c = open())
+					using (NpgsqlCommand cmd = command(c, sql, values))
 					{
 						try
 						{
@@ -138,12 +139,12 @@ namespace com.quavanex
 				{
 					ENOVContainer rows = new ENOVContainer();
 					java.util.Hashtable keys = equivalence();
-					using (SqliteConnection c = open())
-					using (SqliteCommand cmd = command(c, sql, values))
+					using (NpgsqlConnection c = open())
+					using (NpgsqlCommand cmd = command(c, sql, values))
 					{
 						try
 						{
-							using (SqliteDataReader r = cmd.ExecuteReader())
+							using (NpgsqlDataReader r = cmd.ExecuteReader())
 								while (r.Read())
 								{
 									ENOVMap row = new ENOVMap();
@@ -152,7 +153,7 @@ namespace com.quavanex
 										if (r.IsDBNull(i))
 											continue;
 										System.String key = (System.String) keys.get(r.GetName(i).ToUpperInvariant());
-										row.put(key != null ? key : r.GetName(i), System.Convert.ToString(r.GetValue(i), System.Globalization.CultureInfo.InvariantCulture));
+										row.put(key != null ? key : r.GetName(i).ToUpperInvariant(), System.Convert.ToString(r.GetValue(i), System.Globalization.CultureInfo.InvariantCulture));
 									}
 									rows.add(row);
 								}
@@ -169,8 +170,8 @@ namespace com.quavanex
 				/// </summary>
 				public virtual System.Object executeScalar(System.String sql, params System.Object[] values)
 				{
-					using (SqliteConnection c = open())
-					using (SqliteCommand cmd = command(c, sql, values))
+					using (NpgsqlConnection c = open())
+					using (NpgsqlCommand cmd = command(c, sql, values))
 					{
 						try
 						{
@@ -184,7 +185,7 @@ namespace com.quavanex
 					}
 				}
 
-				private static SqliteCommand command(SqliteConnection c, System.String sql, System.Object[] values)
+				private static NpgsqlCommand command(NpgsqlConnection c, System.String sql, System.Object[] values)
 				{
 					// Each ? becomes a numbered parameter, so values never enter the SQL text.
 					System.Text.StringBuilder text = new System.Text.StringBuilder();
@@ -194,10 +195,14 @@ namespace com.quavanex
 							text.Append("@p").Append(n++);
 						else
 							text.Append(ch);
-					SqliteCommand cmd = c.CreateCommand();
+					NpgsqlCommand cmd = c.CreateCommand();
 					cmd.CommandText = text.ToString();
+					// Text goes untyped, so the server reads it as the column's type (a number for DSIZE).
 					for (int i = 0; i < values.Length; i++)
-						cmd.Parameters.AddWithValue("@p" + i, values[i] == null ? DBNull.Value : values[i] is sbyte[] ? (System.Object) (byte[]) (System.Array) values[i] : values[i]);
+						if (values[i] is System.String)
+							cmd.Parameters.AddWithValue("@p" + i, NpgsqlTypes.NpgsqlDbType.Unknown, values[i]);
+						else
+							cmd.Parameters.AddWithValue("@p" + i, values[i] == null ? DBNull.Value : values[i] is sbyte[] ? (System.Object) (byte[]) (System.Array) values[i] : values[i]);
 					return cmd;
 				}
 			}
