@@ -288,6 +288,9 @@ namespace BackEndTests
             Assert.Equal(ws, Get(rows, 0, Id));
             Assert.Equal(2, ((ENOVMap)rows.elementAt(0)).size());
             Assert.Equal(2, a.genericGet("WORKSPACE", null, null).size());
+            string big = a.CreateDoc(null, "big.txt", null, ws, "alice", null, "text/plain", 10, null);
+            a.CreateDoc(null, "small.txt", null, ws, "alice", null, "text/plain", 2, null);
+            Assert.Equal(new[] { big }, Values(a.genericGet("DOCUMENT", new[] { new ENOVCondition("RichAtt:Document_Size", ">", "5") }, new[] { "DID" }), "RichAtt:Document_ID"));
 
             Assert.Throws<java.lang.IllegalArgumentException>(() => a.genericGet("USERS", null, null));
             Assert.Throws<java.lang.IllegalArgumentException>(() => a.genericGet("WORKSPACE", null, new[] { "WID; DROP TABLE WORKSPACE" }));

@@ -1,5 +1,6 @@
-// Example: `dotnet run --project examples/WorkspaceExample [-- workDir]`. The settings and the database go to
-// workDir (a new temporary folder by default); the declaration files come from the repository's resources/.
+// Example: `dotnet run --project examples/WorkspaceExample [-- workDir]`. The settings go to workDir (a new temporary
+// folder by default): the repository's, with the tables in a schema named after workDir's folder, on the PostgreSQL
+// server they name; the declaration files come from the repository's resources/.
 // Each implementation in turn (setting PPRAccess.Implementation): tables, admin and user folder trees, a
 // document with content, listings, rename, read checks, deletes, and the error for a missing workspace.
 using System;
@@ -22,7 +23,8 @@ public static class WorkspaceExample
         foreach (string implementation in new[] { "JDBC", "Oracle" })
         {
             Directory.CreateDirectory(Path.Combine(work, "resources", "settings"));
-            File.WriteAllText(Path.Combine(work, "resources", "settings", "PPRAccess.properties"), "Implementation=" + implementation + "\nDatabase=PPRAccess.db\n");
+            File.WriteAllText(Path.Combine(work, "resources", "settings", "PPRAccess.properties"), File.ReadAllText(Path.Combine(CATEnvironment.FindInstallPath(), "resources", "settings", "PPRAccess.properties"))
+                + "\nImplementation=" + implementation + "\nSchema=" + Path.GetFileName(Path.TrimEndingDirectorySeparator(Path.GetFullPath(work))) + "\n");
             Run(env);
         }
         return 0;
