@@ -20,6 +20,7 @@ namespace BackEnd
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
             ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
+            ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
