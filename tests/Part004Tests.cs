@@ -3,13 +3,17 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using com.quavanex.catjwsinfra;
+using System.Collections.Generic;
+using System.Net.Http;
+using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.dnbsorwebservices.dnbsorws;
 using Xunit;
 
 namespace BackEndTests
 {
-    /// <summary>The DNBSOR listener as a separate process, driven through the service and the socket client.</summary>
+    /// <summary>The DNBSOR listener as a separate process, driven through the service over the host and the socket client.</summary>
+    [Collection("Portal")]
     public class Part004Tests
     {
         internal static int FreePort()
@@ -31,19 +35,20 @@ namespace BackEndTests
             return Process.Start(info);
         }
 
-        private static SOIInput SOI(string transaction, string project, string node)
+        /// <summary>An SOIInput as the host takes a bean: its SOIParam's fields, form-encoded.</summary>
+        private static KeyValuePair<string, string> SOI(string transaction, string project, string node)
         {
-            E5SOIParam param = new E5SOIParam();
-            param.setMachineName("127.0.0.1");
-            param.setTransactionID(transaction);
-            param.setProjectId(project);
-            param.setRequestNodeId(node);
-            param.setExport3DXML(true);
-            param.setZip(true);
-            param.setUpdateReleaseTable(true);
-            SOIInput input = new SOIInput();
-            input.setSOIParam(param);
-            return input;
+            return new KeyValuePair<string, string>("arg0", "SOIParam=" + Uri.EscapeDataString("MachineName=127.0.0.1&TransactionID=" + transaction
+                + "&ProjectId=" + project + "&RequestNodeId=" + node + "&Export3DXML=true&Zip=true&UpdateReleaseTable=true"));
+        }
+
+        private static KeyValuePair<string, string> Arg(string name, string value) { return new KeyValuePair<string, string>(name, value); }
+
+        /// <summary>Calls an operation of the DNBSORWebServices service over HTTP: the status and the text.</summary>
+        private static string Call(HttpClient client, string root, string operation, params KeyValuePair<string, string>[] args)
+        {
+            HttpResponseMessage r = client.PostAsync(root + "service/DNBSORWebServices/" + operation, new FormUrlEncodedContent(args)).Result;
+            return (int)r.StatusCode + " " + r.Content.ReadAsStringAsync().Result;
         }
 
         [Fact]
@@ -52,52 +57,51 @@ namespace BackEndTests
             string port = FreePort().ToString();
             Environment.SetEnvironmentVariable("DNBSORWS_PORT", port);
             Process listener = StartProgram("DNBSORWS_PORT", port, "DNBSORWSSocketServer", "START");
+            CATEnvironment env = new CATEnvironment("p004" + Guid.NewGuid().ToString("N"));
+            BackEnd.Portal.register(env);
+            CATServletHost host = new CATServletHost(env, FreePort());
+            host.start();
             try
             {
                 Assert.StartsWith("DNBSORWSSocketServer listening", listener.StandardOutput.ReadLine());
-                DNBSORWebServicesImpl service = new DNBSORWebServicesImpl();
+                HttpClient client = new HttpClient();
+                string root = "http://127.0.0.1:" + host.getPort() + host.getRootURI();
 
-                Assert.Equal("T1: Project P1, node N7: 3DXML,Zip", service.generateSOI(new[] { SOI("T1", "P1", "N7") }));
-                Assert.Equal(new[] { "T1: Project P1, node N7: 3DXML,Zip", "T9: no SOI generation request" },
-                    service.getSOIGenerationStatus(new[] { SOI("T1", "P1", "N7"), SOI("T9", "P1", "N7") }));
+                Assert.Equal("200 T1: Project P1, node N7: 3DXML,Zip", Call(client, root, "generateSOI", SOI("T1", "P1", "N7")));
+                Assert.Equal("200 T1: Project P1, node N7: 3DXML,Zip\nT9: no SOI generation request",
+                    Call(client, root, "getSOIGenerationStatus", SOI("T1", "P1", "N7"), SOI("T9", "P1", "N7")));
 
-                JobOIDsInput jobs = new JobOIDsInput();
-                jobs.setMachineName("127.0.0.1");
-                jobs.setProjectId("P1");
-                jobs.setTransactionID("T2");
-                Assert.Equal(new[] { "N7" }, service.getJobList(jobs, true));
-                Assert.Equal(new[] { "T2" }, service.getJobList(jobs, false));
-                Assert.Equal(new[] { "N7" }, service.getJobListResult(jobs));
-                jobs.setTransactionID("T3");
-                Assert.Contains("No job list for transaction T3", Assert.Throws<CATServiceException>(() => service.getJobListResult(jobs)).Message);
+                string jobs = "MachineName=127.0.0.1&ProjectId=P1&TransactionID=";
+                Assert.Equal("200 N7", Call(client, root, "getJobList", Arg("arg0", jobs + "T2"), Arg("arg1", "true")));
+                Assert.Equal("200 T2", Call(client, root, "getJobList", Arg("arg0", jobs + "T2"), Arg("arg1", "false")));
+                Assert.Equal("200 N7", Call(client, root, "getJobListResult", Arg("arg0", jobs + "T2")));
+                Assert.Equal("500 com.quavanex.catjwsinfra.CATServiceException: java.io.IOException: No job list for transaction T3",
+                    Call(client, root, "getJobListResult", Arg("arg0", jobs + "T3")));
 
-                ReleaseTableInput table = new ReleaseTableInput();
-                table.setMachineName("127.0.0.1");
-                table.setProjectId("P1");
-                table.setJobId("N7");
-                Assert.Equal("SOIGenerated", service.getReleaseTableStatus(table));
-                table.setSOIState("Released");
-                Assert.Equal("Job N7 of project P1: SOIGenerated -> Released", service.setReleaseTableStatus(table));
-                Assert.Equal("Released", service.getReleaseTableStatus(table));
-                table.setJobId("N8");
-                Assert.Throws<CATServiceException>(() => service.getReleaseTableStatus(table));
+                string table = "MachineName=127.0.0.1&ProjectId=P1&JobId=";
+                Assert.Equal("200 SOIGenerated", Call(client, root, "getReleaseTableStatus", Arg("arg0", table + "N7")));
+                Assert.Equal("200 Job N7 of project P1: SOIGenerated -> Released", Call(client, root, "setReleaseTableStatus", Arg("arg0", table + "N7&SOIState=Released")));
+                Assert.Equal("200 Released", Call(client, root, "getReleaseTableStatus", Arg("arg0", table + "N7")));
+                Assert.StartsWith("500 ", Call(client, root, "getReleaseTableStatus", Arg("arg0", table + "N8")));
 
                 // A connection closed before a whole request, and a request of an unknown kind, leave the listener serving.
                 using (TcpClient early = new TcpClient("127.0.0.1", int.Parse(port))) { }
                 java.io.IOException unknown = Assert.Throws<java.io.IOException>(() =>
                     new DNBSORWSSocketImpl().sendRequest("127.0.0.1", int.Parse(port), "generateSOI", "not an SOI batch"));
                 Assert.Equal("Unknown request generateSOI (System.String)", unknown.getMessage());
-                Assert.Equal(new[] { "N7" }, service.getJobList(jobs, true));
+                Assert.Equal("200 N7", Call(client, root, "getJobList", Arg("arg0", jobs + "T2"), Arg("arg1", "true")));
 
                 Process stop = StartProgram("DNBSORWS_PORT", port, "DNBSORWSSocketServer", "STOP");
                 Assert.True(stop.WaitForExit(30000));
                 Assert.Equal(0, stop.ExitCode);
                 Assert.True(listener.WaitForExit(30000));
                 Assert.Equal(0, listener.ExitCode);
-                Assert.Throws<CATServiceException>(() => service.getJobList(jobs, true));
+                Assert.StartsWith("500 com.quavanex.catjwsinfra.CATServiceException: java.net.ConnectException",
+                    Call(client, root, "getJobList", Arg("arg0", jobs + "T2"), Arg("arg1", "true")));
             }
             finally
             {
+                host.stop();
                 if (!listener.HasExited) listener.Kill();
             }
         }
