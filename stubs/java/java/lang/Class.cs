@@ -15,6 +15,8 @@ namespace java.lang
 
         public bool isAssignableFrom(Class other) { return _type.IsAssignableFrom(other._type); }
 
+        public bool isInstance(object o) { return o != null && _type.IsInstanceOfType(o); }
+
         public override bool Equals(object o) { return o is Class c && c._type == _type; }
         public override int GetHashCode() { return _type.GetHashCode(); }
         public override string ToString() { return (_type.IsInterface ? "interface " : "class ") + getName(); }

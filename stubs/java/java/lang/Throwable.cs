@@ -16,6 +16,9 @@ namespace java.lang
         public virtual global::System.Exception getCause() { return InnerException; }
         public override string Message => _message ?? "";
 
+        /// <summary>Java's clone(), which the J# files override as MemberwiseClone: a shallow copy.</summary>
+        public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
+
         public virtual void printStackTrace() { java.lang.System.err.println(JavaString(this)); }
 
         /// <summary>Java's toString: the class name, and ": message" when there is one.</summary>
@@ -84,6 +87,12 @@ namespace java.lang
     {
         public UnsupportedOperationException() { }
         public UnsupportedOperationException(string message) : base(message) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException() { }
+        public IllegalStateException(string message) : base(message) { }
     }
 
     public class IndexOutOfBoundsException : RuntimeException
@@ -195,6 +204,12 @@ namespace java.net
     {
         public UnknownHostException() { }
         public UnknownHostException(string message) : base(message) { }
+    }
+
+    public class ProtocolException : java.io.IOException
+    {
+        public ProtocolException() { }
+        public ProtocolException(string message) : base(message) { }
     }
 
     public class MalformedURLException : java.io.IOException

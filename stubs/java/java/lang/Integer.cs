@@ -1,0 +1,38 @@
+// Stand-in for java.lang.Integer: a boxed int with Java's parsing, equality and text.
+namespace java.lang
+{
+    public sealed class Integer : Number, Comparable
+    {
+        public const int MIN_VALUE = int.MinValue;
+        public const int MAX_VALUE = int.MaxValue;
+        private readonly int _value;
+
+        public Integer(int value) { _value = value; }
+        public Integer(string s) : this(parseInt(s)) { }
+
+        public static int parseInt(string s)
+        {
+            if (s == null) throw new NumberFormatException("null");
+            string t = s.StartsWith("+") && s.Length > 1 && s[1] != '-' ? s.Substring(1) : s;
+            long v;
+            if (t.Length == 0 || !long.TryParse(t, global::System.Globalization.NumberStyles.AllowLeadingSign, global::System.Globalization.CultureInfo.InvariantCulture, out v) || v < MIN_VALUE || v > MAX_VALUE)
+                throw new NumberFormatException("For input string: \"" + s + "\"");
+            return (int)v;
+        }
+
+        public static Integer valueOf(string s) { return new Integer(parseInt(s)); }
+        public static string toString(int v) { return v.ToString(global::System.Globalization.CultureInfo.InvariantCulture); }
+
+        public override int intValue() { return (int)_value; }
+        public override long longValue() { return (long)_value; }
+        public override float floatValue() { return (float)_value; }
+        public override double doubleValue() { return (double)_value; }
+        public override sbyte byteValue() { return (sbyte)_value; }
+        public override short shortValue() { return (short)_value; }
+
+        public int compareTo(object o) { int v = ((Integer)o)._value; return _value < v ? -1 : _value > v ? 1 : 0; }
+        public override bool Equals(object o) { return o is Integer other && other._value == _value; }
+        public override int GetHashCode() { return _value; }
+        public override string ToString() { return toString(_value); }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for java.util.ArrayList.
+namespace java.util
+{
+    public class ArrayList : AbstractList
+    {
+        public ArrayList() { }
+        public ArrayList(int initialCapacity) : base(initialCapacity) { }
+    }
+}

@@ -1,0 +1,9 @@
+// Stand-in for java.util.NoSuchElementException.
+namespace java.util
+{
+    public class NoSuchElementException : java.lang.RuntimeException
+    {
+        public NoSuchElementException() { }
+        public NoSuchElementException(string message) : base(message) { }
+    }
+}

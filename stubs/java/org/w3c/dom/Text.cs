@@ -1,0 +1,7 @@
+// Stand-in for org.w3c.dom.Text.
+namespace org.w3c.dom
+{
+    public interface Text : CharacterData
+    {
+    }
+}
