@@ -201,4 +201,12 @@ public abstract class AbstractMutableRecord
 		}
 		return true;
 	}
+	/// <summary>
+	/// Java's clone(): the runtime's clone check, then a shallow copy. Subclasses override it.
+	/// </summary>
+	public new virtual object MemberwiseClone()
+	{
+		com.ms.vjsharp.lang.ObjectImpl.clone( this );
+		return base.MemberwiseClone();
+	}
 }

@@ -165,4 +165,12 @@ public abstract class AbstractRecord :
 		if (recordEvents)
 			fireBeforeChange( new com.jalvovan.client.api.recordlist.events.RecordChangeEvent( this, e.getIndex() ) );
 	}
+	/// <summary>
+	/// Java's clone(): the runtime's clone check, then a shallow copy. Subclasses override it.
+	/// </summary>
+	public new virtual object MemberwiseClone()
+	{
+		com.ms.vjsharp.lang.ObjectImpl.clone( this );
+		return base.MemberwiseClone();
+	}
 }

@@ -11,6 +11,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public class Column : com.jalvovan.client.api.recordlist.IColumn, java.beans.PropertyChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		[JavaFlags(0)]
 		public com.jalvovan.client.api.recordlist.IMutableColumn mutableColumn;
 

@@ -9,6 +9,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public class Columns : com.jalvovan.client.api.recordlist.AbstractColumns, com.jalvovan.client.api.recordlist.IColumns, com.jalvovan.client.api.recordlist.IMutableColumnsManager
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private com.jalvovan.client.api.recordlist.IMutableColumns parent;
 
 		/// <summary>

@@ -9,11 +9,27 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public class GroupMutableColumns : com.jalvovan.client.api.recordlist.AbstractMutableColumns, com.jalvovan.client.api.recordlist.IMutableColumns, com.jalvovan.client.api.recordlist.events.ColumnsChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private com.jalvovan.client.api.recordlist.IMutableColumns columns;
 
 		private new com.jalvovan.client.api.recordlist.IMutableColumns sourceColumns;
 
 		private new string group;
+
+		/// <summary>
+		/// Holds the source columns named group plus '.' plus a name, under that name, and maps each
+		/// group position to the source position. Later source changes are mirrored.
+		/// </summary>
+		public GroupMutableColumns(com.jalvovan.client.api.recordlist.IMutableColumns sourceColumns, string group)
+		{
+			this.columns = new com.jalvovan.client.api.recordlist.MutableColumns();
+			this.sourceColumns = sourceColumns;
+			this.group = group;
+			for (int i = 0; i < sourceColumns.size(); i++)
+				this.afterAdd(new com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent(sourceColumns, sourceColumns.get(i)));
+			sourceColumns.addColumnsChangeListener(this);
+		}
 
 		[JavaThrownExceptions("2;com/jalvovan/client/api/recordlist/MutableColumnsException;com/jalvovan/client/exceptions/VetoException;")]
 		public virtual com.jalvovan.client.api.recordlist.IMutableColumn addColumn(string name, java.lang.Class classType)
@@ -94,16 +110,35 @@ namespace com.jalvovan.client.api.recordlist
 			if (((com.jalvovan.client.api.recordlist.IMutableColumns)e.getSource()).compareTo(this.sourceColumns) == 0)
 			{
 				com.jalvovan.client.api.recordlist.IMutableColumn mutableColumn = (com.jalvovan.client.api.recordlist.IMutableColumn)e.getColumnChanged();
-				if (com.ms.vjsharp.lang.StringImpl.startsWith(mutableColumn.getName(), this.group))
+				if (com.ms.vjsharp.lang.StringImpl.startsWith(mutableColumn.getName(), this.group + "."))
 				{
-					// Example: with group "Dim_", removing source column "Dim_Width" removes inner
+					// Example: with group "Dim", removing source column "Dim.Width" removes inner
 					// column "Width". If no such inner column exists, indexOf's result is passed
 					// straight to removeColumn.
-					this.columns.removeColumn(this.columns.indexOf(com.ms.vjsharp.lang.StringImpl.substring(mutableColumn.getName(), com.ms.vjsharp.lang.StringImpl.length(this.group))));
+					this.columns.removeColumn(this.columns.indexOf(com.ms.vjsharp.lang.StringImpl.substring(mutableColumn.getName(), com.ms.vjsharp.lang.StringImpl.length(this.group) + 1)));
 				}
 			}
 			// Events are turned back on even when the source did not match; an exception above
 			// would leave them off.
+			this.columns.enableMutableColumnsEvents(true);
+		}
+
+		/// <summary>
+		/// Mirrors a source column of the group: "Dim.Width" becomes inner column "Width", and its
+		/// group position maps to its source position.
+		/// </summary>
+		public virtual void afterAdd(com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent e)
+		{
+			this.columns.enableMutableColumnsEvents(false);
+			com.jalvovan.client.api.recordlist.IMutableColumn mutableColumn = (com.jalvovan.client.api.recordlist.IMutableColumn)e.getColumnChanged();
+			if (mutableColumn != null && ((com.jalvovan.client.api.recordlist.IMutableColumns)e.getSource()).compareTo(this.sourceColumns) == 0
+				&& com.ms.vjsharp.lang.StringImpl.startsWith(mutableColumn.getName(), this.group + "."))
+			{
+				this.columns.addColumn(com.ms.vjsharp.lang.StringImpl.substring(mutableColumn.getName(), com.ms.vjsharp.lang.StringImpl.length(this.group) + 1), mutableColumn.getType());
+				int groupIndex = this.columns.size() - 1;
+				this.addColumnToManager(groupIndex);
+				this.setTrueIndexOfColumn(groupIndex, this.sourceColumns.indexOf(mutableColumn.getName()));
+			}
 			this.columns.enableMutableColumnsEvents(true);
 		}
 

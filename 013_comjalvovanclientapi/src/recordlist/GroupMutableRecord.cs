@@ -8,6 +8,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public class GroupMutableRecord : com.jalvovan.client.api.recordlist.AbstractMutableRecord, com.jalvovan.client.api.recordlist.IMutableRecord, com.jalvovan.client.api.recordlist.events.RecordChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private com.jalvovan.client.api.recordlist.IMutableColumns columns;
 
 		private com.jalvovan.client.api.recordlist.IMutableRecord source;
@@ -29,6 +31,19 @@ namespace com.jalvovan.client.api.recordlist
 		{
 			// Clears the whole source record, not just this group's columns.
 			this.source.clear();
+		}
+
+		/// <summary>
+		/// Copies the source record and views the copy through the same group columns.
+		/// </summary>
+		public override object MemberwiseClone()
+		{
+			return this.clone(this.columns);
+		}
+
+		public virtual object clone(com.jalvovan.client.api.recordlist.IMutableColumns columns)
+		{
+			return new com.jalvovan.client.api.recordlist.GroupMutableRecord((com.jalvovan.client.api.recordlist.IMutableRecord)this.source.MemberwiseClone(), columns, this.group);
 		}
 
 		[JavaFlags(4)]

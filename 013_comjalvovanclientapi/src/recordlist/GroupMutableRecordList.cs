@@ -8,6 +8,8 @@ namespace com.jalvovan.client.api.recordlist
 	[com.ms.vjsharp.cor.JavaInterfaces("4;com/jalvovan/client/api/recordlist/IMutableRecordList;com/jalvovan/client/api/recordlist/events/RecordListChangeListener;com/jalvovan/client/api/recordlist/events/RecordListValueChangeListener;com/jalvovan/client/api/recordlist/events/RecordChangeListener;")]
 	public class GroupMutableRecordList : IMutableRecordList, com.jalvovan.client.api.recordlist.events.RecordListChangeListener, com.jalvovan.client.api.recordlist.events.RecordListValueChangeListener, com.jalvovan.client.api.recordlist.events.RecordChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/jalvovan/client/api/recordlist/IRecordListIterator;")]
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(34)]

@@ -8,6 +8,8 @@ namespace com.jalvovan.client.api.recordlist
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/jalvovan/client/api/recordlist/IRecord;")]
 	public class GroupRecord : AbstractRecord, IRecord
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private IColumns columns;
 		private IRecord source;
 		private IRecord readOnly;

@@ -7,6 +7,8 @@ namespace com.jalvovan.client.api.recordlist
 	[com.ms.vjsharp.cor.JavaInterfaces("4;com/jalvovan/client/api/recordlist/IRecordList;com/jalvovan/client/api/recordlist/events/ColumnsChangeListener;com/jalvovan/client/api/recordlist/events/RecordListChangeListener;com/jalvovan/client/api/recordlist/events/RecordListValueChangeListener;")]
 	public class GroupRecordList : AbstractRecordList, IRecordList, com.jalvovan.client.api.recordlist.events.ColumnsChangeListener, com.jalvovan.client.api.recordlist.events.RecordListChangeListener, com.jalvovan.client.api.recordlist.events.RecordListValueChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		[com.ms.vjsharp.cor.InnerAttribute]
 		[com.ms.vjsharp.cor.JavaFlags(34)]
 		[com.ms.vjsharp.cor.JavaInterfaces("1;com/jalvovan/client/api/recordlist/IRecordListIterator;")]
@@ -71,6 +73,35 @@ namespace com.jalvovan.client.api.recordlist
 		private IMutableColumns columns;
 		private java.util.Hashtable wrs;
 		private string group;
+		/// <summary>
+		/// Views the source's columns named group plus '.' plus a name under that name, and passes on
+		/// the source's record, value and column notices.
+		/// </summary>
+		public GroupRecordList(IRecordList recordList, string group) : this(recordList, new MutableColumns())
+		{
+			this.group = group;
+			IColumns sourceColumns = recordList.getColumns();
+			for (int i = 0; i < sourceColumns.size(); i++)
+				afterAdd(new com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent(sourceColumns, sourceColumns.get(i)));
+			recordList.addRecordListChangeListener(this);
+			recordList.addRecordListValueChangeListener(this);
+			sourceColumns.addColumnsChangeListener(this);
+		}
+		/// <summary>
+		/// Mirrors a source column of the group: "Dim.Width" becomes column "Width", and its position
+		/// here maps to its source position.
+		/// </summary>
+		public virtual void afterAdd(com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent e)
+		{
+			IColumn column = (IColumn)e.getColumnChanged();
+			if (column != null && com.ms.vjsharp.lang.StringImpl.startsWith(column.getName(), group + "."))
+			{
+				columns.enableMutableColumnsEvents(false);
+				columns.addColumn(com.ms.vjsharp.lang.StringImpl.substring(column.getName(), com.ms.vjsharp.lang.StringImpl.length(group) + 1), column.getType());
+				((IMutableColumnsManager)columns).setTrueIndexOfColumn(columns.size() - 1, ((IColumns)e.getSource()).indexOf(column.getName()));
+				columns.enableMutableColumnsEvents(true);
+			}
+		}
 		private GroupRecordList(IRecordList recordList, IMutableColumns columns)
 		{
 			// The empty column set is replaced by the argument two lines later.
@@ -134,11 +165,11 @@ namespace com.jalvovan.client.api.recordlist
 			{
 				IColumn column = (IColumn)e.getColumnChanged();
 				string name = column.getName();
-				if (com.ms.vjsharp.lang.StringImpl.startsWith(name, group))
+				if (com.ms.vjsharp.lang.StringImpl.startsWith(name, group + "."))
 				{
 					// The group prefix is stripped so the name matches the column as stored here:
-					// "abqty" with group "ab" becomes "qty".
-					name = com.ms.vjsharp.lang.StringImpl.substring(name, com.ms.vjsharp.lang.StringImpl.length(group));
+					// "ab.qty" with group "ab" becomes "qty".
+					name = com.ms.vjsharp.lang.StringImpl.substring(name, com.ms.vjsharp.lang.StringImpl.length(group) + 1);
 				}
 				columns.removeColumn(columns.indexOf(name));
 			}

@@ -12,7 +12,7 @@ namespace com.jalvovan.client.api.recordlist
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterface]
 	[com.ms.vjsharp.cor.JavaInterfaces("2;System/ICloneable;java/lang/Comparable;")]
-	public interface IMutableColumns : System.ICloneable, java.lang.Comparable
+	public interface IMutableColumns : global::System.ICloneable, java.lang.Comparable
 	{
 		/// <summary>
 		/// Declared to throw MutableColumnsException or VetoException, so a vetoing listener can

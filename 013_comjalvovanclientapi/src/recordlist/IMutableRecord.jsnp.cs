@@ -10,7 +10,7 @@ namespace com.jalvovan.client.api.recordlist
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterface]
 	[com.ms.vjsharp.cor.JavaInterfaces("2;System/ICloneable;java/lang/Comparable;")]
-	public interface IMutableRecord : System.ICloneable, java.lang.Comparable
+	public interface IMutableRecord : global::System.ICloneable, java.lang.Comparable
 	{
 		void addRecordChangeListener(com.jalvovan.client.api.recordlist.events.RecordChangeListener l);
 		void clear();

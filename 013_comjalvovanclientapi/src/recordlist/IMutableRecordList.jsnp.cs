@@ -12,7 +12,7 @@ namespace com.jalvovan.client.api.recordlist
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterface]
 	[com.ms.vjsharp.cor.JavaInterfaces("2;System/ICloneable;java/lang/Comparable;")]
-	public interface IMutableRecordList : System.ICloneable, java.lang.Comparable
+	public interface IMutableRecordList : global::System.ICloneable, java.lang.Comparable
 	{
 		void addRecordListValueChangeListener(com.jalvovan.client.api.recordlist.events.RecordListValueChangeListener l);
 		/// <summary>

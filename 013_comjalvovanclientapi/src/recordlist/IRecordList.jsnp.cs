@@ -12,7 +12,7 @@ namespace com.jalvovan.client.api.recordlist
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterface]
 	[com.ms.vjsharp.cor.JavaInterfaces("2;System/ICloneable;java/lang/Comparable;")]
-	public interface IRecordList : System.ICloneable, java.lang.Comparable
+	public interface IRecordList : global::System.ICloneable, java.lang.Comparable
 	{
 		void addRecordListChangeListener(com.jalvovan.client.api.recordlist.events.RecordListChangeListener l);
 		void addRecordListValueChangeListener(com.jalvovan.client.api.recordlist.events.RecordListValueChangeListener l);

@@ -8,6 +8,8 @@ namespace com.jalvovan.client.api.recordlist
 	[com.ms.vjsharp.cor.JavaInterfaces("1;com/jalvovan/client/api/recordlist/IMutableColumn;")]
 	public class MutableColumn : IMutableColumn
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private string displayName;
 		private string name;
 		private java.lang.Class type;

@@ -23,6 +23,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaInterfaces("1;com/jalvovan/client/api/recordlist/IMutableColumns;")]
 	public class MutableColumns : AbstractMutableColumns, IMutableColumns
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private java.util.List columns;
 
 		public MutableColumns()

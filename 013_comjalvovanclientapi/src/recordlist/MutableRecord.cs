@@ -19,6 +19,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public partial class MutableRecord : AbstractMutableRecord, IMutableRecord
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private java.util.List values;
 
 		private IMutableColumns parentColumns;
@@ -165,7 +167,62 @@ namespace com.jalvovan.client.api.recordlist
 
 		public override int GetHashCode()
 		{
-			return values.GetHashCode();
+			// Slot 0 of values holds this record, so hashing the list would recurse; records are
+			// equal only to themselves, so the identity hash fits.
+			return base.GetHashCode();
+		}
+
+		/// <summary>
+		/// Stores the value at the same slot getValue reads. Listeners are asked first and may veto,
+		/// which throws MutableRecordException; while events are off the change is only flagged.
+		/// </summary>
+		[JavaThrownExceptions("1;com/jalvovan/client/api/recordlist/MutableRecordException;")]
+		public override void setValue(int index, object newValue)
+		{
+			int trueIndex =
+				 ((IMutableColumnsManager) parentColumns).getTrueIndexOfColumn(index) + 1;
+			if (trueIndex < 1)
+				throw new MutableRecordException("Column index doesn't found.");
+			while (trueIndex >= values.size())
+				values.add((object) null);
+			com.jalvovan.client.api.recordlist.events.RecordChangeEvent oEvent = new com.jalvovan.client.api.recordlist.events.RecordChangeEvent(this, index);
+			if (enableEventsMode && !fireBeforeChange(oEvent))
+				throw new MutableRecordException("Failed to change value.");
+			values.set(trueIndex, newValue);
+			if (enableEventsMode)
+				fireAfterChange(oEvent);
+			else
+				wasValueChanged = true;
+		}
+
+		/// <summary>
+		/// Drops every value; slot 0 keeps the record itself. Reported as one change with index -1.
+		/// </summary>
+		[JavaThrownExceptions("1;com/jalvovan/client/exceptions/VetoException;")]
+		public virtual void clear()
+		{
+			com.jalvovan.client.api.recordlist.events.RecordChangeEvent oEvent = new com.jalvovan.client.api.recordlist.events.RecordChangeEvent(this, -1);
+			if (enableEventsMode && !fireBeforeChange(oEvent))
+				throw new com.jalvovan.client.exceptions.VetoException("Failed to clear record.");
+			while (values.size() > 1)
+				values.remove(values.size() - 1);
+			if (enableEventsMode)
+				fireAfterChange(oEvent);
+			else
+				wasValueChanged = true;
+		}
+
+		/// <summary>
+		/// A new record over the given columns holding the same values, with no listeners.
+		/// </summary>
+		public virtual object clone(IMutableColumns columns)
+		{
+			java.util.List copy = new java.util.ArrayList(values.size());
+			MutableRecord record = new MutableRecord(columns, copy);
+			copy.add((object) record);
+			for (int i = 1; i < values.size(); i++)
+				copy.add(values.get(i));
+			return record;
 		}
 
 		[JavaThrownExceptions("1;com/jalvovan/client/api/recordlist/MutableRecordException;")]

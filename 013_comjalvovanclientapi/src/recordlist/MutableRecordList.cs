@@ -22,6 +22,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaInterfaces("2;com/jalvovan/client/api/recordlist/IMutableRecordList;com/jalvovan/client/api/recordlist/events/RecordChangeListener;")]
 	public partial class MutableRecordList : IMutableRecordList, com.jalvovan.client.api.recordlist.events.RecordChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private java.util.List records;
 
 		private java.util.List synchronizedIterators;

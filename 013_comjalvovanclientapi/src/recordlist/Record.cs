@@ -25,6 +25,8 @@ namespace com.jalvovan.client.api.recordlist
 	[JavaFlags(32)]
 	public class Record : AbstractRecord, IRecord, com.jalvovan.client.api.recordlist.events.RecordChangeListener
 	{
+		object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 		private IMutableRecord parent;
 
 		public Record(IMutableRecord mutableRecord)

@@ -12,6 +12,8 @@ namespace com.jalvovan.client.api.recordlist {
   /// </summary>
   [vjco::JavaInterfaces("3;com/jalvovan/client/api/recordlist/IRecordList;com/jalvovan/client/api/recordlist/events/RecordListChangeListener;com/jalvovan/client/api/recordlist/events/RecordListValueChangeListener;")]
   public class RecordList : AbstractRecordList, IRecordList, RecordListChangeListener, RecordListValueChangeListener {
+    object global::System.ICloneable.Clone() { return MemberwiseClone(); }
+
 
     #region Field Members
 

@@ -5,11 +5,11 @@ namespace com.ms.vjsharp.lang
 {
     public static class ObjectImpl
     {
-        /// <summary>Java's clone check: only a java.lang.Cloneable may be copied.</summary>
+        /// <summary>Java's clone check: only a java.lang.Cloneable (J# maps it to System.ICloneable) may be copied.</summary>
         public static object clone(object o)
         {
             if (o == null) throw new java.lang.NullPointerException();
-            if (!(o is java.lang.Cloneable)) throw new java.lang.CloneNotSupportedException(o.GetType().FullName);
+            if (!(o is java.lang.Cloneable) && !(o is System.ICloneable)) throw new java.lang.CloneNotSupportedException(o.GetType().FullName);
             return o;
         }
 

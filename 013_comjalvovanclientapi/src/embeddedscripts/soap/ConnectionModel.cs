@@ -16,10 +16,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap {
     #region Field Members
 
     /// <summary>
-    /// The trace monitor is never assigned here, and setTargetURL calls it, so it must be set
-    /// before any constructor runs.
+    /// The trace monitor is static and shared; setTargetURL calls it from the constructor.
     /// </summary>
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = CATMonitorServices.createTrace("JalvoVan/EmbeddedScripts");
     private String targetObjectURI;
     private java.net.URL url;
     private String JalvovanContextID;

@@ -53,12 +53,12 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// <summary>
 		/// The SOAP envelope namespace prefix.
 		/// </summary>
-		public static readonly System.String NS_PRE_SOAP_ENV;
+		public static readonly System.String NS_PRE_SOAP_ENV = "SOAP-ENV";
 		
 		/// <summary>
 		/// The SOAP encoding namespace prefix.
 		/// </summary>
-		public static readonly System.String NS_PRE_SOAP_ENC;
+		public static readonly System.String NS_PRE_SOAP_ENC = "SOAP-ENC";
 		
 		/// <summary>
 		/// The XSI namespace prefix.
@@ -83,7 +83,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// <summary>
 		/// The 'Fault' element
 		/// </summary>
-		public static readonly System.String SOAP_FAULT;
+		public static readonly System.String SOAP_FAULT = NS_PRE_SOAP_ENV + ":" + ELEM_FAULT;
 		
 		/// <summary>
 		/// The XMLNS namespace URI.
@@ -234,32 +234,32 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// <summary>
 		/// The 'Fault' element's 'VersionMismatch' code value.
 		/// </summary>
-		public static readonly System.String FAULT_CODE_VERSION_MISMATCH;
+		public static readonly System.String FAULT_CODE_VERSION_MISMATCH = NS_PRE_SOAP_ENV + ":VersionMismatch";
 		
 		/// <summary>
 		/// The 'Fault' element's 'MustUnderstand' code value.
 		/// </summary>
-		public static readonly System.String FAULT_CODE_MUST_UNDERSTAND;
+		public static readonly System.String FAULT_CODE_MUST_UNDERSTAND = NS_PRE_SOAP_ENV + ":MustUnderstand";
 		
 		/// <summary>
 		/// The 'Fault' element's 'Client' code value.
 		/// </summary>
-		public static readonly System.String FAULT_CODE_CLIENT;
+		public static readonly System.String FAULT_CODE_CLIENT = NS_PRE_SOAP_ENV + ":Client";
 		
 		/// <summary>
 		/// The 'Fault' element's 'Server' code value.
 		/// </summary>
-		public static readonly System.String FAULT_CODE_SERVER;
+		public static readonly System.String FAULT_CODE_SERVER = NS_PRE_SOAP_ENV + ":Server";
 		
 		/// <summary>
 		/// The 'Fault' element's 'Protocol' code value.
 		/// </summary>
-		public static readonly System.String FAULT_CODE_PROTOCOL;
+		public static readonly System.String FAULT_CODE_PROTOCOL = NS_PRE_SOAP_ENV + ":Protocol";
 		
 		/// <summary>
 		/// The 'Fault' element's 'VersionMismatch' error message value.
 		/// </summary>
-		public static readonly System.String ERR_MSG_VERSION_MISMATCH;
+		public static readonly System.String ERR_MSG_VERSION_MISMATCH = "SOAP version mismatch";
 		
 		
 		/// <summary>
@@ -275,12 +275,12 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// <summary>
 		/// The embedded scripts servlet URL.
 		/// </summary>
-		public static readonly System.String URL_EMBEDDEDSCRIPTS;
+		public static readonly System.String URL_EMBEDDEDSCRIPTS = "/embeddedscripts";
 		
 		/// <summary>
 		/// The upload servlet URL.
 		/// </summary>
-		public static readonly System.String URL_UPLOAD;
+		public static readonly System.String URL_UPLOAD = "/upload";
 		
 		/// <summary>
 		/// The class only holds constants; the public constructor creates no state.

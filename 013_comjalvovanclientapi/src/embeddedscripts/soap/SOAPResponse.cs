@@ -12,8 +12,8 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 	public class SOAPResponse
 	{
 		/// <summary>
-		/// The fault flag and fault always start as false and null, and value is never assigned in
-		/// this class, so getValue returns null unless it is set elsewhere.
+		/// The fault flag and fault start as false and null; the constructor parses the payload and
+		/// sets the fault, or the value deserialized from the method's response element.
 		/// </summary>
 		private bool isFaultResponse;
 		private SOAPFault fault;
@@ -27,6 +27,50 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 			this.methodName = null;
 			this.methodName = methodName;
 			this.payload = payload;
+			unmarshal();
+		}
+		
+		/// <summary>
+		/// Parses the payload: a SOAP-ENV:Fault element makes this a fault response; otherwise the
+		/// first element in the body (the method's response element) is deserialized.
+		/// </summary>
+		private void unmarshal()
+		{
+			com.quavanex.xmlparser.xmlutils.XMLReader reader = new com.quavanex.xmlparser.xmlutils.XMLReader();
+			reader.setFeature("http://apache.org/xml/features/dom/include-ignorable-whitespace", false);
+			try
+			{
+				reader.parse(new org.xml.sax.InputSource(new java.io.StringReader(payload)));
+			}
+			catch (org.xml.sax.SAXException e)
+			{
+				throw new SOAPException("EmbeddedScripts SOAP module - General Parse fault. " + e.getMessage());
+			}
+			org.w3c.dom.Document doc = reader.getDocument();
+			if (doc.getElementsByTagName(SOAPConstants.SOAP_FAULT).getLength() != 0)
+			{
+				isFaultResponse = true;
+				fault = unmarshalFault(doc);
+				return;
+			}
+			org.w3c.dom.NodeList bodies = doc.getElementsByTagName(SOAPConstants.NS_PRE_SOAP_ENV + ":" + SOAPConstants.ELEM_BODY);
+			if (bodies.getLength() == 0)
+				throw new SOAPException("EmbeddedScripts SOAP module - General Parse fault.");
+			this.value = new XMLDeserializer().deserializeResponse(XMLTools.getElementOnlyChild(bodies.item(0)));
+		}
+		
+		/// <summary>
+		/// Reads the faultcode, faultstring and detail of the document's SOAP-ENV:Fault element.
+		/// </summary>
+		/// <param name="doc">The reply document.</param>
+		/// <returns>The fault.</returns>
+		public static SOAPFault unmarshalFault(org.w3c.dom.Document doc)
+		{
+			org.w3c.dom.Node faultNode = doc.getElementsByTagName(SOAPConstants.SOAP_FAULT).item(0);
+			org.w3c.dom.Node code = XMLTools.getOnlyChildByName(faultNode, SOAPConstants.ELEM_FAULT_CODE);
+			org.w3c.dom.Node description = XMLTools.getOnlyChildByName(faultNode, SOAPConstants.ELEM_FAULT_STRING);
+			org.w3c.dom.Node details = XMLTools.getOnlyChildByName(faultNode, SOAPConstants.ELEM_DETAIL);
+			return new SOAPFault(code == null ? null : XMLTools.getValidValue(code), description == null ? null : XMLTools.getValidValue(description), details == null ? null : XMLTools.getValidValue(details));
 		}
 		
 		/// <summary>

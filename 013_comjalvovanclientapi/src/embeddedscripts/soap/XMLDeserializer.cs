@@ -9,7 +9,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 	/// </summary>
     public partial class XMLDeserializer
 	{
-		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+		private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("JalvoVan/EmbeddedScripts");
 		
 		public XMLDeserializer()
 		{
@@ -127,9 +127,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 						else
 							return _this.parseNodeList(response_node);
 					}
-					// Without xsi:type, only an xsi:null attribute gives null. Any other attribute
-					// set is treated as a parse fault.
-					type = atts.getNamedItem(com.jalvovan.client.api.embeddedscripts.soap.SOAPConstants.NS_PRE_SCHEMA_XSI + ":null");
+					// Without xsi:type, only an xsi:nil attribute (the 2001 schema's null marker)
+					// gives null. Any other attribute set is treated as a parse fault.
+					type = atts.getNamedItem(com.jalvovan.client.api.embeddedscripts.soap.SOAPConstants.NS_PRE_SCHEMA_XSI + ":nil");
 					if (type != null)
 						return null;
 					
@@ -255,6 +255,125 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		{
 			XMLDeserializer _this = this;
 			return _this.getStringFromNode(node);
+		}
+		
+		/// <summary>
+		/// The text of a node; the empty string when it has none.
+		/// </summary>
+		private System.String getStringFromNode(org.w3c.dom.Node node)
+		{
+			System.String value_Renamed = XMLTools.getValidValue(node);
+			if (value_Renamed == null)
+				return "";
+			return value_Renamed;
+		}
+		
+		/// <summary>
+		/// The 'parseDate' method deserializes an ISO 8601 date, time or timestamp into a
+		/// java.util.Date; null when the text is none of these.
+		/// </summary>
+		private System.Object parseDate(System.String value_Renamed)
+		{
+			try
+			{
+				if (DateTimeUtils.isISO8601DateTimeString(value_Renamed))
+					return DateTimeUtils.ISO8601StringToTimeStamp(value_Renamed);
+				if (DateTimeUtils.isISO8601TimeString(value_Renamed))
+					return DateTimeUtils.ISO8601StringToTime(value_Renamed);
+				if (DateTimeUtils.isISO8601DateString(value_Renamed))
+					return DateTimeUtils.ISO8601StringToDate(value_Renamed);
+			}
+			catch (java.lang.Exception e)
+			{
+				if (_trace.isTracing(0x00000001))
+					_trace.traceText("parseDate(" + value_Renamed + ") : " + e);
+			}
+			return null;
+		}
+		
+		/// <summary>
+		/// The 'parseURL' method deserializes a SOF URL (its 'Url' and 'Caption' children).
+		/// </summary>
+		private System.Object parseURL(org.w3c.dom.Node node)
+		{
+			org.w3c.dom.Node url = XMLTools.getOnlyChildByName(node, "Url");
+			org.w3c.dom.Node caption = XMLTools.getOnlyChildByName(node, "Caption");
+			return new com.jalvovan.client.api.URL(url == null ? null : XMLTools.getValidValue(url), caption == null ? "" : getStringFromNode(caption));
+		}
+		
+		/// <summary>
+		/// The 'parseNodeList' method returns the XML content of the result element as a node list.
+		/// </summary>
+		private System.Object parseNodeList(org.w3c.dom.Node node)
+		{
+			return node.getChildNodes();
+		}
+		
+		/// <summary>
+		/// The 'parseRecordListAsReplica' method deserializes a SOF record list into a mutable
+		/// record list: 'Columns' holds a 'Column' per column (attributes Name and Type, an xsi
+		/// type), and each 'Record' holds a 'Field' per column whose child is the typed value.
+		/// </summary>
+		/// <param name="parent">The parent of the result element (or of the ExecuteResponse).</param>
+		private System.Object parseRecordListAsReplica(org.w3c.dom.Node parent)
+		{
+			XMLDeserializer _this = this;
+			org.w3c.dom.NodeList response_nodes = ((org.w3c.dom.Element) parent).getElementsByTagName(SOAPConstants.NS_PRE_SMLETS + ":" + "ExecuteResponse");
+			if (response_nodes.getLength() > 0)
+				parent = response_nodes.item(0);
+			org.w3c.dom.Node listNode = XMLTools.getElementOnlyChild(parent);
+			
+			com.jalvovan.client.api.recordlist.MutableColumns columns = new com.jalvovan.client.api.recordlist.MutableColumns();
+			org.w3c.dom.Node columnsNode = XMLTools.getOnlyChildByName(listNode, "Columns");
+			org.w3c.dom.NodeList columnNodes = columnsNode == null ? null : columnsNode.getChildNodes();
+			for (int i = 0; columnNodes != null && i < columnNodes.getLength(); i++)
+			{
+				if (columnNodes.item(i).getNodeType() != 1)
+					continue;
+				org.w3c.dom.Element column = (org.w3c.dom.Element) columnNodes.item(i);
+				columns.addColumn(column.getAttribute("Name"), _this.getClassForType(column.getAttribute("Type")));
+			}
+			
+			com.jalvovan.client.api.recordlist.MutableRecordList recordList = new com.jalvovan.client.api.recordlist.MutableRecordList(columns);
+			org.w3c.dom.NodeList children = listNode.getChildNodes();
+			for (int i = 0; i < children.getLength(); i++)
+			{
+				if (children.item(i).getNodeType() != 1 || System.String.Compare(children.item(i).getNodeName(), "Record") != 0)
+					continue;
+				com.jalvovan.client.api.recordlist.IMutableRecord record = recordList.addRecord();
+				org.w3c.dom.NodeList fields = children.item(i).getChildNodes();
+				int index = 0;
+				for (int j = 0; j < fields.getLength(); j++)
+				{
+					if (fields.item(j).getNodeType() != 1)
+						continue;
+					record.setValue(index++, _this.deserializeResponse(fields.item(j)));
+				}
+			}
+			return recordList;
+		}
+		
+		/// <summary>
+		/// The Java class of the values of an xsi type, as deserializeResponse gives them.
+		/// </summary>
+		private java.lang.Class getClassForType(System.String typeValue)
+		{
+			typeValue = typeValue.ToLower();
+			if (typeValue.IndexOf("boolean") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Boolean));
+			if (typeValue.IndexOf("float") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Float));
+			if (typeValue.IndexOf("double") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Double));
+			if (typeValue.IndexOf("int") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Integer));
+			if (typeValue.IndexOf("short") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Short));
+			if (typeValue.IndexOf("byte") != - 1)
+				return java.lang.Class.FromType(typeof(java.lang.Byte));
+			if (typeValue.IndexOf("date") != - 1 || typeValue.IndexOf("time") != - 1)
+				return java.lang.Class.FromType(typeof(java.util.Date));
+			return java.lang.Class.FromType(typeof(System.String));
 		}
 	}
 }
