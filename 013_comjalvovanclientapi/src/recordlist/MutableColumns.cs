@@ -190,12 +190,12 @@ namespace com.jalvovan.client.api.recordlist
 		[JavaThrownExceptions("1;com/jalvovan/client/exceptions/VetoException;")]
 		public virtual void removeColumn(int index)
 		{
-			// The column is taken out before the veto check. If a listener vetoes, the exception
-			// leaves it already removed from the list.
-			IMutableColumn column = (IMutableColumn) columns.remove(index);
+			// Listeners are asked before the column is taken out, so a veto leaves it in place.
+			IMutableColumn column = (IMutableColumn) columns.get(index);
 			com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent changeEvent = new com.jalvovan.client.api.recordlist.events.ColumnsChangeEvent(this, column);
 			if (enableEventsMode && !fireBeforeRemove(changeEvent))
 				throw new com.jalvovan.client.exceptions.VetoException("Failed to remove column.");
+			columns.remove(index);
 			// This is reached with a null column only if the list held a null at that index.
 			if (column != null)
 			{

@@ -111,6 +111,7 @@ namespace com.jalvovan.client.api.recordlist
 			java.util.Iterator itr = getFilteredIterator((com.jalvovan.client.api.util.ICondition)null, true);
 			while (itr.hasNext())
 			{
+				itr.next();
 				itr.remove();
 			}
 		}
@@ -118,6 +119,27 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual object MemberwiseClone()
 		{
 			return super_clone(this);
+		}
+
+		/// <summary>
+		/// Deep copy: cloned columns and a copy of each record's values. The copy has no listeners
+		/// and no synchronized iterators.
+		/// </summary>
+		private object super_clone(MutableRecordList source)
+		{
+			MutableRecordList copy = new MutableRecordList((IMutableColumns) source.columns.MemberwiseClone());
+			java.util.Iterator itr = source.records.iterator();
+			while (itr.hasNext())
+			{
+				java.util.List values = (java.util.List) itr.next();
+				java.util.List list = new java.util.ArrayList(values.size());
+				// Slot 0 is left empty; getRecordFromValues makes the copy's record on first use.
+				list.add((object) null);
+				for (int i = 1; i < values.size(); i++)
+					list.add(values.get(i));
+				copy.records.add((object) list);
+			}
+			return copy;
 		}
 
 		/// <summary>
@@ -159,14 +181,15 @@ namespace com.jalvovan.client.api.recordlist
 		}
 
 		/// <summary>
-		/// With a null condition, the returned iterator walks the filter's list. The iterator built
-		/// from a synchronized request is added to synchronizedIterators and never removed from it.
+		/// With a null condition, the returned iterator walks every record. The filter built for a
+		/// synchronized request is added to synchronizedIterators, and never removed from it, so it
+		/// takes in matching records added later.
 		/// </summary>
 		public virtual IRecordListIterator getFilteredIterator(com.jalvovan.client.api.util.ICondition condition, bool synchronize)
 		{
 			MutableRecordList.FilteredIterator filteredIterator = new MutableRecordList.FilteredIterator(this, condition);
 			if (synchronize)
-				synchronizedIterators.add((object) filteredIterator.getList());
+				synchronizedIterators.add((object) filteredIterator);
 			return new MutableRecordList.RecordListIterator(this, filteredIterator.getList(), filteredIterator.getLastReturned(), synchronize);
 		}
 
@@ -194,13 +217,28 @@ namespace com.jalvovan.client.api.recordlist
 		{
 			MutableRecordList.SortIterator sortIterator = new MutableRecordList.SortIterator(this, comparator);
 			if (synchronize)
-				synchronizedIterators.add((object) sortIterator.getList());
+				synchronizedIterators.add((object) sortIterator);
 			return new MutableRecordList.RecordListIterator(this, sortIterator.getList(), sortIterator.getLastReturned(), synchronize);
 		}
 
 		public virtual int size()
 		{
 			return records.size();
+		}
+
+		/// <summary>
+		/// The value list of one of this list's records (the list whose slot 0 holds it).
+		/// </summary>
+		private java.util.List getValuesOfRecord(IMutableRecord record)
+		{
+			java.util.Iterator itr = records.iterator();
+			while (itr.hasNext())
+			{
+				java.util.List list = (java.util.List) itr.next();
+				if (list.size() > 0 && list.get(0) == (object) record)
+					return list;
+			}
+			return null;
 		}
 
 		/// <summary>
@@ -592,18 +630,20 @@ namespace com.jalvovan.client.api.recordlist
 			/// </summary>
 			public virtual void add(IMutableRecord record)
 			{
+				// The lists hold raw value lists, so the record's own value list is inserted.
+				java.util.List values = f.getValuesOfRecord(record);
 				java.util.ListIterator siIterator = siRecords.listIterator();
 				while (siIterator.hasNext())
 				{
 					int index = siIterator.nextIndex();
-					IMutableRecord mutableRecord = f.getRecordFromValues((java.util.List) siIterator.next());
-					if (compare(mutableRecord, record) > 0)
+					java.util.List other = (java.util.List) siIterator.next();
+					if (compare(other, values) > 0)
 					{
-						siRecords.listIterator(index).add((object) record);
+						siRecords.listIterator(index).add((object) values);
 						return;
 					}
 				}
-				siIterator.add((object) record);
+				siIterator.add((object) values);
 				java.lang.System.@out.println("\n\n!@#== SortedIterator" + record + "\n\n");
 			}
 
@@ -630,10 +670,12 @@ namespace com.jalvovan.client.api.recordlist
 			}
 
 			/// <summary>
-			/// Throws when the list is empty, because get(0) is called without a size check.
+			/// Returns null when the list is empty, as FilteredIterator does.
 			/// </summary>
 			public virtual object getLastReturned()
 			{
+				if (siRecords.size() < 1)
+					return null;
 				return siRecords.get(0);
 			}
 
@@ -653,8 +695,8 @@ namespace com.jalvovan.client.api.recordlist
 		}
 
 		/// <summary>
-		/// A view of the records that match the condition, in list order. With a null condition,
-		/// siRecords stays null.
+		/// A view of the records that match the condition, in list order. A null condition lets
+		/// every record through.
 		/// </summary>
 		[JavaInterfaces("1;com/jalvovan/client/api/recordlist/AddToList;")]
 		[JavaFlags(34)]
@@ -677,15 +719,14 @@ namespace com.jalvovan.client.api.recordlist
 				if (c == null)
 					ObjectImpl.getClass(c);
 				siRecords = null;
-				this.condition = null;
-				if (condition != null)
+				this.condition = condition;
 				{
 					siRecords = new java.util.ArrayList(c.records.size());
 					java.util.Iterator siIterator = c.records.iterator();
 					while (siIterator.hasNext())
 					{
 						java.util.List templist = (java.util.List) siIterator.next();
-						if (condition.evaluate(c.getRecordFromValues(templist).getRecord()))
+						if (condition == null || condition.evaluate(c.getRecordFromValues(templist).getRecord()))
 							siRecords.add((object) templist);
 					}
 				}
@@ -693,9 +734,10 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual void add(IMutableRecord record)
 			{
-				if (condition.evaluate(record.getRecord()))
+				if (condition == null || condition.evaluate(record.getRecord()))
 				{
-					siRecords.add((object) record);
+					// The list holds raw value lists, so the record's own value list is added.
+					siRecords.add((object) g.getValuesOfRecord(record));
 					java.lang.System.@out.println("\n\n!@#== FilteredIterator" + record + "\n\n");
 				}
 			}

@@ -11,34 +11,34 @@ namespace com.jalvovan.client.api.util
         private static System.Object NULL_PTR;
 
         /// <summary> BYTE</summary>
-        private static Byte NULL_BYTE;
+        private static Byte NULL_BYTE = new Byte(Byte.MIN_VALUE);
 
         /// <summary> INT_16</summary>
-        private static Short NULL_Short;
+        private static Short NULL_Short = new Short(Short.MIN_VALUE);
 
         /// <summary> INT_32</summary>
-        private static Integer NULL_INTEGER;
+        private static Integer NULL_INTEGER = new Integer(Integer.MIN_VALUE);
 
         /// <summary> INT_64</summary>
-        private static Long NULL_UInt32;
+        private static Long NULL_UInt32 = new Long(Long.MIN_VALUE);
 
         /// <summary> EFF_DT_FROM</summary>
-        private static Double NULL_EFF_DT_FROM;
+        private static Double NULL_EFF_DT_FROM = new Double(-1.7976931348623157E308);
 
         /// <summary> EFF_DT_UNTIL</summary>
-        private static Double NULL_EFF_DT_UNTIL;
+        private static Double NULL_EFF_DT_UNTIL = new Double(-1.7976931348623157E308);
 
         /// <summary> TIME</summary>
-        private static Double NULL_TIME;
+        private static Double NULL_TIME = new Double(-1.7976931348623157E308);
 
         /// <summary> TIMESTAMP</summary>
-        private static Double NULL_TIMESTAMP;
+        private static Double NULL_TIMESTAMP = new Double(-1.7976931348623157E308);
 
         /// <summary> MLS</summary>
-        private static Double NULL_RelTimeStamp;
+        private static Double NULL_RelTimeStamp = new Double(-1.7976931348623157E308);
 
         /// <summary> FLOAT</summary>
-        private static Double NULL_DOUBLE;
+        private static Double NULL_DOUBLE = new Double(-1.7976931348623157E308);
 
         /// <summary> CHAR</summary>
         private static char NULL_CHAR;
@@ -59,7 +59,7 @@ namespace com.jalvovan.client.api.util
         private static int NULL_OBJ_ID;
 
         /// <summary> BOOLEAN</summary>
-        private static Boolean NULL_BOOLEAN;
+        private static Boolean NULL_BOOLEAN = new Boolean(false);
 
         /// <summary> OBJ_TYPE</summary>
         private static System.Object NULL_OBJECT;
@@ -68,13 +68,13 @@ namespace com.jalvovan.client.api.util
         private static System.Object NULL_Pointer;
 
         /// <summary> URL</summary>
-        private static string NULL_URL;
+        private static string NULL_URL = "";
 
         /// <summary> HTML</summary>
-        private static string NULL_HTML;
+        private static string NULL_HTML = "";
 
         /// <summary> DATE</summary>
-        private static Date NULL_DATE;
+        private static Date NULL_DATE = new Date(-2209161600000L);
 
         /// <summary>
         /// True for null, and for a boxed value equal to the marker held for its exact class;
@@ -115,6 +115,15 @@ namespace com.jalvovan.client.api.util
                 return c2;
             }
             return false;
+        }
+
+        /// <summary>
+        /// The null date marker, 1899-12-30T00:00:00Z (day zero of the engine's COM dates); a new
+        /// copy each time, so callers cannot change the marker.
+        /// </summary>
+        public static Date getNullDate()
+        {
+            return new Date(NULL_DATE.getTime());
         }
 
         [com.ms.vjsharp.cor.JavaThrownExceptions("1;java/lang/CloneNotSupportedException;")]

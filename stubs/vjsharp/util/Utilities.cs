@@ -19,5 +19,14 @@ namespace com.ms.vjsharp.util
         }
 
         public static int callCompareTo(java.lang.Comparable c, object o) { return c.compareTo(o); }
+
+        /// <summary>compareTo on a value known only as Comparable: a Java Comparable or a .NET IComparable (String).</summary>
+        public static int callCompareTo(object c, object o)
+        {
+            if (c is java.lang.Comparable jc) return jc.compareTo(o);
+            if (c is string s) return global::com.ms.vjsharp.lang.StringImpl.compareTo(s, (string)o);
+            if (c is System.IComparable ic) return ic.CompareTo(o);
+            throw new java.lang.ClassCastException(c.GetType().FullName);
+        }
     }
 }
