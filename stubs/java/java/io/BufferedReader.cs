@@ -1,55 +1,56 @@
-// Stand-in for java.io.BufferedReader: lines end at \n, \r or \r\n, as in Java.
+// Stand-in for java.io.BufferedReader: reads lines ended by "\n", "\r" or "\r\n".
+using System.Text;
+
 namespace java.io
 {
     public class BufferedReader : Reader
     {
         private readonly Reader _in;
-        private int _peek = -2;
+        private readonly char[] _buf = new char[8192];
+        private int _pos;
+        private int _count;
 
         public BufferedReader(Reader input) { _in = input; }
 
-        private int Next()
+        public override int read()
         {
-            if (_peek != -2) { int c = _peek; _peek = -2; return c; }
-            return _in.read();
+            if (_pos >= _count)
+            {
+                _count = _in.read(_buf, 0, _buf.Length);
+                _pos = 0;
+                if (_count <= 0) { _count = 0; return -1; }
+            }
+            return _buf[_pos++];
         }
 
         public override int read(char[] cbuf, int off, int len)
         {
             if (len == 0) return 0;
-            int i = 0;
-            if (_peek != -2)
-            {
-                if (_peek == -1) { _peek = -2; return -1; }
-                cbuf[off] = (char)_peek;
-                _peek = -2;
-                i = 1;
-                if (len == 1) return 1;
-            }
-            int n = _in.read(cbuf, off + i, len - i);
-            if (n == -1) return i == 0 ? -1 : i;
-            return i + n;
+            int c = read();
+            if (c == -1) return -1;
+            cbuf[off] = (char)c;
+            int n = 1;
+            while (n < len && _pos < _count) cbuf[off + n++] = _buf[_pos++];
+            return n;
         }
 
-        /// <summary>The next line without its terminator; null at the end.</summary>
+        /// <summary>The next line without its end, or null at the end of the stream.</summary>
         public virtual string readLine()
         {
-            var sb = new global::System.Text.StringBuilder();
-            int c = Next();
+            StringBuilder b = new StringBuilder();
+            int c = read();
             if (c == -1) return null;
-            while (c != -1)
+            while (c != -1 && c != '\n' && c != '\r')
             {
-                if (c == '\n') break;
-                if (c == '\r')
-                {
-                    int d = Next();
-                    if (d != '\n') _peek = d;
-                    break;
-                }
-                sb.Append((char)c);
-                c = Next();
+                b.Append((char)c);
+                c = read();
             }
-            return sb.ToString();
+            if (c == '\r')
+            {
+                int next = read();
+                if (next != '\n' && next != -1) _pos--;
+            }
+            return b.ToString();
         }
 
         public override void close() { _in.close(); }

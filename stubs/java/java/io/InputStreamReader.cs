@@ -1,4 +1,4 @@
-// Stand-in for java.io.InputStreamReader: decodes a byte stream (UTF-8 unless a charset is named).
+// Stand-in for java.io.InputStreamReader: decodes a byte stream with the default charset (UTF-8).
 namespace java.io
 {
     public class InputStreamReader : Reader
@@ -6,27 +6,28 @@ namespace java.io
         private readonly InputStream _in;
         private readonly global::System.IO.StreamReader _reader;
 
-        public InputStreamReader(InputStream input) : this(input, global::System.Text.Encoding.UTF8) { }
-        public InputStreamReader(InputStream input, string charsetName) : this(input, Charset(charsetName)) { }
-
-        private InputStreamReader(InputStream input, global::System.Text.Encoding encoding)
+        public InputStreamReader(InputStream input)
         {
-            if (input == null) throw new java.lang.NullPointerException();
             _in = input;
-            _reader = new global::System.IO.StreamReader(input.ToStream(), encoding, false);
+            _reader = new global::System.IO.StreamReader(input.ToStream(), new global::System.Text.UTF8Encoding(false), false);
         }
 
-        private static global::System.Text.Encoding Charset(string name)
+        /// <summary>Decodes with the named charset; an unknown name throws UnsupportedEncodingException.</summary>
+        public InputStreamReader(InputStream input, string charsetName)
         {
-            try { return global::System.Text.Encoding.GetEncoding(name.Replace("ISO8859_1", "ISO-8859-1").Replace("UTF8", "UTF-8")); }
-            catch (global::System.ArgumentException) { throw new UnsupportedEncodingException(name); }
+            _in = input;
+            _reader = new global::System.IO.StreamReader(input.ToStream(), Writer.Charset(charsetName), false);
         }
 
         public override int read(char[] cbuf, int off, int len)
         {
             if (len == 0) return 0;
-            int n = _reader.Read(cbuf, off, len);
-            return n == 0 ? -1 : n;
+            try
+            {
+                int n = _reader.Read(cbuf, off, len);
+                return n == 0 ? -1 : n;
+            }
+            catch (global::System.IO.IOException e) { throw new IOException(e.Message); }
         }
 
         public override void close() { _in.close(); }

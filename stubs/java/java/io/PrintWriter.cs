@@ -1,54 +1,59 @@
-// Stand-in for java.io.PrintWriter: text written as UTF-8 over an OutputStream or to a Writer, kept
-// until flush (no autoflush, as Java's default); println ends lines with the platform's separator.
+// Stand-in for java.io.PrintWriter: prints text to a Writer or a byte stream; it never throws an
+// IOException, it records it for checkError, which also flushes.
 namespace java.io
 {
     public class PrintWriter : Writer
     {
-        private readonly OutputStream _out;
-        private readonly Writer _writer;
-        private readonly global::System.Text.StringBuilder _buffer = new global::System.Text.StringBuilder();
+        private readonly Writer _out;
+        private readonly bool _autoFlush;
         private bool _error;
 
-        public PrintWriter(OutputStream output) { _out = output; }
-        public PrintWriter(Writer writer) { _writer = writer; }
+        public PrintWriter(Writer output, bool autoFlush)
+        {
+            _out = output;
+            _autoFlush = autoFlush;
+        }
 
-        public override void write(char[] cbuf, int off, int len) { _buffer.Append(cbuf, off, len); }
-        public override void write(string s) { _buffer.Append(s); }
+        /// <summary>Over a byte stream, in the default charset (UTF-8), without automatic flushing.</summary>
+        public PrintWriter(OutputStream output) : this(new OutputStreamWriter(output, "UTF8"), false) { }
 
-        public virtual void print(string s) { _buffer.Append(s ?? "null"); }
-        public virtual void print(object o) { print(o == null ? "null" : o is bool b ? (b ? "true" : "false") : o.ToString()); }
-        public virtual void print(int i) { _buffer.Append(i); }
-        public virtual void println() { _buffer.Append(global::System.Environment.NewLine); }
-        public virtual void println(string s) { print(s); println(); }
-        public virtual void println(object o) { print(o); println(); }
+        public override void write(char[] cbuf, int off, int len)
+        {
+            try { _out.write(cbuf, off, len); }
+            catch (global::System.Exception e) when (e is IOException || e is global::System.IO.IOException || e is global::System.ObjectDisposedException) { _error = true; }
+        }
+
+        public override void write(string s)
+        {
+            try { _out.write(s); }
+            catch (global::System.Exception e) when (e is IOException || e is global::System.IO.IOException || e is global::System.ObjectDisposedException) { _error = true; }
+        }
+
+        public virtual void print(string s) { write(s ?? "null"); }
+
+        /// <summary>The text and Java's line separator on this system ("\n"); flushes when asked to.</summary>
+        public virtual void println(string s)
+        {
+            write((s ?? "null") + "\n");
+            if (_autoFlush) flush();
+        }
 
         public override void flush()
         {
-            try
-            {
-                if (_buffer.Length > 0)
-                {
-                    if (_out != null)
-                    {
-                        byte[] b = global::System.Text.Encoding.UTF8.GetBytes(_buffer.ToString());
-                        _out.write((sbyte[])(global::System.Array)b, 0, b.Length);
-                    }
-                    else
-                        _writer.write(_buffer.ToString());
-                    _buffer.Clear();
-                }
-                if (_out != null) _out.flush(); else _writer.flush();
-            }
-            catch (IOException) { _error = true; }
+            try { _out.flush(); }
+            catch (global::System.Exception e) when (e is IOException || e is global::System.IO.IOException || e is global::System.ObjectDisposedException) { _error = true; }
         }
 
-        public virtual bool checkError() { flush(); return _error; }
+        public virtual bool checkError()
+        {
+            flush();
+            return _error;
+        }
 
         public override void close()
         {
-            flush();
-            try { if (_out != null) _out.close(); else _writer.close(); }
-            catch (IOException) { _error = true; }
+            try { _out.close(); }
+            catch (global::System.Exception e) when (e is IOException || e is global::System.IO.IOException || e is global::System.ObjectDisposedException) { _error = true; }
         }
     }
 }

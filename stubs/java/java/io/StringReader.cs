@@ -1,4 +1,4 @@
-// Stand-in for java.io.StringReader.
+// Stand-in for java.io.StringReader: characters read from a string.
 namespace java.io
 {
     public class StringReader : Reader
@@ -6,14 +6,11 @@ namespace java.io
         private readonly string _s;
         private int _pos;
 
-        public StringReader(string s)
-        {
-            if (s == null) throw new java.lang.NullPointerException();
-            _s = s;
-        }
+        public StringReader(string s) { _s = s ?? throw new java.lang.NullPointerException(); }
 
         public override int read(char[] cbuf, int off, int len)
         {
+            if (len == 0) return 0;
             if (_pos >= _s.Length) return -1;
             int n = global::System.Math.Min(len, _s.Length - _pos);
             _s.CopyTo(_pos, cbuf, off, n);
@@ -21,6 +18,6 @@ namespace java.io
             return n;
         }
 
-        public override void close() { }
+        public override global::System.IO.TextReader ToTextReader() { return new global::System.IO.StringReader(_s.Substring(_pos)); }
     }
 }

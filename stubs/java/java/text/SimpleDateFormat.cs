@@ -1,5 +1,5 @@
 // Stand-in for java.text.SimpleDateFormat: Java's pattern letters (y M d H h m s S a E z Z) and
-// quoted literals, in the default time zone, lenient as Java's default.
+// quoted literals, in English, in the zone set on it (the default one unless set), lenient as Java's default.
 using SCG = System.Collections.Generic;
 using Globalization = System.Globalization;
 
@@ -9,6 +9,7 @@ namespace java.text
     {
         private string _pattern;
         private SCG.List<string> _tokens;
+        private java.util.TimeZone _zone = java.util.TimeZone.getDefault();
 
         /// <summary>Java's default pattern for the default (US) locale.</summary>
         public SimpleDateFormat() : this("M/d/yy h:mm a") { }
@@ -21,6 +22,8 @@ namespace java.text
         }
 
         public virtual string toPattern() { return _pattern; }
+
+        public virtual void setTimeZone(java.util.TimeZone zone) { _zone = zone; }
 
         /// <summary>Splits a pattern into runs of one letter and literals (a literal token starts with a quote).</summary>
         private static SCG.List<string> Tokenize(string p)
@@ -69,7 +72,7 @@ namespace java.text
 
         public override string format(java.util.Date date)
         {
-            global::System.DateTimeOffset d = date.ToLocal();
+            global::System.DateTimeOffset d = global::System.TimeZoneInfo.ConvertTime(global::System.DateTimeOffset.FromUnixTimeMilliseconds(date.getTime()), _zone.Zone);
             var sb = new global::System.Text.StringBuilder();
             foreach (string t in _tokens)
             {
@@ -94,7 +97,7 @@ namespace java.text
                     case 'S': sb.Append(d.Millisecond.ToString(new string('0', n))); break;
                     case 'a': sb.Append(d.Hour < 12 ? "AM" : "PM"); break;
                     case 'E': sb.Append(n >= 4 ? d.ToString("dddd", Inv) : d.ToString("ddd", Inv)); break;
-                    case 'z': sb.Append(ZoneName(d)); break;
+                    case 'z': sb.Append(ZoneName(d, _zone.Zone)); break;
                     case 'Z':
                         {
                             global::System.TimeSpan o = d.Offset;
@@ -108,9 +111,10 @@ namespace java.text
         }
 
         /// <summary>The zone's short name as Java prints it: UTC, GMT+hh:mm, or the zone's abbreviation.</summary>
-        public static string ZoneName(global::System.DateTimeOffset local)
+        public static string ZoneName(global::System.DateTimeOffset local) { return ZoneName(local, global::System.TimeZoneInfo.Local); }
+
+        private static string ZoneName(global::System.DateTimeOffset local, global::System.TimeZoneInfo tz)
         {
-            global::System.TimeZoneInfo tz = global::System.TimeZoneInfo.Local;
             if (tz.Id == "UTC" || tz.Id == "Etc/UTC") return "UTC";
             global::System.TimeSpan o = local.Offset;
             if (o == global::System.TimeSpan.Zero) return "GMT";
@@ -202,7 +206,7 @@ namespace java.text
             // Lenient: out-of-range fields carry into the larger ones.
             global::System.DateTime local = new global::System.DateTime(year, 1, 1, 0, 0, 0, global::System.DateTimeKind.Unspecified)
                 .AddMonths(month - 1).AddDays(day - 1).AddHours(hour).AddMinutes(minute).AddSeconds(second).AddMilliseconds(millis);
-            global::System.TimeSpan off = offset ?? global::System.TimeZoneInfo.Local.GetUtcOffset(local);
+            global::System.TimeSpan off = offset ?? _zone.Zone.GetUtcOffset(local);
             return new java.util.Date(new global::System.DateTimeOffset(local, off).ToUnixTimeMilliseconds());
         }
 

@@ -1,4 +1,5 @@
-// Stand-in for java.util.Calendar: fields of an instant in the default time zone, with Java's set, add and roll.
+// Stand-in for java.util.Calendar: Java's fields (MONTH from 0, DAY_OF_WEEK from 1 = Sunday) of an instant in
+// the calendar's time zone (the default one unless given), with Java's lenient set, add and roll.
 namespace java.util
 {
     public abstract class Calendar
@@ -7,6 +8,7 @@ namespace java.util
             DAY_OF_WEEK = 7, AM_PM = 9, HOUR = 10, HOUR_OF_DAY = 11, MINUTE = 12, SECOND = 13, MILLISECOND = 14;
 
         protected long time;
+        protected global::System.TimeZoneInfo zone = global::System.TimeZoneInfo.Local;
 
         protected Calendar() { time = global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
 
@@ -17,12 +19,12 @@ namespace java.util
         public long getTimeInMillis() { return time; }
         public void setTimeInMillis(long millis) { time = millis; }
 
-        private global::System.DateTime Local() { return new Date(time).ToLocal().DateTime; }
+        private global::System.DateTime Local() { return global::System.TimeZoneInfo.ConvertTime(global::System.DateTimeOffset.FromUnixTimeMilliseconds(time), zone).DateTime; }
 
         private void SetLocal(global::System.DateTime local)
         {
             global::System.DateTime unspecified = global::System.DateTime.SpecifyKind(local, global::System.DateTimeKind.Unspecified);
-            global::System.TimeSpan offset = global::System.TimeZoneInfo.Local.GetUtcOffset(unspecified);
+            global::System.TimeSpan offset = zone.GetUtcOffset(unspecified);
             time = new global::System.DateTimeOffset(unspecified, offset).ToUnixTimeMilliseconds();
         }
 
@@ -66,6 +68,15 @@ namespace java.util
         }
 
         public void set(int year, int month, int date) { set(YEAR, year); set(MONTH, month); set(DAY_OF_MONTH, date); }
+
+        /// <summary>Sets the local date and time (month from 0), keeping the milliseconds; values out
+        /// of range roll over, as Java's lenient calendar does.</summary>
+        public void set(int year, int month, int date, int hourOfDay, int minute, int second)
+        {
+            SetLocal(new global::System.DateTime(year, 1, 1, 0, 0, 0, global::System.DateTimeKind.Unspecified)
+                .AddMonths(month).AddDays(date - 1).AddHours(hourOfDay).AddMinutes(minute).AddSeconds(second)
+                .AddMilliseconds(((time % 1000) + 1000) % 1000));
+        }
 
         /// <summary>Adds with carry into the larger fields.</summary>
         public void add(int field, int amount)

@@ -25,6 +25,8 @@ namespace java.util
             return local.ToString("ddd MMM dd HH:mm:ss", global::System.Globalization.CultureInfo.InvariantCulture) + " " + zone + " " + local.Year;
         }
 
+        internal global::System.DateTimeOffset ToDateTimeOffset() { return global::System.DateTimeOffset.FromUnixTimeMilliseconds(_time); }
+
         /// <summary>The local date and time of this instant in the default time zone.</summary>
         internal global::System.DateTimeOffset ToLocal()
         {

@@ -1,12 +1,11 @@
 // Stand-in for java.util.Hashtable: a synchronized map that refuses null keys and values, as Java's does.
-using SCG = System.Collections.Generic;
+using System.Collections.Generic;
 
 namespace java.util
 {
-    public class Hashtable
+    public class Hashtable : java.lang.Cloneable
     {
-        private readonly SCG.Dictionary<object, object> _map = new SCG.Dictionary<object, object>();
-        private readonly SCG.List<object> _order = new SCG.List<object>();
+        private Dictionary<object, object> _map = new Dictionary<object, object>();
 
         public Hashtable() { }
         public Hashtable(int initialCapacity) { }
@@ -16,18 +15,16 @@ namespace java.util
             if (key == null || value == null) throw new java.lang.NullPointerException();
             lock (this)
             {
-                object old;
-                if (_map.TryGetValue(key, out old)) { _map[key] = value; return old; }
+                _map.TryGetValue(key, out object old);
                 _map[key] = value;
-                _order.Add(key);
-                return null;
+                return old;
             }
         }
 
         public virtual object get(object key)
         {
             if (key == null) throw new java.lang.NullPointerException();
-            lock (this) { object v; return _map.TryGetValue(key, out v) ? v : null; }
+            lock (this) { return _map.TryGetValue(key, out object v) ? v : null; }
         }
 
         public virtual object remove(object key)
@@ -35,50 +32,57 @@ namespace java.util
             if (key == null) throw new java.lang.NullPointerException();
             lock (this)
             {
-                object v;
-                if (!_map.TryGetValue(key, out v)) return null;
+                if (!_map.TryGetValue(key, out object v)) return null;
                 _map.Remove(key);
-                _order.Remove(key);
                 return v;
             }
         }
 
-        public virtual bool containsKey(object key) { if (key == null) throw new java.lang.NullPointerException(); lock (this) return _map.ContainsKey(key); }
-        public virtual int size() { lock (this) return _map.Count; }
+        public virtual bool containsKey(object key)
+        {
+            if (key == null) throw new java.lang.NullPointerException();
+            lock (this) { return _map.ContainsKey(key); }
+        }
+
+        public virtual bool contains(object value)
+        {
+            if (value == null) throw new java.lang.NullPointerException();
+            lock (this) { return _map.ContainsValue(value); }
+        }
+
+        public virtual int size() { lock (this) { return _map.Count; } }
         public virtual bool isEmpty() { return size() == 0; }
-        public virtual void clear() { lock (this) { _map.Clear(); _order.Clear(); } }
-        public virtual Enumeration keys() { lock (this) return new ArrayEnumeration(_order.ToArray()); }
-        public virtual Enumeration elements()
+        public virtual void clear() { lock (this) { _map.Clear(); } }
+
+        /// <summary>A snapshot of the keys, so the table may change while they are walked.</summary>
+        public virtual Enumeration keys() { lock (this) { return new Vector.ListEnumeration(new List<object>(_map.Keys)); } }
+        public virtual Enumeration elements() { lock (this) { return new Vector.ListEnumeration(new List<object>(_map.Values)); } }
+
+        /// <summary>Object.clone: a shallow copy of the table.</summary>
+        public new virtual object MemberwiseClone()
         {
             lock (this)
             {
-                object[] values = new object[_order.Count];
-                for (int i = 0; i < values.Length; i++) values[i] = _map[_order[i]];
-                return new ArrayEnumeration(values);
+                Hashtable h = (Hashtable)base.MemberwiseClone();
+                h._map = new Dictionary<object, object>(_map);
+                return h;
             }
         }
 
         public override string ToString()
         {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("{");
             lock (this)
             {
-                var sb = new global::System.Text.StringBuilder("{");
-                for (int i = 0; i < _order.Count; i++)
+                bool first = true;
+                foreach (KeyValuePair<object, object> e in _map)
                 {
-                    if (i > 0) sb.Append(", ");
-                    sb.Append(_order[i]).Append('=').Append(_map[_order[i]]);
+                    if (!first) sb.Append(", ");
+                    first = false;
+                    sb.Append(java.lang.StringBuffer.valueOf(e.Key)).Append('=').Append(java.lang.StringBuffer.valueOf(e.Value));
                 }
-                return sb.Append('}').ToString();
             }
-        }
-
-        private sealed class ArrayEnumeration : Enumeration
-        {
-            private readonly object[] _a;
-            private int _i;
-            public ArrayEnumeration(object[] a) { _a = a; }
-            public bool hasMoreElements() { return _i < _a.Length; }
-            public object nextElement() { if (_i >= _a.Length) throw new NoSuchElementException("Hashtable Enumerator"); return _a[_i++]; }
+            return sb.Append('}').ToString();
         }
     }
 }

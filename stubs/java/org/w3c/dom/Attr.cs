@@ -5,6 +5,5 @@ namespace org.w3c.dom
     {
         string getName();
         string getValue();
-        void setValue(string value);
     }
 }

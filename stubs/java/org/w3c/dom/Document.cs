@@ -7,9 +7,7 @@ namespace org.w3c.dom
         Element createElement(string tagName);
         Element createElementNS(string namespaceURI, string qualifiedName);
         Text createTextNode(string data);
-        Attr createAttribute(string name);
+        Element getElementById(string elementId);
         NodeList getElementsByTagName(string tagname);
-        NodeList getElementsByTagNameNS(string namespaceURI, string localName);
-        Node importNode(Node importedNode, bool deep);
     }
 }

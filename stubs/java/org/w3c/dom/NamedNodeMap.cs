@@ -6,6 +6,5 @@ namespace org.w3c.dom
         int getLength();
         Node item(int index);
         Node getNamedItem(string name);
-        Node getNamedItemNS(string namespaceURI, string localName);
     }
 }

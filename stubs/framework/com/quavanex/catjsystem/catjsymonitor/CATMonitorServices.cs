@@ -1,6 +1,6 @@
-// Stand-in for the maker's trace factory (catjsymonitor.CATMonitorServices): createTrace(name) gives a
-// monitor that writes to stderr when tracing is on. Tracing is on for a name listed in the environment
-// variable CATTraces (comma separated; "*" for all), at every level.
+// Stand-in for the framework's CATMonitorServices: makes trace channels. Tracing is on when the environment
+// variable CATTraceLevel is a level >= 1 (and, when CATTraceFilter is set, the channel name contains it);
+// traces go to stderr as "[name] text".
 namespace com.quavanex.catjsystem.catjsymonitor
 {
     public static class CATMonitorServices
@@ -10,19 +10,28 @@ namespace com.quavanex.catjsystem.catjsymonitor
         private sealed class Monitor : CATIMonitor
         {
             private readonly string _name;
-            private readonly bool _on;
+            public Monitor(string name) { _name = name; }
 
-            public Monitor(string name)
+            private int Level()
             {
-                _name = name;
-                string list = global::System.Environment.GetEnvironmentVariable("CATTraces");
-                _on = list != null && global::System.Array.Exists(list.Split(','), n => n.Trim() == "*" || n.Trim() == name);
+                string filter = global::System.Environment.GetEnvironmentVariable("CATTraceFilter");
+                if (!string.IsNullOrEmpty(filter) && (_name == null || !_name.Contains(filter))) return 0;
+                return int.TryParse(global::System.Environment.GetEnvironmentVariable("CATTraceLevel"), out int l) ? l : 0;
             }
 
-            public bool isActivated() { return _on; }
-            public bool isTracing(int level) { return _on; }
-            public void traceText(string text) { if (_on) global::System.Console.Error.WriteLine("[" + _name + "] " + text); }
-            public void traceException(global::System.Exception e) { if (_on) global::System.Console.Error.WriteLine("[" + _name + "] " + e); }
+            public bool isTracing(int level) { return Level() >= level; }
+            public bool isActivated() { return Level() >= 1; }
+
+            public void traceText(string text)
+            {
+                if (isActivated()) java.lang.System.err.println("[" + _name + "] " + text);
+            }
+
+            public void traceException(string text, global::System.Exception e)
+            {
+                if (isActivated()) java.lang.System.err.println("[" + _name + "] " + text + ": " + java.lang.Throwable.JavaString(e));
+            }
+
             public void println(string text) { traceText(text); }
         }
     }
