@@ -7,7 +7,10 @@ namespace java.lang
 
         private Class(global::System.Type type) { _type = type; }
 
-        public static Class FromType(global::System.Type type) { return new Class(type); }
+        private static readonly global::System.Collections.Concurrent.ConcurrentDictionary<global::System.Type, Class> Classes = new global::System.Collections.Concurrent.ConcurrentDictionary<global::System.Type, Class>();
+
+        /// <summary>The one Class object of a type, so classes compare with == as in Java.</summary>
+        public static Class FromType(global::System.Type type) { return Classes.GetOrAdd(type, t => new Class(t)); }
 
         public global::System.Type ToType() { return _type; }
 
