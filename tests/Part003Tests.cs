@@ -210,6 +210,21 @@ namespace BackEndTests
             Assert.Equal(new PPRNLSStringIF[] { items[0] }, PPRNLSStringServices.filterList(items, "abc"));
         }
 
+        [Fact]
+        public void AttributeLookups()
+        {
+            PPRAttributesDefinition def = new PPRAttributesDefinition();
+            def.add(new PPRAttributeDefinition(new PPRNLSString("Name", "Nom"), 1));
+            def.add(new PPRAttributeDefinition(new PPRNLSString("Size"), 2));
+            Assert.Equal(1, com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeIndex(def, "Size"));
+            Assert.Equal(-1, com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeIndex(def, "Nom"));
+            Assert.Equal("Nom", def.getAttributeName(0).getNLSName(null));
+            Assert.Equal(2, def.getAttributeType(1));
+            Assert.Equal(-1, def.getAttributeType(2));
+            Assert.Null(def.getAttributeInternalName(-1));
+            Assert.Null(com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeNlsValue(null, def, 0, "x"));
+        }
+
         // ---- the adapter registry ----
 
         private static CATEnvironment Env(string installPath)
@@ -221,7 +236,7 @@ namespace BackEndTests
 
         private static CATPPRNavServer NavServer(CATEnvironment env)
         {
-            BackEnd.Portal.register();
+            BackEnd.Portal.register(env);
             return (CATPPRNavServer)CATServerManager.getServer(env, "CATPPRNavigator");
         }
 
@@ -395,6 +410,49 @@ namespace BackEndTests
         public class Translate2D : PlainTranslate, ITranslateService
         {
             public new string translate(PortalUID uid) => "2D " + uid;
+        }
+
+        [Fact]
+        public void ResourcesReadFromTheInstallTree()
+        {
+            string root = Path.Combine(Path.GetTempPath(), "res" + Guid.NewGuid().ToString("N"));
+            string resources = Path.Combine(root, "resources");
+            Directory.CreateDirectory(Path.Combine(resources, "x"));
+            Directory.CreateDirectory(Path.Combine(resources, "msgcatalog"));
+            Directory.CreateDirectory(Path.Combine(resources, "language"));
+            File.WriteAllText(Path.Combine(resources, "x", "app.properties"), "n = 12\nbad=x\n");
+            File.WriteAllText(Path.Combine(resources, "msgcatalog", "Cat.properties"), "Hello=Hi /p1\n");
+            File.WriteAllText(Path.Combine(resources, "language", "w.properties"), "k=base\nonly=base\n");
+            File.WriteAllText(Path.Combine(resources, "language", "w_" + java.util.Locale.getDefault().getLanguage() + ".properties"), "k=local\n");
+            CATSession session = new CATSession(Env(root));
+            CATSession.setCurrentSession(session);
+            try
+            {
+                java.util.Properties defaults = new java.util.Properties();
+                defaults.put("d", "1");
+                com.quavanex.PPRNBbase.resource.JExtProperties p = new com.quavanex.PPRNBbase.resource.JExtProperties(session.getEnv(), "x/app.properties", defaults);
+                Assert.Equal(12, p.getIntProperty("n"));
+                Assert.Equal(0, p.getIntProperty("bad"));
+                Assert.Equal("1", p.getProperty("d"));
+                Assert.Equal("z", p.getProperty("none", "z"));
+
+                Assert.Equal("Hi you", PPRStatusDetailMessage.getMsgText("Cat", "Hello", "dft", "you", session));
+                Assert.Equal("dft", PPRStatusDetailMessage.getMsgText("Cat", "None", "dft", (string)null, session));
+                PPRStatusDetailMessage message = new PPRStatusDetailMessage();
+                message.setStatus("Failed");
+                message.pushDetailMessage("Cat", "Hello", "dft", new[] { (string)null }, 2, session);
+                message.pushDetailMessage("Cat", "None", "dft", (string[])null, 1, session);
+                Assert.Equal("Failed\n[2] Hi \n[1] dft", message.getDisplayableMessage());
+
+                com.quavanex.PPRNBbase.resource.JLanguage language = new com.quavanex.PPRNBbase.resource.JLanguage("w.properties", "none.properties");
+                Assert.Equal("local", language.widgetsRB.getString("k"));
+                Assert.Null(language.messagesRB);
+            }
+            finally
+            {
+                CATSession.setCurrentSession(null);
+                Directory.Delete(root, true);
+            }
         }
 
         [Fact]
