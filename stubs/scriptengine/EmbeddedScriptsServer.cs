@@ -51,19 +51,31 @@ namespace scriptengine
             Directory.CreateDirectory(uploadDirectory);
         }
 
-        /// <summary>Starts on 127.0.0.1 at the port (0: a free one).</summary>
+        /// <summary>Starts on 127.0.0.1 at the port (0: a free one, tried again if taken meanwhile).</summary>
         public void Start(int port = 0)
         {
-            if (port == 0)
+            for (int attempt = 0; ; attempt++)
             {
-                var probe = new TcpListener(IPAddress.Loopback, 0);
-                probe.Start();
-                port = ((IPEndPoint)probe.LocalEndpoint).Port;
-                probe.Stop();
+                int p = port;
+                if (p == 0)
+                {
+                    var probe = new TcpListener(IPAddress.Loopback, 0);
+                    probe.Start();
+                    p = ((IPEndPoint)probe.LocalEndpoint).Port;
+                    probe.Stop();
+                }
+                BaseUrl = "http://127.0.0.1:" + p;
+                _listener.Prefixes.Clear();
+                _listener.Prefixes.Add(BaseUrl + "/");
+                try
+                {
+                    _listener.Start();
+                    break;
+                }
+                catch (HttpListenerException) when (port == 0 && attempt < 5)
+                {
+                }
             }
-            BaseUrl = "http://127.0.0.1:" + port;
-            _listener.Prefixes.Add(BaseUrl + "/");
-            _listener.Start();
             _thread = new Thread(Loop) { IsBackground = true, Name = "EmbeddedScriptsServer" };
             _thread.Start();
         }
