@@ -12,6 +12,13 @@ namespace java.io
             _reader = new global::System.IO.StreamReader(input.ToStream(), new global::System.Text.UTF8Encoding(false), false);
         }
 
+        /// <summary>Decodes with the named charset; an unknown name throws UnsupportedEncodingException.</summary>
+        public InputStreamReader(InputStream input, string charsetName)
+        {
+            _in = input;
+            _reader = new global::System.IO.StreamReader(input.ToStream(), Writer.Charset(charsetName), false);
+        }
+
         public override int read(char[] cbuf, int off, int len)
         {
             if (len == 0) return 0;

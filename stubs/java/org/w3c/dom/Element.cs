@@ -6,6 +6,7 @@ namespace org.w3c.dom
         string getTagName();
         string getAttribute(string name);
         void setAttribute(string name, string value);
+        void setAttributeNS(string namespaceURI, string qualifiedName, string value);
         NodeList getElementsByTagName(string name);
     }
 }

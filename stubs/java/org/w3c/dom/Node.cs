@@ -14,5 +14,6 @@ namespace org.w3c.dom
         Document getOwnerDocument();
         Node appendChild(Node newChild);
         Node removeChild(Node oldChild);
+        bool hasChildNodes();
     }
 }
