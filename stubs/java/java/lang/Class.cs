@@ -1,4 +1,4 @@
-// Stand-in for java.lang.Class over System.Type.
+// Stand-in for java.lang.Class over System.Type: loading by dotted name, new instances and class-path resources.
 namespace java.lang
 {
     public sealed class Class
@@ -14,6 +14,65 @@ namespace java.lang
         public string getName() { return _type.FullName; }
 
         public bool isAssignableFrom(Class other) { return _type.IsAssignableFrom(other._type); }
+
+        /// <summary>The class of that dotted name, looked up in the program's assemblies (namespaces are the Java packages).</summary>
+        public static Class forName(string className)
+        {
+            if (className == null) throw new NullPointerException();
+            foreach (global::System.Reflection.Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+            {
+                global::System.Type t = a.GetType(className, false);
+                if (t != null) return new Class(t);
+            }
+            // assemblies the program references but has not loaded yet
+            global::System.Reflection.Assembly entry = global::System.Reflection.Assembly.GetEntryAssembly();
+            if (entry != null)
+            {
+                foreach (global::System.Reflection.AssemblyName n in entry.GetReferencedAssemblies())
+                {
+                    try
+                    {
+                        global::System.Type t = global::System.Reflection.Assembly.Load(n).GetType(className, false);
+                        if (t != null) return new Class(t);
+                    }
+                    catch (global::System.IO.IOException) { }
+                }
+            }
+            throw new ClassNotFoundException(className);
+        }
+
+        /// <summary>Java's newInstance: abstract classes and interfaces give InstantiationException, a class without a
+        /// public no-argument constructor IllegalAccessException or InstantiationException.</summary>
+        public object newInstance()
+        {
+            if (_type.IsAbstract || _type.IsInterface) throw new InstantiationException(getName());
+            if (_type.GetConstructor(global::System.Type.EmptyTypes) == null)
+            {
+                if (_type.GetConstructor(global::System.Reflection.BindingFlags.Instance | global::System.Reflection.BindingFlags.NonPublic, null, global::System.Type.EmptyTypes, null) != null)
+                    throw new IllegalAccessException(getName());
+                throw new InstantiationException(getName());
+            }
+            try { return global::System.Activator.CreateInstance(_type); }
+            catch (global::System.Reflection.TargetInvocationException e) { throw e.InnerException; }
+        }
+
+        /// <summary>Java's getResourceAsStream: a name without a leading '/' is relative to this class's package
+        /// folder; it is looked for as a file under each folder of java.class.path. Null when not found.</summary>
+        public java.io.InputStream getResourceAsStream(string name)
+        {
+            if (name == null) throw new NullPointerException();
+            if (name.StartsWith("/")) name = name.Substring(1);
+            else if (_type.Namespace != null) name = _type.Namespace.Replace('.', '/') + "/" + name;
+            string classPath = java.lang.System.getProperty("java.class.path");
+            foreach (string dir in classPath.Split(global::System.IO.Path.PathSeparator))
+            {
+                if (dir.Length == 0) continue;
+                string file = global::System.IO.Path.Combine(dir, name);
+                if (global::System.IO.File.Exists(file))
+                    return new java.io.StreamInputStream(global::System.IO.File.OpenRead(file));
+            }
+            return null;
+        }
 
         public override bool Equals(object o) { return o is Class c && c._type == _type; }
         public override int GetHashCode() { return _type.GetHashCode(); }

@@ -203,3 +203,28 @@ namespace java.net
         public MalformedURLException(string message) : base(message) { }
     }
 }
+
+namespace java.util
+{
+    public class NoSuchElementException : java.lang.RuntimeException
+    {
+        public NoSuchElementException() { }
+        public NoSuchElementException(string message) : base(message) { }
+    }
+
+    public class EmptyStackException : java.lang.RuntimeException
+    {
+        public EmptyStackException() { }
+    }
+}
+
+namespace java.lang.reflect
+{
+    /// <summary>Wraps what a method called through Method.invoke threw.</summary>
+    public class InvocationTargetException : java.lang.Exception
+    {
+        private readonly global::System.Exception _target;
+        public InvocationTargetException(global::System.Exception target) : base((string)null, target) { _target = target; }
+        public virtual global::System.Exception getTargetException() { return _target; }
+    }
+}
