@@ -15,8 +15,6 @@ using com.quavanex.BOInterfaces.BODataInterfaces.type;
 using com.quavanex.BOInterfaces.exception;
 
 using com.quavanex.catjsystem;
-using com.quavanex.catjsystem.catjsyapp;
-using com.quavanex.catjsystem.catjsyutldata;
 using com.quavanex.catjsystem.catjsyxmlapp;
 
 using com.quavanex.defaultkit.BOEngineImpl.type;
@@ -76,6 +74,24 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		public virtual BOForm getResultMask()
 		{
 			return null;
+		}
+
+		/// <summary>
+		/// Runs the method's Java11Implementation (package and class under Implemented in the
+		/// description's first child) as a standard implementation on this instance.
+		/// </summary>
+		public virtual BOResult execute(BOUserExeAccessContext ctx)
+		{
+			CATXMLNode root = _prototype.getFirstChild();
+			CATXMLNode impl = getChildNode(root, "Implemented");
+			if (impl == null)
+				throw new BOExecutionException(new BOException("Implement not defined"));
+			CATXMLNode kind = impl.getFirstChild();
+			if (kind == null || !StringImpl.equals(((CATXmlDefaultNode) kind).getTag(), "Java11Implementation"))
+				throw new BOExecutionException(new BOException("" + kind + " implementation not yet supported"));
+			// the V1.1 method reads package and class the same way
+			com.quavanex.corefoundation.BODataProviderInterfaces.BOMethodStdImpl method = new DefaultBOMethodV11(getBOuid(), bo_name).getMethodFromJava11Implementation(kind);
+			return runStdImpl(root, ctx, method);
 		}
 
 		// create an empty instance

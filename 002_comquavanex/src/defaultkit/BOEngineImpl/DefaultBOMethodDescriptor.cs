@@ -254,6 +254,48 @@ namespace com.quavanex.defaultkit.BOEngineImpl {
         }
         
         /// <summary>
+        /// The catalog description of the method as an XML document: its names, comments and
+        /// implementation, then its owner types, inputs, results, error codes, error messages and
+        /// exceptions. Values are written as given, without escaping.
+        /// </summary>
+        public virtual string getXMLDescription() {
+            global::java.lang.StringBuffer xml = new global::java.lang.StringBuffer(XML_HEADER);
+            xml.append("<BOMethodDescriptor name=\"" + this.name + "\" path=\"" + this.path + "\">\r\n");
+            xml.append("<comment value=\"" + this.comment + "\"/>\r\n");
+            xml.append("<doccomment value=\"" + this.doccomment + "\"/>\r\n");
+            xml.append("<implementation language=\"" + this.implementationLang + "\" class=\"" + this.implementationClassName + "\"/>\r\n");
+            string[] owners = this.getOwnerTypes();
+            for (int i = 0; (i < owners.Length); i = (i + 1)) {
+                xml.append("<ownertype value=\"" + owners[i] + "\"/>\r\n");
+            }
+            this.appendArguments(xml, "Inputs", this.getInputsDefinition());
+            this.appendArguments(xml, "Outputs", this.getResultsDefinition());
+            BOMethodDescriptor.ErrorCode[] codes = this.getDefinedErrorCodes();
+            for (int i = 0; (i < codes.Length); i = (i + 1)) {
+                xml.append("<errorcode name=\"" + codes[i].name + "\" code=\"" + codes[i].code + "\" comment=\"" + codes[i].comment + "\"/>\r\n");
+            }
+            BOMethodDescriptor.ErrorMsg[] msgs = this.getDefinedErrorMessages();
+            for (int i = 0; (i < msgs.Length); i = (i + 1)) {
+                xml.append("<errormsg name=\"" + msgs[i].name + "\" msg=\"" + msgs[i].msg + "\" comment=\"" + msgs[i].comment + "\"/>\r\n");
+            }
+            BOMethodDescriptor.ErrorException[] excts = this.getDefinedExceptions();
+            for (int i = 0; (i < excts.Length); i = (i + 1)) {
+                string exct = ((excts[i].exct == null) ? null : excts[i].exct.GetType().FullName);
+                xml.append("<exception name=\"" + excts[i].name + "\" class=\"" + exct + "\" comment=\"" + excts[i].comment + "\"/>\r\n");
+            }
+            xml.append("</BOMethodDescriptor>\r\n");
+            return xml.ToString();
+        }
+        
+        private void appendArguments(global::java.lang.StringBuffer xml, string tag, BOMethodDescriptor.Argument[] args) {
+            xml.append("<" + tag + ">\r\n");
+            for (int i = 0; (i < args.Length); i = (i + 1)) {
+                xml.append("<argument uid=\"" + args[i].uid + "\" name=\"" + args[i].name + "\" alias=\"" + args[i].alias + "\" datatype=\"" + args[i].datatype + "\" comment=\"" + args[i].comment + "\"/>\r\n");
+            }
+            xml.append("</" + tag + ">\r\n");
+        }
+        
+        /// <summary>
         /// ObjectImpl.clone runs before the copy is made. MemberwiseClone makes a shallow copy, so
         /// the clone and the original share the same vectors until a setter on either one replaces
         /// them.

@@ -156,6 +156,72 @@ namespace com.quavanex.defaultkit.BOEngineImpl {
             return method;
         }
         
+        /// <summary>
+        /// Runs a standard implementation on this instance: the Inputs arguments are its inputs and
+        /// its results go to the Outputs arguments.
+        /// </summary>
+        [global::com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/corefoundation/BODataInterfaces/BOExecutionException;")]
+        public virtual DefaultBOResult executeStdImpl(BOUserExeAccessContext ctx, BOMethodStdImpl method) {
+            return this.runStdImpl(this._prototype, ctx, method);
+        }
+        
+        /// <summary>
+        /// The web-service operation named by the implementation: a new object of the class
+        /// package.class (as for Java11Implementation) and its public method named by the
+        /// operation child's value.
+        /// </summary>
+        [global::com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/corefoundation/BODataInterfaces/BOExecutionException;")]
+        public virtual object[] getProxyImplementation(CATXMLNode kind) {
+            string operation = this.getAttributeValue(this.getChildNode(kind, "operation"), "value");
+            if (((operation == null) 
+                        || (global::com.ms.vjsharp.lang.StringImpl.length(operation) == 0))) {
+                throw new BOExecutionException(new BOException("operation is not defined"));
+            }
+            object target;
+            try {
+                target = global::java.lang.Class.forName(this.getAttributeValue(this.getChildNode(kind, "package"), "value") + "." + this.getAttributeValue(this.getChildNode(kind, "class"), "value")).newInstance();
+            }
+            catch (global::java.lang.Exception e) {
+                throw new BOExecutionException(e.getMessage(), e);
+            }
+            global::System.Reflection.MethodInfo info = target.GetType().GetMethod(operation);
+            if ((info == null)) {
+                throw new BOExecutionException(new BOException("Operation " + operation + " not found"));
+            }
+            return new object[] { target, new Method(info) };
+        }
+        
+        /// <summary>
+        /// Calls the operation with the Inputs arguments' values; its return value goes to the
+        /// first Outputs argument. What the operation throws is the execution's exception.
+        /// </summary>
+        [global::com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/corefoundation/BODataInterfaces/BOExecutionException;")]
+        public virtual DefaultBOResult executePPRGenericWS(BOUserExeAccessContext ctx, object target, Method method) {
+            CATXMLNode[] ins = this.getElements(this.getChildNode(this._prototype, "Inputs"), "argument");
+            CATXMLNode[] outs = this.getElements(this.getChildNode(this._prototype, "Outputs"), "argument");
+            object[] inputs = new object[((ins == null) ? 0 : ins.Length)];
+            for (int i = 0; (i < inputs.Length); i = (i + 1)) {
+                inputs[i] = this.getAttributeValue(new StringBOuid("XML", this.getAttributeValue(ins[i], "uid")));
+            }
+            object value;
+            try {
+                value = method.invoke(target, inputs);
+            }
+            catch (global::java.lang.reflect.InvocationTargetException e) {
+                global::java.lang.Exception cause = (e.getTargetException() as global::java.lang.Exception) ?? e;
+                throw new BOExecutionException(cause.getMessage(), cause);
+            }
+            catch (global::System.ArgumentException e) {
+                throw new BOExecutionException(new BOException(e.Message));
+            }
+            if (((outs != null) && (outs.Length > 0))) {
+                this.setAttributeValue(this._context, new StringBOuid("XML", this.getAttributeValue(outs[0], "uid")), value);
+            }
+            DefaultBOResult result = new DefaultBOResult(this);
+            result.setSource(this.getBOuid());
+            return result;
+        }
+        
         [global::com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
         public virtual BOForm getInputMask() {
             return null;

@@ -505,9 +505,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		{
 			BOResult runResult = runForward(inputs);
 			// Keeps stepping forward until there is no result, the status is -11 (execution
-			// failure), or a step returns a BOForm, which needs user input before the process can
-			// go on.
-			while (runResult != null && runResult.getStatus() != - 1 - 10 && !(runResult.getOutputs() is com.quavanex.BOInterfaces.BODataInterfaces.BOForm))
+			// failure) or 2 (finished), or a step returns a BOForm, which needs user input before
+			// the process can go on.
+			while (runResult != null && runResult.getStatus() != - 1 - 10 && runResult.getStatus() != 2 && !(runResult.getOutputs() is com.quavanex.BOInterfaces.BODataInterfaces.BOForm))
 				runResult = runForward(inputs);
 			return runResult;
 		}
@@ -672,6 +672,117 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		}
 		
 		
+		/// <summary> Passes the next step: none left finishes the process (status 2); a nested
+		/// BOProcess node is entered by the next getNextStep; a BOProcessIF runs the first step of
+		/// its Sequence when its condition holds; a step with an ObjectUID instantiates that
+		/// object (ObjectType, ObjectName) and runs it, a process as a sub-process on the stack.
+		/// </summary>
+		[JavaFlags(4), JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
+		public virtual BOResult executeNextStep(CATXMLNode _previousStep, CATXMLNode _next, java.util.Hashtable inputs, BOObject father)
+		{
+			if (_next == null)
+				return new DefaultBOResult(2, 2, "Process " + getBOName().getName() + " finished");
+			System.String tag = ((CATXmlDefaultNode) _next).getTag();
+			if (tag.Equals("BOProcess"))
+				return new DefaultBOResult(1, 1, "Process step " + getAttributeValue(_next, "name"));
+			if (tag.Equals("BOProcessIF"))
+				return executeBOProcessIF(_previousStep, _next, inputs, father);
+			
+			System.String uid = getAttributeValue(_next, "ObjectUID");
+			System.String type = getAttributeValue(_next, "ObjectType");
+			System.String name = getAttributeValue(_next, "ObjectName");
+			com.quavanex.defaultkit.BOEngineImpl.type.StringBOuid s_uid = new com.quavanex.defaultkit.BOEngineImpl.type.StringBOuid("XML", uid);
+			BOObject _ref = (uid == null) ? null : ProcessManager.getProcessManager().getProcessObjectSource().newRef(_context, s_uid, name, type, String.Equals(type, "BOProcess") ? null : father);
+			if (_ref == null)
+				return new DefaultBOResult(- 1 - 10, - 1 - 10, type + " " + uid + " not found");
+			BOObject i_object = _ref.newInstance(_context, s_uid, name);
+			if (i_object is BOProcess)
+			{
+				// A sub-process runs on top of the stack until it finishes.
+				stack_process.push(i_object);
+				BOResult _subResult = ((BOProcess) i_object).start(inputs);
+				if (_subResult.getStatus() != 2)
+					return _subResult;
+				stack_process.pop();
+				return new DefaultBOResult(1, 1, _subResult.getXMLDescription());
+			}
+			try
+			{
+				return executeTask(i_object, _next, inputs);
+			}
+			catch (BOExecutionException ex)
+			{
+				BOObject _onException = analyseException(ex.getWrappedException(), i_object, father);
+				if (_onException == null)
+					return new DefaultBOResult(- 1 - 10, - 1 - 10, ex.getMessage() != null ? ex.getMessage() : ex.getWrappedException().getMessage());
+				return executeTask(_onException, null, inputs);
+			}
+		}
+		
+		/// <summary> Evaluates the condition of a BOProcessIF step. Its variables are
+		/// BO.var.input.x or BO.var.context.x (the inputs, then the process environment) or
+		/// BO.&lt;uid&gt;.&lt;n&gt;.&lt;attr&gt; (an attribute of an instance run before), all as text.
+		/// When it holds (1 or -1) the first step of its Sequence runs, otherwise the process goes
+		/// on after the IF. A bad expression gives an error result.
+		/// </summary>
+		[JavaFlags(4), JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
+		public virtual BOResult executeBOProcessIF(CATXMLNode _previousStep, CATXMLNode _next, java.util.Hashtable inputs, BOObject father)
+		{
+			System.String _condition = getAttributeValue(_next, "value");
+			try
+			{
+				com.quavanex.defaultkit.BOEngineImpl.util.Expression _expression = com.quavanex.defaultkit.BOEngineImpl.util.ParseExpression.expression(new java.io.StreamTokenizer(new java.io.StringReader(_condition)));
+				java.util.Vector _variables = _expression.getVariableExpression(new java.util.Vector());
+				java.util.Hashtable _values = new java.util.Hashtable();
+				com.quavanex.defaultkit.BOEngineImpl.type.StringBOuid b_uid = new com.quavanex.defaultkit.BOEngineImpl.type.StringBOuid("XML", "");
+				for (int v = 0; v < _variables.size(); v++)
+				{
+					System.String _name = (System.String) _variables.elementAt(v);
+					System.String[] v_key = decodeExpressionKey(_name);
+					System.Object _value = null;
+					if (v_key[0].Equals("var/input") || v_key[0].Equals("var/context"))
+					{
+						if (inputs != null)
+							_value = inputs.get(v_key[1]);
+						if (_value == null)
+							_value = getValue(v_key[1]);
+					}
+					else if (_instanceInProcess != null && _instanceInProcess.get(v_key[0]) != null)
+					{
+						b_uid.setUID(v_key[1]);
+						_value = ((BOObject) _instanceInProcess.get(v_key[0])).getAttributeValue(b_uid);
+					}
+					_values.put(_name, (_value == null) ? "" : _value.ToString());
+				}
+				double _test = _expression.value(_values);
+				if (_test == 1 || _test == - 1)
+				{
+					CATXMLNode _sequence = getChildNode(_next, "Sequence");
+					if (_sequence != null)
+						return executeNextStep(_previousStep, getChildNode(_sequence, "BOProcessStep"), inputs, father);
+				}
+				return runForward(inputs);
+			}
+			catch (com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError e)
+			{
+				return new DefaultBOResult(- 1 - 10, - 1 - 10, "Expression " + _condition + ": " + e.getMessage());
+			}
+			catch (com.quavanex.defaultkit.BOEngineImpl.util.SyntaxError e)
+			{
+				return new DefaultBOResult(- 1 - 10, - 1 - 10, "Expression " + _condition + ": " + e.getMessage());
+			}
+		}
+		
+		/// <summary> The step of the description that made the instance with this uid
+		/// ("&lt;ObjectUID&gt;/&lt;number&gt;"), or null.
+		/// </summary>
+		[JavaFlags(4)]
+		public virtual CATXMLNode getStepByUID(System.String _uid)
+		{
+			int index = _uid.LastIndexOf('/');
+			return com.quavanex.defaultkit.BOEngineImpl.util.XMLManipulator.getStepByObjectUID(_prototype, (index != - 1) ? _uid.Substring(0, index) : _uid);
+		}
+		
 		[JavaFlags(4)]
 		public virtual BOObject analyseException(java.lang.Exception e, BOObject i_object, BOObject current_father)
 		{
@@ -762,11 +873,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					CATXMLNode e = (CATXMLNode) ch.nextElement();
 					if (e == _current)
 					{
-						// Assumes _current is a direct child of _father. If _current is the last
-						// child, nextElement on an exhausted enumeration is called; if _current is
-						// not found at all, _current is left unchanged and the same step is
-						// returned again.
-						_current = (CATXMLNode) ch.nextElement();
+						// Assumes _current is a direct child of _father; after the last child
+						// there is no next step. If _current is not found at all, _current is left
+						// unchanged and the same step is returned again.
+						_current = ch.hasMoreElements() ? (CATXMLNode) ch.nextElement() : null;
 						break;
 					}
 				}
@@ -817,7 +927,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					CATXMLNode e = (CATXMLNode) ch.nextElement();
 					if (e == _current)
 					{
-						_current = (CATXMLNode) ch.nextElement();
+						_current = ch.hasMoreElements() ? (CATXMLNode) ch.nextElement() : null;
 						break;
 					}
 				}

@@ -526,15 +526,15 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					{
 						if (_previousInstance != null)
 						{
-							CATXMLNode _nextStep = getPreviousStep();
+							CATXMLNode _refreshStep = getPreviousStep();
 							
-							if (_nextStep != null && _previousInstance != null)
+							if (_refreshStep != null && _previousInstance != null)
 							{
-								setCurrentStep(_nextStep);
-								_result = executeTask(null, _previousInstance, _nextStep, inputs);
+								setCurrentStep(_refreshStep);
+								_result = executeTask(null, _previousInstance, _refreshStep, inputs);
 								return _result;
 							}
-                            else throw new BOException("Impossible to refresh ther father proces step 2(" + _nextStep + ")");
+                            else throw new BOException("Impossible to refresh ther father proces step 2(" + _refreshStep + ")");
                         }
                         else throw new BOException("Impossible to refresh ther father proces step 1(" + _previousInstance + ")");
                     }
@@ -840,10 +840,12 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			catch (BOEvaluateExpressionError e)
 			{
 				e.printStackTrace();
+				_result = new DefaultBOResult(-11, -11, "Expression " + _expression + ": " + e.getMessage());
 			}
 			catch (SyntaxError e)
 			{
 				e.printStackTrace();
+				_result = new DefaultBOResult(-11, -11, "Expression " + _expression + ": " + e.getMessage());
 			}
 			return _result;
 		}
@@ -1093,6 +1095,84 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		} // Fin method
 
 
+		/// <summary> Passes the next step of the script:
+		/// - none left: the outputs are saved and the process is finished (status 2);
+		/// - BOProcessIF: the condition decides whether its Sequence runs;
+		/// - BOProcessStep with an ObjectUID: the object (ObjectType BOMethod, BOForm or
+		///   BOProcess, ObjectName) is instantiated and run, a process as a sub-process;
+		/// - any other node: its SetInContext / SetOutContext entries are applied.
+		/// The values a form sent back are first copied to the context. A method that fails
+		/// gives an error result (status -11), unless its Exceptions start another object.
+		/// </summary>
+		public virtual BOResult executeNextStep(CATXMLNode _previousStep, CATXMLNode _next, java.util.Hashtable inputs, BOObject current_father)
+		{
+			DefaultBOProcessV11 _refDesc = this;
+			_refDesc.showTrace("#DefaultBOProcessV11#     executeNextStep " + _next);
+			
+			if (_next == null)
+			{
+				saveOutputValues();
+				return new DefaultBOResult(2, 2, "Process " + getBOName().getName() + " finished");
+			}
+			
+			System.String tag = ((CATXmlDefaultNode) _next).getTag();
+			System.String uid = getAttributeValue(_next, "ObjectUID");
+			if (!tag.Equals("BOProcessStep") || uid == null)
+			{
+				updateContextFromPrevious(_previousStep, inputs);
+				if (tag.Equals("BOProcessIF"))
+					return executeBOProcessIF(_previousStep, _next, inputs, current_father);
+				return executeContextManagement(_next);
+			}
+			
+			System.String name = getAttributeValue(_next, "ObjectName");
+			System.String type = getAttributeValue(_next, "ObjectType");
+			StringBOuid s_uid = new StringBOuid("XML", uid);
+			bool isProcess = String.Equals(type, "BOProcess");
+			BOObject ref_ = ProcessManager.getProcessManager().getProcessObjectSource().newRef(_context, s_uid, name, type, isProcess ? null : current_father);
+			if (ref_ == null)
+				return new DefaultBOResult(-11, -11, type + " " + uid + " not found");
+			if (isProcess)
+				return startNewProcess(s_uid, name, _previousStep, _next, inputs, null);
+			
+			updateContextFromPrevious(_previousStep, inputs);
+			BOObject i_object = ref_.newInstance(_context, s_uid, name);
+			BOResult _result = null;
+			try
+			{
+				_result = executeTask(_previousStep, i_object, _next, inputs);
+			}
+			catch (BOExecutionException e)
+			{
+				System.String message = e.getMessage() != null ? e.getMessage() : e.getWrappedException().getMessage();
+				_refDesc.showTrace("#DefaultBOProcessV11#     executeNextStep exception " + message);
+				BOObject _onException = analyseException(e.getWrappedException(), i_object, current_father);
+				if (_onException == null)
+					return new DefaultBOResult(-11, -11, message);
+				if (_onException is BOProcess)
+				{
+					// the process started on the exception runs on top of this one
+					stack_process.push(_onException);
+					if (_onException is DefaultBOProcessV11)
+						((DefaultBOProcessV11) _onException).previousProcessInstance = this;
+					return run(inputs);
+				}
+				_result = executeTask(_previousStep, _onException, null, inputs);
+			}
+			if (_result == null)
+				_result = new DefaultBOResult(-11, -11, "Initialization error on " + uid);
+			return _result;
+		}
+		
+		/// <summary> The step of the script that made the instance with this uid
+		/// ("&lt;ObjectUID&gt;/&lt;number&gt;"), or null.
+		/// </summary>
+		public virtual CATXMLNode getStepByUID(System.String _uid)
+		{
+			int index = _uid.LastIndexOf('/');
+			return XMLManipulator.getStepByObjectUID(_father, (index != - 1) ? _uid.Substring(0, index) : _uid);
+		}
+		
 		/// <summary> Switch to exception mode if the BO Method does not return OK </summary>
 		public virtual BOObject analyseException(java.lang.Exception e, BOObject i_object, BOObject current_father)
 		{
@@ -1106,9 +1186,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				if (index != - 1)
 				{
 					System.String class_name = e.GetType().ToString().Substring(index + 1);
-					if (i_object is DefaultBOMethod)
+					if (i_object is DefaultBOMethodV11)
 					{
-						CATXMLNode actionMap = ((DefaultBOMethod) i_object).getActionOnException(class_name, "1");
+						CATXMLNode actionMap = ((DefaultBOMethodV11) i_object).getActionOnException(class_name, "1");
 						
 						if (actionMap != null)
 						{

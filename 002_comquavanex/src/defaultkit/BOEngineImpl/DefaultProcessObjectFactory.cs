@@ -49,6 +49,46 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			return "";
 		}
 		
+		/// <summary> Gives the prototype of the uid (loaded on first use, see getPrototype),
+		/// attached in ctx to its father: the given father, or the prototype itself when none is
+		/// given, so that an instance made from it finds its own description through deref.
+		/// A father that is not a prototype is an instance: it is kept in the instance list until
+		/// unref releases it. Null when the prototype cannot be loaded.
+		/// </summary>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
+		[com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
+		public virtual com.quavanex.BOInterfaces.BODataInterfaces.BOObject newRef(com.quavanex.BOInterfaces.BODataInterfaces.context.BOUserExeContext ctx, com.quavanex.BOInterfaces.BODataInterfaces.type.BOuid uuid, System.String name, System.String type, com.quavanex.BOInterfaces.BODataInterfaces.BOObject father)
+		{
+			com.quavanex.BOInterfaces.BODataInterfaces.BOObject value_Renamed = getPrototype(ctx, uuid, name, type);
+			if (value_Renamed == null)
+				return null;
+			if (father != null && listOfPrototype.get(father.getBOuid().getAsString()) == null)
+			{
+				if (listOfInstance == null)
+					listOfInstance = new java.util.Hashtable();
+				listOfInstance.put(father.getBOuid().getAsString(), father);
+			}
+			((DefaultBOObject) value_Renamed).setFather(ctx, (father != null) ? father.getBOuid() : value_Renamed.getBOuid());
+			return value_Renamed;
+		}
+		
+		/// <summary> Prototype of the grammar before 1.1: the root whose tag is the type asked
+		/// for becomes a process, a method or a form. Null for another root or type.
+		/// </summary>
+		[com.ms.vjsharp.cor.JavaFlags(4)]
+		public virtual com.quavanex.BOInterfaces.BODataInterfaces.BOObject getDefaultPrototype(com.quavanex.catjsystem.CATXMLNode root, com.quavanex.BOInterfaces.BODataInterfaces.type.BOuid uuid, System.String name, System.String type)
+		{
+			if (root == null)
+				return null;
+			if (String.Equals(type, "BOProcess"))
+				return new DefaultBOProcess(uuid, name);
+			if (String.Equals(type, "BOMethod"))
+				return new DefaultBOMethod(uuid, name);
+			if (String.Equals(type, "BOForm"))
+				return new DefaultBOForm(uuid, name);
+			return null;
+		}
+		
 		/// <summary> clean up a description (free some memory during design)
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]

@@ -16,6 +16,9 @@ namespace java.lang
         public virtual global::System.Exception getCause() { return InnerException; }
         public override string Message => _message ?? "";
 
+        /// <summary>Object.clone's copy, which subclasses override as Java's clone.</summary>
+        public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
+
         public virtual void printStackTrace() { java.lang.System.err.println(JavaString(this)); }
 
         /// <summary>Java's toString: the class name, and ": message" when there is one.</summary>
