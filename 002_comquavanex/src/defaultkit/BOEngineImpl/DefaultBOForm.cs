@@ -334,6 +334,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 					String attr_uid = getAttributeValue(node, "uid");
 					
 					attrdef = (DefaultBOAttributeDefinition) attributes_definition.get(attr_uid);
+				}
 	
 					// Recuperer les attributs de l'attribut (name, alias ...)
 					java.util.Enumeration attr_names =((CATXmlDefaultNode) node).getAttributeNames();
@@ -425,7 +426,6 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 						//recursive search of children of the current attribut
 						convertNodeToString(node, _xmlString); 
 					_xmlString.append("</" + ((CATXmlDefaultNode) node).getTag() + ">\n");
-				}
 			}
 			return _xmlString;
 		}

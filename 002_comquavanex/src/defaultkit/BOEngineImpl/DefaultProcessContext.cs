@@ -10,8 +10,8 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 {
 	
 	/// <summary>
-	/// Entry point used by a user: it creates its own engine under the fixed uid BPProcessModeler
-	/// and passes every process call on to it.
+	/// Entry point used by a user: it creates its own engine under its own uid
+	/// (BPProcessModeler/...) and passes every process call on to it.
 	/// </summary>
 	[com.ms.vjsharp.cor.JavaInterfaces("2;com/quavanex/corefoundation/BOEngineInterfaces/BOProcessContext;com/quavanex/BOInterfaces/BODataInterfaces/context/BOUserContext;")]
 	public class DefaultProcessContext : com.quavanex.corefoundation.BOEngineInterfaces.BOProcessContext, com.quavanex.BOInterfaces.BODataInterfaces.context.BOUserContext
@@ -29,7 +29,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			_engine = null;
 			list_listener = null;
 			
-			_uid = new com.quavanex.defaultkit.BOEngineImpl.type.DefaultBOuid("BPProcessModeler");
+			// Each context registers its processes under a uid of its own, so opening another
+			// context keeps them.
+			_uid = new com.quavanex.defaultkit.BOEngineImpl.type.DefaultBOuid("BPProcessModeler/" + new com.quavanex.defaultkit.BOEngineImpl.type.DefaultBOuid().getAsString());
 			_engine = new DefaultProcessEngine(_uid);
 		}
 		

@@ -76,6 +76,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		{
 			com.quavanex.corefoundation.BODataInterfaces.BOProcess _process = getProcess(process);
 			com.quavanex.corefoundation.BODataInterfaces.BOResult result = _process.run(inputs);
+			// A process that gives no result (a V1 mapping that failed) ends in error.
+			if (result == null)
+				result = new DefaultBOResult(-11, -11, "Process " + _process.getBOName().getName() + " gave no result");
 			// Any status other than 1 ends the process: it is aborted and removed from the
 			// register, so its uid cannot be used again.
 			if (result.getStatus() != 1)

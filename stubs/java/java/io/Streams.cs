@@ -80,6 +80,12 @@ namespace java.io
             int n = _stream.Read((byte[])(global::System.Array)b, off, len);
             return n == 0 ? -1 : n;
         }
+        /// <summary>What is left of a seekable stream (a file), as FileInputStream.available gives; else 0.</summary>
+        public override int available()
+        {
+            if (!_stream.CanSeek) return 0;
+            return (int)global::System.Math.Min(int.MaxValue, global::System.Math.Max(0, _stream.Length - _stream.Position));
+        }
         public override void close() { _stream.Dispose(); }
         public override global::System.IO.Stream ToStream() { return _stream; }
     }

@@ -15,7 +15,8 @@ namespace java.lang
 
         public bool isAssignableFrom(Class other) { return _type.IsAssignableFrom(other._type); }
 
-        /// <summary>The class of that dotted name, looked up in the program's assemblies (namespaces are the Java packages).</summary>
+        /// <summary>The class of that dotted name (namespaces are the Java packages), looked up in the program's
+        /// assemblies, then in those of the java.class.path folders.</summary>
         public static Class forName(string className)
         {
             if (className == null) throw new NullPointerException();
@@ -35,6 +36,21 @@ namespace java.lang
                         global::System.Type t = global::System.Reflection.Assembly.Load(n).GetType(className, false);
                         if (t != null) return new Class(t);
                     }
+                    catch (global::System.IO.IOException) { }
+                }
+            }
+            // the assemblies in the class-path folders
+            foreach (string dir in java.lang.System.getProperty("java.class.path").Split(global::System.IO.Path.PathSeparator))
+            {
+                if (dir.Length == 0 || !global::System.IO.Directory.Exists(dir)) continue;
+                foreach (string file in global::System.IO.Directory.GetFiles(dir, "*.dll"))
+                {
+                    try
+                    {
+                        global::System.Type t = global::System.Reflection.Assembly.LoadFrom(file).GetType(className, false);
+                        if (t != null) return new Class(t);
+                    }
+                    catch (global::System.BadImageFormatException) { }
                     catch (global::System.IO.IOException) { }
                 }
             }

@@ -22,6 +22,16 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 			return v;
 		}
 		
+		public override int getValueType(java.util.Hashtable pgm)
+		{
+			return T_DOUBLE;
+		}
+		
+		public override System.String stringValue(java.util.Hashtable pgm)
+		{
+			return java.lang.Double.toString(v);
+		}
+		
 		public override System.String unparse()
 		{
 			// This uses Java's double format, so the constant 2 unparses as "2.0".

@@ -129,6 +129,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 		public virtual int getValueType(java.util.Hashtable vars)
 		{
 			// Both branches return arg1's type, so a binary node takes its left operand's type.
+			// A unary node (- or !) gives a number.
+			if (arg1 == null)
+				return T_DOUBLE;
 			if (arg1.getValueType(vars) == arg2.getValueType(vars))
 				return arg1.getValueType(vars);
 			else

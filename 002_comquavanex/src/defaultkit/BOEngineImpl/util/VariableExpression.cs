@@ -53,8 +53,10 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 				if (objValue == null)
 					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is undefined");
 				
-				// Any value that is not a string counts as T_DOUBLE.
-				if (objValue is System.String)
+				// Any value that is not a string, or a string that reads as a number, counts as
+				// T_DOUBLE.
+				double number;
+				if (objValue is System.String && !toNumber((System.String) objValue, out number))
 					return T_STRING;
 				else
 					return T_DOUBLE;
@@ -69,11 +71,23 @@ namespace com.quavanex.defaultkit.BOEngineImpl.util
 		public override double value(java.util.Hashtable pgm)
 		{			
 			// The lookup applies whatever the prefix; a missing entry is reported as undefined.
-			java.lang.Double d = (java.lang.Double) pgm.get(v);
-			if (d == null)
+			// Values are kept as text: one that does not read as a number is an error.
+			System.Object o = pgm.get(v);
+			if (o == null)
 				throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is undefined");
-			
-			return d.doubleValue();
+			double number;
+			if (o is System.String)
+			{
+				if (!toNumber((System.String) o, out number))
+					throw new com.quavanex.BOInterfaces.exception.BOEvaluateExpressionError(v + " is not a number");
+				return number;
+			}
+			return ((java.lang.Double) o).doubleValue();
+		}
+		
+		private static bool toNumber(System.String s, out double number)
+		{
+			return System.Double.TryParse(s, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out number);
 		}
 		
 		public override System.String unparse()
