@@ -503,7 +503,8 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 		[JavaThrownExceptions("1;com/quavanex/BOInterfaces/exception/BOException;")]
 		public virtual BOResult run(java.util.Hashtable inputs)
 		{
-			BOResult runResult = runForward(inputs);
+			// A process that was never started starts here (the engine only calls run).
+			BOResult runResult = (stack_process == null) ? start(inputs) : runForward(inputs);
 			// Keeps stepping forward until there is no result, the status is -11 (execution
 			// failure) or 2 (finished), or a step returns a BOForm, which needs user input before
 			// the process can go on.
