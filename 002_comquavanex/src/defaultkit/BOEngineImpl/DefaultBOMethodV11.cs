@@ -162,6 +162,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl {
         /// </summary>
         [global::com.ms.vjsharp.cor.JavaThrownExceptions("1;com/quavanex/corefoundation/BODataInterfaces/BOExecutionException;")]
         public virtual DefaultBOResult executeStdImpl(BOUserExeAccessContext ctx, BOMethodStdImpl method) {
+            if (this.BPTrace) {
+                global::java.lang.System.@out.println("#DefaultBOMethodV11# execute " + this.getBOuid().getAsString() + " with " + global::com.ms.vjsharp.lang.ObjectImpl.getClass(method).getName());
+            }
             return this.runStdImpl(this._prototype, ctx, method);
         }
         
