@@ -20,27 +20,24 @@ namespace java.lang
         public static Class forName(string className)
         {
             if (className == null) throw new NullPointerException();
-            foreach (global::System.Reflection.Assembly a in global::System.AppDomain.CurrentDomain.GetAssemblies())
+            // the loaded assemblies, then the ones they reference
+            global::System.Collections.Generic.HashSet<string> seen = new global::System.Collections.Generic.HashSet<string>();
+            global::System.Collections.Generic.Queue<global::System.Reflection.Assembly> todo = new global::System.Collections.Generic.Queue<global::System.Reflection.Assembly>(global::System.AppDomain.CurrentDomain.GetAssemblies());
+            while (todo.Count > 0)
             {
+                global::System.Reflection.Assembly a = todo.Dequeue();
+                if (!seen.Add(a.FullName)) continue;
                 global::System.Type t = a.GetType(className, false);
                 if (t != null) return new Class(t);
-            }
-            // assemblies the program references but has not loaded yet
-            global::System.Reflection.Assembly entry = global::System.Reflection.Assembly.GetEntryAssembly();
-            if (entry != null)
-            {
-                foreach (global::System.Reflection.AssemblyName n in entry.GetReferencedAssemblies())
+                foreach (global::System.Reflection.AssemblyName r in a.GetReferencedAssemblies())
                 {
-                    try
-                    {
-                        global::System.Type t = global::System.Reflection.Assembly.Load(n).GetType(className, false);
-                        if (t != null) return new Class(t);
-                    }
+                    if (seen.Contains(r.FullName)) continue;
+                    try { todo.Enqueue(global::System.Reflection.Assembly.Load(r)); }
                     catch (global::System.IO.IOException) { }
                 }
             }
             // the assemblies in the class-path folders
-            foreach (string dir in java.lang.System.getProperty("java.class.path").Split(global::System.IO.Path.PathSeparator))
+            foreach (string dir in (java.lang.System.getProperty("java.class.path") ?? "").Split(global::System.IO.Path.PathSeparator))
             {
                 if (dir.Length == 0 || !global::System.IO.Directory.Exists(dir)) continue;
                 foreach (string file in global::System.IO.Directory.GetFiles(dir, "*.dll"))
@@ -69,7 +66,7 @@ namespace java.lang
                 throw new InstantiationException(getName());
             }
             try { return global::System.Activator.CreateInstance(_type); }
-            catch (global::System.Reflection.TargetInvocationException e) { throw e.InnerException; }
+            catch (global::System.Reflection.TargetInvocationException e) { global::System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
         }
 
         /// <summary>Java's getResourceAsStream: a name without a leading '/' is relative to this class's package
@@ -79,7 +76,7 @@ namespace java.lang
             if (name == null) throw new NullPointerException();
             if (name.StartsWith("/")) name = name.Substring(1);
             else if (_type.Namespace != null) name = _type.Namespace.Replace('.', '/') + "/" + name;
-            string classPath = java.lang.System.getProperty("java.class.path");
+            string classPath = java.lang.System.getProperty("java.class.path") ?? "";
             foreach (string dir in classPath.Split(global::System.IO.Path.PathSeparator))
             {
                 if (dir.Length == 0) continue;

@@ -1,4 +1,4 @@
-// Stand-in for java.lang.System: the standard streams, exit, the environment and the clock.
+// Stand-in for java.lang.System: the standard streams, exit, the environment, the clock and the system properties.
 namespace java.lang
 {
     public static class System
@@ -16,23 +16,30 @@ namespace java.lang
 
         public static string getenv(string name) { return global::System.Environment.GetEnvironmentVariable(name); }
 
-        private static readonly java.util.Hashtable _props = new java.util.Hashtable();
+        private static java.util.Properties _props = InitProperties();
 
-        /// <summary>The system properties, as `java -Dname=value` sets them; null when unset.
-        /// java.class.path defaults to the program's own folder.</summary>
-        public static string getProperty(string key)
+        private static java.util.Properties InitProperties()
         {
-            if (key == null) throw new NullPointerException("key can't be null");
-            object v = _props.get(key);
-            if (v == null && key == "java.class.path") return global::System.AppContext.BaseDirectory;
-            return (string)v;
+            java.util.Properties p = new java.util.Properties();
+            p.put("file.separator", global::System.IO.Path.DirectorySeparatorChar.ToString());
+            p.put("path.separator", global::System.IO.Path.PathSeparator.ToString());
+            p.put("line.separator", global::System.Environment.NewLine);
+            p.put("user.dir", global::System.IO.Directory.GetCurrentDirectory());
+            p.put("user.home", global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile));
+            p.put("user.name", global::System.Environment.UserName);
+            p.put("java.io.tmpdir", global::System.IO.Path.GetTempPath());
+            // the class path: the program's own folder
+            p.put("java.class.path", global::System.AppContext.BaseDirectory);
+            p.put("os.name", global::System.OperatingSystem.IsWindows() ? "Windows" : global::System.OperatingSystem.IsMacOS() ? "Mac OS X" : "Linux");
+            return p;
         }
 
-        public static string setProperty(string key, string value)
-        {
-            if (key == null) throw new NullPointerException("key can't be null");
-            return (string)_props.put(key, value);
-        }
+        /// <summary>The live table: changes made to it are seen by getProperty.</summary>
+        public static java.util.Properties getProperties() { return _props; }
+        public static void setProperties(java.util.Properties props) { _props = props ?? InitProperties(); }
+        public static string getProperty(string key) { return _props.getProperty(key); }
+        public static string getProperty(string key, string def) { return _props.getProperty(key, def); }
+        public static string setProperty(string key, string value) { return (string)_props.setProperty(key, value); }
 
         public static long currentTimeMillis() { return global::System.DateTimeOffset.UtcNow.ToUnixTimeMilliseconds(); }
     }

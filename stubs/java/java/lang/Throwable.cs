@@ -209,12 +209,6 @@ namespace java.net
 
 namespace java.util
 {
-    public class NoSuchElementException : java.lang.RuntimeException
-    {
-        public NoSuchElementException() { }
-        public NoSuchElementException(string message) : base(message) { }
-    }
-
     public class EmptyStackException : java.lang.RuntimeException
     {
         public EmptyStackException() { }

@@ -3,22 +3,17 @@ using System.Collections.Generic;
 
 namespace java.util
 {
-    public class Hashtable
+    public class Hashtable : java.lang.Cloneable
     {
-        private readonly Dictionary<object, object> _map;
+        private Dictionary<object, object> _map = new Dictionary<object, object>();
 
-        public Hashtable() { _map = new Dictionary<object, object>(); }
-        public Hashtable(int initialCapacity)
-        {
-            if (initialCapacity < 0) throw new java.lang.IllegalArgumentException("Illegal Capacity: " + initialCapacity);
-            _map = new Dictionary<object, object>(initialCapacity);
-        }
+        public Hashtable() { }
+        public Hashtable(int initialCapacity) { }
 
-        /// <summary>Returns the previous value, or null; a null key or value throws NullPointerException.</summary>
         public virtual object put(object key, object value)
         {
             if (key == null || value == null) throw new java.lang.NullPointerException();
-            lock (_map)
+            lock (this)
             {
                 _map.TryGetValue(key, out object old);
                 _map[key] = value;
@@ -29,13 +24,13 @@ namespace java.util
         public virtual object get(object key)
         {
             if (key == null) throw new java.lang.NullPointerException();
-            lock (_map) { return _map.TryGetValue(key, out object v) ? v : null; }
+            lock (this) { return _map.TryGetValue(key, out object v) ? v : null; }
         }
 
         public virtual object remove(object key)
         {
             if (key == null) throw new java.lang.NullPointerException();
-            lock (_map)
+            lock (this)
             {
                 if (!_map.TryGetValue(key, out object v)) return null;
                 _map.Remove(key);
@@ -43,24 +38,51 @@ namespace java.util
             }
         }
 
-        public virtual void clear() { lock (_map) { _map.Clear(); } }
-
-        public virtual int size() { lock (_map) { return _map.Count; } }
-
-        /// <summary>The keys as they are now; later changes to the table do not disturb the enumeration.</summary>
-        public virtual Enumeration keys() { lock (_map) { return new ListEnumeration(new List<object>(_map.Keys)); } }
-
-        internal sealed class ListEnumeration : Enumeration
+        public virtual bool containsKey(object key)
         {
-            private readonly List<object> _items;
-            private int _next;
-            public ListEnumeration(List<object> items) { _items = items; }
-            public bool hasMoreElements() { return _next < _items.Count; }
-            public object nextElement()
+            if (key == null) throw new java.lang.NullPointerException();
+            lock (this) { return _map.ContainsKey(key); }
+        }
+
+        public virtual bool contains(object value)
+        {
+            if (value == null) throw new java.lang.NullPointerException();
+            lock (this) { return _map.ContainsValue(value); }
+        }
+
+        public virtual int size() { lock (this) { return _map.Count; } }
+        public virtual bool isEmpty() { return size() == 0; }
+        public virtual void clear() { lock (this) { _map.Clear(); } }
+
+        /// <summary>A snapshot of the keys, so the table may change while they are walked.</summary>
+        public virtual Enumeration keys() { lock (this) { return new Vector.ListEnumeration(new List<object>(_map.Keys)); } }
+        public virtual Enumeration elements() { lock (this) { return new Vector.ListEnumeration(new List<object>(_map.Values)); } }
+
+        /// <summary>Object.clone: a shallow copy of the table.</summary>
+        public new virtual object MemberwiseClone()
+        {
+            lock (this)
             {
-                if (_next >= _items.Count) throw new NoSuchElementException("Hashtable Enumerator");
-                return _items[_next++];
+                Hashtable h = (Hashtable)base.MemberwiseClone();
+                h._map = new Dictionary<object, object>(_map);
+                return h;
             }
+        }
+
+        public override string ToString()
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("{");
+            lock (this)
+            {
+                bool first = true;
+                foreach (KeyValuePair<object, object> e in _map)
+                {
+                    if (!first) sb.Append(", ");
+                    first = false;
+                    sb.Append(java.lang.StringBuffer.valueOf(e.Key)).Append('=').Append(java.lang.StringBuffer.valueOf(e.Value));
+                }
+            }
+            return sb.Append('}').ToString();
         }
     }
 }

@@ -11,21 +11,15 @@ namespace java.util
 
         public virtual object pop()
         {
-            lock (elementData)
-            {
-                object top = peek();
-                elementData.RemoveAt(elementData.Count - 1);
-                return top;
-            }
+            object top = peek();
+            removeElementAt(size() - 1);
+            return top;
         }
 
         public virtual object peek()
         {
-            lock (elementData)
-            {
-                if (elementData.Count == 0) throw new EmptyStackException();
-                return elementData[elementData.Count - 1];
-            }
+            if (size() == 0) throw new EmptyStackException();
+            return elementAt(size() - 1);
         }
     }
 }

@@ -1,27 +1,58 @@
-// Stand-in for the framework's com.quavanex.catjsystem.CATXMLNode: an XML element tree read with System.Xml.
+// Stand-in for the framework's CATXMLNode: the XML node the framework reads from files and streams (System.Xml
+// underneath); a node whose file or stream cannot be read or parsed comes back null.
+using System.Xml;
+using com.quavanex.catjsystem.catjsyxmlapp;
+
 namespace com.quavanex.catjsystem
 {
-    public abstract class CATXMLNode
+    public class CATXMLNode : CATXmlDefaultNode
     {
-        /// <summary>The first child element, or null.</summary>
-        public abstract CATXMLNode getFirstChild();
+        public CATXMLNode(string tag) : base(tag) { }
 
-        /// <summary>Parses a whole document from the reader and gives its root element; the same node objects are
-        /// handed out on every walk of the tree. Malformed XML gives java.io.IOException.</summary>
-        public static CATXMLNode createNode(java.io.Reader reader)
+        public static CATXMLNode createNode(java.io.File file)
         {
-            System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+            if (file == null || !file.isFile()) return null;
             try
             {
-                System.Xml.XmlReaderSettings settings = new System.Xml.XmlReaderSettings { DtdProcessing = System.Xml.DtdProcessing.Ignore, XmlResolver = null };
-                using (System.Xml.XmlReader xr = System.Xml.XmlReader.Create(reader.ToTextReader(), settings))
-                    doc.Load(xr);
+                using (XmlReader r = XmlReader.Create(file.getPath(), Settings())) return Read(r);
             }
-            catch (System.Xml.XmlException e)
+            catch (System.Exception e) when (e is XmlException || e is System.IO.IOException) { return null; }
+        }
+
+        public static CATXMLNode createNode(java.io.Reader reader)
+        {
+            if (reader == null) return null;
+            try
             {
-                throw new java.io.IOException(e.Message);
+                using (XmlReader r = XmlReader.Create(reader.ToTextReader(), Settings())) return Read(r);
             }
-            return doc.DocumentElement == null ? null : catjsyxmlapp.CATXmlDefaultNode.FromElement(doc.DocumentElement);
+            catch (XmlException) { return null; }
+        }
+
+        private static XmlReaderSettings Settings()
+        {
+            return new XmlReaderSettings { DtdProcessing = DtdProcessing.Ignore, XmlResolver = null, IgnoreComments = true };
+        }
+
+        private static CATXMLNode Read(XmlReader r)
+        {
+            XmlDocument doc = new XmlDocument();
+            doc.Load(r);
+            return doc.DocumentElement == null ? null : Build(doc.DocumentElement);
+        }
+
+        private static CATXMLNode Build(XmlElement e)
+        {
+            CATXMLNode node = new CATXMLNode(e.Name);
+            foreach (XmlAttribute a in e.Attributes) node.setAttr(a.Name, a.Value);
+            System.Text.StringBuilder text = new System.Text.StringBuilder();
+            foreach (XmlNode c in e.ChildNodes)
+            {
+                if (c is XmlElement ce) node.addChild(Build(ce));
+                else if (c is XmlText || c is XmlCDataSection) text.Append(c.Value);
+            }
+            node.setText(text.ToString());
+            return node;
         }
     }
 }

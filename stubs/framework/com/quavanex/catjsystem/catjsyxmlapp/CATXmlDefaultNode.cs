@@ -1,39 +1,29 @@
-// Stand-in for the framework's com.quavanex.catjsystem.catjsyxmlapp.CATXmlDefaultNode: one element with its tag,
-// attributes in document order, child elements and text.
+// Stand-in for the framework's CATXmlDefaultNode: an XML element held in memory (tag, attributes in document
+// order, child elements, text). Every node the framework builds is a CATXMLNode, which derives from this class.
 using System.Collections.Generic;
 
 namespace com.quavanex.catjsystem.catjsyxmlapp
 {
-    public class CATXmlDefaultNode : CATXMLNode
+    public class CATXmlDefaultNode
     {
         private readonly string _tag;
         private readonly List<KeyValuePair<string, string>> _attributes = new List<KeyValuePair<string, string>>();
-        private readonly List<CATXMLNode> _children = new List<CATXMLNode>();
-        private string _text;
+        private readonly java.util.Vector _children = new java.util.Vector();
+        private string _text = "";
 
         public CATXmlDefaultNode(string tag) { _tag = tag; }
 
-        internal static CATXmlDefaultNode FromElement(System.Xml.XmlElement e)
-        {
-            CATXmlDefaultNode node = new CATXmlDefaultNode(e.Name);
-            foreach (System.Xml.XmlAttribute a in e.Attributes)
-                node._attributes.Add(new KeyValuePair<string, string>(a.Name, a.Value));
-            foreach (System.Xml.XmlNode c in e.ChildNodes)
-            {
-                if (c is System.Xml.XmlElement ce) node._children.Add(FromElement(ce));
-                else if (c is System.Xml.XmlText || c is System.Xml.XmlCDataSection) node._text += c.Value;
-            }
-            return node;
-        }
-
         public virtual string getTag() { return _tag; }
+        public virtual bool tagIs(string tag) { return _tag == tag; }
 
-        public override CATXMLNode getFirstChild() { return _children.Count > 0 ? _children[0] : null; }
+        /// <summary>The child nodes (CATXMLNode) in document order; never null.</summary>
+        public virtual java.util.Enumeration getChildren() { return _children.elements(); }
 
-        /// <summary>The child elements in document order.</summary>
-        public virtual java.util.Enumeration getChildren() { return new ListEnumeration(new List<object>(_children)); }
+        public virtual CATXMLNode getFirstChild() { return _children.isEmpty() ? null : (CATXMLNode)_children.elementAt(0); }
 
-        /// <summary>The attribute's value, or null when the element has no such attribute.</summary>
+        public virtual void addChild(CATXMLNode child) { _children.addElement(child); }
+
+        /// <summary>The attribute's value, or null when the node has none of that name.</summary>
         public virtual string getAttributeValue(string name)
         {
             foreach (KeyValuePair<string, string> a in _attributes)
@@ -41,13 +31,27 @@ namespace com.quavanex.catjsystem.catjsyxmlapp
             return null;
         }
 
-        /// <summary>The attribute names in document order.</summary>
+        public virtual string getAttr(string name, string defaultValue)
+        {
+            string v = getAttributeValue(name);
+            return v ?? defaultValue;
+        }
+
         public virtual java.util.Enumeration getAttributeNames()
         {
-            List<object> names = new List<object>();
-            foreach (KeyValuePair<string, string> a in _attributes) names.Add(a.Key);
-            return new ListEnumeration(names);
+            java.util.Vector names = new java.util.Vector();
+            foreach (KeyValuePair<string, string> a in _attributes) names.addElement(a.Key);
+            return names.elements();
         }
+
+        public virtual void setAttr(string name, string value)
+        {
+            for (int i = 0; i < _attributes.Count; i++)
+                if (_attributes[i].Key == name) { _attributes[i] = new KeyValuePair<string, string>(name, value); return; }
+            _attributes.Add(new KeyValuePair<string, string>(name, value));
+        }
+
+        public virtual void setAttr(string name, int value) { setAttr(name, java.lang.Integer.toString(value)); }
 
         /// <summary>The element written back as XML.</summary>
         public override string ToString()
@@ -55,24 +59,15 @@ namespace com.quavanex.catjsystem.catjsyxmlapp
             System.Text.StringBuilder sb = new System.Text.StringBuilder("<").Append(_tag);
             foreach (KeyValuePair<string, string> a in _attributes)
                 sb.Append(' ').Append(a.Key).Append("=\"").Append(System.Security.SecurityElement.Escape(a.Value)).Append('"');
-            if (_children.Count == 0 && string.IsNullOrEmpty(_text)) return sb.Append("/>").ToString();
-            sb.Append('>');
-            if (_text != null) sb.Append(System.Security.SecurityElement.Escape(_text));
-            foreach (CATXMLNode c in _children) sb.Append(c.ToString());
+            if (_children.isEmpty() && string.IsNullOrEmpty(_text)) return sb.Append("/>").ToString();
+            sb.Append('>').Append(System.Security.SecurityElement.Escape(_text));
+            java.util.Enumeration e = getChildren();
+            while (e.hasMoreElements()) sb.Append(e.nextElement().ToString());
             return sb.Append("</").Append(_tag).Append('>').ToString();
         }
 
-        private sealed class ListEnumeration : java.util.Enumeration
-        {
-            private readonly List<object> _items;
-            private int _next;
-            public ListEnumeration(List<object> items) { _items = items; }
-            public bool hasMoreElements() { return _next < _items.Count; }
-            public object nextElement()
-            {
-                if (_next >= _items.Count) throw new java.util.NoSuchElementException();
-                return _items[_next++];
-            }
-        }
+        /// <summary>The text directly inside the element.</summary>
+        public virtual string getText() { return _text; }
+        public virtual void setText(string text) { _text = text ?? ""; }
     }
 }
