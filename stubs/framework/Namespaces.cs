@@ -19,3 +19,5 @@ namespace com.quavanex.photon.structures { internal static class NamespaceMarker
 namespace com.quavanex.catjsystem.catjsypo { internal static class NamespaceMarker { } }
 namespace com.quavanex.catjsystem.catjsyremovedmethods { internal static class NamespaceMarker { } }
 namespace com.quavanex.enovfederationaccess.enovfdasoap { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.catjsyapp { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.catjsyutldata { internal static class NamespaceMarker { } }

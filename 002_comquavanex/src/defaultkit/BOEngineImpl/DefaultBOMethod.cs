@@ -15,6 +15,8 @@ using com.quavanex.BOInterfaces.BODataInterfaces.type;
 using com.quavanex.BOInterfaces.exception;
 
 using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsyapp;
+using com.quavanex.catjsystem.catjsyutldata;
 using com.quavanex.catjsystem.catjsyxmlapp;
 
 using com.quavanex.defaultkit.BOEngineImpl.type;
