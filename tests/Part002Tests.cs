@@ -215,6 +215,26 @@ namespace BackEndTests
         }
 
         [Theory]
+        [InlineData("Ann", "ANN", BOResult.FINISH)]
+        [InlineData("", null, BOResult.ERROR)]
+        public void WebServiceOperationGivesTheMethodsOutputOrItsError(string name, string upper, int status)
+        {
+            Task("T8Upper", "<BPModeler versionGrammar=\"1.1\"><BOMethod alias=\"T8Upper\"><Inputs><argument uid=\"name\"/></Inputs>"
+                + "<Outputs><argument uid=\"upper\"/></Outputs><Implemented><PPRGenericWSImplementation><package value=\"BackEndTests\"/>"
+                + "<class value=\"Part002Operations\"/><operation value=\"upper\"/></PPRGenericWSImplementation></Implemented></BOMethod></BPModeler>");
+            Task("T8", Process11("T8", "<argument uid=\"upper\"/>", "<BOProcessStep ObjectUID=\"T8Upper\" ObjectName=\"Upper\" ObjectType=\"BOMethod\">"
+                + "<inelementmap IdinComponent=\"name\" IdinContext=\"name\"/><outelementmap IdinComponent=\"upper\" IdinContext=\"upper\"/></BOProcessStep>"
+                + "<BOContext><SetOutContext IdinContext=\"upper\" IdinComponent=\"upper\"/></BOContext>"));
+            BOProcessContext context = ProcessManager.getProcessManager().getProcessUserContext();
+            BOResult result = Start(context, "T8", Inputs("name", name), out _);
+            Assert.Equal(status, result.getStatus());
+            if (upper != null)
+                Assert.Equal(upper, ((DefaultBOProcessV11)result.getOutputs()).getOutputValues().get("upper"));
+            else
+                Assert.Contains("empty name", result.getXMLDescription());
+        }
+
+        [Theory]
         [InlineData("T5a", "BO.var.input.x = 'yes'", "Unexpected symbol on input.")]
         [InlineData("T5b", "BO.var.input.x = 3", "Illegal operator in expression!")]
         public void BadConditionEndsTheProcessInError(string uid, string condition, string message)
@@ -301,6 +321,16 @@ namespace BackEndTests
             Assert.StartsWith("<?xml version=\"1.0\" encoding=\"UTF-8\"?>\r\n<BOMethodDescriptor name=\"MakeGreeting\"", xml);
             Assert.Contains("<Inputs>\r\n<argument uid=\"name\" name=\"name\"", xml);
             Assert.Contains("class=\"bpexample.GreetingMethod\"", xml);
+        }
+    }
+
+    /// <summary>The web-service operations the test definition T8Upper names.</summary>
+    public class Part002Operations
+    {
+        public string upper(string name)
+        {
+            if (name.Length == 0) throw new java.lang.IllegalArgumentException("empty name");
+            return name.ToUpperInvariant();
         }
     }
 }
