@@ -24,6 +24,7 @@ namespace BackEndTests
             string dir = Path.Combine(Path.GetTempPath(), "part002-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(Path.Combine(dir, "com/quavanex/defaultkit/BOEngineImpl/Tasks"));
             java.lang.System.setProperty("java.class.path", java.lang.System.getProperty("java.class.path") + Path.PathSeparator + dir);
+            AppDomain.CurrentDomain.ProcessExit += (sender, e) => Directory.Delete(dir, true);
             return dir;
         }
 
