@@ -53,6 +53,19 @@ namespace com.quavanex.catjsystem.catjsyxmlapp
 
         public virtual void setAttr(string name, int value) { setAttr(name, java.lang.Integer.toString(value)); }
 
+        /// <summary>The element written back as XML.</summary>
+        public override string ToString()
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder("<").Append(_tag);
+            foreach (KeyValuePair<string, string> a in _attributes)
+                sb.Append(' ').Append(a.Key).Append("=\"").Append(System.Security.SecurityElement.Escape(a.Value)).Append('"');
+            if (_children.isEmpty() && string.IsNullOrEmpty(_text)) return sb.Append("/>").ToString();
+            sb.Append('>').Append(System.Security.SecurityElement.Escape(_text));
+            java.util.Enumeration e = getChildren();
+            while (e.hasMoreElements()) sb.Append(e.nextElement().ToString());
+            return sb.Append("</").Append(_tag).Append('>').ToString();
+        }
+
         /// <summary>The text directly inside the element.</summary>
         public virtual string getText() { return _text; }
         public virtual void setText(string text) { _text = text ?? ""; }
