@@ -14,7 +14,8 @@ namespace BackEnd
             ("CATPPRNavigator", () => new com.quavanex.PPRNBbase.server.CATPPRNavServer()),
         };
 
-        /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;.</summary>
+        /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;
+        /// (a Func&lt;object&gt; is made anew for each call).</summary>
         public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
@@ -22,6 +23,8 @@ namespace BackEnd
             ("HTTPDeclarativeFileWebService", env => new com.quavanex.PPRNPEWSImpl.driver.http.HTTPDeclarativeFileWebServiceImpl()),
             ("CATSettingWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.CATSettingWebServiceImpl()),
             ("QueryAdapterWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.QueryAdapterWebServiceImpl()),
+            ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
+            ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>

@@ -16,6 +16,9 @@ namespace java.lang
         public virtual global::System.Exception getCause() { return InnerException; }
         public override string Message => _message ?? "";
 
+        /// <summary>Java's clone(), which the J# files override as MemberwiseClone: a shallow copy.</summary>
+        public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
+
         public virtual void printStackTrace() { java.lang.System.err.println(JavaString(this)); }
 
         /// <summary>Java's toString: the class name, and ": message" when there is one.</summary>
@@ -84,6 +87,12 @@ namespace java.lang
     {
         public UnsupportedOperationException() { }
         public UnsupportedOperationException(string message) : base(message) { }
+    }
+
+    public class IllegalStateException : RuntimeException
+    {
+        public IllegalStateException() { }
+        public IllegalStateException(string message) : base(message) { }
     }
 
     public class IndexOutOfBoundsException : RuntimeException
@@ -197,6 +206,12 @@ namespace java.net
         public UnknownHostException(string message) : base(message) { }
     }
 
+    public class ProtocolException : java.io.IOException
+    {
+        public ProtocolException() { }
+        public ProtocolException(string message) : base(message) { }
+    }
+
     public class MalformedURLException : java.io.IOException
     {
         public MalformedURLException() { }
@@ -204,12 +219,21 @@ namespace java.net
     }
 }
 
-namespace java.text
+namespace java.util
 {
-    public class ParseException : java.lang.Exception
+    public class EmptyStackException : java.lang.RuntimeException
     {
-        private readonly int _errorOffset;
-        public ParseException(string message, int errorOffset) : base(message) { _errorOffset = errorOffset; }
-        public virtual int getErrorOffset() { return _errorOffset; }
+        public EmptyStackException() { }
+    }
+}
+
+namespace java.lang.reflect
+{
+    /// <summary>Wraps what a method called through Method.invoke threw.</summary>
+    public class InvocationTargetException : java.lang.Exception
+    {
+        private readonly global::System.Exception _target;
+        public InvocationTargetException(global::System.Exception target) : base((string)null, target) { _target = target; }
+        public virtual global::System.Exception getTargetException() { return _target; }
     }
 }

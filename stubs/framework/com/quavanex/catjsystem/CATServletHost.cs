@@ -6,6 +6,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Collections.Specialized;
+using System.Linq;
 using System.Net;
 using System.Reflection;
 using System.Text;
@@ -76,11 +77,12 @@ namespace com.quavanex.catjsystem
             {
                 CATSession session = SessionOf(ctx);
                 CATSession.setCurrentSession(session);
+                session.setVolatileProperty("CATCookies", ctx.Request.Cookies.Cast<Cookie>().Select(c => new catjsyhttp.CATCookie(c.Name, c.Value, c.Domain == "" ? null : c.Domain, c.Path == "" ? null : c.Path)).ToArray());
                 string path = ctx.Request.Url.AbsolutePath;
                 string rel = path.Length >= _root.Length ? Uri.UnescapeDataString(path.Substring(_root.Length)) : "";
                 NameValueCollection parameters = Parameters(ctx.Request);
                 if (rel.StartsWith("service/", StringComparison.Ordinal))
-                    CallService(rel.Substring("service/".Length), session, parameters, response);
+                    CallService(rel.Substring("service/".Length), session, parameters, ctx.Request, response);
                 else
                     CallServlet(rel, session, parameters, ctx.Request.HttpMethod, response);
                 session.clearVolatileProperties();
@@ -147,27 +149,29 @@ namespace com.quavanex.catjsystem
 
         /// <summary>
         /// Calls &lt;operation&gt; on the service &lt;name&gt; ("&lt;name&gt;/&lt;operation&gt;"), with the request parameters
-        /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments.
-        /// A CATSession parameter is given the caller's session and an out holder (a type named ...Holder) a new
-        /// holder, neither taking an argN; a string, int, long, bool or double parameter takes one argN, converted,
-        /// an sbyte[] one (its UTF-8 bytes); another type takes as many argN as its public constructor of such
-        /// parameters has (one for a type made without any), and is null when they are all empty; an array of it
-        /// takes those of one element. The answer is 200 with the result as text (a string[] one item per line,
-        /// an sbyte[] as bytes) followed by one line per holder with the value it received (an array one item per
-        /// line), 204 when there is nothing to send, 404 for an unknown service or operation, 500 with the Java
-        /// exception text when the operation throws.
+        /// arg0, arg1, ... as its arguments in order: the public method of that name taking that many arguments
+        /// (a CATSession parameter is given the caller's session and takes no argN). Each argument is converted
+        /// to the parameter's type (string, int, long, bool, double; an array from each value of a repeated argN;
+        /// a bean from "Name=value&amp;..." through its setName setters). The answer is 200 with the result as text
+        /// (an array one item per line, a bean as "Name=value&amp;..." of its getters, an sbyte[] as bytes), 204 when
+        /// it is null or void, 404 for an unknown service or operation, 500 with the Java exception text when the
+        /// operation throws. An out holder parameter (a type named ...Holder) takes no argN: it is given a new holder,
+        /// and the value it receives follows the result, one line each (an array one item per line); an sbyte[] takes
+        /// the UTF-8 bytes of its argN. A service registered as a Func&lt;object&gt; is made anew for each call, in the caller's
+        /// session; an IDeserializable service is given the request body (other than a form) before the call.
         /// </summary>
-        private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerResponse response)
+        private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerRequest request, HttpListenerResponse response)
         {
             int slash = rel.IndexOf('/');
             object service = slash < 0 ? null : CATServiceManager.findService(rel.Substring(0, slash));
+            if (service is Func<object> make) service = make();
             string operation = slash < 0 ? null : rel.Substring(slash + 1);
-            List<string> args = new List<string>();
-            while (parameters["arg" + args.Count] != null) args.Add(parameters.GetValues("arg" + args.Count)[0]);
+            List<string[]> args = new List<string[]>();
+            while (parameters["arg" + args.Count] != null) args.Add(parameters.GetValues("arg" + args.Count));
             MethodInfo method = null;
             if (service != null)
                 foreach (MethodInfo m in service.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-                    if (m.Name == operation && System.Linq.Enumerable.Sum(Array.ConvertAll(m.GetParameters(), p => ArgCount(p.ParameterType))) == args.Count)
+                    if (m.Name == operation && Array.FindAll(m.GetParameters(), p => p.ParameterType != typeof(CATSession) && !IsHolder(p.ParameterType)).Length == args.Count)
                         method = m;
             if (method == null)
             {
@@ -176,9 +180,10 @@ namespace com.quavanex.catjsystem
             }
             ParameterInfo[] ps = method.GetParameters();
             object[] values = new object[ps.Length];
-            int a = 0;
-            for (int i = 0; i < ps.Length; i++)
-                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : IsHolder(ps[i].ParameterType) ? Activator.CreateInstance(ps[i].ParameterType) : Make(args, ref a, ps[i].ParameterType);
+            for (int i = 0, a = 0; i < ps.Length; i++)
+                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : IsHolder(ps[i].ParameterType) ? Activator.CreateInstance(ps[i].ParameterType) : Convert(args[a++], ps[i].ParameterType);
+            if (service is catjsyhttp.IDeserializable d && request.HasEntityBody && !(request.ContentType ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
+                d.deserialize(new java.io.StreamInputStream(request.InputStream));
             object result;
             try { result = method.Invoke(service, values); }
             catch (TargetInvocationException e)
@@ -188,80 +193,57 @@ namespace com.quavanex.catjsystem
             }
             if (result is sbyte[] bytes) { Send(response, 200, "application/octet-stream", (byte[])(Array)bytes); return; }
             List<string> lines = new List<string>();
-            if (result != null) lines.Add(Text(result));
+            if (result != null) lines.Add(Lines(result));
             for (int i = 0; i < ps.Length; i++)
-                if (IsHolder(ps[i].ParameterType)) lines.Add(Text(ps[i].ParameterType.GetMethod("getValue", Type.EmptyTypes).Invoke(values[i], null)));
+                if (IsHolder(ps[i].ParameterType)) lines.Add(Lines(ps[i].ParameterType.GetMethod("getValue", Type.EmptyTypes).Invoke(values[i], null)));
             if (lines.Count == 0) { Send(response, 204, null, new byte[0]); return; }
             Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(string.Join("\n", lines)));
         }
 
-        private static bool IsSimple(Type t)
+        private static bool IsHolder(Type t) { return t.Name.EndsWith("Holder", StringComparison.Ordinal) && t.GetConstructor(Type.EmptyTypes) != null && t.GetMethod("getValue", Type.EmptyTypes) != null; }
+
+        /// <summary>An array one item per line, another value as Text gives it ("" for null).</summary>
+        private static string Lines(object o)
         {
-            return t == typeof(string) || t == typeof(int) || t == typeof(long) || t == typeof(bool) || t == typeof(double) || t == typeof(sbyte[]);
+            if (o is Array items && !(o is sbyte[])) return string.Join("\n", items.Cast<object>().Select(Text));
+            return o == null ? "" : Text(o);
         }
 
-        private static bool IsHolder(Type t) { return t.Name.EndsWith("Holder", StringComparison.Ordinal) && t.GetConstructor(Type.EmptyTypes) != null; }
-
-        /// <summary>The public constructor of simple parameters with the most parameters.</summary>
-        private static ConstructorInfo Constructor(Type t)
+        private static object Convert(string[] values, Type t)
         {
-            ConstructorInfo best = null;
-            foreach (ConstructorInfo c in t.GetConstructors())
-                if (Array.TrueForAll(c.GetParameters(), p => IsSimple(p.ParameterType)) && (best == null || c.GetParameters().Length > best.GetParameters().Length))
-                    best = c;
-            return best;
+            if (!t.IsArray || t == typeof(sbyte[])) return Convert(values[0], t);
+            Array array = Array.CreateInstance(t.GetElementType(), values.Length);
+            for (int i = 0; i < values.Length; i++) array.SetValue(Convert(values[i], t.GetElementType()), i);
+            return array;
         }
 
-        private static int ArgCount(Type t)
+        /// <summary>A bean (a class without its own ToString) as "Name=value&amp;..." of its getters, else String.valueOf.</summary>
+        private static string Text(object o)
         {
-            if (t == typeof(CATSession) || IsHolder(t)) return 0;
-            if (IsSimple(t)) return 1;
-            if (t.IsArray) return ArgCount(t.GetElementType());
-            ConstructorInfo c = Constructor(t);
-            return c == null ? 1 : Math.Max(1, c.GetParameters().Length);
-        }
-
-        private static object Make(List<string> args, ref int a, Type t)
-        {
-            if (IsSimple(t)) return Convert(args[a++], t);
-            if (t.IsArray)
-            {
-                object element = Make(args, ref a, t.GetElementType());
-                if (element == null) return null;
-                Array array = Array.CreateInstance(t.GetElementType(), 1);
-                array.SetValue(element, 0);
-                return array;
-            }
-            int n = ArgCount(t);
-            bool empty = args.GetRange(a, n).TrueForAll(s => s.Length == 0);
-            ConstructorInfo c = Constructor(t);
-            if (empty || c == null) { a += n; return null; }
-            ParameterInfo[] ps = c.GetParameters();
-            object[] values = new object[ps.Length];
-            for (int i = 0; i < ps.Length; i++) values[i] = Convert(args[a++], ps[i].ParameterType);
-            if (ps.Length == 0) a++;
-            return c.Invoke(values);
-        }
-
-        private static string Text(object value)
-        {
-            if (value == null) return "";
-            if (value is Array array && !(value is sbyte[]))
-            {
-                List<string> items = new List<string>();
-                foreach (object o in array) items.Add(Text(o));
-                return string.Join("\n", items);
-            }
-            return java.lang.StringBuffer.valueOf(value);
+            if (o == null || o is string || o.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object)) return java.lang.StringBuffer.valueOf(o);
+            return string.Join("&", o.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
+                .Where(m => m.Name.StartsWith("get") && m.GetParameters().Length == 0).OrderBy(m => m.Name, StringComparer.Ordinal)
+                .Select(m => m.Name.Substring(3) + "=" + Uri.EscapeDataString(java.lang.StringBuffer.valueOf(m.Invoke(o, null)))));
         }
 
         private static object Convert(string s, Type t)
         {
+            if (t == typeof(sbyte[])) return (sbyte[])(Array)Encoding.UTF8.GetBytes(s);
+            if (t.IsClass && t != typeof(string) && t.GetConstructor(Type.EmptyTypes) != null)
+            {
+                object bean = Activator.CreateInstance(t);
+                NameValueCollection p = System.Web.HttpUtility.ParseQueryString(s);
+                foreach (string name in p.AllKeys)
+                {
+                    MethodInfo set = t.GetMethods().FirstOrDefault(m => m.Name == "set" + name && m.GetParameters().Length == 1) ?? throw new java.lang.IllegalArgumentException("no setter set" + name + " on " + t.FullName);
+                    set.Invoke(bean, new[] { Convert(p[name], set.GetParameters()[0].ParameterType) });
+                }
+                return bean;
+            }
             if (t == typeof(int)) return java.lang.Integer.parseInt(s);
             if (t == typeof(long)) return long.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
             if (t == typeof(bool)) return java.lang.Boolean.parseBoolean(s);
             if (t == typeof(double)) return double.Parse(s, System.Globalization.CultureInfo.InvariantCulture);
-            if (t == typeof(sbyte[])) return (sbyte[])(Array)Encoding.UTF8.GetBytes(s);
             return s;
         }
 

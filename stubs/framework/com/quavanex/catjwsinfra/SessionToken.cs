@@ -3,12 +3,13 @@ namespace com.quavanex.catjwsinfra
 {
     public class SessionToken
     {
-        private readonly string _sessionId;
+        private string _sessionId;
 
         public SessionToken() { }
         public SessionToken(string sessionId) { _sessionId = sessionId; }
 
         public virtual string getSessionId() { return _sessionId; }
+        public virtual void setSessionId(string sessionId) { _sessionId = sessionId; }
 
         public override string ToString() { return _sessionId; }
     }

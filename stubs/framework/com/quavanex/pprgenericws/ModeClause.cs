@@ -3,8 +3,11 @@ namespace com.quavanex.pprgenericws
 {
     public class ModeClause
     {
-        private readonly string _clause;
+        private string _clause;
+
+        public ModeClause() { }
         public ModeClause(string clause) { _clause = clause; }
         public virtual string getClause() { return _clause; }
+        public virtual void setClause(string value) { _clause = value; }
     }
 }

@@ -3,8 +3,10 @@ namespace com.quavanex.pprgenericws
 {
     public class PackageIdentifier
     {
-        private readonly string _name;
-        private readonly sbyte[] _pkID;
+        private string _name;
+        private sbyte[] _pkID;
+
+        public PackageIdentifier() { }
 
         public PackageIdentifier(string name, sbyte[] pkID)
         {
@@ -14,6 +16,8 @@ namespace com.quavanex.pprgenericws
 
         public virtual string getName() { return _name; }
         public virtual sbyte[] getpkID() { return _pkID; }
+        public virtual void setName(string name) { _name = name; }
+        public virtual void setpkID(sbyte[] pkID) { _pkID = pkID; }
 
         public override string ToString() { return _name; }
     }

@@ -3,8 +3,11 @@ namespace com.quavanex.pprgenericws
 {
     public class SelectClause
     {
-        private readonly string _value;
+        private string _value;
+
+        public SelectClause() { }
         public SelectClause(string value) { _value = value; }
         public virtual string getValue() { return _value; }
+        public virtual void setValue(string value) { _value = value; }
     }
 }

@@ -3,8 +3,10 @@ namespace com.quavanex.pprgenericws
 {
     public class UserNamePassword
     {
-        private readonly string _userName;
-        private readonly string _userPassword;
+        private string _userName;
+        private string _userPassword;
+
+        public UserNamePassword() { }
 
         public UserNamePassword(string userName, string userPassword)
         {
@@ -14,5 +16,7 @@ namespace com.quavanex.pprgenericws
 
         public virtual string getUserName() { return _userName; }
         public virtual string getUserPassword() { return _userPassword; }
+        public virtual void setUserName(string userName) { _userName = userName; }
+        public virtual void setUserPassword(string userPassword) { _userPassword = userPassword; }
     }
 }

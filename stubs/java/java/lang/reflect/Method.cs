@@ -6,6 +6,11 @@ namespace java.lang.reflect
         private readonly global::System.Reflection.MethodInfo _method;
         public Method(global::System.Reflection.MethodInfo method) { _method = method; }
         public string getName() { return _method.Name; }
-        public object invoke(object target, object[] args) { return _method.Invoke(target, args); }
+        /// <summary>What the method throws comes back wrapped in InvocationTargetException, as in Java.</summary>
+        public object invoke(object target, object[] args)
+        {
+            try { return _method.Invoke(target, args); }
+            catch (global::System.Reflection.TargetInvocationException e) { throw new InvocationTargetException(e.InnerException); }
+        }
     }
 }

@@ -27,7 +27,9 @@ namespace org.w3c.dom
             {
                 case XmlNodeType.Element: return NodeTypes.ELEMENT_NODE;
                 case XmlNodeType.Attribute: return NodeTypes.ATTRIBUTE_NODE;
-                case XmlNodeType.Text: return NodeTypes.TEXT_NODE;
+                case XmlNodeType.Text:
+                case XmlNodeType.Whitespace:
+                case XmlNodeType.SignificantWhitespace: return NodeTypes.TEXT_NODE;
                 case XmlNodeType.CDATA: return NodeTypes.CDATA_SECTION_NODE;
                 case XmlNodeType.Comment: return NodeTypes.COMMENT_NODE;
                 case XmlNodeType.Document: return NodeTypes.DOCUMENT_NODE;
@@ -45,9 +47,13 @@ namespace org.w3c.dom
         public Document getOwnerDocument() { return Wrap(_node.OwnerDocument); }
         public Node appendChild(Node newChild) { _node.AppendChild(((DomNode)newChild)._node); return newChild; }
         public Node removeChild(Node oldChild) { _node.RemoveChild(((DomNode)oldChild)._node); return oldChild; }
+        public bool hasChildNodes() { return _node.HasChildNodes; }
 
         public Element getDocumentElement() { return Wrap(Doc.DocumentElement); }
         public Element createElement(string tagName) { return Wrap(Doc.CreateElement(tagName)); }
+        /// <summary>An element in a namespace; its prefix comes from the qualified name. As in Java's DOM, no
+        /// xmlns declaration is added for it: callers set one with setAttributeNS.</summary>
+        public Element createElementNS(string namespaceURI, string qualifiedName) { return Wrap(Doc.CreateElement(qualifiedName, namespaceURI ?? "")); }
         public Text createTextNode(string data) { return Wrap(Doc.CreateTextNode(data)); }
 
         /// <summary>The element whose ID-typed attribute has that value; without a DTD declaring IDs, none.</summary>
@@ -63,6 +69,20 @@ namespace org.w3c.dom
         public string getTagName() { return _node.Name; }
         public string getAttribute(string name) { return ((XmlElement)_node).GetAttribute(name); }
         public void setAttribute(string name, string value) { ((XmlElement)_node).SetAttribute(name, value); }
+        public void setAttributeNS(string namespaceURI, string qualifiedName, string value)
+        {
+            int colon = qualifiedName.IndexOf(':');
+            string prefix = colon < 0 ? "" : qualifiedName.Substring(0, colon);
+            string local = colon < 0 ? qualifiedName : qualifiedName.Substring(colon + 1);
+            XmlElement e = (XmlElement)_node;
+            XmlAttribute a = e.Attributes[local, namespaceURI ?? ""];
+            if (a == null)
+            {
+                a = Doc.CreateAttribute(prefix, local, namespaceURI ?? "");
+                e.Attributes.Append(a);
+            }
+            a.Value = value;
+        }
         public string getData() { return _node.Value; }
         public string getName() { return _node.Name; }
         public string getValue() { return _node.Value; }
