@@ -24,7 +24,7 @@ public class PPRBaseTreeModel : com.quavanex.catjdialog.CATTreeModelBase, CATTre
     public Hashtable _expandedNodeTable = new Hashtable(); // Map<String, Vector>
     public CATSession _session = null;
     
-    private static CATIMonitor _trace;
+    private static CATIMonitor _trace = CATMonitorServices.createTrace(COMPONENT_NAME);
     private const string COMPONENT_NAME = "PPRBaseTreeModel";
     private PPRTreeNodeIF _root = null;
     // constructors

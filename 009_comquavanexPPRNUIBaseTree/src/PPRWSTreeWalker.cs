@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNUIBaseTree
 /// </summary>
 public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 {
-	public static CATTrace _trace;
+	public static CATTrace _trace = new CATTrace("PPRNUIBaseTree", "PPRWSTreeWalker");
 
 	public Hashtable _nodeList;
 	public PPRRootContextIF _context;
@@ -54,6 +54,13 @@ public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 		nodeVect.addElement(_root);
 
 		return nodeVect.elements();
+	}
+
+	public virtual GraphNodeIF getRoot(CATSession session, PortalUID rootUID)
+	{
+		_rootID = rootUID;
+		_root = new TreeWSNode(session, rootUID, null, this);
+		return _root;
 	}
 
 	//-------------------------------------------------------------

@@ -33,6 +33,21 @@ namespace com.quavanex.catjdialog
             return _parent != null ? _parent.getSession() : CATSession.getCurrentSession();
         }
 
+        /// <summary>The text of key in the catalog of the dialog resource holding this widget (or this dialog's own),
+        /// or the default.</summary>
+        public virtual string getNLS(string key, string defaultValue)
+        {
+            CATDialog d = this;
+            while (d != null && !(d is CATUserDialog)) d = d.getParent();
+            string catalog = d == null ? null : ((CATUserDialog)d).getResource();
+            CATSession session = getSession();
+            string text = session == null ? null : session.getMessageCatalog().get(catalog, key);
+            return text ?? defaultValue;
+        }
+
+        /// <summary>The names from the top widget down to this one, joined by '.'.</summary>
+        public virtual string getPath() { return _parent == null || _parent.getPath() == null ? _name : _parent.getPath() + "." + _name; }
+
         /// <summary>The child widgets, in creation order.</summary>
         public virtual java.util.Enumeration getChildren() { return _children.elements(); }
 

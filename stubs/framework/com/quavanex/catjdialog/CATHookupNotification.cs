@@ -1,7 +1,7 @@
 // Stand-in for the dialog toolkit's CATHookupNotification: a notification sent between dialogs, carrying a name.
 namespace com.quavanex.catjdialog
 {
-    public class CATHookupNotification : java.lang.Cloneable
+    public class CATHookupNotification : CATNotification, java.lang.Cloneable
     {
         private readonly object _name;
 

@@ -18,7 +18,7 @@ namespace com.quavanex.catjdialog
         public virtual CATNotification getTabActivatedNotification() { return _activated; }
 
         /// <summary>The text of key in the catalog of the dialog holding this page (its resource name), or the default.</summary>
-        public virtual string getNLS(string key, string defaultValue)
+        public override string getNLS(string key, string defaultValue)
         {
             CATDialog d = getParent();
             while (d != null && !(d is CATUserDialog)) d = d.getParent();

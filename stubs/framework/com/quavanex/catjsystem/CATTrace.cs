@@ -9,6 +9,8 @@ namespace com.quavanex.catjsystem
 
         public virtual void println(string text) { _monitor.traceText(text); }
 
+        public virtual void printStackTrace(global::System.Exception e) { _monitor.traceException(e.Message, e); }
+
         public virtual bool isActivated() { return _monitor.isActivated(); }
     }
 }

@@ -92,5 +92,48 @@ namespace com.quavanex.PPRNBregistry.controler
             if (holder.getValue() == null) throw Error(null, "document_url_error", iUid.getAdapter(), status == null ? null : status.getStatus());
             return holder.getValue();
         }
+        /// <summary>Fills oResults with the object's values for the mask (a select clause).</summary>
+        public virtual void getObjectProperties(CATSession iSession, PortalUID iUid, string iMask, ReplicaHolder oResults)
+        {
+            IPPRGenericServices2 service = Service(iSession, iUid.getAdapter(), out SessionToken token);
+            Status status;
+            try { status = service.getObject(token, new Identifier(StringImpl.getBytes(iUid.ToString())), new SelectClause(iMask), oResults); }
+            catch (CATServiceException e) { throw Error(e, "properties_error", iUid.getAdapter(), null); }
+            if (oResults.getValue() == null) throw Error(null, "properties_error", iUid.getAdapter(), status == null ? null : status.getStatus());
+        }
+
+        /// <summary>The objects linked to the object (iLevels down the relation), as rows: one column per attribute
+        /// of the answer's classes, one row per instance.</summary>
+        public virtual controler.interfaces.type.WSDatasResultSet expandObject(CATSession iSession, PortalUID iUid, string iRelation, string iMask, int iDirection, int iLevels)
+        {
+            IPPRGenericServices2 service = Service(iSession, iUid.getAdapter(), out SessionToken token);
+            ReplicaHolder holder = new ReplicaHolder();
+            Status status;
+            try { status = service.expandObject(token, new Identifier(StringImpl.getBytes(iUid.ToString())), iRelation, null, iMask == null ? null : new SelectExpression(iMask), iLevels, holder); }
+            catch (CATServiceException e) { throw Error(e, "expand_error", iUid.getAdapter(), null); }
+            if (holder.getValue() == null) throw Error(null, "expand_error", iUid.getAdapter(), status == null ? null : status.getStatus());
+            java.util.Vector columns = new java.util.Vector(), rows = new java.util.Vector();
+            com.quavanex.catjsystem.catjsyreplica.ClassDefSet classes = holder.getValue().getClasses();
+            for (int c = 0; classes != null && c < classes.getCount(); c++)
+            {
+                com.quavanex.catjsystem.catjsyreplica.AttributeDefList attrs = classes.getItem(c).getAttributes();
+                for (int a = 0; a < attrs.getCount(); a++)
+                    if (!columns.contains(attrs.getItem(a).getName())) columns.addElement(attrs.getItem(a).getName());
+            }
+            for (int c = 0; classes != null && c < classes.getCount(); c++)
+            {
+                com.quavanex.catjsystem.catjsyreplica.ClassDef cd = classes.getItem(c);
+                for (int i = 0; cd.getInstances() != null && i < cd.getInstances().getCount(); i++)
+                {
+                    object[] row = new object[columns.size()];
+                    for (int a = 0; a < cd.getAttributes().getCount(); a++)
+                        row[columns.indexOf(cd.getAttributes().getItem(a).getName())] = cd.getInstances().getItem(i).getValue(a);
+                    rows.addElement(row);
+                }
+            }
+            string[] names = new string[columns.size()];
+            columns.copyInto(names);
+            return new controler.interfaces.type.WSDatasResultSet(new controler.interfaces.type.WSMetaData(names), new controler.interfaces.type.WSResultSet(rows));
+        }
     }
 }

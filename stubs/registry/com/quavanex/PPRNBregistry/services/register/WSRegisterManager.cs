@@ -33,6 +33,9 @@ namespace com.quavanex.PPRNBregistry.services.register
         /// <summary>The name of the adapter's web service, or null.</summary>
         public virtual string getWebServiceForAdapter(string iAdapter) { return AdapterFiles.Impl(AdapterFiles.Env(_session), iAdapter, "WebService"); }
 
+        /// <summary>The class name of the adapter's tree walker (its Impl TreeWalker), or null.</summary>
+        public virtual string getTreeWalkerForAdapter(CATSession iSession, string iAdapter) { return AdapterFiles.Impl(AdapterFiles.Env(iSession), iAdapter, "TreeWalker"); }
+
         /// <summary>Whether the adapter is logged in for this session.</summary>
         public virtual bool isAdapterStarted(string iAdapter) { return iAdapter != null && _tokens.get(iAdapter) != null; }
 
