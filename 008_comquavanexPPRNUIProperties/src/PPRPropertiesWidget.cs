@@ -31,7 +31,7 @@ namespace com.quavanex.PPRNUIProperties
 			checkProductLicense("W3N.prd");
 		}
 		
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATMonitorServices.createTrace("PPRNUIProperties/PPRPropertiesWidget");
 		
 		public CATFrame toolbar;
 		

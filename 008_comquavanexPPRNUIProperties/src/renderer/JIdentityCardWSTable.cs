@@ -81,6 +81,28 @@ namespace com.quavanex.PPRNUIProperties.renderer
 			_model.initModel(uid);
 		}
 		
+		/// <summary>
+		/// The properties of the object as a report of type "array": one Row per attribute, with
+		/// the Attribute and Value cells; null when the object has no properties.
+		/// </summary>
+		public static System.String getXMLRep(com.quavanex.catjsystem.CATSession session, PortalUID uid)
+		{
+			JIdentityCardWSModel model = new JIdentityCardWSModel(null, uid);
+			int count = model.getKeyCount(session);
+			if (count <= 0) return null;
+			System.String[] keys = new System.String[count];
+			model.getKeys(0, keys);
+			System.Text.StringBuilder xml = new System.Text.StringBuilder("<Array>");
+			xml.Append("<Columns><Column>").Append(model.getColumnTitle(0)).Append("</Column><Column>").Append(model.getColumnTitle(1)).Append("</Column></Columns>");
+			for (int i = 0; i < count; i++)
+			{
+				System.Object value_Renamed = model.getValue(session, keys[i]);
+				xml.Append("<Row><Cell>").Append(System.Security.SecurityElement.Escape(keys[i])).Append("</Cell><Cell>");
+				xml.Append(System.Security.SecurityElement.Escape(value_Renamed == null ? "" : value_Renamed.ToString())).Append("</Cell></Row>");
+			}
+			return xml.Append("</Array>").ToString();
+		}
+		
 		public virtual void  setWidthPrefs(int nameWidth, int valueWidth)
 		{
 			// Width preferences are dropped if generate has not built the model yet.

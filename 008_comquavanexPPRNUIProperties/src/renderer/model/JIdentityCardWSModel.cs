@@ -16,7 +16,7 @@ namespace com.quavanex.PPRNUIProperties.renderer.model
 	/// </summary>
 	public class JIdentityCardWSModel : CATKeyTableModel, CATKeyTableModelTypeExCollab
 	{
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = CATMonitorServices.createTrace("PPRNUIProperties/JIdentityCardWSModel");
 		
 		/// <summary>
 		/// The Table.
@@ -58,17 +58,16 @@ namespace com.quavanex.PPRNUIProperties.renderer.model
 			// The uid type names the class in the replica whose instance holds the values; with a
 			// null uid it is the empty string.
 			_tableName = _uid != null?_uid.getType():"";
-			// Resetting the count makes the next getKeyCount ask for the results again, unless
-			// results are already cached under the same prefix.
+			// Resetting the count makes the next getKeyCount ask for the results again (or count
+			// the ones cached for this uid).
 			_keyCount = - 1;
 		}
 		
 		private com.quavanex.catjwsinfra.catjwsitype.ReplicaHolder getResults(CATSession iSession)
 		{
-			// Results are cached in the session under the table path, so all getters share one
-			// request per table; a new uid shown in the same table still finds the old cached
-			// entry.
-			System.String sessionProp = this.getVolatilePrefix() + ".Results";
+			// Results are cached in the session under the table path and the uid, so all getters
+			// share one request per table and object.
+			System.String sessionProp = this.getVolatilePrefix() + "." + _uid + ".Results";
 			ReplicaHolder results = (ReplicaHolder) iSession.getVolatileProperty(sessionProp);
 			if (results == null)
 			{
@@ -101,6 +100,7 @@ namespace com.quavanex.PPRNUIProperties.renderer.model
 				// The holder is cached even when the request failed, so later calls do not trigger
 				// the service again.
 				iSession.setVolatileProperty(sessionProp, results);
+			}
 				if (_keyCount == - 1)
 				{
 					ClassDef metaClassModel = null;
@@ -124,7 +124,6 @@ namespace com.quavanex.PPRNUIProperties.renderer.model
 					}
 				}
 				if (_trace.isTracing(1)) _trace.traceText("JIdentityCardWSModel.getResults keyCount=" + _keyCount);
-			}
 			return results;
 		}
 		
@@ -221,6 +220,26 @@ namespace com.quavanex.PPRNUIProperties.renderer.model
 				getResults(session);
 			}
 			return _keyCount;
+		}
+		
+		/// <summary>
+		/// The values count, the results read in that session.
+		/// </summary>
+		public virtual int getKeyCount(CATSession iSession)
+		{
+			if (_keyCount == - 1) getResults(iSession);
+			return _keyCount;
+		}
+		
+		/// <summary>
+		/// The cell: the attribute name in column 0, its value in column 1 ("" for none).
+		/// </summary>
+		public override System.String getCell(System.String iKey, int iColumn)
+		{
+			if (iColumn == 0) return iKey;
+			CATSession session = _table != null?_table.getSession():CATSession.getCurrentSession();
+			System.Object value_Renamed = getValue(session, iKey);
+			return value_Renamed == null?"":value_Renamed.ToString();
 		}
 		
 		[com.ms.vjsharp.cor.JavaFlags(4)]

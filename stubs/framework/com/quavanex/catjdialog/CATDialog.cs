@@ -45,6 +45,16 @@ namespace com.quavanex.catjdialog
             return text ?? defaultValue;
         }
 
+        /// <summary>Whether the session's user holds a licence for the product (asks the licence server).</summary>
+        public virtual bool checkProductLicense(string iProductName)
+        {
+            CATSession session = getSession();
+            if (session == null) return false;
+            catjsystem.catjsylm.CATLM lm = catjsystem.catjsylm.CATLicenseServer.getLM(session);
+            catjsystem.catjsylm.CATLMContext context = catjsystem.catjsylm.CATLicenseServer.getContext(session);
+            return lm != null && context != null && lm.isProductAuthorized(context, iProductName);
+        }
+
         /// <summary>The names from the top widget down to this one, joined by '.'.</summary>
         public virtual string getPath() { return _parent == null || _parent.getPath() == null ? _name : _parent.getPath() + "." + _name; }
 

@@ -7,6 +7,7 @@ namespace com.quavanex.catjdialog
     public class CATDocumentManager
     {
         private readonly java.util.Vector _stack = new java.util.Vector();
+        private readonly java.util.Vector _errors = new java.util.Vector();
 
         /// <summary>The manager of the dialog's session.</summary>
         public static CATDocumentManager getDocumentManager(CATDialog iDialog)
@@ -31,6 +32,12 @@ namespace com.quavanex.catjdialog
         public virtual void stack(string iDocumentName, string iDocument) { _stack.addElement(new[] { iDocumentName, iDocument }); }
 
         public virtual void unstack() { if (!_stack.isEmpty()) _stack.removeElementAt(_stack.size() - 1); }
+
+        /// <summary>Shows the error to the user (message catalog iCatalog, box type iType); the boxes shown are kept.</summary>
+        public virtual void errorBox(CATError iError, string iCatalog, int iType) { _errors.addElement(iError); }
+
+        /// <summary>The errors shown, oldest first.</summary>
+        public virtual java.util.Vector getErrorsShown() { return _errors; }
 
         /// <summary>The name of the document on top, or null.</summary>
         public virtual string getCurrentDocumentName() { return _stack.isEmpty() ? null : ((string[])_stack.lastElement())[0]; }

@@ -8,5 +8,8 @@ namespace com.quavanex.catjdialog
         public abstract string getColumnTitle(int colIdx);
         public abstract int getKeyCount();
         public abstract void getKeys(int iOffset, string[] oKeys);
+
+        /// <summary>The width the model asks for that column; -1 for none.</summary>
+        public virtual int getColumnWidth(int iColumn) { return -1; }
     }
 }

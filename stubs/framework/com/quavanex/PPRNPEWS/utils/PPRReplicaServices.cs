@@ -30,6 +30,9 @@ namespace com.quavanex.PPRNPEWS.utils
             return index == -1 ? null : instance.getValue(index);
         }
 
+        /// <summary>The value of the named attribute of the instance, or null.</summary>
+        public static object getInstanceValue(Element instance, string attribute) { return getInstanceValue((Instance)instance, attribute); }
+
         /// <summary>Whether the holder's replica has the class iType; writes to stderr when it has not.</summary>
         public static bool checkReplicaModels(ReplicaHolder holder, string iType)
         {

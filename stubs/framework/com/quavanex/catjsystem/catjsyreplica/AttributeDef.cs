@@ -1,7 +1,7 @@
 // Stand-in for the framework's com.quavanex.catjsystem.catjsyreplica.AttributeDef: an attribute's name and type.
 namespace com.quavanex.catjsystem.catjsyreplica
 {
-    public class AttributeDef
+    public class AttributeDef : Element
     {
         private readonly string _name;
         private readonly AttributeType _type;

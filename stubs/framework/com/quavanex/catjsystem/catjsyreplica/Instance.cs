@@ -1,7 +1,7 @@
 // Stand-in for the framework's com.quavanex.catjsystem.catjsyreplica.Instance: one row of a class: a value per attribute.
 namespace com.quavanex.catjsystem.catjsyreplica
 {
-    public class Instance
+    public class Instance : Element
     {
         private readonly ClassDef _classDef;
         private readonly java.util.Hashtable _values = new java.util.Hashtable();
@@ -9,6 +9,9 @@ namespace com.quavanex.catjsystem.catjsyreplica
         public Instance(ClassDef classDef) { _classDef = classDef; }
 
         public virtual ClassDef getClassDef() { return _classDef; }
+
+        /// <summary>Element.getName: the name of the instance's class.</summary>
+        public virtual string getName() { return _classDef == null ? null : _classDef.getName(); }
 
         /// <summary>The value of the attribute at that index, or null when it has none.</summary>
         public virtual object getValue(int index) { return _values.get(new java.lang.Integer(index)); }

@@ -14,5 +14,12 @@ namespace com.quavanex.PPRNBregistry.dialog
         public virtual ActionDescription[] getSupportedActions() { return new ActionDescription[0]; }
         public virtual void activate() { }
         public virtual void activateAgain() { }
+
+        /// <summary>Tells the portal this widget has the focus: it becomes the session's focused widget.</summary>
+        public virtual void processFocusNotification()
+        {
+            com.quavanex.catjsystem.CATSession session = getSession();
+            if (session != null) session.setVolatileProperty("PPRWidgetDialog.Focus", this);
+        }
     }
 }
