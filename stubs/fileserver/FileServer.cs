@@ -11,7 +11,8 @@
 //                                          .preview/<name>.png|jpg|gif beside it)
 // Paths are "/" for the root, "/<folder>/" + name below; names starting with '.' are hidden.
 // A reply is <response><type value="root param"/>...</response>; a refusal is
-// <response><type value="ERROR"/><key value=".."/><message value=".."/></response>.
+// <response><type value="ERROR"/><key value=".."/><message value=".."/></response> (status 200, but 403 or 404
+// from /Download and /GetPreview).
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
@@ -93,7 +94,7 @@ namespace fileserver
                 return;
             }
             string session = q["SessionID"];
-            if (session == null || !_sessions.ContainsKey(session)) { Send(ctx.Response, 403, Error("NoSession", "Unknown session")); return; }
+            if (session == null || !_sessions.ContainsKey(session)) { Send(ctx.Response, op == "Download" || op == "GetPreview" ? 403 : 200, Error("NoSession", "Unknown session")); return; }
             switch (op)
             {
                 case "Logout":
