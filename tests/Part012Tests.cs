@@ -341,6 +341,36 @@ namespace BackEndTests
             Assert.Equal("getObject OK\n", await Call(p, "QueryAdapterWebService", "getObject", "", Bean("Identifier", "UID/QueryAdapter/default/q2.QUERY"), ""));
         }
 
+        [Theory]
+        [InlineData("RemoteFile", "URLFormatActivated")]
+        [InlineData("LocalFile", "LocalFileURLFormatActivated")]
+        [InlineData("DeclarativeFile", "DeclarativeURLFormat")]
+        public void ConvertorsGiveDownloadURLsWhenTheirPropertyIsTrue(string adapter, string property)
+        {
+            using Portal p = new Portal();
+            CATSession session = p.Session();
+            com.quavanex.PPRNBbase.convertor.ConvertorIF convertor = adapter == "RemoteFile" ? new RemoteFileCvtURL()
+                : adapter == "LocalFile" ? new LocalFileCvtURL() : (com.quavanex.PPRNBbase.convertor.ConvertorIF)new DeclarativeFileCvtURL();
+            PortalUID[] uids = { PortalUIDServices.convertToUID("UID/" + adapter + "/all//docs/notes.txt.txt"), PortalUIDServices.convertToUID("UID/" + adapter + "/all//a/b.cgr.cgr") };
+            string url = "http://127.0.0.1:" + p.Host.getPort() + "/pprwsdownload/start?PortalUID=";
+            string saved = java.lang.System.getProperty(property);
+            try
+            {
+                java.lang.System.setProperty(property, "TRUE");
+                Assert.Equal(uids.Select(u => url + EncodeDecodeString.encode(u.ToString())), convertor.convertTo(session, uids));
+                java.lang.System.setProperty(property, "false");
+                string[] plain = convertor.convertTo(session, uids);
+                Assert.Equal(uids[0].ToString(), plain[0]);
+                // DeclarativeFile gives cgr documents as URLs all the same.
+                Assert.Equal(adapter == "DeclarativeFile" ? url + EncodeDecodeString.encode(uids[1].ToString()) : uids[1].ToString(), plain[1]);
+            }
+            finally
+            {
+                if (saved == null) java.lang.System.getProperties().remove(property);
+                else java.lang.System.setProperty(property, saved);
+            }
+        }
+
         [Fact]
         public void PasswordEncodingIsReversibleAndTrimsThePassword()
         {
