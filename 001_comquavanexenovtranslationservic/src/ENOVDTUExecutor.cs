@@ -14,7 +14,7 @@ namespace com.quavanex.enovtranslationservices {
     public class ENOVDTUExecutor : java.lang.Runnable {
         private java.util.Hashtable commandServers;
         private ENOVTranslationRequest request;
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace("ENOVTranslation/ENOVDTUExecutor");
 
         public ENOVDTUExecutor(ENOVTranslationRequest request, java.util.Hashtable servers) {
             if (request == null)

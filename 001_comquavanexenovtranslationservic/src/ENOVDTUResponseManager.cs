@@ -23,7 +23,7 @@ namespace com.quavanex.enovtranslationservices {
         private bool commandLaunched;
         private ENOVTranslationStack stack;
         private ENOVTranslationRequest request;
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace("ENOVTranslation/ENOVDTUResponseManager");
         private bool isODT;
 
 
@@ -228,13 +228,15 @@ namespace com.quavanex.enovtranslationservices {
             if (result != null) {
                 if (result.Length == 0)
                     return -2;
-                if (result[0] == 0x3C && // <
+                if (result.Length >= 5 &&
+                    result[0] == 0x3C && // <
                     result[1] == 0x3F && //?
                     result[2] == 0x78 && // x
                     result[3] == 0x6D && // m
                     result[4] == 0x6C)   // l
                     returnedType = 1;
-                else if (result[0] == 0x48 && // H
+                else if (result.Length >= 3 &&
+                    result[0] == 0x48 && // H
                     result[1] == 0x55 && // U
                     result[2] == 0x46) // F                
                     returnedType = 2;
@@ -296,7 +298,7 @@ namespace com.quavanex.enovtranslationservices {
                         if (file.IndexOf("/RemoteFile") != 0) {
                             fileUID = "UID/RemoteFile/default/" + EncodeDecodeString.encode(file) + "." + extension;
                         } else {
-                            fileUID = PortalUIDServices.convertToUID(file).ToString();
+                            fileUID = PortalUIDServices.convertToUID("UID" + file).ToString();
                         }
                         message.addData(fileUID);
                     }                        
@@ -309,9 +311,9 @@ namespace com.quavanex.enovtranslationservices {
                 }
             } else {
                 // Prepare request for Command Server
-                stack.add(request);
-                // Wait for Command Server to process our request
                 lock (request) {
+                    stack.add(request);
+                    // Wait for Command Server to process our request
                     try {
                         com.ms.vjsharp.lang.ObjectImpl.wait(request);
                         if (request.getException() != null)

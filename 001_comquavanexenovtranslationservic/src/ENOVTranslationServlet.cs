@@ -7,6 +7,8 @@ namespace com.quavanex.enovtranslationservices
 	using CATSetting = com.quavanex.catjsystem.CATSetting;
 	using CATSettingException = com.quavanex.catjsystem.catjsysetting.CATSettingException;
 	using CATSession = com.quavanex.catjsystem.CATSession;
+	using CATServletRequest = com.quavanex.catjsystem.CATServletRequest;
+	using XMLReader = com.quavanex.xmlparser.xmlutils.XMLReader;
 	using ENOVTranslationStack = com.quavanex.enovtranslationservices.msg.ENOVTranslationStack;
 	using ENOVTranslationStackChecker = com.quavanex.enovtranslationservices.msg.ENOVTranslationStackChecker;
 	using ENOVTranslationParser = com.quavanex.enovtranslationservices.utils.ENOVTranslationParser;
@@ -30,8 +32,8 @@ namespace com.quavanex.enovtranslationservices
 		/// </summary>
 		private CATEnvironment curEnv;
 		/// <summary>
-		/// Nothing in this class assigns it, so while it stays null setSettings skips publishing
-		/// TSStorePath and getResponse hands null to ENOVDTUResponseManager.
+		/// Nothing in this class assigns it, so setSettings skips publishing TSStorePath; request
+		/// publishes it in each request's own session and hands that session to getResponse.
 		/// </summary>
 		private CATSession curSession;
 		private string destinationDirectory;
@@ -52,6 +54,14 @@ namespace com.quavanex.enovtranslationservices
 		/// <param name="message"> Returned xml message </param>
 		/// <param name="parser"> Xml data parser </param>
 		public virtual void getResponse(string XMLMessage, ENOVTranslationServerResponse message, ENOVTranslationParser parser)
+		{
+			getResponse(XMLMessage, message, parser, curSession);
+		}
+
+		/// <summary>
+		/// The same for the session of one request.
+		/// </summary>
+		public virtual void getResponse(string XMLMessage, ENOVTranslationServerResponse message, ENOVTranslationParser parser, CATSession curSession)
 		{
 			// A fresh parser per call, so concurrent requests never share parse state.
 			ENOVTranslationServicesParser servicesParser = new ENOVTranslationServicesParser();
@@ -92,6 +102,63 @@ namespace com.quavanex.enovtranslationservices
 				message.addError(e.getType());
 				e.printStackTrace();
 			}
+		}
+
+		/// <summary>
+		/// Answers one translation request: the XML document POSTed by the client, answered with
+		/// a &lt;Translate type="response"&gt; document.
+		/// </summary>
+		public override void request(string iPathInfo, CATSession iSession, CATServletRequest iRequest)
+		{
+			ENOVTranslationServerResponse message = new ENOVTranslationServerResponse();
+			try
+			{
+				iSession.setProperty("TSStorePath", destinationDirectory);
+				string XMLMessage = null;
+				if (!"POST".Equals(iRequest.getMethod()))
+					message.addError(ENOVTranslationServerResponse.ERROR_NO_POST_REQUEST);
+				else if ((XMLMessage = readRequest(iRequest)).Trim().Length == 0)
+					message.addError(ENOVTranslationServerResponse.ERROR_EMPTY_REQUEST);
+				else
+				{
+					XMLReader reader = new XMLReader();
+					reader.parse(new org.xml.sax.InputSource(new java.io.StringReader(XMLMessage)));
+					ENOVTranslationParser parser = new ENOVTranslationParser(reader.getDocument());
+					if (!"Translate".Equals(parser.getRootName()) || !"request".Equals(parser.getType()))
+						message.addError(ENOVTranslationServerResponse.ERROR_UNKNOWN_REQUEST);
+					else
+						getResponse(XMLMessage, message, parser, iSession);
+				}
+			}
+			catch (java.io.IOException e)
+			{
+				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
+			}
+			catch (org.xml.sax.SAXException e)
+			{
+				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
+			}
+			catch (System.Exception e)
+			{
+				java.lang.System.err.println("ENOVTranslationServlet.request: " + e);
+				message.addError(ENOVTranslationServerResponse.ERROR_INTERNAL);
+			}
+			iRequest.setContentType("text/xml");
+			iRequest.getOutput().write(com.ms.vjsharp.lang.StringImpl.getBytes(message.ToString()));
+		}
+
+		/// <summary>
+		/// The request's body as text.
+		/// </summary>
+		private string readRequest(CATServletRequest iRequest)
+		{
+			java.io.InputStream input = iRequest.getInput();
+			java.io.ByteArrayOutputStream body = new java.io.ByteArrayOutputStream();
+			sbyte[] buffer = new sbyte[4096];
+			int read;
+			while ((read = input.read(buffer, 0, buffer.Length)) > 0)
+				body.write(buffer, 0, read);
+			return body.ToString();
 		}
 
 		/// <summary>

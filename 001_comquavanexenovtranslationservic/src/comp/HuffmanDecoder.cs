@@ -122,6 +122,9 @@ namespace com.quavanex.enovtranslationservices.comp
 				// read may return fewer bytes than asked for, so the counter uses the actual
 				// count.
 				nbByteToDecode = in_Renamed.read(inBuffer, 0, nbByteToDecode);
+				// Data shorter than announced ends the loop instead of counting -1 for ever.
+				if (nbByteToDecode < 0)
+					break;
 				counter += nbByteToDecode;
 				for (int i = 0; i < nbByteToDecode; i++)
 				{
@@ -211,6 +214,40 @@ namespace com.quavanex.enovtranslationservices.comp
 			return ;
 		}
 		
+		/// <summary>
+		/// Reads the tree written by HuffmanEncoder after the "HUF" magic: a 2-byte entry count, then
+		/// one (byte id, byte depth) pair per leaf in left-to-right order. Each leaf takes the first
+		/// free slot at its depth and gets the code that follows the previous leaf's. Returns the
+		/// number of entries.
+		/// </summary>
+		private int buildTree(java.io.InputStream in_Renamed)
+		{
+			int nbEntries = (readTreeByte(in_Renamed) << 8) | readTreeByte(in_Renamed);
+			int code = -1;
+			int width = 0;
+			for (int i = 0; i < nbEntries; i++)
+			{
+				sbyte id = (sbyte) readTreeByte(in_Renamed);
+				int depth = readTreeByte(in_Renamed);
+				HuffmanNode node = (depth > 0 && depth < 32) ? getNextEmptyNodeForLevel(root, depth) : null;
+				if (node == null)
+					throw new java.io.IOException("Bad Huffman tree entry " + i + " at depth " + depth);
+				code = (depth >= width) ? (code + 1) << (depth - width) : (code + 1) >> (width - depth);
+				width = depth;
+				node.setId(id);
+				node.setBinaryValue(new HuffmanByte(code, depth));
+			}
+			return nbEntries;
+		}
+
+		private int readTreeByte(java.io.InputStream in_Renamed)
+		{
+			int b = in_Renamed.read();
+			if (b < 0)
+				throw new java.io.EOFException("Huffman tree cut short");
+			return b;
+		}
+
 		/// <summary>
 		/// Depth-first search, child0 side first, for the first free slot exactly subLevel levels
 		/// below parent. Missing inner nodes are created on the way down. Returns null when no slot

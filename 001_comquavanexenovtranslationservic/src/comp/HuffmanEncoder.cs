@@ -122,7 +122,9 @@ namespace com.quavanex.enovtranslationservices.comp
 					break;
 				}
 			}
-			// Only bytes that occur become leaves. Example: 3 distinct bytes give nbBytes 3.
+			// Only bytes that occur become leaves. Example: 3 distinct bytes give nbBytes 3. A single
+			// distinct byte is paired with an unused one, so the tree has the two leaves it needs.
+			first = System.Math.Min(first, freqTable.Length - 2);
 			nbBytes = freqTable.Length - first;
 			HuffmanNode[] workArray = new HuffmanNode[nbBytes];
 			System.Array.Copy(freqTable, first, workArray, 0, freqTable.Length - first);
@@ -148,6 +150,69 @@ namespace com.quavanex.enovtranslationservices.comp
 			buildDictionary(root, 0, 0);
 		}
 		
+		/// <summary>
+		/// Gives every leaf its code: child0 adds a 0 bit, child1 a 1 bit.
+		/// </summary>
+		private void  buildDictionary(HuffmanNode node, int code, int width)
+		{
+			if (!node.hasChildren())
+			{
+				node.setBinaryValue(new HuffmanByte(code, width));
+				return;
+			}
+			if (node.getChild0() != null)
+				buildDictionary(node.getChild0(), code << 1, width + 1);
+			if (node.getChild1() != null)
+				buildDictionary(node.getChild1(), (code << 1) | 1, width + 1);
+		}
+
+		/// <summary>
+		/// Writes what HuffmanDecoder reads: "HUF", the leaf count on 2 bytes, the tree, the codes
+		/// of the data most significant bit first in whole bytes, then the last byte (its bits at
+		/// the top) and the number of its bits to ignore.
+		/// </summary>
+		private void  encode(java.io.InputStream in_Renamed, java.io.OutputStream out_Renamed, long length)
+		{
+			out_Renamed.write('H');
+			out_Renamed.write('U');
+			out_Renamed.write('F');
+			out_Renamed.write((nbBytes >> 8) & 0xff);
+			out_Renamed.write(nbBytes & 0xff);
+			encodeTree(root, out_Renamed, 0);
+			HuffmanByte[] dictionary = new HuffmanByte[256];
+			for (int i = 0; i < freqTable.Length; i++)
+				if (freqTable[i].getBinaryValue() != null)
+					dictionary[freqTable[i].getId() & 0xff] = freqTable[i].getBinaryValue();
+			sbyte[] inBuffer = new sbyte[bufferSize];
+			int current = 0;
+			int nbBits = 0;
+			long counter = 0;
+			while (counter < length)
+			{
+				int nbToRead = (int) System.Math.Min(bufferSize, length - counter);
+				nbToRead = in_Renamed.read(inBuffer, 0, nbToRead);
+				if (nbToRead < 0)
+					break;
+				counter += nbToRead;
+				for (int i = 0; i < nbToRead; i++)
+				{
+					HuffmanByte code = dictionary[inBuffer[i] & 0xff];
+					for (int bit = code.getWidth() - 1; bit >= 0; bit--)
+					{
+						current = (current << 1) | ((code.getValue() >> bit) & 1);
+						if (++nbBits == 8)
+						{
+							out_Renamed.write(current);
+							current = 0;
+							nbBits = 0;
+						}
+					}
+				}
+			}
+			out_Renamed.write(current << (8 - nbBits));
+			out_Renamed.write(8 - nbBits);
+		}
+
 		/// <summary>
 		/// Writes each leaf in post-order as two bytes, the byte id then its depth, which gives the
 		/// 2 bytes per tree entry that the decoder subtracts from the length.

@@ -16,7 +16,7 @@ namespace com.quavanex.enovtranslationservices.msg
 
 		private java.util.Hashtable commandServers;
 
-		private static CATIMonitor traceMonitor;
+		private static CATIMonitor traceMonitor = CATMonitorServices.createTrace("ENOVTranslation/ENOVTranslationStackChecker");
 
 
 		public ENOVTranslationStackChecker(ENOVTranslationStack s)

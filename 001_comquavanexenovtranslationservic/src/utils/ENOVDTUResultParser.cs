@@ -3,6 +3,7 @@
 namespace com.quavanex.enovtranslationservices.utils
 {
 	using CATBase64Utils = com.quavanex.catjsystem.catjsysso.CATBase64Utils;
+	using XMLReader = com.quavanex.xmlparser.xmlutils.XMLReader;
 	using Document = org.w3c.dom.Document;
 	using Element = org.w3c.dom.Element;
 	using Node = org.w3c.dom.Node;
@@ -25,6 +26,27 @@ namespace com.quavanex.enovtranslationservices.utils
 
 		public ENOVDTUResultParser()
 		{
+		}
+
+		/// <summary>
+		/// Parses a result document; text that is not XML leaves the document null.
+		/// </summary>
+		public ENOVDTUResultParser(string xml)
+		{
+			try
+			{
+				XMLReader reader = new XMLReader();
+				reader.parse(new org.xml.sax.InputSource(new java.io.StringReader(xml)));
+				doc = reader.getDocument();
+			}
+			catch (java.io.IOException)
+			{
+				doc = null;
+			}
+			catch (org.xml.sax.SAXException)
+			{
+				doc = null;
+			}
 		}
 
 		/// <summary>

@@ -32,46 +32,46 @@ namespace com.quavanex.enovtranslationservices.utils
 		/// <summary>
 		/// The error string that corresponds to an invalid request.
 		/// </summary>
-		public static string ERROR_BAD_REQUEST;
+		public static string ERROR_BAD_REQUEST = "ERROR_BAD_REQUEST";
 
-		public static string ERROR_UNKNOWN_REQUEST;
-		public static string ERROR_EMPTY_REQUEST;
-		public static string ERROR_NO_POST_REQUEST;
-		public static string ERROR_INVALID_UID;
-		public static string ERROR_BAD_XML;
-		public static string ERROR_NOTHING_TO_SEND;
-		public static string ERROR_NO_MODEL_NAME;
-		public static string ERROR_NO_MODEL_EXTENSION;
+		public static string ERROR_UNKNOWN_REQUEST = "ERROR_UNKNOWN_REQUEST";
+		public static string ERROR_EMPTY_REQUEST = "ERROR_EMPTY_REQUEST";
+		public static string ERROR_NO_POST_REQUEST = "ERROR_NO_POST_REQUEST";
+		public static string ERROR_INVALID_UID = "ERROR_INVALID_UID";
+		public static string ERROR_BAD_XML = "ERROR_BAD_XML";
+		public static string ERROR_NOTHING_TO_SEND = "ERROR_NOTHING_TO_SEND";
+		public static string ERROR_NO_MODEL_NAME = "ERROR_NO_MODEL_NAME";
+		public static string ERROR_NO_MODEL_EXTENSION = "ERROR_NO_MODEL_EXTENSION";
 
-		public static string ERROR_INTERNAL;
-		public static string ERROR_CANNOT_CREATE_FILE;
-		public static string ERROR_NO_TESSELLATION_UID;
-		public static string ERROR_FILE_NOT_FOUND;
-		public static string ERROR_NO_DATA_TO_TESSELLATE;
-		public static string ERROR_NO_DTU;
-		public static string ERROR_NO_DTU_MATCH_SOURCE;
-		public static string ERROR_NO_DTU_MATCH_OS;
-		public static string ERROR_NO_DTU_MATCH_FORMAT_OS;
-		public static string ERROR_DIFFERENT_OS_REQS;
-		public static string ERROR_TESSELLATION_FAILED_WITH_CODE;
-		public static string ERROR_TESSELLATION_FAILED_NO_CODE;
-		public static string ERROR_TESSELLATION_NULL;
-		public static string ERROR_TESSELLATION_EMPTY;
-		public static string ERROR_TESSELLATION_IO;
-		public static string ERROR_TESSELLATION_DECODING;
-		public static string ERROR_TESSELLATION_NO_SHEET;
-		public static string ERROR_TESSELLATION_TIMEOUT;
-		public static string ERROR_NO_DTU_MULTICAD;
+		public static string ERROR_INTERNAL = "ERROR_INTERNAL";
+		public static string ERROR_CANNOT_CREATE_FILE = "ERROR_CANNOT_CREATE_FILE";
+		public static string ERROR_NO_TESSELLATION_UID = "ERROR_NO_TESSELLATION_UID";
+		public static string ERROR_FILE_NOT_FOUND = "ERROR_FILE_NOT_FOUND";
+		public static string ERROR_NO_DATA_TO_TESSELLATE = "ERROR_NO_DATA_TO_TESSELLATE";
+		public static string ERROR_NO_DTU = "ERROR_NO_DTU";
+		public static string ERROR_NO_DTU_MATCH_SOURCE = "ERROR_NO_DTU_MATCH_SOURCE";
+		public static string ERROR_NO_DTU_MATCH_OS = "ERROR_NO_DTU_MATCH_OS";
+		public static string ERROR_NO_DTU_MATCH_FORMAT_OS = "ERROR_NO_DTU_MATCH_FORMAT_OS";
+		public static string ERROR_DIFFERENT_OS_REQS = "ERROR_DIFFERENT_OS_REQS";
+		public static string ERROR_TESSELLATION_FAILED_WITH_CODE = "ERROR_TESSELLATION_FAILED_WITH_CODE";
+		public static string ERROR_TESSELLATION_FAILED_NO_CODE = "ERROR_TESSELLATION_FAILED_NO_CODE";
+		public static string ERROR_TESSELLATION_NULL = "ERROR_TESSELLATION_NULL";
+		public static string ERROR_TESSELLATION_EMPTY = "ERROR_TESSELLATION_EMPTY";
+		public static string ERROR_TESSELLATION_IO = "ERROR_TESSELLATION_IO";
+		public static string ERROR_TESSELLATION_DECODING = "ERROR_TESSELLATION_DECODING";
+		public static string ERROR_TESSELLATION_NO_SHEET = "ERROR_TESSELLATION_NO_SHEET";
+		public static string ERROR_TESSELLATION_TIMEOUT = "ERROR_TESSELLATION_TIMEOUT";
+		public static string ERROR_NO_DTU_MULTICAD = "ERROR_NO_DTU_MULTICAD";
 
-		public static string ERROR_DOWNLOAD_FAILED;
-		public static string ERROR_NO_DOWNLOAD_URL;
-		public static string ERROR_NO_TEMP_DIR;
+		public static string ERROR_DOWNLOAD_FAILED = "ERROR_DOWNLOAD_FAILED";
+		public static string ERROR_NO_DOWNLOAD_URL = "ERROR_NO_DOWNLOAD_URL";
+		public static string ERROR_NO_TEMP_DIR = "ERROR_NO_TEMP_DIR";
 
-		public static string ERROR_TESSELLATION_FAILED_NO_CONNECTION;
-		public static string ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY;
+		public static string ERROR_TESSELLATION_FAILED_NO_CONNECTION = "ERROR_TESSELLATION_FAILED_NO_CONNECTION";
+		public static string ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY = "ERROR_TESSELLATION_FAILED_NO_CONNECTION_UTILITY";
 
 
-		public static string ERROR_UNKNOWN_DEFINITION_TYPE;
+		public static string ERROR_UNKNOWN_DEFINITION_TYPE = "ERROR_UNKNOWN_DEFINITION_TYPE";
 		
 		/// 
 		/// <summary>
