@@ -130,11 +130,11 @@ namespace com.quavanex.enovtranslationservices
 						getResponse(XMLMessage, message, parser, iSession);
 				}
 			}
-			catch (java.io.IOException e)
+			catch (java.io.IOException)
 			{
 				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
 			}
-			catch (org.xml.sax.SAXException e)
+			catch (org.xml.sax.SAXException)
 			{
 				message.addError(ENOVTranslationServerResponse.ERROR_BAD_REQUEST);
 			}

@@ -52,7 +52,7 @@ namespace com.quavanex.enovtranslationservices.utils
 		{
 			// Base64 keeps binary data valid as XML text. createString turns the encoder's result
 			// into a .NET string before it goes into the text node.
-			addNode(nodeName, StringImpl.createString(CATBase64Utils.encode(data)));
+			addNode(nodeName, CATBase64Utils.encode(data));
 		}
 
 		/// <summary>

@@ -30,6 +30,13 @@ namespace java.io
         public virtual bool isDirectory() { return Directory.Exists(_path); }
         public virtual bool isFile() { return System.IO.File.Exists(_path); }
         public virtual bool canRead() { return exists(); }
+
+        /// <summary>False when the file or folder is missing or read-only.</summary>
+        public virtual bool canWrite()
+        {
+            if (Directory.Exists(_path)) return (new DirectoryInfo(_path).Attributes & FileAttributes.ReadOnly) == 0;
+            return System.IO.File.Exists(_path) && !new FileInfo(_path).IsReadOnly;
+        }
         public virtual long length() { return isFile() ? new FileInfo(_path).Length : 0L; }
         public virtual bool mkdirs() { if (exists()) return false; Directory.CreateDirectory(_path); return true; }
 

@@ -29,6 +29,14 @@ namespace java.io
         public virtual int available() { return 0; }
         public virtual void close() { }
 
+        /// <summary>Skips up to n bytes by reading them; returns how many were skipped.</summary>
+        public virtual long skip(long n)
+        {
+            long k = 0;
+            while (k < n && read() != -1) k++;
+            return k;
+        }
+
         /// <summary>This stream as a System.IO.Stream, for .NET readers.</summary>
         public virtual global::System.IO.Stream ToStream() { return new InputStreamAdapter(this); }
 

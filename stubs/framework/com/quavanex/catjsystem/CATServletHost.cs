@@ -82,7 +82,7 @@ namespace com.quavanex.catjsystem
                 if (rel.StartsWith("service/", StringComparison.Ordinal))
                     CallService(rel.Substring("service/".Length), session, parameters, response);
                 else
-                    CallServlet(rel, session, parameters, ctx.Request.HttpMethod, response);
+                    CallServlet(rel, session, parameters, ctx.Request, response);
                 session.clearVolatileProperties();
             }
             catch (Exception e)
@@ -121,7 +121,7 @@ namespace com.quavanex.catjsystem
             return p;
         }
 
-        private void CallServlet(string rel, CATSession session, NameValueCollection parameters, string method, HttpListenerResponse response)
+        private void CallServlet(string rel, CATSession session, NameValueCollection parameters, HttpListenerRequest http, HttpListenerResponse response)
         {
             string uri = null;
             foreach (string mounted in _servlets.Keys)
@@ -132,7 +132,8 @@ namespace com.quavanex.catjsystem
                 Send(response, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("no servlet at " + _root + rel));
                 return;
             }
-            CATServletRequest request = new CATServletRequest(method, parameters, _root);
+            CATServletRequest request = new CATServletRequest(http.HttpMethod, parameters, _root);
+            request.setInput(new java.io.StreamInputStream(http.InputStream));
             _servlets[uri].Value.request(rel.Substring(uri.Length), session, request);
             if (request.getRedirect() != null)
             {

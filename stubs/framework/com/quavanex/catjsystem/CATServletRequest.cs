@@ -13,6 +13,7 @@ namespace com.quavanex.catjsystem
         private string _contentType = "text/html";
         private int _contentLength = -1;
         private string _redirect;
+        private java.io.InputStream _input = new java.io.ByteArrayInputStream(new sbyte[0]);
 
         public CATServletRequest(string method, NameValueCollection parameters, string rootUri)
         {
@@ -22,6 +23,10 @@ namespace com.quavanex.catjsystem
         }
 
         public virtual string getMethod() { return _method; }
+
+        /// <summary>The request's body (what a POST sends), or an empty stream.</summary>
+        public virtual java.io.InputStream getInput() { return _input; }
+        public virtual void setInput(java.io.InputStream input) { _input = input; }
 
         /// <summary>The (first) value of the parameter, or null when the request has none of that name.</summary>
         public virtual string getParameter(string name) { return _parameters[name] == null ? null : _parameters.GetValues(name)[0]; }

@@ -39,6 +39,7 @@ namespace org.w3c.dom
         public string getNodeValue() { return _node.Value; }
         public Node getParentNode() { return Wrap(_node is XmlAttribute ? null : _node.ParentNode); }
         public NodeList getChildNodes() { return new DomNodeList(_node.ChildNodes); }
+        public bool hasChildNodes() { return _node.HasChildNodes; }
         public Node getFirstChild() { return Wrap(_node.FirstChild); }
         public Node getNextSibling() { return Wrap(_node.NextSibling); }
         public NamedNodeMap getAttributes() { return _node.Attributes == null ? null : new DomNodeMap(_node.Attributes); }
@@ -62,6 +63,7 @@ namespace org.w3c.dom
 
         public string getTagName() { return _node.Name; }
         public string getAttribute(string name) { return ((XmlElement)_node).GetAttribute(name); }
+        public bool hasAttribute(string name) { return ((XmlElement)_node).HasAttribute(name); }
         public void setAttribute(string name, string value) { ((XmlElement)_node).SetAttribute(name, value); }
         public string getData() { return _node.Value; }
         public string getName() { return _node.Name; }

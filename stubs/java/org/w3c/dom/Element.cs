@@ -5,6 +5,7 @@ namespace org.w3c.dom
     {
         string getTagName();
         string getAttribute(string name);
+        bool hasAttribute(string name);
         void setAttribute(string name, string value);
         NodeList getElementsByTagName(string name);
     }

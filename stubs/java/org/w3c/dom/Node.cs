@@ -3,6 +3,9 @@ namespace org.w3c.dom
 {
     public interface Node
     {
+        const short TEXT_NODE = NodeTypes.TEXT_NODE;
+
+        bool hasChildNodes();
         short getNodeType();
         string getNodeName();
         string getNodeValue();
