@@ -22,6 +22,8 @@ namespace BackEnd
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
         public static readonly (string Uri, Func<CATServlet> Make)[] Servlets =
         {
+            // The translation service; the DTU stand-ins it converts with start with it (see stubs/dtu).
+            ("enovtranslation", () => { dtu.DTUStandIn.startFromEnvironment(); return new com.quavanex.enovtranslationservices.ENOVTranslationServlet(); }),
         };
 
         /// <summary>Registers the servers and services.</summary>
