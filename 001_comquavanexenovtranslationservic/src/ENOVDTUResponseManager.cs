@@ -167,8 +167,8 @@ namespace com.quavanex.enovtranslationservices {
                                 e.printStackTrace();
                             }
                         }
-                        // Write the file
-                        java.io.File file = new java.io.File(fileName);
+                        // Write the file (no name when the store path is unusable: nothing is written)
+                        java.io.File file = new java.io.File(fileName == null ? "" : fileName);
                         ENOVTranslationUtils.saveFileFromData(file, request.getResults());
                         //add it to the server response
                         if (file.exists()) {
