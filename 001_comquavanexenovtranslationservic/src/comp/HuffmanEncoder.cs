@@ -112,7 +112,7 @@ namespace com.quavanex.enovtranslationservices.comp
 			// reaches the pairing below.
 			if (freqTable.Length < 2)
 				return ;
-			int first = 0;
+			int first = freqTable.Length - 2;
 			int i;
 			for (i = 0; i < freqTable.Length; i++)
 			{
@@ -123,7 +123,8 @@ namespace com.quavanex.enovtranslationservices.comp
 				}
 			}
 			// Only bytes that occur become leaves. Example: 3 distinct bytes give nbBytes 3. A single
-			// distinct byte is paired with an unused one, so the tree has the two leaves it needs.
+			// distinct byte is paired with an unused one, and empty data takes two unused ones, so the
+			// tree has the two leaves it needs.
 			first = System.Math.Min(first, freqTable.Length - 2);
 			nbBytes = freqTable.Length - first;
 			HuffmanNode[] workArray = new HuffmanNode[nbBytes];
