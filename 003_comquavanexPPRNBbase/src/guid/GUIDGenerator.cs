@@ -1,13 +1,10 @@
 namespace com.quavanex.PPRNBbase.guid
 {
 	/// <summary>
-	/// Makes globally unique identifiers.
+	/// Makes globally unique identifiers: 32 upper-case hexadecimal digits.
 	/// </summary>
 	public class GUIDGenerator
 	{
-		/// <summary>
-		/// A new identifier: 32 upper-case hexadecimal digits.
-		/// </summary>
 		public static string generate()
 		{
 			return System.Guid.NewGuid().ToString("N").ToUpperInvariant();

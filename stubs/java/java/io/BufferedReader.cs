@@ -1,12 +1,27 @@
-// Stand-in for java.io.BufferedReader: reads a Reader line by line.
+// Stand-in for java.io.BufferedReader: reads lines ended by "\n", "\r" or "\r\n".
+using System.Text;
+
 namespace java.io
 {
     public class BufferedReader : Reader
     {
         private readonly Reader _in;
-        private int _peeked = -2;
+        private readonly char[] _buf = new char[8192];
+        private int _pos;
+        private int _count;
 
         public BufferedReader(Reader input) { _in = input; }
+
+        public override int read()
+        {
+            if (_pos >= _count)
+            {
+                _count = _in.read(_buf, 0, _buf.Length);
+                _pos = 0;
+                if (_count <= 0) { _count = 0; return -1; }
+            }
+            return _buf[_pos++];
+        }
 
         public override int read(char[] cbuf, int off, int len)
         {
@@ -14,32 +29,28 @@ namespace java.io
             int c = read();
             if (c == -1) return -1;
             cbuf[off] = (char)c;
-            return 1;
+            int n = 1;
+            while (n < len && _pos < _count) cbuf[off + n++] = _buf[_pos++];
+            return n;
         }
 
-        public override int read()
-        {
-            if (_peeked != -2) { int p = _peeked; _peeked = -2; return p; }
-            return _in.read();
-        }
-
-        /// <summary>The next line without its end ("\n", "\r" or "\r\n"), or null at the end.</summary>
+        /// <summary>The next line without its end, or null at the end of the stream.</summary>
         public virtual string readLine()
         {
-            global::System.Text.StringBuilder sb = new global::System.Text.StringBuilder();
+            StringBuilder b = new StringBuilder();
             int c = read();
             if (c == -1) return null;
             while (c != -1 && c != '\n' && c != '\r')
             {
-                sb.Append((char)c);
+                b.Append((char)c);
                 c = read();
             }
             if (c == '\r')
             {
                 int next = read();
-                if (next != '\n') _peeked = next;
+                if (next != '\n' && next != -1) _pos--;
             }
-            return sb.ToString();
+            return b.ToString();
         }
 
         public override void close() { _in.close(); }

@@ -1,4 +1,5 @@
-// Stand-in for java.io.FileOutputStream: writes a file anew; a file that cannot be made throws FileNotFoundException.
+// Stand-in for java.io.FileOutputStream: creates or truncates a file; a path that cannot be
+// written throws FileNotFoundException.
 namespace java.io
 {
     public class FileOutputStream : StreamOutputStream
@@ -8,7 +9,10 @@ namespace java.io
 
         private static global::System.IO.Stream Open(string name)
         {
-            try { return new global::System.IO.FileStream(name, global::System.IO.FileMode.Create, global::System.IO.FileAccess.Write, global::System.IO.FileShare.Read); }
+            try
+            {
+                return new global::System.IO.FileStream(name, global::System.IO.FileMode.Create, global::System.IO.FileAccess.Write);
+            }
             catch (global::System.Exception e) when (e is global::System.IO.IOException || e is global::System.UnauthorizedAccessException || e is global::System.ArgumentException)
             {
                 throw new FileNotFoundException(name + " (" + e.Message + ")");
