@@ -255,18 +255,20 @@ namespace BackEndTests
             yield return new object[] { Bytes("HUF\u0001"), "ERROR_TESSELLATION_IO", null, new string[0] };
             yield return new object[] { Huffman("<Result/>"), "ERROR_TESSELLATION_NO_SHEET", null, new string[0] };
             yield return new object[] { new sbyte[0], "ERROR_TESSELLATION_EMPTY", null, new string[0] };
+            yield return new object[] { null, "ERROR_INTERNAL", null, new string[0] };
         }
 
         private static sbyte[] Bytes(string s) { return com.ms.vjsharp.lang.StringImpl.getBytes(s); }
 
-        // J1/J3/J4: a DTU's reply is sorted by its first bytes: Huffman-packed sheets, an XML error, or a model.
+        // J1/J3/J4: a DTU's reply is sorted by its first bytes: Huffman-packed sheets, an XML error, or a model;
+        // a DTU that fails (null here) ends its executor thread only, and the client gets ERROR_INTERNAL.
         [Theory]
         [MemberData(nameof(DtuReplies))]
         public void DtuRepliesAreSortedByTheirFirstBytes(sbyte[] reply, string code, string info, string[] stored)
         {
             using (Install install = new Install())
             {
-                CATMessageQueue queue = CATMessageQueue.register("R" + Guid.NewGuid().ToString("N") + ";Windows;RemoteFile;true;1;1", (command, args) => reply);
+                CATMessageQueue queue = CATMessageQueue.register("R" + Guid.NewGuid().ToString("N") + ";Windows;RemoteFile;true;1;1", (command, args) => reply ?? throw new InvalidOperationException("DTU down"));
                 try
                 {
                     CATSession session = Session(install.InstallPath);
@@ -284,6 +286,25 @@ namespace BackEndTests
                     else
                         Data(r, "OK");
                     Assert.Equal(stored, Directory.GetFiles(install.Store).Select(File.ReadAllText).OrderBy(s => s, StringComparer.Ordinal));
+                }
+                finally { queue.unregister(); }
+            }
+        }
+
+        // J3: a DTU whose queue has not pinged for two minutes is dropped, so nothing is left to convert with.
+        [Fact]
+        public void SilentDtuIsDropped()
+        {
+            using (Install install = new Install())
+            {
+                CATMessageQueue queue = CATMessageQueue.register("S" + Guid.NewGuid().ToString("N") + ";Windows;RemoteFile;true;1;1", (command, args) => Bytes("model"));
+                try
+                {
+                    queue.lastPing = java.lang.System.currentTimeMillis() - 120001L;
+                    CATSession session = Session(install.InstallPath);
+                    ENOVTranslationServlet servlet = new ENOVTranslationServlet();
+                    servlet.init(session.getEnv());
+                    AssertError(Call(servlet, session, Request("Path", "CATPart", "<Path value=\"/a.CATPart\"/>")), "ERROR_NO_DTU");
                 }
                 finally { queue.unregister(); }
             }

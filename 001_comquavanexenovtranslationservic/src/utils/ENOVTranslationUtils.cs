@@ -100,10 +100,11 @@ namespace com.quavanex.enovtranslationservices.utils
             int rand1 = random.nextInt();
 
             // A value past six digits is cut to its last five, for example 1234567890 becomes
-            // 67890; values up to 999999 are kept, and negative ones keep their sign.
-            if (Math.Abs(rand1) > 999999)
+            // 67890; values up to 999999 are kept, and negative ones keep their sign. The absolute
+            // value is taken as a long, so int.MinValue does not overflow.
+            if (Math.Abs((long)rand1) > 999999)
             {
-                String rand1String = "" + Math.Abs(rand1);
+                String rand1String = "" + Math.Abs((long)rand1);
                 rand1String = rand1String.Substring(rand1String.Length - 5);
                 rand1 = Int32.Parse(rand1String);
             }
@@ -119,9 +120,9 @@ namespace com.quavanex.enovtranslationservices.utils
                 random = new java.util.Random();
                 rand1 = random.nextInt();
 
-                if (Math.Abs(rand1) > 99999)
+                if (Math.Abs((long)rand1) > 99999)
                 {
-                    String rand1String = "" + Math.Abs(rand1);
+                    String rand1String = "" + Math.Abs((long)rand1);
                     rand1String = rand1String.Substring(rand1String.Length - 5);
                     rand1 = Int32.Parse(rand1String);
                 }
