@@ -140,7 +140,8 @@ namespace BackEndTests
             Assert.Equal("cgr", r.SelectSingleNode("ConversionType").InnerText);
         }
 
-        // J1: direct-loadable files are answered without a DTU: a path by its RemoteFile UID, a stream stored.
+        // J1: direct-loadable files are answered without a DTU: a path by its RemoteFile UID, a stream stored;
+        // a URL is sent back as it is.
         [Fact]
         public async Task DirectLoadableRequestsAreAnsweredLocally()
         {
@@ -155,6 +156,9 @@ namespace BackEndTests
             Assert.StartsWith(_serve.Install.Store + Path.DirectorySeparatorChar, PortalUIDServices.convertToUID(uid).getID());
             Assert.Equal("assembly bytes", ServerFile(uid));
             Assert.Equal("true", r.SelectSingleNode("IsAssembly").InnerText);
+
+            r = await Post(_serve.Url, Request("Url", "cgr", "<Url value=\"http://127.0.0.1:1/model.cgr\"/>"));
+            Assert.Equal("http://127.0.0.1:1/model.cgr", Data(r, "URL"));
         }
 
         public static IEnumerable<object[]> BadRequests()
