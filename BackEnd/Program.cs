@@ -14,6 +14,7 @@ namespace BackEnd
             { "ReleaseUtil", com.quavanex.Base.System.ReleaseUtil.main },
             { "ReleaseControl", com.quavanex.Base.System.ReleaseControl.main },
             { "serve", Portal.serve },
+            { "ENOVTranslationStack", com.quavanex.enovtranslationservices.msg.ENOVTranslationStack.main },
         };
 
         public static int Main(string[] args)

@@ -398,6 +398,17 @@ namespace BackEndTests
             Assert.ThrowsAny<java.io.IOException>(() => new HuffmanDecoder().decodeString(broken));
         }
 
+        // J9: the stack's own self-test main grows a stack of 5 to hold 10 requests, then drops the last.
+        [Fact]
+        public void StackSelfTestMain()
+        {
+            Process p = Part004Tests.StartProgram(null, null, "ENOVTranslationStack");
+            string output = p.StandardOutput.ReadToEnd();
+            p.WaitForExit();
+            Assert.Equal(0, p.ExitCode);
+            Assert.EndsWith("Adding 9\n10\n0\n1\n2\n3\n4\n5\n6\n7\n8\n", output.Replace("\r\n", "\n"));
+        }
+
         // J7: the shipped catalogue, in the layout SupportedFilesParser reads.
         [Fact]
         public void FormatsCatalogueIsRead()
