@@ -138,6 +138,11 @@ namespace BackEndTests
             Assert.Equal("DTU DTU cgr\nwheel part", ServerFile(Data(r, "OK")));
             Assert.Equal("true", r.SelectSingleNode("MustDelete").InnerText);
             Assert.Equal("cgr", r.SelectSingleNode("ConversionType").InnerText);
+
+            // A DMU is always converted: a builder process asks for the assembly format.
+            r = await Post(_serve.Url, Request("DMU", "CATProduct", "<Process value=\"builder\"/><Parameters><Parameter name=\"level\" value=\"2\"/></Parameters>"));
+            Assert.Equal("DTU DTU 3dxml\nUID/RemoteFile/default/model.CATProduct", ServerFile(Data(r, "OK")));
+            Assert.Equal("true", r.SelectSingleNode("IsAssembly").InnerText);
         }
 
         // J1: direct-loadable files are answered without a DTU: a path by its RemoteFile UID, a stream stored;
