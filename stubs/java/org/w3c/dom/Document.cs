@@ -5,6 +5,7 @@ namespace org.w3c.dom
     {
         Element getDocumentElement();
         Element createElement(string tagName);
+        Element createElementNS(string namespaceURI, string qualifiedName);
         Text createTextNode(string data);
         Element getElementById(string elementId);
         NodeList getElementsByTagName(string tagname);

@@ -27,7 +27,9 @@ namespace org.w3c.dom
             {
                 case XmlNodeType.Element: return NodeTypes.ELEMENT_NODE;
                 case XmlNodeType.Attribute: return NodeTypes.ATTRIBUTE_NODE;
-                case XmlNodeType.Text: return NodeTypes.TEXT_NODE;
+                case XmlNodeType.Text:
+                case XmlNodeType.Whitespace:
+                case XmlNodeType.SignificantWhitespace: return NodeTypes.TEXT_NODE;
                 case XmlNodeType.CDATA: return NodeTypes.CDATA_SECTION_NODE;
                 case XmlNodeType.Comment: return NodeTypes.COMMENT_NODE;
                 case XmlNodeType.Document: return NodeTypes.DOCUMENT_NODE;
@@ -39,16 +41,19 @@ namespace org.w3c.dom
         public string getNodeValue() { return _node.Value; }
         public Node getParentNode() { return Wrap(_node is XmlAttribute ? null : _node.ParentNode); }
         public NodeList getChildNodes() { return new DomNodeList(_node.ChildNodes); }
-        public bool hasChildNodes() { return _node.HasChildNodes; }
         public Node getFirstChild() { return Wrap(_node.FirstChild); }
         public Node getNextSibling() { return Wrap(_node.NextSibling); }
         public NamedNodeMap getAttributes() { return _node.Attributes == null ? null : new DomNodeMap(_node.Attributes); }
         public Document getOwnerDocument() { return Wrap(_node.OwnerDocument); }
         public Node appendChild(Node newChild) { _node.AppendChild(((DomNode)newChild)._node); return newChild; }
         public Node removeChild(Node oldChild) { _node.RemoveChild(((DomNode)oldChild)._node); return oldChild; }
+        public bool hasChildNodes() { return _node.HasChildNodes; }
 
         public Element getDocumentElement() { return Wrap(Doc.DocumentElement); }
         public Element createElement(string tagName) { return Wrap(Doc.CreateElement(tagName)); }
+        /// <summary>An element in a namespace; its prefix comes from the qualified name. As in Java's DOM, no
+        /// xmlns declaration is added for it: callers set one with setAttributeNS.</summary>
+        public Element createElementNS(string namespaceURI, string qualifiedName) { return Wrap(Doc.CreateElement(qualifiedName, namespaceURI ?? "")); }
         public Text createTextNode(string data) { return Wrap(Doc.CreateTextNode(data)); }
 
         /// <summary>The element whose ID-typed attribute has that value; without a DTD declaring IDs, none.</summary>
@@ -65,6 +70,20 @@ namespace org.w3c.dom
         public string getAttribute(string name) { return ((XmlElement)_node).GetAttribute(name); }
         public bool hasAttribute(string name) { return ((XmlElement)_node).HasAttribute(name); }
         public void setAttribute(string name, string value) { ((XmlElement)_node).SetAttribute(name, value); }
+        public void setAttributeNS(string namespaceURI, string qualifiedName, string value)
+        {
+            int colon = qualifiedName.IndexOf(':');
+            string prefix = colon < 0 ? "" : qualifiedName.Substring(0, colon);
+            string local = colon < 0 ? qualifiedName : qualifiedName.Substring(colon + 1);
+            XmlElement e = (XmlElement)_node;
+            XmlAttribute a = e.Attributes[local, namespaceURI ?? ""];
+            if (a == null)
+            {
+                a = Doc.CreateAttribute(prefix, local, namespaceURI ?? "");
+                e.Attributes.Append(a);
+            }
+            a.Value = value;
+        }
         public string getData() { return _node.Value; }
         public string getName() { return _node.Name; }
         public string getValue() { return _node.Value; }

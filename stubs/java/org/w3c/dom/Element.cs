@@ -7,6 +7,7 @@ namespace org.w3c.dom
         string getAttribute(string name);
         bool hasAttribute(string name);
         void setAttribute(string name, string value);
+        void setAttributeNS(string namespaceURI, string qualifiedName, string value);
         NodeList getElementsByTagName(string name);
     }
 }

@@ -5,7 +5,6 @@ namespace org.w3c.dom
     {
         const short TEXT_NODE = NodeTypes.TEXT_NODE;
 
-        bool hasChildNodes();
         short getNodeType();
         string getNodeName();
         string getNodeValue();
@@ -17,5 +16,6 @@ namespace org.w3c.dom
         Document getOwnerDocument();
         Node appendChild(Node newChild);
         Node removeChild(Node oldChild);
+        bool hasChildNodes();
     }
 }

@@ -1,9 +1,8 @@
-// Stand-in for org.xml.sax.SAXException: a document that cannot be parsed.
+// Stand-in for org.xml.sax.SAXException: a parse failure.
 namespace org.xml.sax
 {
     public class SAXException : java.lang.Exception
     {
-        public SAXException() { }
         public SAXException(string message) : base(message) { }
         public SAXException(string message, global::System.Exception cause) : base(message, cause) { }
     }
