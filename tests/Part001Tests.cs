@@ -414,6 +414,17 @@ namespace BackEndTests
             Assert.EndsWith("Adding 9\n10\n0\n1\n2\n3\n4\n5\n6\n7\n8\n", output.Replace("\r\n", "\n"));
         }
 
+        // J8: a URL names an assembly by its UID type or its file extension, the query left out.
+        [Theory]
+        [InlineData("UID/RemoteFile/default/car.CATProduct", true)]
+        [InlineData("UID/RemoteFile/default/wheel.CATPart", false)]
+        [InlineData("http://127.0.0.1:1/plant.CATPSLayout?v=1.cgr", true)]
+        [InlineData("http://127.0.0.1:1/wheel.cgr?v=1.CATProduct", false)]
+        public void UrlNamesAnAssembly(string url, bool assembly)
+        {
+            Assert.Equal(assembly, ENOVTranslationUtils.isAssembly(url));
+        }
+
         // J7: the shipped catalogue, in the layout SupportedFilesParser reads.
         [Fact]
         public void FormatsCatalogueIsRead()
