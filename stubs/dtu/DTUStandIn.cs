@@ -15,6 +15,9 @@ namespace dtu
         /// <summary>The descriptors started when the environment variable DTUQueues is unset.</summary>
         public const string DefaultQueues = "DTU;Windows;RemoteFile;true;2000;1024";
 
+        /// <summary>The DTUs started and not stopped (this keeps their ping timers alive).</summary>
+        private static readonly System.Collections.Generic.List<DTUStandIn> Running = new System.Collections.Generic.List<DTUStandIn>();
+
         private readonly CATMessageQueue _queue;
         private readonly System.Threading.Timer _pinger;
 
@@ -23,6 +26,7 @@ namespace dtu
             string name = descriptor.Split(';')[0];
             _queue = CATMessageQueue.register(descriptor, (command, args) => answer(name, command, args));
             _pinger = new System.Threading.Timer(_ => _queue.ping("alive"), null, 30000, 30000);
+            lock (Running) Running.Add(this);
         }
 
         /// <summary>Starts one DTU per descriptor in DTUQueues ('|' between descriptors; "none" for no DTU).</summary>
@@ -41,6 +45,7 @@ namespace dtu
         {
             _pinger.Dispose();
             _queue.unregister();
+            lock (Running) Running.Remove(this);
         }
 
         /// <summary>The answer to one command sent to the DTU called name.</summary>
