@@ -28,6 +28,8 @@ namespace java.lang
             p.put("user.home", global::System.Environment.GetFolderPath(global::System.Environment.SpecialFolder.UserProfile));
             p.put("user.name", global::System.Environment.UserName);
             p.put("java.io.tmpdir", global::System.IO.Path.GetTempPath());
+            // the class path: the program's own folder
+            p.put("java.class.path", global::System.AppContext.BaseDirectory);
             p.put("os.name", global::System.OperatingSystem.IsWindows() ? "Windows" : global::System.OperatingSystem.IsMacOS() ? "Mac OS X" : "Linux");
             return p;
         }
