@@ -32,6 +32,8 @@ namespace BackEnd
         {
             ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
             ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
+            // The translation service; the DTU stand-ins it converts with start with it (see stubs/dtu).
+            ("enovtranslation", () => { dtu.DTUStandIn.startFromEnvironment(); return new com.quavanex.enovtranslationservices.ENOVTranslationServlet(); }),
         };
 
         /// <summary>Registers the servers, and the services of that environment.</summary>

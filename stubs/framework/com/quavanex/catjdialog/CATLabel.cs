@@ -5,6 +5,7 @@ namespace com.quavanex.catjdialog
     {
         private string _title, _tooltip, _image;
 
+        public CATLabel() { }
         public CATLabel(CATDialog parent, string name) : base(parent, name) { }
 
         public virtual void setTitle(string title) { _title = title; }

@@ -7,6 +7,7 @@ namespace com.quavanex.catjdialog
         private string _text = "", _tooltip, _format;
         private bool _password, _enabled = true;
 
+        public CATTextField() { }
         public CATTextField(CATDialog parent, string name) : base(parent, name) { }
 
         public virtual void setPassword(bool password) { _password = password; }
