@@ -3,7 +3,6 @@ using com.ms.vjsharp.lang;
 using com.ms.com;
 using com.ms.vjsharp.cor;
 using com.quavanex.PPRNBJdialog;
-using com.quavanex.PPRNBJdialog.exceptions;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsymonitor;
 using com.quavanex.catjsystem.exceptions;

@@ -21,3 +21,13 @@ namespace com.quavanex.catjsystem.catjsyremovedmethods { internal static class N
 namespace com.quavanex.enovfederationaccess.enovfdasoap { internal static class NamespaceMarker { } }
 namespace com.quavanex.catjsystem.catjsyapp { internal static class NamespaceMarker { } }
 namespace com.quavanex.catjsystem.catjsyutldata { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.exceptions { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.utils { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjsystem.catjtail { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjdialog.advanced { internal static class NamespaceMarker { } }
+namespace com.quavanex.catjdialog.advanced.uifactory { internal static class NamespaceMarker { } }
+namespace com.quavanex.CATJDialog.CATJBuilder { internal static class NamespaceMarker { } }
+namespace com.quavanex.PPRNPEWebServices { internal static class NamespaceMarker { } }
+namespace com.quavanex.PPRNPEWS.process { internal static class NamespaceMarker { } }
+namespace com.quavanex.PPRNPEWS.process.form { internal static class NamespaceMarker { } }
+namespace com.quavanex.PPRNPEWS.process.form.interfaces.update { internal static class NamespaceMarker { } }

@@ -1,3 +1,4 @@
+using java.lang;
 namespace com.quavanex.PPRNUIQuery.tabs
 {
     using System;
@@ -19,7 +20,6 @@ namespace com.quavanex.PPRNUIQuery.tabs
     using com.quavanex.PPRNUIQuery.model.table;
     using com.quavanex.PPRProcess;
 
-    using java.lang;
     using java.util;
 
     using StringBuffer = System.Text.StringBuilder;

@@ -1,10 +1,10 @@
+using java.lang;
 namespace com.quavanex.PPRNUIQuery.tabs
 {
     using System;
     using com.quavanex.catjdialog;
     using com.quavanex.PPRNBbase.interfaces;
     using com.quavanex.PPRNBregistry.dialog;
-    using java.lang;
 
     /// <summary>
     /// Default Controller class for dialog PPRTabDialog

@@ -11,5 +11,23 @@ namespace com.quavanex.catjdialog
 
         /// <summary>The width the model asks for that column; -1 for none.</summary>
         public virtual int getColumnWidth(int iColumn) { return -1; }
+
+        /// <summary>The cell's type: 0 text, 1 ..., 16 editable.</summary>
+        public virtual int getType(string iKey, int iColumn) { return 0; }
+        /// <summary>Called when the user edits an editable cell.</summary>
+        public virtual void setCell(string iKey, int iColumn, string iValue) { }
+        /// <summary>The cell's image, or null.</summary>
+        public virtual string getImage(string iKey, int iColumn) { return null; }
+        public virtual bool isColumnSortable(int iColumn) { return false; }
+        /// <summary>Called when a table starts showing the model, and when it stops.</summary>
+        public virtual void start(com.quavanex.catjsystem.CATSession iSession) { }
+        public virtual void stop(com.quavanex.catjsystem.CATSession iSession) { }
+        /// <summary>The settings repository keeping the table's column preferences, or null.</summary>
+        public virtual string getTablePrefsRepository(CATTable iTable) { return null; }
+
+        /// <summary>Asks the tables showing the model to read it again.</summary>
+        public virtual void refreshContent() { _contentRefreshes++; }
+        public virtual int getContentRefreshCount() { return _contentRefreshes; }
+        private int _contentRefreshes;
     }
 }

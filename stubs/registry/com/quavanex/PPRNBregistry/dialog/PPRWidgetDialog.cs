@@ -12,7 +12,12 @@ namespace com.quavanex.PPRNBregistry.dialog
 
         public virtual string getCtrlName() { return null; }
         public virtual ActionDescription[] getSupportedActions() { return new ActionDescription[0]; }
+        /// <summary>The actions the widget offers on those objects.</summary>
+        public virtual ActionDescription[] getSupportedActions(com.quavanex.PPRNBbase.uid.PortalUID[] iUids) { return getSupportedActions(); }
         public virtual void activate() { }
+
+        /// <summary>Called when the widget is destroyed.</summary>
+        public virtual void listenDestroyEvent() { }
         public virtual void activateAgain() { }
 
         /// <summary>Tells the portal this widget has the focus: it becomes the session's focused widget.</summary>
