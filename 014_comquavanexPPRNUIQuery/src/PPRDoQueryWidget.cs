@@ -20,7 +20,7 @@ namespace com.quavanex.PPRNUIQuery
 	public class PPRDoQueryWidget : com.quavanex.PPRNBregistry.dialog.PPRWidgetDialog
 	{
 		private const System.String COMPONENT_NAME = "PPRNUIQuery";
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRDoQueryWidget");
 
 		public PPRDoQueryWidget():base()
 		{

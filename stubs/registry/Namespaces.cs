@@ -5,4 +5,3 @@ namespace com.quavanex.PPRNBregistry.security.controller { internal static class
 namespace com.quavanex.PPRNBregistry.security.ui_mockup { internal static class NamespaceMarker { } }
 namespace com.quavanex.PPRNBregistry.misc { internal static class NamespaceMarker { } }
 namespace com.quavanex.PPRNBregistry.action.m2oc { internal static class NamespaceMarker { } }
-namespace com.quavanex.PPRNBregistry.admin { internal static class NamespaceMarker { } }

@@ -34,5 +34,18 @@ namespace com.quavanex.PPRNBbase.attributes
 					return values.getNLSName(iSession, i);
 			return null;
 		}
+	
+		/// <summary>
+		/// The internal value of an authorised value shown as iValue (its NLS text), or null.
+		/// </summary>
+		public static string getAttributeInternalValue(CATSession iSession, PPRAttributesDefinitionIF iDefinition, int iAttrIndex, string iValue)
+		{
+			PPRNLSStringArrayIF values = (iDefinition != null && iValue != null) ? iDefinition.getAttributeAuthorizedValues(iAttrIndex) : null;
+			int count = (values != null) ? values.getNameCount() : 0;
+			for (int i = 0; i < count; i++)
+				if (iValue.Equals(values.getNLSName(iSession, i)))
+					return values.getInternalName(i);
+			return null;
+		}
 	}
 }

@@ -15,7 +15,7 @@ namespace com.quavanex.PPRNUIQuery.criteria
 	{
 		public const string COMPONENT_NAME = "PPRNUIQuery";
 
-		public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+		public static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRRestoreCriteria");
 
 		private PPRCriteria _criteria = null;
 		private PPRCriteriaContext _rootContext = null;

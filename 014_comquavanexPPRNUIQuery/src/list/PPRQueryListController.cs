@@ -20,7 +20,7 @@ namespace com.quavanex.PPRNUIQuery.list
         {
         }
         private const string COMPONENT_NAME = "PPRNUIQuery";
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryListController");
         public CATFrame _frame; // Widget frame
         public CATTable _tableQueryDef; // Table of query definitions
         private PPRQueryDefTableModel _tableModel; // Table model of the query table

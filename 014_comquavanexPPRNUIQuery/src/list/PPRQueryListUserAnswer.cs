@@ -17,7 +17,7 @@ namespace com.quavanex.PPRNUIQuery.list
     [JavaInterfaces("1;com/quavanex/PPRNBJdialog/PPRAskBoxUserAnswer;")]
     public class PPRQueryListUserAnswer : PPRAskBoxUserAnswer
     {
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryListUserAnswer");
         private java.util.Hashtable _inputs; // inputs
 
         public PPRQueryListUserAnswer()

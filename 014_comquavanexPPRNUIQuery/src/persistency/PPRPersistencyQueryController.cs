@@ -14,7 +14,7 @@ namespace com.quavanex.PPRNUIQuery.persistency
     {
         private const string COMPONENT_NAME = "PPRNUIQuery";
 
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRPersistencyQueryController");
 
         public CATDialogBox _dialogBox;
         public CATLabel _lblAttrName;
@@ -144,7 +144,7 @@ namespace com.quavanex.PPRNUIQuery.persistency
             persistencyQuery.setId(new com.quavanex.catjsystem.CATUUID().ToString());
             persistencyQuery.setIsShared(false);
             persistencyQuery.setQueryName(_dialogBox.getNLS("DefaultName", "DefaultName"));
-            persistencyQuery.setUsername(_tableQueries.getSession().getUser().getName());
+            persistencyQuery.setUsername(_tableQueries.getSession().getUser());
             _tableModel.addQuery(persistencyQuery);
 
             int nbKeys = _tableModel.getKeyCount();

@@ -22,7 +22,7 @@ namespace com.quavanex.PPRNUIQuery.persistency
         /// <summary>Save status of an existing query updated in this model</summary>
         private const int SAVESTATUS_UPDATED = 2;
 
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRPersistencyQueryTableModel");
         /// <summary>Store the table reference. </summary>
         private CATTable _table;
 

@@ -23,6 +23,7 @@ namespace com.quavanex.PPRNUIQuery.tabs
     using java.util;
 
     using StringBuffer = System.Text.StringBuilder;
+    using GC = com.quavanex.catjdialog.GC;
     /// <summary>
     /// Default Controller class for dialog PPRQueryTabs
     /// </summary>
@@ -38,7 +39,7 @@ namespace com.quavanex.PPRNUIQuery.tabs
         /// <summary>
         /// Default trace
         /// </summary>
-        static private CATIMonitor _trace;
+        static private CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryTabsController");
 
         /// <summary>
         /// This is CATFrame. It is an automatic variable.

@@ -25,7 +25,7 @@ namespace com.quavanex.PPRNUIQuery.tree
 	public class QueryNode : com.quavanex.PPRNBbase.interfaces.PPRTreeNodeIF
 	{
 		private const System.String COMPONENT_NAME = "PPRNUIQuery";
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/QueryNode");
 		private CATSession _session;
 		private com.quavanex.PPRNBbase.interfaces.PPRTreeWalkerIF _walker;
 		private PortalUID _portalUid;

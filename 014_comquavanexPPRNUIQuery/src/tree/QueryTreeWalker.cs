@@ -23,7 +23,7 @@ namespace com.quavanex.PPRNUIQuery.tree
 	public class QueryTreeWalker : com.quavanex.PPRNBbase.interfaces.PPRTreeWalkerIF
 	{
 		private const System.String COMPONENT_NAME = "PPRNUIQuery";
-		private static CATIMonitor _trace;
+		private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/QueryTreeWalker");
 		[JavaFlags(4)]
 		public com.quavanex.PPRNBbase.interfaces.PPRRootContextIF _context;
 		private QueryNode _rootNode;

@@ -11,7 +11,7 @@ namespace com.quavanex.PPRNUIQuery.list.adapter {
 
     [JavaInterfaces("1;com/quavanex/PPRNBregistry/action/interfaces/ActionAdapterSessionIF;")]
     public class PPRQueryListActionAdapter : ActionAdapterSessionIF {
-        public static readonly CATIMonitor _trace;
+        public static readonly CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryListActionAdapter");
         /// <summary>
         /// A null uid array returns an empty set rather than null.
         /// </summary>

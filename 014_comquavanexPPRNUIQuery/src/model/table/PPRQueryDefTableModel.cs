@@ -27,7 +27,7 @@ namespace com.quavanex.PPRNUIQuery.model.table
         /// against this component's resources.
         /// </summary>
         private const string COMPONENT_NAME = "PPRNUIQuery";
-        private static CATIMonitor _trace;
+        private static CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryDefTableModel");
         private CATTable _table = null; // The fake table that provides us with 1 column and lines
         private ActionMenuModel _menu = null; // Our context sensitive menu
         private InternalToolbarMenuModel _toolbarMenu = null; // Menu for the toolbar

@@ -3,6 +3,13 @@ namespace java.lang
 {
     public static class System
     {
+        /// <summary>Copies length elements of src from srcPos into dest at destPos (overlapping ranges as if through a
+        /// temporary copy).</summary>
+        public static void arraycopy(object src, int srcPos, object dest, int destPos, int length)
+        {
+            global::System.Array.Copy((global::System.Array)src, srcPos, (global::System.Array)dest, destPos, length);
+        }
+
         public static readonly java.io.PrintStream @out = new java.io.PrintStream(global::System.Console.OpenStandardOutput());
         public static readonly java.io.PrintStream err = new java.io.PrintStream(global::System.Console.OpenStandardError());
 

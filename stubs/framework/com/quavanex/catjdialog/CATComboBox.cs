@@ -15,6 +15,12 @@ namespace com.quavanex.catjdialog
         public virtual void setSelection(string item) { _selection = global::System.Array.IndexOf(_items, item); }
         public virtual string getSelection() { return _selection < 0 ? null : _items[_selection]; }
         public virtual void setEnable(bool enabled) { _enabled = enabled; }
+        /// <summary>Adds an item at the end of the list.</summary>
+        public virtual void addItem(string item) { string[] a = new string[_items.Length + 1]; _items.CopyTo(a, 0); a[_items.Length] = item; _items = a; }
+        /// <summary>Whether the user may type a value that is not in the list.</summary>
+        public virtual void setEditable(bool editable) { _editable = editable; }
+        public virtual bool isEditable() { return _editable; }
+        private bool _editable;
         public virtual bool getEnable() { return _enabled; }
     }
 }

@@ -45,6 +45,11 @@ namespace com.quavanex.catjdialog
             return text ?? defaultValue;
         }
 
+        /// <summary>Shows or hides the widget.</summary>
+        public virtual void setVisibility(bool visible) { _hidden = !visible; }
+        public virtual bool isDisplayed() { return !_hidden; }
+        private bool _hidden;
+
         /// <summary>Whether the session's user holds a licence for the product (asks the licence server).</summary>
         public virtual bool checkProductLicense(string iProductName)
         {

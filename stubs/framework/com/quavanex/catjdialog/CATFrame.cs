@@ -12,5 +12,8 @@ namespace com.quavanex.catjdialog
         public virtual GC getConstraints(CATDialog child) { return (GC)_constraints.get(child); }
         public virtual void setColumnResizable(int column, int flag) { }
         public virtual void setRowResizable(int row, int flag) { }
+
+        /// <summary>Builds the dialog of that description as a child of that name.</summary>
+        public virtual CATDialog instanciate(string iDialogName, string iName) { return new CATUserDialog(this, iName, iDialogName); }
     }
 }

@@ -1,5 +1,5 @@
 // Stand-in for the dialog toolkit's CATHookup: the session's notification bus between dialogs; a hookup notification
-// reaches the callbacks set on a notification of the same name.
+// reaches the callbacks set on a notification equal to it (by default, of the same class).
 using com.quavanex.catjsystem;
 
 namespace com.quavanex.catjdialog
@@ -30,15 +30,10 @@ namespace com.quavanex.catjdialog
             object[] callbacks = new object[_callbacks.size()];
             _callbacks.copyInto(callbacks);
             foreach (object[] cb in callbacks)
-                if (SameName((CATNotification)cb[0], iNotification))
+                if (cb[0].Equals(iNotification))
                     cb[1].GetType().GetMethod((string)cb[2], new[] { typeof(CATDialog), typeof(CATNotification), typeof(object) })
                         .Invoke(cb[1], new[] { null, iNotification, cb[3] });
         }
 
-        private static bool SameName(CATNotification a, CATNotification b)
-        {
-            if (a is CATHookupNotification ha && b is CATHookupNotification hb) return Equals(ha.getName(), hb.getName());
-            return a == b;
-        }
     }
 }

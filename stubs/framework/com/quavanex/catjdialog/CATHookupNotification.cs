@@ -9,6 +9,13 @@ namespace com.quavanex.catjdialog
 
         public virtual object getName() { return _name; }
 
+        /// <summary>The object the notification carries (the one given to the constructor).</summary>
+        public virtual object getObject() { return _name; }
+
+        /// <summary>Hookup notifications match by class: a callback set on one is called for every one of its class.</summary>
+        public override bool Equals(object obj) { return obj != null && obj.GetType() == GetType(); }
+        public override int GetHashCode() { return GetType().GetHashCode(); }
+
         /// <summary>Object.clone: a shallow copy.</summary>
         public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
     }

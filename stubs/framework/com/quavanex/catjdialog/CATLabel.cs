@@ -7,6 +7,7 @@ namespace com.quavanex.catjdialog
 
         public CATLabel() { }
         public CATLabel(CATDialog parent, string name) : base(parent, name) { }
+        public CATLabel(CATDialog parent, string name, int style) : base(parent, name) { }
 
         public virtual void setTitle(string title) { _title = title; }
         public virtual string getTitle() { return _title; }

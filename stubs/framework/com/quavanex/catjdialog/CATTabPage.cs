@@ -10,7 +10,23 @@ namespace com.quavanex.catjdialog
 
         public CATTabPage(CATDialog parent, string name) : base(parent, name) { }
 
-        public virtual void addTab(string name) { if (_selection == null) _selection = name; }
+        public virtual void addTab(string name) { _tabs.addElement(name); if (_selection == null) _selection = name; }
+        private readonly java.util.Vector _tabs = new java.util.Vector();
+
+        /// <summary>The tab names, in order.</summary>
+        public virtual java.util.Enumeration getTabs() { return _tabs.elements(); }
+        public virtual int getTabCount() { return _tabs.size(); }
+        public virtual string getTabAt(int index) { return (string)_tabs.elementAt(index); }
+
+        /// <summary>Removes the tab and destroys its frame; the selection moves away from it.</summary>
+        public virtual void removeAndDestroyTab(string name)
+        {
+            _tabs.removeElement(name);
+            _titles.remove(name);
+            CATDialog child = getChild(name);
+            if (child != null) child.requestDestruction();
+            if (name == _selection) _selection = null;
+        }
         public virtual void setTabTitle(string name, string title) { _titles.put(name, title); }
         public virtual string getTabTitle(string name) { return (string)_titles.get(name); }
         public virtual void setSelection(string name) { _selection = name; }

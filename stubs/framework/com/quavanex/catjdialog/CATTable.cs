@@ -18,6 +18,28 @@ namespace com.quavanex.catjdialog
         public virtual CATTableModel getModel() { return _tableModel; }
         public virtual void setHeight(int rows) { _height = rows; }
 
+        /// <summary>The table's toolbar (its commands) and the notification sent when the user clicks one.</summary>
+        public virtual void setToolbar(CATMenuModel toolbar) { _toolbar = toolbar; }
+        public virtual CATMenuModel getToolbar() { return _toolbar; }
+        public virtual CATNotification getToolbarNotification() { return _toolbarNotification; }
+        private CATMenuModel _toolbar;
+        private readonly CATNotification _toolbarNotification = new CATNotification();
+
+        /// <summary>The keys of the selected rows (none: an empty array).</summary>
+        public virtual void setSelectedKeys(string[] keys) { _selectedKeys = keys ?? new string[0]; }
+        public virtual string[] getSelectedKeys() { return _selectedKeys; }
+        private string[] _selectedKeys = new string[0];
+
+        /// <summary>The first row shown.</summary>
+        public virtual void setFirstLine(int line) { _firstLine = line; }
+        public virtual int getFirstLine() { return _firstLine; }
+        private int _firstLine;
+
+        /// <summary>The column the user last sorted on, or null.</summary>
+        public virtual CATColumnSort getLastSort() { return _lastSort; }
+        public virtual void setLastSort(CATColumnSort sort) { _lastSort = sort; }
+        private CATColumnSort _lastSort;
+
         /// <summary>The cell the user selected (set by the toolkit before it calls the selection callback), or null.</summary>
         public virtual CATCellSelection getSelection() { return _cellSelection; }
         public virtual void setSelection(int row, int column) { _cellSelection = new CATCellSelection(row, column); }

@@ -55,6 +55,9 @@ namespace com.quavanex.catjsystem
             else _volatileProperties[name] = value;
         }
 
+        public virtual void removeVolatileProperty(string name) { _volatileProperties.TryRemove(name, out _); }
+        public virtual void removeProperty(string name) { _properties.TryRemove(name, out _); }
+
         public virtual void clearVolatileProperties() { _volatileProperties.Clear(); }
 
         public virtual CATMessageCatalog getMessageCatalog()

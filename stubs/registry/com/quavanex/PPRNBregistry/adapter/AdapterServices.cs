@@ -9,6 +9,23 @@ namespace com.quavanex.PPRNBregistry.adapter
 {
     public class AdapterServices
     {
+        /// <summary>Starts the adapters of those names: okMethod(String[]) when each has its token, else
+        /// koMethod(String[], CATPPRCtrlError).</summary>
+        public virtual void checkAndInitAdapters(object iTarget, string[] iAdapters, string iOkMethod, string iKoMethod)
+        {
+            CATSession session = iTarget is com.quavanex.catjdialog.CATDialog d ? d.getSession() : CATSession.getCurrentSession();
+            WSRegisterManager register = WSRegisterManager.getRegisterManager(session);
+            foreach (string adapter in iAdapters)
+                if (register.getSessionToken(adapter) == null)
+                {
+                    CATPPRCtrlError error = new CATPPRCtrlError("PPRNBregistry", "adapter_not_started");
+                    error.setParameter(1, adapter);
+                    iTarget.GetType().GetMethod(iKoMethod, new[] { typeof(string[]), typeof(CATPPRCtrlError) }).Invoke(iTarget, new object[] { iAdapters, error });
+                    return;
+                }
+            iTarget.GetType().GetMethod(iOkMethod, new[] { typeof(string[]) }).Invoke(iTarget, new object[] { iAdapters });
+        }
+
         public virtual void checkAndInitAdapters(object iTarget, PortalUID[] iUids, string iOkMethod, string iKoMethod)
         {
             CATSession session = iTarget is com.quavanex.catjdialog.CATDialog d ? d.getSession() : CATSession.getCurrentSession();

@@ -20,6 +20,22 @@ namespace com.quavanex.PPRNBregistry.dialog
         public virtual void listenDestroyEvent() { }
         public virtual void activateAgain() { }
 
+        private readonly com.quavanex.catjdialog.CATNotification _close = new com.quavanex.catjdialog.CATNotification();
+        private bool _onTop = true;
+
+        /// <summary>The widget's id in the portal: its path.</summary>
+        public virtual string getWidgetID() { return getPath(); }
+
+        /// <summary>Whether the widget stays over the others.</summary>
+        public virtual void setIsOnTop(bool onTop) { _onTop = onTop; }
+        public virtual bool isOnTop() { return _onTop; }
+
+        /// <summary>The notification sent when the widget asks to be closed.</summary>
+        public virtual com.quavanex.catjdialog.CATNotification getCloseNotification() { return _close; }
+
+        /// <summary>Asks the portal to close the widget: sends its close notification.</summary>
+        public virtual void processCloseNotification(com.quavanex.catjsystem.CATSession iSession) { sendNotification(_close); }
+
         /// <summary>Tells the portal this widget has the focus: it becomes the session's focused widget.</summary>
         public virtual void processFocusNotification()
         {
