@@ -51,7 +51,7 @@ namespace BackEndTests
                 Env.setValue("CATPassword", password);
                 BackEnd.Portal.register(Env);
                 Host = new CATServletHost(Env, Part004Tests.FreePort());
-                foreach ((string uri, Func<CATServlet> make) in BackEnd.Portal.Servlets) Host.mount(uri, make());
+                foreach ((string uri, Func<CATServlet> make) in BackEnd.Portal.Servlets) if (uri.StartsWith("ppr")) Host.mount(uri, make()); // 012's servlets only: the translation servlet starts DTU stand-ins for the whole process
                 Host.start();
             }
 
