@@ -5,7 +5,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 {
     public class SmartIplatformServiceImpl : pprgenericws.IPPRGenericServices2
     {
-        private static catjsystem.catjsymonitor.CATIMonitor _trace;
+        private static catjsystem.catjsymonitor.CATIMonitor _trace = catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPR/SmartIplatformServiceImpl");
 
         /// <summary>
         /// This ID is the key used to load this adapter's settings in getUserInformation.
@@ -168,7 +168,8 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
                 string name;
                 object value = null;
                 bool hasAuthorizedValues = false;
-                for (int index = 0; index < count; index++)
+                // Walked from the end, so that a removal leaves the instances still to visit in place.
+                for (int index = count - 1; index >= 0; index--)
                 {
                     instance = instances.getItem(index);
                     name = (string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(instance, "Name");
@@ -274,11 +275,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
                     {
                         if (_trace.isTracing(1))
                             _trace.traceText("buildReplicaForAttrDef.remove do not display \"" + name + "\" for " + iType + " type " + pprType);
-                        // Removing shifts every later instance down by one, so the index is
-                        // stepped back to revisit the slot the next instance now occupies; the
-                        // loop bound stays the count read before the loop.
                         instances.remove(index);
-                        index--;
                     }
                 }
             }
@@ -479,6 +476,284 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         public virtual pprgenericws.Status updateObjects(catjwsinfra.SessionToken iSessionId, catjsystem.catjsyreplica.Replica iObjects)
         {
 			return new pprgenericws.Status("Not Implemented");
+        }
+
+        /// <summary>
+        /// The databases chosen at login, by session token: the environment of the identifiers built.
+        /// </summary>
+        private static Hashtable _databases = new Hashtable();
+
+        private int getQueryUserMode(PPRNBregistry.services.adapter.PPRSettingAdapter iSettingAdapter)
+        {
+            string value = iSettingAdapter.getParameterValue("QueryUserMode");
+            return (object)value != null ? java.lang.Integer.parseInt(value) : SmartIplatformUtils.QUERY_USER_MODE_NONE;
+        }
+
+        private string getDatabase(catjwsinfra.SessionToken iSessionId)
+        {
+            string database = iSessionId == null ? null : (string)_databases.get(iSessionId.getSessionId());
+            if ((object)database == null)
+                throw new catjwsinfra.CATServiceException(101, "Unknown session");
+            return database;
+        }
+
+        /// <summary>
+        /// Runs the script in the PDM session of the token. A result "Error:..." becomes a service
+        /// exception with that text; a transport or script failure goes through handleException.
+        /// </summary>
+        private object runScript(string methodName, catjwsinfra.SessionToken iSessionId, string script)
+        {
+            getDatabase(iSessionId);
+            object result = null;
+            try
+            {
+                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(getSettingAdapter(getAdapterID())));
+                connection.setContextID(iSessionId.getSessionId());
+                result = connection.execute(SmartIplatformUtils.ST_SCRIPT_LANGUAGE, script, null);
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException(methodName, e, script);
+            }
+            if (result is string && ((string)result).StartsWith("Error:"))
+                throw new catjwsinfra.CATServiceException(103, ((string)result).Substring("Error:".Length));
+            return result;
+        }
+
+        /// <summary>
+        /// The record list a script returns as a replica of one class: one attribute per column (and
+        /// _WS_UID_ for the identifiers buildReplica writes), one instance per record.
+        /// </summary>
+        private static catjsystem.catjsyreplica.Replica toReplica(string iName, object iResult)
+        {
+            catjsystem.catjsyreplica.Replica replica = new catjsystem.catjsyreplica.Replica(iName);
+            catjsystem.catjsyreplica.ClassDef classDef = replica.createClassDef(iName);
+            jalvovan.client.api.recordlist.IRecordList list = iResult as jalvovan.client.api.recordlist.IRecordList;
+            if (list == null)
+                throw new catjwsinfra.CATServiceException(103, iName + ": no record list");
+            jalvovan.client.api.recordlist.IColumns columns = list.getColumns();
+            for (int index = 0; index < columns.size(); index++)
+            {
+                java.lang.Class type = columns.get(index).getType();
+                classDef.getAttributes().add(new catjsystem.catjsyreplica.AttributeDef(columns.get(index).getName(), type == java.lang.Class.FromType(typeof(java.lang.Integer)) ? catjsystem.catjsyreplica.AttributeType.Integer : catjsystem.catjsyreplica.AttributeType.String));
+            }
+            classDef.getAttributes().add(new catjsystem.catjsyreplica.AttributeDef("_WS_UID_", catjsystem.catjsyreplica.AttributeType.String));
+            java.util.Iterator records = list.iterator();
+            while (records.hasNext())
+            {
+                jalvovan.client.api.recordlist.IRecord record = (jalvovan.client.api.recordlist.IRecord)records.next();
+                catjsystem.catjsyreplica.Instance instance = classDef.createInstance();
+                for (int index = 0; index < columns.size(); index++)
+                    instance.setValue(index, record.getValue(index));
+            }
+            return replica;
+        }
+
+        private static PPRNBbase.uid.PortalUID toPortalUID(pprgenericws.Identifier iIdentifier)
+        {
+            return PPRNBbase.uid.PortalUIDServices.convertToUID(com.ms.vjsharp.lang.StringImpl.createString(iIdentifier.getIdentifier()));
+        }
+
+        /// <summary>
+        /// Opens a context on the PDM server (setting ServerURL) for the user, in the database of the
+        /// selected environment (class Databases of getUserInformation), else the first configured one.
+        /// </summary>
+        public virtual pprgenericws.Status sessionLogin(pprgenericws.UserNamePassword iUserIdentity, catjsystem.catjsyreplica.Replica iSelectedEnvironment, catjwsinfra.SessionTokenHolder oSessionId)
+        {
+            PPRNBregistry.services.adapter.PPRSettingAdapter settingAdapter = getSettingAdapter(getAdapterID());
+            string database = null;
+            catjsystem.catjsyreplica.ClassDef classDef = iSelectedEnvironment == null ? null : iSelectedEnvironment.getClasses().getItem("Databases");
+            if (classDef != null && classDef.getInstances().getCount() > 0)
+                database = (string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(0), "DatabaseName");
+            if ((object)database == null)
+            {
+                Vector dbList = getDabataseList(settingAdapter);
+                if (dbList.size() == 0)
+                    throw new catjwsinfra.CATServiceException(205);
+                database = (string)dbList.elementAt(0);
+            }
+            jalvovan.client.api.embeddedscripts.JalvoVanConnectionString connectionString = new jalvovan.client.api.embeddedscripts.JalvoVanConnectionString();
+            connectionString.setUserName(iUserIdentity.getUserName());
+            connectionString.setUserPassword(iUserIdentity.getUserPassword());
+            connectionString.setDatabaseName(database);
+            string contextID = null;
+            try
+            {
+                contextID = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(settingAdapter)).createContext(connectionString.ToString());
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException("sessionLogin", e, null);
+            }
+            _databases.put(contextID, database);
+            oSessionId.setValue(new catjwsinfra.SessionToken(contextID));
+            return new pprgenericws.Status("sessionLogin OK");
+        }
+
+        public virtual pprgenericws.Status sessionLogout(catjwsinfra.SessionToken iSessionId)
+        {
+            getDatabase(iSessionId);
+            try
+            {
+                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(getSettingAdapter(getAdapterID())));
+                connection.setContextID(iSessionId.getSessionId());
+                connection.releaseContext();
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException("sessionLogout", e, null);
+            }
+            finally
+            {
+                _databases.remove(iSessionId.getSessionId());
+            }
+            return new pprgenericws.Status("sessionLogout OK");
+        }
+
+        /// <summary>The packages are the PDM's super classes (name and external name).</summary>
+        public virtual pprgenericws.Status getPackagesDefinition(catjwsinfra.SessionToken iSessionId, pprgenericws.PackageDefinitionArrayHolder oPackages)
+        {
+            catjsystem.catjsyreplica.ClassDef classDef = toReplica("Packages", runScript("getPackagesDefinition", iSessionId, SmartIplatformUtils.getScriptGetPackagesDefinition())).getClasses().getItem(0);
+            pprgenericws.PackageDefinition[] packages = new pprgenericws.PackageDefinition[classDef.getInstances().getCount()];
+            for (int index = 0; index < packages.Length; index++)
+            {
+                string name = (string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(index), "ClassName");
+                packages[index] = new pprgenericws.PackageDefinition();
+                packages[index].setIdentifier(new pprgenericws.PackageIdentifier(name, com.ms.vjsharp.lang.StringImpl.getBytes(name)));
+                packages[index].setAlias((string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(index), "ClassExtName"));
+            }
+            oPackages.setValue(packages);
+            return new pprgenericws.Status("getPackagesDefinition OK");
+        }
+
+        /// <summary>The types of each package: its leaf classes, as alias and class name.</summary>
+        public virtual pprgenericws.Status getClassesShortDefinition(catjwsinfra.SessionToken iSessionId, pprgenericws.PackageIdentifier[] iPackages, pprgenericws.ClassIdentifierArrayHolder oTypes)
+        {
+            Vector types = new Vector();
+            for (int p = 0; p < iPackages.Length; p++)
+            {
+                catjsystem.catjsyreplica.ClassDef classDef = toReplica("Classes", runScript("getClassesShortDefinition", iSessionId, SmartIplatformUtils.getScriptGetClassesShortDefinition(iPackages[p].getName()))).getClasses().getItem(0);
+                for (int index = 0; index < classDef.getInstances().getCount(); index++)
+                {
+                    string name = (string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(index), "ClassName");
+                    types.addElement(new pprgenericws.ClassIdentifier((string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(index), "ClassExtName"), com.ms.vjsharp.lang.StringImpl.getBytes(name)));
+                }
+            }
+            pprgenericws.ClassIdentifier[] result = new pprgenericws.ClassIdentifier[types.size()];
+            types.copyInto(result);
+            oTypes.setValue(result);
+            return new pprgenericws.Status("getClassesShortDefinition OK");
+        }
+
+        /// <summary>The attributes of the type (its class name in pkID) for the mask the mode names.</summary>
+        public virtual pprgenericws.Status getAttributesDefinition(catjwsinfra.SessionToken iSessionId, pprgenericws.ClassIdentifier iType, pprgenericws.ClassIdentifier[] iExtensions, pprgenericws.ModeClause iModeClause, catjwsinfra.catjwsitype.ReplicaHolder oAttributes)
+        {
+            string type = com.ms.vjsharp.lang.StringImpl.createString(iType.getpkID());
+            string mask = iModeClause == null ? null : getMaskFromSelectExpression(new pprgenericws.SelectClause(iModeClause.getClause()));
+            int queryUserMode = getQueryUserMode(getSettingAdapter(getAdapterID()));
+            catjsystem.catjsyreplica.Replica replica = toReplica(type, runScript("getAttributesDefinition", iSessionId, SmartIplatformUtils.getScriptGetAttributesDefinition(type, mask, queryUserMode)));
+            buildReplicaForAttrDef(getAdapterID(), getDatabase(iSessionId), type, mask, queryUserMode, replica);
+            oAttributes.setValue(replica);
+            return new pprgenericws.Status("getAttributesDefinition OK");
+        }
+
+        public virtual pprgenericws.Status getObject(catjwsinfra.SessionToken iSessionId, pprgenericws.Identifier iObjectIdentifier, pprgenericws.SelectClause iSelectClause, catjwsinfra.catjwsitype.ReplicaHolder oResults)
+        {
+            PPRNBbase.uid.PortalUID uid = toPortalUID(iObjectIdentifier);
+            string script = null;
+            try
+            {
+                script = SmartIplatformUtils.getScriptGetObject(uid, iSelectClause == null ? null : getMaskFromSelectExpression(iSelectClause));
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException("getObject", e, null);
+            }
+            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("getObject", iSessionId, script));
+            buildReplica(getAdapterID(), getDatabase(iSessionId), uid.getType(), replica);
+            oResults.setValue(replica);
+            return new pprgenericws.Status("getObject OK");
+        }
+
+        private string getQueryScript(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, int iStartRange, int iEndRange, bool forCount, PPRNBbase.query.PPRCriteria[] oCriteria)
+        {
+            string script = null;
+            try
+            {
+                PPRNBregistry.services.adapter.PPRSettingAdapter settingAdapter = getSettingAdapter(getAdapterID());
+                oCriteria[0] = PPRNBbase.query.PPRCriteria.readCriteria(new java.io.StringReader(iSelectExpression.getValue()));
+                script = SmartIplatformUtils.getScriptQueryObjects(oCriteria[0], SmartIplatformUtils.ST_DEFAULT_MAX_QUERY_RESULT, getLastRevisionMode(settingAdapter), getQueryUserMode(settingAdapter), iStartRange, iEndRange, forCount);
+            }
+            catch (catjwsinfra.CATServiceException e)
+            {
+                throw e;
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException(forCount ? "queryObjectsCount" : "queryObjects", e, null);
+            }
+            return script;
+        }
+
+        public virtual pprgenericws.Status queryObjectsCount(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, catjwsinfra.catjwsitype.IntHolder oResultsCount)
+        {
+            object result = runScript("queryObjectsCount", iSessionId, getQueryScript(iSessionId, iSelectExpression, 0, -1, true, new PPRNBbase.query.PPRCriteria[1]));
+            if (!(result is string) || !((string)result).StartsWith("Count:"))
+                throw new catjwsinfra.CATServiceException(103, "queryObjectsCount: no count");
+            oResultsCount.setValue(java.lang.Integer.parseInt(((string)result).Substring("Count:".Length)));
+            return new pprgenericws.Status("queryObjectsCount OK");
+        }
+
+        public virtual pprgenericws.Status queryObjects(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, int StartRange, int EndRange, catjwsinfra.catjwsitype.ReplicaHolder oResults)
+        {
+            PPRNBbase.query.PPRCriteria[] criteria = new PPRNBbase.query.PPRCriteria[1];
+            string script = getQueryScript(iSessionId, iSelectExpression, StartRange, EndRange, false, criteria);
+            catjsystem.catjsyreplica.Replica replica = toReplica(criteria[0].getTypeName(), runScript("queryObjects", iSessionId, script));
+            buildReplica(getAdapterID(), getDatabase(iSessionId), criteria[0].getTypeName(), replica);
+            oResults.setValue(replica);
+            return new pprgenericws.Status("queryObjects OK");
+        }
+
+        /// <summary>The relation name is "def#..", "parent#..", "rev#.." or "linkClassId#classId#..".</summary>
+        public virtual pprgenericws.Status expandObject(catjwsinfra.SessionToken iSessionId, pprgenericws.Identifier iStartObjectIdentifier, string iRelationName, pprgenericws.DirEnum iDirection, pprgenericws.SelectExpression iSelectExpression, int iNumberOfLevels, catjwsinfra.catjwsitype.ReplicaHolder oResults)
+        {
+            PPRNBbase.uid.PortalUID uid = toPortalUID(iStartObjectIdentifier);
+            string script = null;
+            try
+            {
+                script = SmartIplatformUtils.getScriptExpandObject(uid, iRelationName, getLastRevisionMode(getSettingAdapter(getAdapterID())));
+            }
+            catch (catjwsinfra.CATServiceException e)
+            {
+                throw e;
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException("expandObject", e, null);
+            }
+            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("expandObject", iSessionId, script));
+            buildReplica(getAdapterID(), getDatabase(iSessionId), uid.getType(), replica);
+            oResults.setValue(replica);
+            return new pprgenericws.Status("expandObject OK");
+        }
+
+        /// <summary>The file of the object, copied out of the vault, at its download URL under ServerURL.</summary>
+        public virtual pprgenericws.Status getDocumentURL(catjwsinfra.SessionToken iSessionId, pprgenericws.Identifier iObjectIdentifier, catjwsinfra.catjwsitype.StringHolder oDocumentURL)
+        {
+            string script = null;
+            try
+            {
+                script = SmartIplatformUtils.getScriptGetDocumentURL(toPortalUID(iObjectIdentifier));
+            }
+            catch (java.lang.Exception e)
+            {
+                handleException("getDocumentURL", e, null);
+            }
+            object result = runScript("getDocumentURL", iSessionId, script);
+            if (!(result is string) || !((string)result).StartsWith("URL:"))
+                throw new catjwsinfra.CATServiceException(103, "getDocumentURL: no URL");
+            oDocumentURL.setValue(SmartIplatformUtils.getDocumentURL(getServerURL(getSettingAdapter(getAdapterID())), ((string)result).Substring("URL:".Length)));
+            return new pprgenericws.Status("getDocumentURL OK");
         }
 
         public SmartIplatformServiceImpl()

@@ -5,7 +5,7 @@ using com.quavanex.PPRNPEWS.utils;
 using com.quavanex.PPRNBregistry.services.document;
 
 public sealed class SmartIplatformUtils {
-    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace;
+    private static com.quavanex.catjsystem.catjsymonitor.CATIMonitor _trace = com.quavanex.catjsystem.catjsymonitor.CATMonitorServices.createTrace("PPR/SmartIplatformUtils");
 
     public const int ST_DEFAULT_MAX_QUERY_RESULT = 5000;
     public const string ST_SCRIPT_LANGUAGE = "JAVASCRIPT";
@@ -319,13 +319,13 @@ public sealed class SmartIplatformUtils {
         "      if (myAtt.Service && ((myAtt.Name != '"+ST_ATTR_OBJ_ID+"') && (myAtt.Name != '"+ST_ATTR_CLASS_ID+"')\n" +
         "          && (myAtt.Name != '"+ST_ATTR_OPER_ID+"')) )\n" +
         "        continue;\n" +
-        "      if ((myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier) || ((myAtt.Name != ST_ATTR_OPER_ID) && (myAtt.Trailer != ''))) {\n" +
+        "      if ((myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier) || ((myAtt.Name != '"+ST_ATTR_OPER_ID+"') && (myAtt.Trailer != ''))) {\n" +
         "        if ((maxLevel == 0) && (myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier))\n" +
         "          continue;\n" +
         "        var myRefClass = mySession.MetaInfo.SmClass(myAtt.ReferencedClassId);\n" +
         "        if (myRefClass == Context.NullObject)\n" +
         "          continue;\n" +
-        "        if ((myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier) || (myAtt.Name != ST_ATTR_OPER_ID)) {\n" +
+        "        if ((myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier) || (myAtt.Name != '"+ST_ATTR_OPER_ID+"')) {\n" +
         "          var myRefObject = myObject.ReferencedObject(myAtt.Name);\n" +
         "          if ((myRefObject != null) && (myRefObject != Context.NullObject)) {\n" +
         "            myRecordList.Value(myAtt.Name, myRecord) = myObjectStore.ConvertObjectIdToNative(myRefObject.ObjectId);\n" +
@@ -801,7 +801,7 @@ public sealed class SmartIplatformUtils {
             "      }\n" +
             "    }\n");
         rxBuffer.Append(
-            "    if (myAtt.Service && ((myAtt.Name != '"+ST_ATTR_OBJ_ID+"') || (myAtt.Name != '"+ST_ATTR_CLASS_ID+"')))\n" +
+            "    if (myAtt.Service && ((myAtt.Name != '"+ST_ATTR_OBJ_ID+"') && (myAtt.Name != '"+ST_ATTR_CLASS_ID+"') && (myAtt.Name != '"+ST_ATTR_OPER_ID+"')))\n" +
             "      return;\n");
         rxBuffer.Append(
             "    var myRecord = myRecordList.AddRecord();\n" +
@@ -1159,8 +1159,8 @@ public sealed class SmartIplatformUtils {
                     "      myQuickQueryDef.Roles.Add(myRefClass.ClassId, '" +SmartIplatformUtils.ST_QUERY_ROLE_FIRST+ "');\n" +
                     "      myQuickQueryDef.Select.Add('" +SmartIplatformUtils.ST_ATTR_OBJ_ID+ "', '" +SmartIplatformUtils.ST_QUERY_ROLE_FIRST+ "', false);\n" + 
                     "      addQuickCondition(myQuickQueryDef, myRefClass, myCdtnVal);\n" +
-                    "      myQueryDef.CaseSensitive = " +(criteria.getCaseSensitive() ? "true" : "false")+ ";\n" +
-                    "      myQueryDef.RecordLimit = " +maxQueryResults+ ";\n" +
+                    "      myQuickQueryDef.CaseSensitive = " +(criteria.isCaseSensitive() ? "true" : "false")+ ";\n" +
+                    "      myQuickQueryDef.RecordLimit = " +maxQueryResults+ ";\n" +
                     "      myNewQuickQuery.Run();\n" +
                     "      var myRecordCount = myNewQuickQuery.QueryResult.RecordCount;\n" +
                     "      if (myRecordCount == 0) {\n" +
@@ -1255,7 +1255,7 @@ public sealed class SmartIplatformUtils {
         if (iLastRevisionMode)
             rxBuffer.Append(SmartIplatformUtils.ADD_LAST_REVISION_FILTER);
         rxBuffer.Append(
-        "  myQueryDef.CaseSensitive = " +(criteria.getCaseSensitive() ? "true" : "false")+ ";\n" +
+        "  myQueryDef.CaseSensitive = " +(criteria.isCaseSensitive() ? "true" : "false")+ ";\n" +
         "  myQueryDef.RecordLimit = " +max+ ";\n" +
         "  myNewQuery.Run();\n");
         

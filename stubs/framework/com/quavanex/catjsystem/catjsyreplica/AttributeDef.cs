@@ -14,5 +14,9 @@ namespace com.quavanex.catjsystem.catjsyreplica
 
         public virtual string getName() { return _name; }
         public virtual AttributeType getType() { return _type; }
+        private bool _multiValuation;
+        /// <summary>Whether each instance holds an array of values for this attribute.</summary>
+        public virtual bool isMultiValuation() { return _multiValuation; }
+        public virtual void setMultiValuation(bool multiValuation) { _multiValuation = multiValuation; }
     }
 }

@@ -3,13 +3,14 @@ namespace com.quavanex.catjsystem.catjsyreplica
 {
     public class ClassDef
     {
-        private readonly string _name;
+        private string _name;
         private readonly AttributeDefList _attributes = new AttributeDefList();
         private readonly InstanceSet _instances = new InstanceSet();
 
         public ClassDef(string name) { _name = name; }
 
         public virtual string getName() { return _name; }
+        public virtual void setName(string name) { _name = name; }
         public virtual AttributeDefList getAttributes() { return _attributes; }
         public virtual InstanceSet getInstances() { return _instances; }
 

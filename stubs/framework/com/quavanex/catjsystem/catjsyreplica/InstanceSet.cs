@@ -8,6 +8,7 @@ namespace com.quavanex.catjsystem.catjsyreplica
         public virtual void add(Instance i) { _instances.addElement(i); }
         public virtual int getCount() { return _instances.size(); }
         public virtual Instance getItem(int index) { return (Instance)_instances.elementAt(index); }
+        public virtual void remove(int index) { _instances.removeElementAt(index); }
 
         /// <summary>Puts the instances in that order.</summary>
         public virtual void setItems(Instance[] items)

@@ -7,6 +7,9 @@ namespace com.quavanex.PPRNBregistry.services.document
 {
     public class PPRDocumentServices
     {
+        /// <summary>The separator between the items of a list of ids or names held in one value.</summary>
+        public const string ID_SEPARATOR = ";";
+
         /// <summary>A new model of the adapter's class, or null when it names none.</summary>
         public static PPRDocumentFileOpenIF getDocumentFileOpenModel(CATSession iSession, string iAdapter)
         {
