@@ -25,6 +25,7 @@ namespace BackEnd
             ("QueryAdapterWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.QueryAdapterWebServiceImpl()),
             ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
             ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
+            ("TeamPDMWebService", env => new com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart.SmartIplatformServiceImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>

@@ -122,7 +122,7 @@ namespace BackEndTests
                         new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("arg0", "TeamPDM") })));
                     Assert.Equal("true", await r.Content.ReadAsStringAsync());
                     Assert.Equal("false", await client.GetStringAsync(service + "checkAdapter?arg0=Collaboration"));
-                    Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync(service + "getSettingsLayout?arg0=TeamPDM")).StatusCode);
+                    Assert.Equal(HttpStatusCode.NoContent, (await client.GetAsync(service + "getSettingsLayout?arg0=QueryAdapter")).StatusCode);
                     Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(service + "checkAdapter?arg0=a&arg1=b")).StatusCode);
                     Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync(service + "noSuchOperation")).StatusCode);
                 }

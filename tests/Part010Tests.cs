@@ -1,0 +1,241 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Net.Http;
+using System.Threading.Tasks;
+using com.quavanex.catjsystem;
+using com.quavanex.catjsystem.catjsyenv;
+using com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart;
+using com.quavanex.PPRNBbase.query;
+using com.quavanex.PPRNBbase.uid;
+using Xunit;
+
+namespace BackEndTests
+{
+    /// <summary>Part 010: the TeamPDM web service (TeamPDMWebService) through the serve host, against the
+    /// script-engine stand-in; the script library's rules.</summary>
+    [Collection("Portal")]
+    public class Part010Tests : IClassFixture<ScriptEngineFixture>
+    {
+        private static readonly string Repo = CATEnvironment.FindInstallPath();
+        private readonly ScriptEngineFixture _fixture;
+
+        public Part010Tests(ScriptEngineFixture fixture) { _fixture = fixture; }
+
+        /// <summary>The portal host with the parts' services; TeamPDM's settings (ServerURL at the engine) saved
+        /// in a temporary install root in front of the repository's.</summary>
+        private sealed class Portal : IDisposable
+        {
+            public readonly CATServletHost Host;
+            public readonly HttpClient Client = new HttpClient();
+            private readonly string _root = Path.Combine(Path.GetTempPath(), "p010-" + Guid.NewGuid().ToString("N"));
+
+            public Portal(string settings)
+            {
+                Directory.CreateDirectory(Path.Combine(_root, "resources", "settings"));
+                File.WriteAllText(Path.Combine(_root, "resources", "settings", "PPRSettingAdapter.properties"), settings);
+                CATEnvironment env = new CATEnvironment("p010" + Guid.NewGuid().ToString("N"));
+                env.setValue("CATInstallPath", _root + ";" + Repo);
+                BackEnd.Portal.register(env);
+                Host = new CATServletHost(env, Part004Tests.FreePort());
+                Host.start();
+            }
+
+            public string Service => "http://127.0.0.1:" + Host.getPort() + "/service/TeamPDMWebService/";
+
+            public async Task<(HttpStatusCode, string)> Call(string operation, params string[] args)
+            {
+                var form = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
+                for (int i = 0; i < args.Length; i++) form.Add(new System.Collections.Generic.KeyValuePair<string, string>("arg" + i, args[i]));
+                HttpResponseMessage r = await Client.PostAsync(Service + operation, new FormUrlEncodedContent(form));
+                return (r.StatusCode, await r.Content.ReadAsStringAsync());
+            }
+
+            public void Dispose()
+            {
+                Host.stop();
+                Client.Dispose();
+                Directory.Delete(_root, true);
+            }
+        }
+
+        private Portal Open(string databases = "DB1,,DB2") =>
+            new Portal("TeamPDM.ServerURL=" + _fixture.Engine.BaseUrl + "\nTeamPDM.Databases=" + databases + "\n");
+
+        [Fact]
+        public async Task GetUserInformationListsTheConfiguredDatabases()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("getUserInformation", "UserName=demo&UserPassword=demo");
+                Assert.Equal(HttpStatusCode.OK, code);
+                Assert.StartsWith("getUserInformation OK\nclass Databases", text);
+                Assert.Contains("DB1", text);
+                Assert.Contains("DB2", text);
+            }
+        }
+
+        [Fact]
+        public async Task GetUserInformationRefusesAnEmptyDatabaseList()
+        {
+            using (Portal p = Open(","))
+            {
+                var (code, text) = await p.Call("getUserInformation", "UserName=demo&UserPassword=demo");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains("CATServiceException", text);
+            }
+        }
+
+        /// <summary>Login opens a context on the engine in the first database; logout releases it, after which
+        /// the token is unknown.</summary>
+        [Fact]
+        public async Task SessionLoginAndLogoutOnTheEngine()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "");
+                Assert.Equal(HttpStatusCode.OK, code);
+                string[] lines = text.Split('\n');
+                Assert.Equal("sessionLogin OK", lines[0]);
+                Assert.False(string.IsNullOrEmpty(lines[1]));
+                Assert.Equal((HttpStatusCode.OK, "sessionLogout OK"), await p.Call("sessionLogout", "SessionId=" + lines[1]));
+                (code, text) = await p.Call("sessionLogout", "SessionId=" + lines[1]);
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains("Unknown session", text);
+            }
+        }
+
+        /// <summary>The engine refuses a login without a user name; its fault comes back as the service's error.</summary>
+        [Fact]
+        public async Task SessionLoginRefusedByTheEngine()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("sessionLogin", "UserName=&UserPassword=x", "");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains("CATServiceException", text);
+            }
+        }
+
+        /// <summary>The scripts run on the engine in the session's context; the stand-in has no PDM object model,
+        /// so the engine's fault description comes back through handleException.</summary>
+        [Fact]
+        public async Task ScriptOperationReportsTheEngineFault()
+        {
+            using (Portal p = Open())
+            {
+                string token = (await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "")).Item2.Split('\n')[1];
+                var (code, text) = await p.Call("getPackagesDefinition", "SessionId=" + token);
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.StartsWith("com.quavanex.catjwsinfra.CATServiceException", text);
+                Assert.True(text.Length > "com.quavanex.catjwsinfra.CATServiceException: ".Length);
+                (code, text) = await p.Call("getPackagesDefinition", "SessionId=nosuch");
+                Assert.Contains("Unknown session", text);
+            }
+        }
+
+        /// <summary>Identifiers must be "classId#objectId" with numeric parts; anything else is refused before a
+        /// script is sent.</summary>
+        [Theory]
+        [InlineData("UID/TeamPDM/DB1/12.Part", "GetObject Unsupported Identifier")]
+        [InlineData("UID/TeamPDM/DB1/12#3);x(.Part", "Unsupported Identifier")]
+        public async Task GetObjectRefusesABadIdentifier(string uid, string message)
+        {
+            using (Portal p = Open())
+            {
+                string token = (await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "")).Item2.Split('\n')[1];
+                var (code, text) = await p.Call("getObject", "SessionId=" + token, "Identifier=" + Uri.EscapeDataString(uid), "Value=");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains(message, text);
+            }
+        }
+
+        [Theory]
+        [InlineData("3#abc2#de", new[] { "abc", "de" })]
+        [InlineData("5#a#b#c", new[] { "a#b#c" })]
+        [InlineData("", new string[0])]
+        public void StringListIsLengthPrefixed(string info, string[] items)
+        {
+            java.util.Vector v = SmartIplatformUtils.getStringList(info);
+            string[] a = new string[v.size()];
+            v.copyInto(a);
+            Assert.Equal(items, a);
+        }
+
+        [Fact]
+        public void DocumentUrlAndMaskRules()
+        {
+            Assert.Equal("http://s/JalvoVan/download/a.doc", SmartIplatformUtils.getDocumentURL("http://s", "X/JalvoVan/download/a.doc"));
+            Assert.Null(SmartIplatformUtils.getDocumentURL("http://s", "X/other/a.doc"));
+            Assert.Equal("READ", SmartIplatformServiceImpl.getMaskFromSelectExpression(new com.quavanex.pprgenericws.SelectClause("x<MaskName> READ </MaskName>")));
+            Assert.Null(SmartIplatformServiceImpl.getMaskFromSelectExpression(new com.quavanex.pprgenericws.SelectClause("</MaskName>x<MaskName>")));
+        }
+
+        [Theory]
+        [InlineData(1, false, 0, "=,<>,>,<,>=,<=,Like", "Like")]
+        [InlineData(1, true, 11, "=,<>,>,<,>=,<=", "Like")]
+        [InlineData(3, false, 1, "=,<>,>,<,>=,<=", "=")]
+        [InlineData(7, false, 10, "=,<>,>,<,>=,<=", "=")]
+        [InlineData(14, false, 3, "=,<>,>,<,>=,<=", "=")]
+        public void AttributeTypesAndOperators(int sdt, bool isUser, int pprType, string operators, string defaultOperator)
+        {
+            Assert.Equal(pprType, SmartIplatformUtils.toPPRAttributesType(sdt, isUser));
+            Assert.Equal(operators, SmartIplatformUtils.getOperators(pprType, false));
+            Assert.Equal(defaultOperator, SmartIplatformUtils.getDefaultOperator(pprType, false));
+            Assert.Equal("=", SmartIplatformUtils.getOperators(pprType, true));
+        }
+
+        /// <summary>Query scripts: quick search with wildcards converted and quotes escaped, case sensitivity and
+        /// record limit from the criteria and range, the sub-query's own settings, and no bare C# name left in the
+        /// script text.</summary>
+        [Fact]
+        public void QueryScriptFromCriteria()
+        {
+            PPRCriteria quick = new PPRCriteria();
+            quick.setTypeName("Part");
+            quick.setSearchType(1);
+            quick.setSearchString("o'b*?");
+            string script = SmartIplatformUtils.getScriptQueryObjects(quick, 5000, false, 0, 0, 49, false);
+            Assert.Contains("addQuickCondition(myQueryDef, myClass, 'o\\'b%_');", script);
+            Assert.Contains("myQueryDef.RecordLimit = 50;", script);
+            Assert.Contains("myQueryDef.CaseSensitive = " + (quick.isCaseSensitive() ? "true" : "false") + ";", script);
+            Assert.DoesNotContain("!= ST_ATTR_OPER_ID", script);
+            Assert.Contains("Context.Result = myRecordList;", script);
+
+            PPRCriteria byRef = new PPRCriteria();
+            byRef.setTypeName("Part");
+            byRef.setMultiOperator("AND");
+            byRef.addCondition(new PPRCriteriaCondition("OWNER", "=", "x"));
+            script = SmartIplatformUtils.getScriptQueryObjects(byRef, 100, true, SmartIplatformUtils.QUERY_USER_MODE_BOTH, 0, -1, true);
+            Assert.Contains("myQuickQueryDef.RecordLimit = 100;", script);
+            Assert.Contains("rfLast", script);
+            Assert.Contains("'Count:'", script);
+            Assert.Contains("addCondition(myObjectStore, myQueryDef, myAtts, myCdtnAtts[i], myCdtnOps[i], myCdtnVals[i], 'and', i);", script);
+        }
+
+        [Fact]
+        public void AttributeDefinitionScriptKeepsTheIdAttributes()
+        {
+            string script = SmartIplatformUtils.getScriptGetAttributesDefinition("Pa'rt", "READ", 0);
+            Assert.Contains("SmClassByName('Pa\\'rt')", script);
+            Assert.Contains("(myAtt.Name != 'OBJECT_ID') && (myAtt.Name != 'CLASS_ID')", script);
+            Assert.DoesNotContain("||  (myAtt.Name != 'CLASS_ID')", script);
+        }
+
+        [Fact]
+        public void ObjectIdentifierOfAnInstance()
+        {
+            var replica = new com.quavanex.catjsystem.catjsyreplica.Replica("r");
+            var classDef = replica.createClassDef("Part");
+            classDef.getAttributes().add(new com.quavanex.catjsystem.catjsyreplica.AttributeDef("CLASS_ID", com.quavanex.catjsystem.catjsyreplica.AttributeType.Integer));
+            classDef.getAttributes().add(new com.quavanex.catjsystem.catjsyreplica.AttributeDef("OBJECT_ID", com.quavanex.catjsystem.catjsyreplica.AttributeType.Integer));
+            var instance = classDef.createInstance();
+            instance.setValue(0, new java.lang.Integer(12));
+            instance.setValue(1, new java.lang.Integer(345));
+            PortalUID uid = PortalUID.getPortalUID(SmartIplatformUtils.getObjectId("TeamPDM", "DB1", "Part", instance, "Bolt", ""));
+            Assert.Equal("12#345", uid.getID());
+            Assert.Equal("Bolt", uid.extractParameters().get("Nickname"));
+            Assert.False(uid.extractParameters().containsKey("Extension"));
+        }
+    }
+}
