@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Net;
 using System.Net.Http;
+using System.Linq;
 using System.Threading.Tasks;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
@@ -43,10 +44,13 @@ namespace BackEndTests
 
             public string Service => "http://127.0.0.1:" + Host.getPort() + "/service/TeamPDMWebService/";
 
+            /// <summary>Calls the operation with arg0, arg1, ...; an argument "a|b" of an array parameter is sent as
+            /// that argN repeated.</summary>
             public async Task<(HttpStatusCode, string)> Call(string operation, params string[] args)
             {
                 var form = new System.Collections.Generic.List<System.Collections.Generic.KeyValuePair<string, string>>();
-                for (int i = 0; i < args.Length; i++) form.Add(new System.Collections.Generic.KeyValuePair<string, string>("arg" + i, args[i]));
+                for (int i = 0; i < args.Length; i++)
+                    foreach (string value in args[i].Split('|')) form.Add(new System.Collections.Generic.KeyValuePair<string, string>("arg" + i, value));
                 HttpResponseMessage r = await Client.PostAsync(Service + operation, new FormUrlEncodedContent(form));
                 return (r.StatusCode, await r.Content.ReadAsStringAsync());
             }
@@ -59,7 +63,7 @@ namespace BackEndTests
             }
         }
 
-        private Portal Open(string databases = "DB1,,DB2") =>
+        private Portal Open(string databases = "PDM,,DB2") =>
             new Portal("TeamPDM.ServerURL=" + _fixture.Engine.BaseUrl + "\nTeamPDM.Databases=" + databases + "\n");
 
         [Fact]
@@ -70,7 +74,7 @@ namespace BackEndTests
                 var (code, text) = await p.Call("getUserInformation", "UserName=demo&UserPassword=demo");
                 Assert.Equal(HttpStatusCode.OK, code);
                 Assert.StartsWith("getUserInformation OK\nclass Databases", text);
-                Assert.Contains("DB1", text);
+                Assert.Contains("PDM", text);
                 Assert.Contains("DB2", text);
             }
         }
@@ -117,12 +121,57 @@ namespace BackEndTests
             }
         }
 
-        /// <summary>The scripts run on the engine in the session's context; the stand-in has no PDM object model,
-        /// so the engine's fault description comes back through handleException.</summary>
+        private static async Task<string> Login(Portal p) => (await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "")).Item2.Split('\n')[1];
+
+        /// <summary>Packages: the database's non-service super classes.</summary>
+        [Fact]
+        public async Task GetPackagesDefinitionOnTheEngine()
+        {
+            using (Portal p = Open())
+                Assert.Equal((HttpStatusCode.OK, "getPackagesDefinition OK\nDOCUMENTS Documents\nPROJECTS Projects"),
+                    await p.Call("getPackagesDefinition", "SessionId=" + await Login(p)));
+        }
+
+        /// <summary>Types of a package: its leaf classes, the package itself first when it has several.</summary>
+        [Fact]
+        public async Task GetClassesShortDefinitionOnTheEngine()
+        {
+            using (Portal p = Open())
+            {
+                string token = await Login(p);
+                Assert.Equal((HttpStatusCode.OK, "getClassesShortDefinition OK\nDOCUMENTS Documents\nDRAWINGS Drawings\nMODELS Models\nPROJECTS Projects"),
+                    await p.Call("getClassesShortDefinition", "SessionId=" + token, "Name=DOCUMENTS|Name=PROJECTS"));
+            }
+        }
+
+        /// <summary>Attribute definitions by mask (query user mode 0): ids, service attributes, blobs and references
+        /// to service classes never show; references to plain classes only for READ; a reference to the users
+        /// class is a user (type 11); a lookup gets its values and "=" only. Removals don't skip the next one.</summary>
+        [Theory]
+        [InlineData("READ", "OPERATION_ID TDM_ID TDM_NAME TDM_DESCRIPTION CREATED STATE OWNER PROJECT SHEETS")]
+        [InlineData("QUERY", "OPERATION_ID TDM_ID TDM_NAME TDM_DESCRIPTION CREATED STATE SHEETS")]
+        public async Task GetAttributesDefinitionOnTheEngine(string mask, string names)
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("getAttributesDefinition", "SessionId=" + await Login(p), "Name=x&pkID=DRAWINGS", "",
+                    "Clause=" + Uri.EscapeDataString("<MaskName>" + mask + "</MaskName>"));
+                Assert.Equal(HttpStatusCode.OK, code);
+                string[] lines = text.Split('\n');
+                Assert.Equal("class PDMDRAWINGS", lines[1]);
+                Assert.Equal(names, string.Join(" ", lines.Skip(2).Select(l => l.Substring(5, l.IndexOf('|') - 5))));
+                Assert.Contains("Name=STATE|Alias=State|SdtType=10|IsUser=false|StRefClassType=5|StAuthValues=201;202|StAuthValuesExt=7#In work8#Released|Type=0|Operators==|DefaultOperator==", text);
+                if (mask == "READ") Assert.Contains("Name=OWNER|Alias=Owner|SdtType=10|IsUser=true|StRefClassType=3|", text);
+                Assert.Contains("Name=CREATED|Alias=Created|SdtType=7|IsUser=false|StRefClassType=|StAuthValues=|StAuthValuesExt=|Type=10|Operators==,<>,>,<,>=,<=|DefaultOperator==", text);
+            }
+        }
+
+        /// <summary>The scripts run on the engine in the session's context; without the database's metadata
+        /// (DB1 has none) the engine's fault description comes back through handleException.</summary>
         [Fact]
         public async Task ScriptOperationReportsTheEngineFault()
         {
-            using (Portal p = Open())
+            using (Portal p = Open("DB1"))
             {
                 string token = (await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "")).Item2.Split('\n')[1];
                 var (code, text) = await p.Call("getPackagesDefinition", "SessionId=" + token);

@@ -521,27 +521,28 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         }
 
         /// <summary>
-        /// The record list a script returns as a replica of one class: one attribute per column (and
-        /// _WS_UID_ for the identifiers buildReplica writes), one instance per record.
+        /// The record list a script returns as a replica of one class: one attribute per column (and, for
+        /// objects, _WS_UID_ for the identifiers buildReplica writes), one instance per record.
         /// </summary>
-        private static catjsystem.catjsyreplica.Replica toReplica(string iName, object iResult)
+        private static catjsystem.catjsyreplica.Replica toReplica(string iName, object iResult, bool iObjects)
         {
             catjsystem.catjsyreplica.Replica replica = new catjsystem.catjsyreplica.Replica(iName);
             catjsystem.catjsyreplica.ClassDef classDef = replica.createClassDef(iName);
-            jalvovan.client.api.recordlist.IRecordList list = iResult as jalvovan.client.api.recordlist.IRecordList;
+            jalvovan.client.api.recordlist.IMutableRecordList list = iResult as jalvovan.client.api.recordlist.IMutableRecordList;
             if (list == null)
                 throw new catjwsinfra.CATServiceException(103, iName + ": no record list");
-            jalvovan.client.api.recordlist.IColumns columns = list.getColumns();
+            jalvovan.client.api.recordlist.IMutableColumns columns = list.getColumns();
             for (int index = 0; index < columns.size(); index++)
             {
                 java.lang.Class type = columns.get(index).getType();
                 classDef.getAttributes().add(new catjsystem.catjsyreplica.AttributeDef(columns.get(index).getName(), type == java.lang.Class.FromType(typeof(java.lang.Integer)) ? catjsystem.catjsyreplica.AttributeType.Integer : catjsystem.catjsyreplica.AttributeType.String));
             }
-            classDef.getAttributes().add(new catjsystem.catjsyreplica.AttributeDef("_WS_UID_", catjsystem.catjsyreplica.AttributeType.String));
+            if (iObjects)
+                classDef.getAttributes().add(new catjsystem.catjsyreplica.AttributeDef("_WS_UID_", catjsystem.catjsyreplica.AttributeType.String));
             java.util.Iterator records = list.iterator();
             while (records.hasNext())
             {
-                jalvovan.client.api.recordlist.IRecord record = (jalvovan.client.api.recordlist.IRecord)records.next();
+                jalvovan.client.api.recordlist.IMutableRecord record = (jalvovan.client.api.recordlist.IMutableRecord)records.next();
                 catjsystem.catjsyreplica.Instance instance = classDef.createInstance();
                 for (int index = 0; index < columns.size(); index++)
                     instance.setValue(index, record.getValue(index));
@@ -613,7 +614,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         /// <summary>The packages are the PDM's super classes (name and external name).</summary>
         public virtual pprgenericws.Status getPackagesDefinition(catjwsinfra.SessionToken iSessionId, pprgenericws.PackageDefinitionArrayHolder oPackages)
         {
-            catjsystem.catjsyreplica.ClassDef classDef = toReplica("Packages", runScript("getPackagesDefinition", iSessionId, SmartIplatformUtils.getScriptGetPackagesDefinition())).getClasses().getItem(0);
+            catjsystem.catjsyreplica.ClassDef classDef = toReplica("Packages", runScript("getPackagesDefinition", iSessionId, SmartIplatformUtils.getScriptGetPackagesDefinition()), false).getClasses().getItem(0);
             pprgenericws.PackageDefinition[] packages = new pprgenericws.PackageDefinition[classDef.getInstances().getCount()];
             for (int index = 0; index < packages.Length; index++)
             {
@@ -632,7 +633,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             Vector types = new Vector();
             for (int p = 0; p < iPackages.Length; p++)
             {
-                catjsystem.catjsyreplica.ClassDef classDef = toReplica("Classes", runScript("getClassesShortDefinition", iSessionId, SmartIplatformUtils.getScriptGetClassesShortDefinition(iPackages[p].getName()))).getClasses().getItem(0);
+                catjsystem.catjsyreplica.ClassDef classDef = toReplica("Classes", runScript("getClassesShortDefinition", iSessionId, SmartIplatformUtils.getScriptGetClassesShortDefinition(iPackages[p].getName())), false).getClasses().getItem(0);
                 for (int index = 0; index < classDef.getInstances().getCount(); index++)
                 {
                     string name = (string)PPRNPEWS.utils.PPRReplicaServices.getInstanceValue(classDef.getInstances().getItem(index), "ClassName");
@@ -651,7 +652,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             string type = com.ms.vjsharp.lang.StringImpl.createString(iType.getpkID());
             string mask = iModeClause == null ? null : getMaskFromSelectExpression(new pprgenericws.SelectClause(iModeClause.getClause()));
             int queryUserMode = getQueryUserMode(getSettingAdapter(getAdapterID()));
-            catjsystem.catjsyreplica.Replica replica = toReplica(type, runScript("getAttributesDefinition", iSessionId, SmartIplatformUtils.getScriptGetAttributesDefinition(type, mask, queryUserMode)));
+            catjsystem.catjsyreplica.Replica replica = toReplica(type, runScript("getAttributesDefinition", iSessionId, SmartIplatformUtils.getScriptGetAttributesDefinition(type, mask, queryUserMode)), false);
             buildReplicaForAttrDef(getAdapterID(), getDatabase(iSessionId), type, mask, queryUserMode, replica);
             oAttributes.setValue(replica);
             return new pprgenericws.Status("getAttributesDefinition OK");
@@ -669,7 +670,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             {
                 handleException("getObject", e, null);
             }
-            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("getObject", iSessionId, script));
+            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("getObject", iSessionId, script), true);
             buildReplica(getAdapterID(), getDatabase(iSessionId), uid.getType(), replica);
             oResults.setValue(replica);
             return new pprgenericws.Status("getObject OK");
@@ -708,7 +709,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         {
             PPRNBbase.query.PPRCriteria[] criteria = new PPRNBbase.query.PPRCriteria[1];
             string script = getQueryScript(iSessionId, iSelectExpression, StartRange, EndRange, false, criteria);
-            catjsystem.catjsyreplica.Replica replica = toReplica(criteria[0].getTypeName(), runScript("queryObjects", iSessionId, script));
+            catjsystem.catjsyreplica.Replica replica = toReplica(criteria[0].getTypeName(), runScript("queryObjects", iSessionId, script), true);
             buildReplica(getAdapterID(), getDatabase(iSessionId), criteria[0].getTypeName(), replica);
             oResults.setValue(replica);
             return new pprgenericws.Status("queryObjects OK");
@@ -731,7 +732,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             {
                 handleException("expandObject", e, null);
             }
-            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("expandObject", iSessionId, script));
+            catjsystem.catjsyreplica.Replica replica = toReplica(uid.getType(), runScript("expandObject", iSessionId, script), true);
             buildReplica(getAdapterID(), getDatabase(iSessionId), uid.getType(), replica);
             oResults.setValue(replica);
             return new pprgenericws.Status("expandObject OK");

@@ -3,6 +3,7 @@
 //   list.AddColumn(name, type)   type: 'string', 'int', 'double', 'boolean' or 'date'
 //   var rec = list.AddRecord()   the new record's number
 //   list.SetValue(name, rec, v)  list.Value(name, rec)   list.RecordCount   list.ColumnCount
+//   list.AddHeader(name, maxLength, sdtType)   list.AddHeader2(...)   list.Constants   list.DeleteRecord(rec)
 // It is sent back as sof:RecordList: Columns (a Column per column, Name and Type) then a Record per
 // record holding a Field per column with the typed value.
 using System;
@@ -46,6 +47,14 @@ namespace scriptengine
         {
             Records[Check(record)][Column(name)] = value;
         }
+
+        /// <summary>The original engine's header: a column of an attribute type (SmConstants); the length is not kept.</summary>
+        public void AddHeader(string name, int maxLength, int sdtType) { AddColumn(name, SmConstants.ColumnType(sdtType)); }
+        public void AddHeader2(string name, int maxLength, int sdtType) { AddHeader(name, maxLength, sdtType); }
+        public SmConstants Constants { get; } = new SmConstants();
+        public void DeleteRecord(int record) { Records.RemoveAt(Check(record)); }
+        /// <summary>The put of Value (JScript's `list.Value(name, rec) = v`).</summary>
+        public void Value(string name, int record, object value) { SetValue(name, record, value); }
 
         public object Value(string name, int record)
         {

@@ -5,6 +5,8 @@
 //   Context.NullObject        null
 //   Context.UserName, .DatabaseName, .DatabaseID, .ReplicaID   from the connection string
 //   Context.CreateObject('SmRecList.SmRecordList')   a record list (see RecordListObject)
+//   Context.SmSession         the PDM metadata of the database (PdmSession), when the engine has it
+//   list.Value(name, rec) = v JScript's put of a parameterised property (JScriptPut)
 //   Context.ParseXml(text)    an XML document, sent back as ixf:xml
 //   Context.CreateUrl(href, caption)                 a URL, sent back as sof:url
 using System;
@@ -28,6 +30,9 @@ namespace scriptengine
             _engine = new Engine(o => o.TimeoutInterval(TimeSpan.FromSeconds(30)).LimitRecursion(1000));
             _context = new JsObject(_engine);
             _context.Set("NullObject", JsValue.Null);
+            string database;
+            SmSession pdm = SmSession.Open(settings.TryGetValue("DatabaseName", out database) ? database : null);
+            if (pdm != null) _context.Set("SmSession", JsValue.FromObject(_engine, pdm));
             foreach (string key in new[] { "Username", "DatabaseName", "DatabaseID", "ReplicaID" })
             {
                 string value;
@@ -60,7 +65,7 @@ namespace scriptengine
             foreach (var p in parameters)
                 _engine.SetValue(p.Key, p.Value == null ? JsValue.Null : JsValue.FromObject(_engine, p.Value));
             _context.Set("Result", JsValue.Undefined);
-            JsValue completion = _engine.Evaluate(script);
+            JsValue completion = _engine.Evaluate(JScriptPut.Rewrite(script));
             JsValue result = _context.Get("Result");
             return FromJs(result.IsUndefined() ? completion : result);
         }
