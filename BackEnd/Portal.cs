@@ -19,6 +19,10 @@ namespace BackEnd
         public static readonly (string Name, Func<CATEnvironment, object> Make)[] Services =
         {
             ("CATPPRNavigator", env => CATServerManager.getServer(env, "CATPPRNavigator")),
+            ("HTTPRemoteFileWebService", env => new com.quavanex.PPRNPEWSImpl.driver.http.HTTPRemoteFileWebServiceImpl()),
+            ("HTTPDeclarativeFileWebService", env => new com.quavanex.PPRNPEWSImpl.driver.http.HTTPDeclarativeFileWebServiceImpl()),
+            ("CATSettingWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.CATSettingWebServiceImpl()),
+            ("QueryAdapterWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.QueryAdapterWebServiceImpl()),
             ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
             ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
         };
@@ -28,6 +32,8 @@ namespace BackEnd
         {
             // The translation service; the DTU stand-ins it converts with start with it (see stubs/dtu).
             ("enovtranslation", () => { dtu.DTUStandIn.startFromEnvironment(); return new com.quavanex.enovtranslationservices.ENOVTranslationServlet(); }),
+            ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
+            ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
         };
 
         /// <summary>Registers the servers, and the services of that environment.</summary>

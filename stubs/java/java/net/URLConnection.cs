@@ -32,6 +32,20 @@ namespace java.net
             return null;
         }
 
+        private static bool _defaultUseCaches = true;
+
+        public bool getDefaultUseCaches() { return _defaultUseCaches; }
+        public void setDefaultUseCaches(bool useCaches) { _defaultUseCaches = useCaches; }
+
+        /// <summary>The reply's Content-Length, or -1 when it has none.</summary>
+        public int getContentLength()
+        {
+            string v = getHeaderField("Content-Length");
+            return v != null && int.TryParse(v, out int n) ? n : -1;
+        }
+
+        public string getContentType() { return getHeaderField("Content-Type"); }
+
         public abstract void connect();
         public abstract java.io.OutputStream getOutputStream();
         public abstract java.io.InputStream getInputStream();

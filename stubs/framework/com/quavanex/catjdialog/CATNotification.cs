@@ -1,4 +1,4 @@
-// Stand-in for the dialog toolkit's CATNotification: the event a callback is called for.
+// Stand-in for the dialog toolkit's CATNotification: an event a widget sends to the callbacks set on it.
 namespace com.quavanex.catjdialog
 {
     public class CATNotification

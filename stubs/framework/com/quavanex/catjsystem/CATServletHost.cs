@@ -156,7 +156,9 @@ namespace com.quavanex.catjsystem
         /// a bean from "Name=value&amp;..." through its setName setters). The answer is 200 with the result as text
         /// (an array one item per line, a bean as "Name=value&amp;..." of its getters, an sbyte[] as bytes), 204 when
         /// it is null or void, 404 for an unknown service or operation, 500 with the Java exception text when the
-        /// operation throws. A service registered as a Func&lt;object&gt; is made anew for each call, in the caller's
+        /// operation throws. An out holder parameter (a type named ...Holder) takes no argN: it is given a new holder,
+        /// and the value it receives follows the result, one line each (an array one item per line); an sbyte[] takes
+        /// the UTF-8 bytes of its argN. A service registered as a Func&lt;object&gt; is made anew for each call, in the caller's
         /// session; an IDeserializable service is given the request body (other than a form) before the call.
         /// </summary>
         private static void CallService(string rel, CATSession session, NameValueCollection parameters, HttpListenerRequest request, HttpListenerResponse response)
@@ -170,7 +172,7 @@ namespace com.quavanex.catjsystem
             MethodInfo method = null;
             if (service != null)
                 foreach (MethodInfo m in service.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-                    if (m.Name == operation && Array.FindAll(m.GetParameters(), p => p.ParameterType != typeof(CATSession)).Length == args.Count)
+                    if (m.Name == operation && Array.FindAll(m.GetParameters(), p => p.ParameterType != typeof(CATSession) && !IsHolder(p.ParameterType)).Length == args.Count)
                         method = m;
             if (method == null)
             {
@@ -180,7 +182,7 @@ namespace com.quavanex.catjsystem
             ParameterInfo[] ps = method.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0, a = 0; i < ps.Length; i++)
-                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : Convert(args[a++], ps[i].ParameterType);
+                values[i] = ps[i].ParameterType == typeof(CATSession) ? session : IsHolder(ps[i].ParameterType) ? Activator.CreateInstance(ps[i].ParameterType) : Convert(args[a++], ps[i].ParameterType);
             if (service is catjsyhttp.IDeserializable d && request.HasEntityBody && !(request.ContentType ?? "").StartsWith("application/x-www-form-urlencoded", StringComparison.OrdinalIgnoreCase))
                 d.deserialize(new java.io.StreamInputStream(request.InputStream));
             object result;
@@ -190,15 +192,27 @@ namespace com.quavanex.catjsystem
                 Send(response, 500, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(java.lang.Throwable.JavaString(e.InnerException)));
                 return;
             }
-            if (result == null) { Send(response, 204, null, new byte[0]); return; }
             if (result is sbyte[] bytes) { Send(response, 200, "application/octet-stream", (byte[])(Array)bytes); return; }
-            string text = result is Array items ? string.Join("\n", items.Cast<object>().Select(Text)) : Text(result);
-            Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(text));
+            List<string> lines = new List<string>();
+            if (result != null) lines.Add(Lines(result));
+            for (int i = 0; i < ps.Length; i++)
+                if (IsHolder(ps[i].ParameterType)) lines.Add(Lines(ps[i].ParameterType.GetMethod("getValue", Type.EmptyTypes).Invoke(values[i], null)));
+            if (lines.Count == 0) { Send(response, 204, null, new byte[0]); return; }
+            Send(response, 200, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes(string.Join("\n", lines)));
+        }
+
+        private static bool IsHolder(Type t) { return t.Name.EndsWith("Holder", StringComparison.Ordinal) && t.GetConstructor(Type.EmptyTypes) != null && t.GetMethod("getValue", Type.EmptyTypes) != null; }
+
+        /// <summary>An array one item per line, another value as Text gives it ("" for null).</summary>
+        private static string Lines(object o)
+        {
+            if (o is Array items && !(o is sbyte[])) return string.Join("\n", items.Cast<object>().Select(Text));
+            return o == null ? "" : Text(o);
         }
 
         private static object Convert(string[] values, Type t)
         {
-            if (!t.IsArray) return Convert(values[0], t);
+            if (!t.IsArray || t == typeof(sbyte[])) return Convert(values[0], t);
             Array array = Array.CreateInstance(t.GetElementType(), values.Length);
             for (int i = 0; i < values.Length; i++) array.SetValue(Convert(values[i], t.GetElementType()), i);
             return array;
@@ -215,6 +229,7 @@ namespace com.quavanex.catjsystem
 
         private static object Convert(string s, Type t)
         {
+            if (t == typeof(sbyte[])) return (sbyte[])(Array)Encoding.UTF8.GetBytes(s);
             if (t.IsClass && t != typeof(string) && t.GetConstructor(Type.EmptyTypes) != null)
             {
                 object bean = Activator.CreateInstance(t);
