@@ -31,6 +31,8 @@ namespace BackEnd
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
         public static readonly (string Uri, Func<CATServlet> Make)[] Servlets =
         {
+            // The translation service; the DTU stand-ins it converts with start with it (see stubs/dtu).
+            ("enovtranslation", () => { dtu.DTUStandIn.startFromEnvironment(); return new com.quavanex.enovtranslationservices.ENOVTranslationServlet(); }),
             ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
             ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
         };

@@ -17,6 +17,12 @@ namespace java.io
             _pos += n;
             return n;
         }
+        public override long skip(long n)
+        {
+            long k = global::System.Math.Max(0L, global::System.Math.Min(n, _buf.Length - _pos));
+            _pos += (int)k;
+            return k;
+        }
         public override int available() { return _buf.Length - _pos; }
     }
 }

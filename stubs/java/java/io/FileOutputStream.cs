@@ -4,6 +4,7 @@ namespace java.io
 {
     public class FileOutputStream : StreamOutputStream
     {
+        public FileOutputStream(File file) : this(file.getPath()) { }
         public FileOutputStream(string name) : base(Open(name)) { }
 
         private static global::System.IO.Stream Open(string name)

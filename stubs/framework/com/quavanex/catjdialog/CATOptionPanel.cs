@@ -5,6 +5,8 @@ namespace com.quavanex.catjdialog
     {
         private readonly com.quavanex.catjsystem.CATSetting _setting;
 
+        public CATOptionPanel() { }
+        public CATOptionPanel(CATDialog parent, string name) : base(parent, name) { }
         public CATOptionPanel(CATDialog parent, string name, com.quavanex.catjsystem.CATSetting setting) : base(parent, name) { _setting = setting; }
 
         public virtual com.quavanex.catjsystem.CATSetting getSetting() { return _setting; }

@@ -68,6 +68,7 @@ namespace org.w3c.dom
 
         public string getTagName() { return _node.Name; }
         public string getAttribute(string name) { return ((XmlElement)_node).GetAttribute(name); }
+        public bool hasAttribute(string name) { return ((XmlElement)_node).HasAttribute(name); }
         public void setAttribute(string name, string value) { ((XmlElement)_node).SetAttribute(name, value); }
         public void setAttributeNS(string namespaceURI, string qualifiedName, string value)
         {

@@ -3,6 +3,8 @@ namespace org.w3c.dom
 {
     public interface Node
     {
+        const short TEXT_NODE = NodeTypes.TEXT_NODE;
+
         short getNodeType();
         string getNodeName();
         string getNodeValue();
