@@ -121,6 +121,21 @@ namespace BackEndTests
             }
         }
 
+        /// <summary>The XML of a quick search (search type 1) in the type, or of a search by conditions
+        /// (attribute, operator, operand triples) joined by the multi operator.</summary>
+        private static string Criteria(string type, string search, string multiOperator = "AND", params string[] conditions)
+        {
+            PPRCriteria criteria = new PPRCriteria();
+            criteria.setName("q");
+            criteria.setEnvironment("PDM");
+            criteria.setTypeName(type);
+            criteria.setSearchType(search == null ? 0 : 1);
+            if (search != null) criteria.setSearchString(search);
+            criteria.setMultiOperator(multiOperator);
+            for (int i = 0; i < conditions.Length; i += 3) criteria.addCondition(new PPRCriteriaCondition(conditions[i], conditions[i + 1], conditions[i + 2]));
+            return PPRCriteria.getXmlApplication().getXml(criteria, false);
+        }
+
         private static async Task<string> Login(Portal p) => (await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "")).Item2.Split('\n')[1];
 
         /// <summary>Packages: the database's non-service super classes.</summary>
@@ -163,6 +178,61 @@ namespace BackEndTests
                 Assert.Contains("Name=STATE|Alias=State|SdtType=10|IsUser=false|StRefClassType=5|StAuthValues=201;202|StAuthValuesExt=7#In work8#Released|Type=0|Operators==|DefaultOperator==", text);
                 if (mask == "READ") Assert.Contains("Name=OWNER|Alias=Owner|SdtType=10|IsUser=true|StRefClassType=3|", text);
                 Assert.Contains("Name=CREATED|Alias=Created|SdtType=7|IsUser=false|StRefClassType=|StAuthValues=|StAuthValuesExt=|Type=10|Operators==,<>,>,<,>=,<=|DefaultOperator==", text);
+            }
+        }
+
+        private static string Uid(string id, string type) => "Identifier=" + Uri.EscapeDataString("UID/TeamPDM/PDM/" + id + "." + type);
+
+        /// <summary>An object with its values: references with their display name and class type, a lookup with
+        /// its values; its portal identifier with the nickname from the display attributes.</summary>
+        [Fact]
+        public async Task GetObjectOnTheEngine()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("getObject", "SessionId=" + await Login(p), Uid("2#1001", "DRAWINGS"), "Value=" + Uri.EscapeDataString("<MaskName>READ</MaskName>"));
+                Assert.Equal(HttpStatusCode.OK, code);
+                Assert.StartsWith("getObject OK\nclass DRAWINGS\nCLASS_ID=2|", text);
+                Assert.Contains("|TDM_NAME=Bolt drawing|", text);
+                Assert.Contains("|STATE=202|STATE_EXT=Released|STATE_STRCT=5|STATE_LUVAL=201;202|STATE_LUVALEXT=In work;Released|", text);
+                Assert.Contains("|OWNER=3001|OWNER_EXT=alice|OWNER_STRCT=3|", text);
+                Assert.EndsWith("|_WS_UID_=UID/TeamPDM/PDM/2%231001.DRAWINGS?Nickname=Bolt drawing", text);
+            }
+        }
+
+        [Fact]
+        public async Task GetObjectNotFound()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("getObject", "SessionId=" + await Login(p), Uid("2#999", "DRAWINGS"), "Value=");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Equal("com.quavanex.catjwsinfra.CATServiceException: Object not found!", text);
+            }
+        }
+
+        /// <summary>Queries over a type and the types under it: quick search (Like on every char attribute, not
+        /// case sensitive), conditions joined by and/or, a reference resolved by sub-query (query user mode 3),
+        /// the count, and the range; a condition on an attribute the type doesn't have is dropped.</summary>
+        [Theory]
+        [InlineData(0, "DOCUMENTS", "*bolt*", "AND", new string[0], 0, 49, "Bolt drawing,Bolt model")]
+        [InlineData(0, "DOCUMENTS", "*bolt*", "AND", new string[0], 1, 49, "Bolt model")]
+        [InlineData(0, "DRAWINGS", null, "AND", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "")]
+        [InlineData(0, "DRAWINGS", null, "OR", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "Bolt drawing,Nut drawing")]
+        [InlineData(0, "DOCUMENTS", null, "OR", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "Nut drawing,Bolt model")]
+        [InlineData(3, "DOCUMENTS", null, "AND", new[] { "OWNER", "=", "ali*" }, 0, 49, "Bolt drawing,Bolt model")]
+        [InlineData(3, "DOCUMENTS", null, "AND", new[] { "OWNER", "=", "nobody" }, 0, 49, "")]
+        public async Task QueryObjectsOnTheEngine(int queryUserMode, string type, string search, string multi, string[] conditions, int start, int end, string names)
+        {
+            using (Portal p = new Portal("TeamPDM.ServerURL=" + _fixture.Engine.BaseUrl + "\nTeamPDM.Databases=PDM\nTeamPDM.QueryUserMode=" + queryUserMode + "\n"))
+            {
+                string token = await Login(p);
+                string criteria = "Value=" + Uri.EscapeDataString(Criteria(type, search, multi, conditions));
+                var (code, text) = await p.Call("queryObjects", "SessionId=" + token, criteria, start.ToString(), end.ToString());
+                Assert.Equal(HttpStatusCode.OK, code);
+                Assert.Equal(names, string.Join(",", text.Split('\n').Skip(2).Select(l => l.Split('|').First(f => f.StartsWith("TDM_NAME=")).Substring(9))));
+                int all = names.Length == 0 ? 0 : names.Split(',').Length + start;
+                Assert.Equal((HttpStatusCode.OK, "queryObjectsCount OK\n" + all), await p.Call("queryObjectsCount", "SessionId=" + token, criteria));
             }
         }
 

@@ -1,8 +1,8 @@
 // Part of the embedded-scripts engine stand-in: the PDM session a script reaches as Context.SmSession, holding
-// the metadata of the context's database (classes with their attributes, display attributes, super/sub classes
-// and lookup values), read from pdm/<DatabaseName>.xml beside the engine. Only the metadata is there: its
-// MetaInfo, Constants and the lookup lists of its ObjectStore; the database has no stored objects, so object
-// retrieval, queries and the vault are not served (a script calling them fails with the engine's error).
+// the database of the context (pdm/<DatabaseName>.xml beside the engine): the metadata (classes with their
+// attributes, display attributes, super/sub classes, lookup values; MetaInfo, Constants) and the stored objects
+// (PdmObjects), which the ObjectStore retrieves and queries. Relations, revisions and the vault are not there
+// (a script calling them fails with the engine's error).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -62,6 +62,7 @@ namespace scriptengine
     public sealed class SmLookUpObject
     {
         public int Id { get; internal set; }
+        public int ObjectId => Id;
         public string DisplayName { get; internal set; }
     }
 
@@ -98,6 +99,10 @@ namespace scriptengine
     public sealed class SmMetaInfo
     {
         internal readonly List<SmClass> Classes = new List<SmClass>();
+        internal readonly List<SmObject> Objects = new List<SmObject>();
+        internal SmAttribute Attribute(SmClass c, string name) => Enumerable.Range(0, c.Attributes.Count).Select(i => (SmAttribute)c.Attributes.Item(i)).FirstOrDefault(a => a.Name == name);
+        /// <summary>Whether the class is that class or under it.</summary>
+        internal bool IsA(SmClass c, int classId) => c != null && (c.ClassId == classId || IsA(SmClass(c.SuperClassId), classId));
         public SmStdInternalClassNames StdInternalClassNames { get; internal set; }
         public SmClass SmClass(int classId) => Classes.FirstOrDefault(c => c.ClassId == classId);
         public SmClass SmClassByName(string name) => Classes.FirstOrDefault(c => string.Equals(c.Name, name, StringComparison.OrdinalIgnoreCase));
@@ -115,6 +120,12 @@ namespace scriptengine
     {
         private readonly SmMetaInfo _meta;
         internal SmObjectStore(SmMetaInfo meta) { _meta = meta; }
+        public SmQuery NewQuery() => new SmQuery(_meta);
+        /// <summary>The object of that class (or a class under it) and id, or null.</summary>
+        public SmObject RetrieveObject(int classId, int objectId) => _meta.Objects.FirstOrDefault(o => o.ObjectId == objectId && _meta.IsA(o.Class, classId));
+        public int ConvertObjectIdToNative(int objectId) => objectId;
+        public SmCollection CompositeObjectsFromData(SmQueryResult result, bool full) => new SmCollection(result.Objects.Select(o => (object)new SmCompositeObject(o)));
+        public SmCollection ObjectsFromData(SmQueryResult result, bool full) => new SmCollection(result.Objects);
         /// <summary>The values of a lookup class.</summary>
         public SmCollection GetLookUpList(int classId)
         {
@@ -160,6 +171,12 @@ namespace scriptengine
                 foreach (XElement v in x.Elements("Value"))
                     c.Values.Add(new SmLookUpObject { Id = (int)v.Attribute("Id"), DisplayName = (string)v.Attribute("DisplayName") });
                 meta.Classes.Add(c);
+            }
+            foreach (XElement x in root.Elements("Object"))
+            {
+                SmObject o = new SmObject { Class = meta.SmClass((int)x.Attribute("Class")), ObjectId = (int)x.Attribute("Id") };
+                foreach (XAttribute a in x.Attributes().Where(a => a.Name != "Class" && a.Name != "Id")) o.Values[a.Name.LocalName] = a.Value;
+                meta.Objects.Add(o);
             }
             return new SmSession(meta);
         }

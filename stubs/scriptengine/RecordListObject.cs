@@ -45,6 +45,7 @@ namespace scriptengine
 
         public void SetValue(string name, int record, object value)
         {
+            if (value is SmValue v) value = v.Value;
             Records[Check(record)][Column(name)] = value;
         }
 
