@@ -236,6 +236,58 @@ namespace BackEndTests
             }
         }
 
+        /// <summary>Expand: children ("def"), parents ("parent") and revisions ("rev", the object itself: the
+        /// database keeps none), in the class common to them; a relation name needs three parts.</summary>
+        [Theory]
+        [InlineData("4#1004", "PROJECTS", "def#0#0", "class PROJECTS", "Bolt drawing,Bolt model")]
+        [InlineData("2#1001", "DRAWINGS", "parent#0#0", "class DRAWINGS", "Fasteners")]
+        [InlineData("3#1003", "MODELS", "rev#0#0", "class MODELS", "Bolt model")]
+        [InlineData("2#1002", "DRAWINGS", "def#0#0", null, "")]
+        public async Task ExpandObjectOnTheEngine(string id, string type, string relation, string classLine, string names)
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("expandObject", "SessionId=" + await Login(p), Uid(id, type), relation, "", "Value=", "1");
+                Assert.Equal(HttpStatusCode.OK, code);
+                string[] lines = text.Split('\n');
+                Assert.Equal("expandObject OK", lines[0]);
+                if (classLine != null) Assert.Equal(classLine, lines[1]);
+                Assert.Equal(names, string.Join(",", lines.Skip(2).Select(l => l.Split('|').First(f => f.StartsWith("TDM_NAME=")).Substring(9))));
+                if (classLine != null) Assert.Contains("_WS_UID_=UID/TeamPDM/PDM/", text);
+            }
+        }
+
+        [Fact]
+        public async Task ExpandObjectRefusesAShortRelationName()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("expandObject", "SessionId=" + await Login(p), Uid("4#1004", "PROJECTS"), "def#0", "", "Value=", "1");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains("ExpandObject Unsupported Relation Name: def#0", text);
+            }
+        }
+
+        /// <summary>The document's file is copied out of the vault to a download location of the server; its URL
+        /// (under ServerURL) gives the file.</summary>
+        [Fact]
+        public async Task GetDocumentURLOnTheEngine()
+        {
+            using (Portal p = Open())
+            {
+                var (code, text) = await p.Call("getDocumentURL", "SessionId=" + await Login(p), Uid("3#1003", "MODELS"));
+                Assert.Equal(HttpStatusCode.OK, code);
+                string[] lines = text.Split('\n');
+                Assert.Equal("getDocumentURL OK", lines[0]);
+                Assert.StartsWith(_fixture.Engine.BaseUrl + "/jalvovan/download/", lines[1]);
+                Assert.EndsWith("/bolt.CATPart", lines[1]);
+                Assert.Equal("solid bolt M8\n", await p.Client.GetStringAsync(lines[1]));
+                (code, text) = await p.Call("getDocumentURL", "SessionId=" + await Login(p), Uid("2#1001", "DRAWINGS"));
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.Contains("CopyFileFromVault", text);
+            }
+        }
+
         /// <summary>The scripts run on the engine in the session's context; without the database's metadata
         /// (DB1 has none) the engine's fault description comes back through handleException.</summary>
         [Fact]

@@ -27,6 +27,9 @@ namespace scriptengine
     {
         public const string PathEmbeddedScripts = "/embeddedscripts";
         public const string PathUpload = "/upload";
+        /// <summary>Files copied out of a PDM vault (SmDownloadManager), served by GET.</summary>
+        public const string PathDownload = "/jalvovan/download/";
+        private string DownloadDirectory => Path.Combine(UploadDirectory, "download");
 
         internal const string NsEnv = "http://schemas.xmlsoap.org/soap/envelope/";
         internal const string NsEnc = "http://schemas.xmlsoap.org/soap/encoding/";
@@ -100,7 +103,9 @@ namespace scriptengine
             {
                 string path = http.Request.Url.AbsolutePath;
                 byte[] body = ReadAll(http.Request.InputStream);
-                if (http.Request.HttpMethod != "POST")
+                if (http.Request.HttpMethod == "GET" && path.StartsWith(PathDownload, StringComparison.Ordinal))
+                    Download(http, Uri.UnescapeDataString(path.Substring(PathDownload.Length)));
+                else if (http.Request.HttpMethod != "POST")
                     Reply(http, 405, "text/plain", "POST only");
                 else if (path == PathEmbeddedScripts)
                 {
@@ -117,6 +122,21 @@ namespace scriptengine
             {
                 try { Reply(http, 500, "text/xml; charset=utf-8", Fault("SOAP-ENV:Server", e.Message)); } catch (Exception) { }
             }
+        }
+
+        /// <summary>A downloaded file: &lt;location&gt;/&lt;file name&gt; under the download folder.</summary>
+        private void Download(HttpListenerContext http, string rel)
+        {
+            string[] parts = rel.Split('/');
+            string file = parts.Length == 2 && parts[0].Length > 0 && Path.GetFileName(parts[0]) == parts[0] && Path.GetFileName(parts[1]) == parts[1] && parts[1].Length > 0
+                ? Path.Combine(DownloadDirectory, parts[0], parts[1]) : null;
+            if (file == null || !File.Exists(file)) { Reply(http, 404, "text/plain", "no such file: " + rel); return; }
+            byte[] content = File.ReadAllBytes(file);
+            http.Response.StatusCode = 200;
+            http.Response.ContentType = "application/octet-stream";
+            http.Response.ContentLength64 = content.Length;
+            http.Response.OutputStream.Write(content, 0, content.Length);
+            http.Response.Close();
         }
 
         private static byte[] ReadAll(Stream s)
@@ -184,7 +204,7 @@ namespace scriptengine
             if (!settings.TryGetValue("Username", out user) || user.Length == 0)
                 throw new ClientFault("CreateContext: no Username");
             string handle = Guid.NewGuid().ToString("N");
-            _contexts[handle] = new ScriptContext(handle, settings);
+            _contexts[handle] = new ScriptContext(handle, settings, DownloadDirectory, BaseUrl + PathDownload);
             return handle;
         }
 

@@ -37,6 +37,23 @@ namespace scriptengine
         public SmCollection Attributes => Class.Attributes;
         public SmData Data => new SmData(this);
         public string ValueAsString(string name) => Data.ValueAsString(name);
+        internal readonly List<int> ChildIds = new List<int>();
+        internal string Vault;
+
+        /// <summary>The objects listed as its children (Children="id,...").</summary>
+        public SmObjectList RetrieveChildren(object queryDefinition) => new SmObjectList(Class.Meta, ChildIds.Select(id => Class.Meta.Objects.FirstOrDefault(o => o.ObjectId == id)).Where(o => o != null));
+        /// <summary>The objects that list it as a child.</summary>
+        public SmObjectList RetrieveParents(object queryDefinition) => new SmObjectList(Class.Meta, Class.Meta.Objects.Where(o => o.ChildIds.Contains(ObjectId)));
+        /// <summary>The database keeps no revisions: the object is its only one.</summary>
+        public SmObjectList RetrieveAllRevisions(object attributes) => new SmObjectList(Class.Meta, new[] { this });
+
+        /// <summary>Copies the file of the database's vault (pdm/&lt;database&gt;-vault) into the folder.</summary>
+        public void CopyFileFromVault(string fileName, string folder)
+        {
+            string source = fileName == null || System.IO.Path.GetFileName(fileName) != fileName ? null : System.IO.Path.Combine(Vault, fileName);
+            if (source == null || !System.IO.File.Exists(source)) throw new Jint.Runtime.JavaScriptException("CopyFileFromVault: no file '" + fileName + "' in the vault");
+            System.IO.File.Copy(source, System.IO.Path.Combine(folder, fileName), true);
+        }
 
         /// <summary>The display attributes' values joined by spaces, else the name.</summary>
         public string DisplayName
@@ -76,6 +93,42 @@ namespace scriptengine
                 default: return text;
             }
         }
+    }
+
+    /// <summary>Objects of a retrieval; ClassId is the class they all are (the nearest one above them all).</summary>
+    public sealed class SmObjectList
+    {
+        private readonly List<SmObject> _objects;
+        public int ClassId { get; }
+        internal SmObjectList(SmMetaInfo meta, IEnumerable<SmObject> objects)
+        {
+            _objects = objects.ToList();
+            for (SmClass c = _objects.Count == 0 ? null : _objects[0].Class; c != null; c = meta.SmClass(c.SuperClassId))
+                if (_objects.All(o => meta.IsA(o.Class, c.ClassId))) { ClassId = c.ClassId; break; }
+        }
+        public int Count => _objects.Count;
+        public SmObject Item(int index) => _objects[index];
+    }
+
+    /// <summary>The service SmartINetUtils.SmDownloadManager: download locations under the engine's download folder,
+    /// served at &lt;engine&gt;/jalvovan/download/&lt;location&gt;/&lt;file&gt;.</summary>
+    public sealed class SmDownloadManager
+    {
+        private readonly string _folder, _url;
+        internal SmDownloadManager(string folder, string url) { _folder = folder; _url = url; }
+        public SmDownloadInfo CreateLocation(int kind)
+        {
+            string name = Guid.NewGuid().ToString("N");
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(_folder, name));
+            return new SmDownloadInfo { FullPath = System.IO.Path.Combine(_folder, name), URL = _url + name + "/" };
+        }
+        public string EncodeURL(string fileName) => Uri.EscapeDataString(fileName);
+    }
+
+    public sealed class SmDownloadInfo
+    {
+        public string FullPath { get; internal set; }
+        public string URL { get; internal set; }
     }
 
     public sealed class SmRoles

@@ -140,16 +140,24 @@ namespace scriptengine
         public SmMetaInfo MetaInfo { get; }
         public SmObjectStore ObjectStore { get; }
         public SmConstants Constants { get; } = new SmConstants();
+        private SmDownloadManager _download;
+        /// <summary>A service of the server: SmartINetUtils.SmDownloadManager.</summary>
+        public object GetService(string name)
+        {
+            if (name == "SmartINetUtils.SmDownloadManager") return _download;
+            throw new Jint.Runtime.JavaScriptException("GetService: no service '" + name + "'");
+        }
 
         private SmSession(SmMetaInfo meta) { MetaInfo = meta; ObjectStore = new SmObjectStore(meta); }
 
         /// <summary>The session on pdm/&lt;database&gt;.xml beside the engine, or null when there is no such file.</summary>
-        public static SmSession Open(string database)
+        public static SmSession Open(string database, string downloadFolder, string downloadUrl)
         {
             if (string.IsNullOrEmpty(database) || database.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || database.Contains("..")) return null;
             string file = Path.Combine(AppContext.BaseDirectory, "pdm", database + ".xml");
             if (!File.Exists(file)) return null;
             XElement root = XDocument.Load(file).Root;
+            string vault = Path.Combine(AppContext.BaseDirectory, "pdm", database + "-vault");
             SmMetaInfo meta = new SmMetaInfo { StdInternalClassNames = new SmStdInternalClassNames { Users = (string)root.Attribute("Users") ?? "", Notes = (string)root.Attribute("Notes") ?? "" } };
             foreach (XElement x in root.Elements("Class"))
             {
@@ -174,11 +182,12 @@ namespace scriptengine
             }
             foreach (XElement x in root.Elements("Object"))
             {
-                SmObject o = new SmObject { Class = meta.SmClass((int)x.Attribute("Class")), ObjectId = (int)x.Attribute("Id") };
-                foreach (XAttribute a in x.Attributes().Where(a => a.Name != "Class" && a.Name != "Id")) o.Values[a.Name.LocalName] = a.Value;
+                SmObject o = new SmObject { Class = meta.SmClass((int)x.Attribute("Class")), ObjectId = (int)x.Attribute("Id"), Vault = vault };
+                foreach (XAttribute a in x.Attributes().Where(a => a.Name != "Class" && a.Name != "Id" && a.Name != "Children")) o.Values[a.Name.LocalName] = a.Value;
+                o.ChildIds.AddRange(((string)x.Attribute("Children") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries).Select(int.Parse));
                 meta.Objects.Add(o);
             }
-            return new SmSession(meta);
+            return new SmSession(meta) { _download = new SmDownloadManager(downloadFolder, downloadUrl) };
         }
     }
 }

@@ -24,14 +24,14 @@ namespace scriptengine
 
         public string Handle { get; }
 
-        public ScriptContext(string handle, IDictionary<string, string> settings)
+        public ScriptContext(string handle, IDictionary<string, string> settings, string downloadFolder, string downloadUrl)
         {
             Handle = handle;
             _engine = new Engine(o => o.TimeoutInterval(TimeSpan.FromSeconds(30)).LimitRecursion(1000));
             _context = new JsObject(_engine);
             _context.Set("NullObject", JsValue.Null);
             string database;
-            SmSession pdm = SmSession.Open(settings.TryGetValue("DatabaseName", out database) ? database : null);
+            SmSession pdm = SmSession.Open(settings.TryGetValue("DatabaseName", out database) ? database : null, downloadFolder, downloadUrl);
             if (pdm != null) _context.Set("SmSession", JsValue.FromObject(_engine, pdm));
             foreach (string key in new[] { "Username", "DatabaseName", "DatabaseID", "ReplicaID" })
             {
