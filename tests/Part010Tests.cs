@@ -109,7 +109,8 @@ namespace BackEndTests
             }
         }
 
-        /// <summary>The engine refuses a login without a user name; its fault comes back as the service's error.</summary>
+        /// <summary>The engine refuses a login without a user name, or doesn't answer; either comes back as the
+        /// service's error.</summary>
         [Fact]
         public async Task SessionLoginRefusedByTheEngine()
         {
@@ -118,6 +119,12 @@ namespace BackEndTests
                 var (code, text) = await p.Call("sessionLogin", "UserName=&UserPassword=x", "");
                 Assert.Equal(HttpStatusCode.InternalServerError, code);
                 Assert.Contains("CATServiceException", text);
+            }
+            using (Portal p = new Portal("TeamPDM.ServerURL=http://127.0.0.1:" + Part004Tests.FreePort() + "\nTeamPDM.Databases=PDM\n"))
+            {
+                var (code, text) = await p.Call("sessionLogin", "UserName=demo&UserPassword=demo", "");
+                Assert.Equal(HttpStatusCode.InternalServerError, code);
+                Assert.StartsWith("com.quavanex.catjwsinfra.CATServiceException", text);
             }
         }
 

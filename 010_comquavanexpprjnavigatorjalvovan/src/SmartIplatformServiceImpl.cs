@@ -504,10 +504,11 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         private object runScript(string methodName, catjwsinfra.SessionToken iSessionId, string script)
         {
             getDatabase(iSessionId);
+            string serverURL = getServerURL(getSettingAdapter(getAdapterID()));
             object result = null;
             try
             {
-                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(getSettingAdapter(getAdapterID())));
+                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(serverURL);
                 connection.setContextID(iSessionId.getSessionId());
                 result = connection.execute(SmartIplatformUtils.ST_SCRIPT_LANGUAGE, script, null);
             }
@@ -577,10 +578,11 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             connectionString.setUserName(iUserIdentity.getUserName());
             connectionString.setUserPassword(iUserIdentity.getUserPassword());
             connectionString.setDatabaseName(database);
+            string serverURL = getServerURL(settingAdapter);
             string contextID = null;
             try
             {
-                contextID = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(settingAdapter)).createContext(connectionString.ToString());
+                contextID = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(serverURL).createContext(connectionString.ToString());
             }
             catch (java.lang.Exception e)
             {
@@ -594,9 +596,10 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         public virtual pprgenericws.Status sessionLogout(catjwsinfra.SessionToken iSessionId)
         {
             getDatabase(iSessionId);
+            string serverURL = getServerURL(getSettingAdapter(getAdapterID()));
             try
             {
-                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(getServerURL(getSettingAdapter(getAdapterID())));
+                jalvovan.client.api.embeddedscripts.soap.ConnectionModel connection = new jalvovan.client.api.embeddedscripts.soap.ConnectionModel(serverURL);
                 connection.setContextID(iSessionId.getSessionId());
                 connection.releaseContext();
             }
@@ -676,7 +679,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             return new pprgenericws.Status("getObject OK");
         }
 
-        private string getQueryScript(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, int iStartRange, int iEndRange, bool forCount, PPRNBbase.query.PPRCriteria[] oCriteria)
+        private string getQueryScript(pprgenericws.SelectExpression iSelectExpression, int iStartRange, int iEndRange, bool forCount, PPRNBbase.query.PPRCriteria[] oCriteria)
         {
             string script = null;
             try
@@ -685,9 +688,9 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
                 oCriteria[0] = PPRNBbase.query.PPRCriteria.readCriteria(new java.io.StringReader(iSelectExpression.getValue()));
                 script = SmartIplatformUtils.getScriptQueryObjects(oCriteria[0], SmartIplatformUtils.ST_DEFAULT_MAX_QUERY_RESULT, getLastRevisionMode(settingAdapter), getQueryUserMode(settingAdapter), iStartRange, iEndRange, forCount);
             }
-            catch (catjwsinfra.CATServiceException e)
+            catch (catjwsinfra.CATServiceException)
             {
-                throw e;
+                throw;
             }
             catch (java.lang.Exception e)
             {
@@ -698,7 +701,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
 
         public virtual pprgenericws.Status queryObjectsCount(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, catjwsinfra.catjwsitype.IntHolder oResultsCount)
         {
-            object result = runScript("queryObjectsCount", iSessionId, getQueryScript(iSessionId, iSelectExpression, 0, -1, true, new PPRNBbase.query.PPRCriteria[1]));
+            object result = runScript("queryObjectsCount", iSessionId, getQueryScript(iSelectExpression, 0, -1, true, new PPRNBbase.query.PPRCriteria[1]));
             if (!(result is string) || !((string)result).StartsWith("Count:"))
                 throw new catjwsinfra.CATServiceException(103, "queryObjectsCount: no count");
             oResultsCount.setValue(java.lang.Integer.parseInt(((string)result).Substring("Count:".Length)));
@@ -708,7 +711,7 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
         public virtual pprgenericws.Status queryObjects(catjwsinfra.SessionToken iSessionId, pprgenericws.SelectExpression iSelectExpression, int StartRange, int EndRange, catjwsinfra.catjwsitype.ReplicaHolder oResults)
         {
             PPRNBbase.query.PPRCriteria[] criteria = new PPRNBbase.query.PPRCriteria[1];
-            string script = getQueryScript(iSessionId, iSelectExpression, StartRange, EndRange, false, criteria);
+            string script = getQueryScript(iSelectExpression, StartRange, EndRange, false, criteria);
             catjsystem.catjsyreplica.Replica replica = toReplica(criteria[0].getTypeName(), runScript("queryObjects", iSessionId, script), true);
             buildReplica(getAdapterID(), getDatabase(iSessionId), criteria[0].getTypeName(), replica);
             oResults.setValue(replica);
@@ -724,9 +727,9 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             {
                 script = SmartIplatformUtils.getScriptExpandObject(uid, iRelationName, getLastRevisionMode(getSettingAdapter(getAdapterID())));
             }
-            catch (catjwsinfra.CATServiceException e)
+            catch (catjwsinfra.CATServiceException)
             {
-                throw e;
+                throw;
             }
             catch (java.lang.Exception e)
             {
