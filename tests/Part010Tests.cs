@@ -224,6 +224,7 @@ namespace BackEndTests
         [Theory]
         [InlineData(0, "DOCUMENTS", "*bolt*", "AND", new string[0], 0, 49, "Bolt drawing,Bolt model")]
         [InlineData(0, "DOCUMENTS", "*bolt*", "AND", new string[0], 1, 49, "Bolt model")]
+        [InlineData(0, "DOCUMENTS", "*BOLT*", "AND", new string[0], 0, -1, "Bolt drawing,Bolt model")]
         [InlineData(0, "DRAWINGS", null, "AND", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "")]
         [InlineData(0, "DRAWINGS", null, "OR", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "Bolt drawing,Nut drawing")]
         [InlineData(0, "DOCUMENTS", null, "OR", new[] { "SHEETS", ">", "1", "STATE", "=", "201" }, 0, 49, "Nut drawing,Bolt model")]

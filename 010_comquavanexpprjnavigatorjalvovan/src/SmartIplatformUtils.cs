@@ -1267,7 +1267,7 @@ public sealed class SmartIplatformUtils {
             rxBuffer.Append(
 		    "  var myRecordList = Context.CreateObject('SmRecList.SmRecordList');\n" +
 		    "  var myObjects = myObjectStore.CompositeObjectsFromData(myNewQuery.QueryResult, true);\n" +
-		    "  if (myEndRange >= myObjects.Count)\n" +
+		    "  if ((myEndRange == -1) || (myEndRange >= myObjects.Count))\n" +
 		    "    myEndRange = myObjects.Count -1;\n" +
             "  var myRefClassArray = new Array(0);\n" +
             "  addAttributeHeaders(myAtts, myRecordList, myRefClassArray, " +maxAttributeLevel+ ", true);\n");
