@@ -25,15 +25,16 @@ namespace BackEnd
             ("QueryAdapterWebService", env => new com.quavanex.PPRNPEWSImpl.defaults.QueryAdapterWebServiceImpl()),
             ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
             ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
+            ("TeamPDMWebService", env => new com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart.SmartIplatformServiceImpl()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
         public static readonly (string Uri, Func<CATServlet> Make)[] Servlets =
         {
-            ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
-            ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
             // The translation service; the DTU stand-ins it converts with start with it (see stubs/dtu).
             ("enovtranslation", () => { dtu.DTUStandIn.startFromEnvironment(); return new com.quavanex.enovtranslationservices.ENOVTranslationServlet(); }),
+            ("pprwsdownload/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSDownloadServlet()),
+            ("pprpreview/start", () => new com.quavanex.PPRNPEWSImpl.servlet.PPRWSPreviewServlet()),
         };
 
         /// <summary>Registers the servers, and the services of that environment.</summary>
