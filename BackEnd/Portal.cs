@@ -12,6 +12,7 @@ namespace BackEnd
         public static readonly (string Name, Func<CATServer> Make)[] Servers =
         {
             ("CATPPRNavigator", () => new com.quavanex.PPRNBbase.server.CATPPRNavServer()),
+            ("CATPPRPersistencyQuery", () => new com.quavanex.PPRNBregistry.services.persistency.query.PPRPersistencyQueryServer()),
         };
 
         /// <summary>Services, registered with CATServiceManager and callable over HTTP at service/&lt;name&gt;/&lt;operation&gt;
