@@ -100,11 +100,9 @@ namespace com.quavanex.PPRNUIQuery.criteria
 
                             lblw.setTitle(MessageFormat.format(lblTitle, new object[] { defLabel }));
 
-                            // rowIndex, not attrIndex, is passed as the attribute number. The two
-                            // differ once an attribute with a null name or internal name has been
-                            // skipped, so the editor is then built from a different definition
-                            // entry than the label.
-                            CATDialog attrDlg = this.renderAttributeEditor(iFrame, attributesDefinition, rowIndex, getAttributeValue(attr2value, internalName), false);
+                            // attrIndex, the attribute's own number, as the label and
+                            // getEditedAttributeValues use.
+                            CATDialog attrDlg = this.renderAttributeEditor(iFrame, attributesDefinition, attrIndex, getAttributeValue(attr2value, internalName), false);
                             if (attrDlg != null) 
                             {
                                 _attr2dlg.put(internalName, attrDlg);
