@@ -7,6 +7,9 @@ using com.quavanex.PPRNBbase.exception;
 using com.quavanex.PPRNBbase.query;
 using com.quavanex.PPRNBregistry.services.persistency.query;
 using com.quavanex.PPRNBregistry.services.query;
+using com.quavanex.PPRNBbase.uid;
+using com.quavanex.PPRNUIQuery.list;
+using com.quavanex.PPRNUIQuery.model.table;
 using com.quavanex.PPRNUIQuery.persistency;
 using Xunit;
 
@@ -101,5 +104,48 @@ namespace BackEndTests
             Assert.Equal(key, error.getKey());
             Assert.False(c._dialogBox.getOKEnable());
         }
-    }
+    
+        public class Opener
+        {
+            public object Opened;
+            public void onHookup(CATDialog d, CATNotification n, object data) { Opened = ((PPRQueryHookupNotification)n).getObject(); }
+        }
+
+        // Job: the query list shows the predefined queries of the group QuerySettings, then the user's saved
+        // queries, each by its tag with its kind's icon; a click on a row asks (through the hookup) to open it.
+        [Fact]
+        public void QueryListShowsPredefinedAndSavedQueriesAndOpensOne()
+        {
+            Directory.CreateDirectory(Path.Combine(_root, "resources", "settings"));
+            File.WriteAllText(Path.Combine(_root, "resources", "settings", "PPRSettingQuery.properties"),
+                "QuerySettings.Queries=q1\nq1.Tag=All parts\nq1.Type=1\nq1.XMLDlg=SimpleCriteriaForm\n");
+            PPRPersistencyQuery mine = new PPRPersistencyQuery();
+            mine.setId("s1");
+            mine.setAdapterId("RemoteFile");
+            mine.setUsername("alice");
+            mine.setQueryName("My bolts");
+            mine.setCriteria(new PPRCriteria(1));
+            PPRSettingQuery.getPersistencyQueryManager(_session).store(mine);
+            Opener opener = new Opener();
+            CATHookup.getHookup(_session).addCallback(new PPRQueryHookupNotification(null, "openQuery"), opener, "onHookup", null);
+
+            CATFrame top = new CATFrame();
+            top.setSession(_session);
+            PPRQueryListController list = new PPRQueryListController(top, "QueryListWidget");
+            list._tableQueryDef = new CATTable(list, "_tableQueryDef");
+            list.onCreate(list, new CATNotification(), null);
+
+            CATKeyTableModel model = list._tableQueryDef.getKeyModel();
+            Assert.Equal(2, model.getKeyCount());
+            string[] keys = new string[2];
+            model.getKeys(0, keys);
+            Assert.Equal(new[] { "All parts", "My bolts" }, new[] { model.getCell(keys[0], 0), model.getCell(keys[1], 0) });
+            Assert.Equal(new[] { "PredefinedQuery.gif", "SaveQuery.gif" }, new[] { model.getImage(keys[0], 0), model.getImage(keys[1], 0) });
+
+            list._tableQueryDef.setSelectedKeys(new[] { keys[1] });
+            list.onCellAction(list._tableQueryDef, new CATNotification(), null);
+            Assert.Equal(keys[1], opener.Opened.ToString());
+            Assert.Equal("s1", ((PortalUID)opener.Opened).getID());
+        }
+}
 }
