@@ -29,11 +29,10 @@ public class TreeWSNode : GraphNodeIF
 	}
 
 	/// <summary>
-	/// The parent argument is not forwarded, so a node built this way has no parent and must get
-	/// its walker from baseTW.
+	/// A node with its parent and its own walker.
 	/// </summary>
 	public TreeWSNode(CATSession session,PortalUID uid,PPRTreeNodeIF parent,PPRTreeWalkerIF baseTW)
-		: this(session,uid,null)
+		: this(session,uid,parent)
 	{
 		_baseTW = baseTW;
 	}
