@@ -42,17 +42,10 @@ namespace com.ms.vjsharp.lang
         }
 
         public static sbyte[] getBytes(string s) { return ToSigned(Encoding.UTF8.GetBytes(s)); }
-        public static sbyte[] getBytes(string s, string encoding) { return ToSigned(Charset(encoding).GetBytes(s)); }
+        public static sbyte[] getBytes(string s, string encoding) { return ToSigned(java.io.Writer.Charset(encoding).GetBytes(s)); }
         public static string createString() { return ""; }
         public static string createString(sbyte[] bytes) { return Encoding.UTF8.GetString((byte[])(System.Array)bytes); }
-        public static string createString(sbyte[] bytes, string encoding) { return Charset(encoding).GetString((byte[])(System.Array)bytes); }
-
-        /// <summary>The .NET encoding for a Java charset name; an unknown one throws UnsupportedEncodingException.</summary>
-        public static Encoding Charset(string name)
-        {
-            try { return Encoding.GetEncoding(name.Replace("ISO8859_1", "ISO-8859-1").Replace("UTF8", "UTF-8")); }
-            catch (System.ArgumentException) { throw new java.io.UnsupportedEncodingException(name); }
-        }
+        public static string createString(sbyte[] bytes, string encoding) { return java.io.Writer.Charset(encoding).GetString((byte[])(System.Array)bytes); }
 
         private static sbyte[] ToSigned(byte[] b) { return (sbyte[])(System.Array)b; }
 
