@@ -166,7 +166,7 @@ namespace com.quavanex.PPRNUIQuery.criteria
 			String type = _cbType.getSelection();
 			// Conditions are taken from the table and optimised before the combo selections are
 			// stamped onto them.
-			PPRCriteria crit = _tableModel.getCriteria();
+			PPRCriteria crit = _tableModel.getCriteria().cloneCriteria();
 			crit.optimize();
 			crit.setAdapter(_adapter);
 			crit.setEnvironment(environment);
@@ -576,7 +576,7 @@ namespace com.quavanex.PPRNUIQuery.criteria
 			bool result = true;
 			String environment = _cbEnvironment.getSelection();
 			String type = _cbType.getSelection();
-			PPRCriteria crit = _tableModel.getCriteria();
+			PPRCriteria crit = _tableModel.getCriteria().cloneCriteria();
 			crit.optimize();
 			if (environment == null)
 			{
@@ -647,11 +647,12 @@ namespace com.quavanex.PPRNUIQuery.criteria
 					int i;
 					int length;
 					i = 0;
-					length = 1;
+					length = 2;
 					args = new Object[length];
-					// The count goes in as text in slot {0}; for example 12 gives "12 object(s)
-					// found matching ...".
+					// The count goes in as text in slot {0}, the type searched in {1}; for example
+					// "12 object(s) found matching Document.".
 					args[i] = java.lang.Integer.toString(nb);
+					args[i + 1] = _cbType.getSelection();
 					_lblCount.setTitle(java.text.MessageFormat.format(_lblCount.getNLS("ResOK", "{0} object(s) found matching {1}."), args));
 				}
 			}

@@ -556,10 +556,10 @@ namespace com.quavanex.PPRNUIQuery.criteria
                     _lblCount.setTitle(_lblCount.getNLS("ResKO", "Count Failed."));
                 else
                 {
-                    // Only one argument is supplied, so a {1} in the message text is not filled
-                    // from here.
-                    Object[] nlsParameters = new Object[1];
+                    // The count, then the type searched for {1}.
+                    Object[] nlsParameters = new Object[2];
                     nlsParameters[0] = System.Convert.ToString(lCountResults);
+                    nlsParameters[1] = _cbType.getSelection();
                     _lblCount.setTitle(
                         java.text.MessageFormat.format(_lblCount.getNLS("ResOK", "{0} object(s) found matching {1}."), nlsParameters)
                     );

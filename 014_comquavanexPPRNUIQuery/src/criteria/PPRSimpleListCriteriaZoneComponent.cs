@@ -400,8 +400,8 @@ namespace com.quavanex.PPRNUIQuery.criteria{
                 }
                 else
                 {
-                    // The count is formatted as a string before it is placed into the message.
-                    Object[] arguments = new Object[] { java.lang.Integer.toString(count) };
+                    // The count is formatted as a string before it is placed into the message, with the type searched.
+                    Object[] arguments = new Object[] { java.lang.Integer.toString(count), _cbType.getSelection() };
                     _lblCount.setTitle(java.text.MessageFormat.format(_lblCount.getNLS("ResOK", "{0} object(s) found matching {1}."), arguments));
                 }
             }

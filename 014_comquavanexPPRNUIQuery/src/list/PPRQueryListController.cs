@@ -129,8 +129,8 @@ namespace com.quavanex.PPRNUIQuery.list
                     // The UID is added at the end of the list, so scrolling to the last row shows
                     // it. Adding a UID already in the list changes nothing.
                     _tableModel.addFindInQuery(queryId);
-                    // getKeyCount reloads if the cache is empty, so count includes the new query
-                    // only if a reload happens here.
+                    // The refresh drops the cached list, so getKeyCount reloads it with the new query.
+                    _tableModel.refreshContent();
                     int count = _tableModel.getKeyCount();
                     if (count > 0)
                         _tableQueryDef.setFirstLine(count-1);
@@ -141,6 +141,7 @@ namespace com.quavanex.PPRNUIQuery.list
                     // Removing the UID can be repeated. If the list becomes empty, the session
                     // property is deleted.
                     _tableModel.removeFindInQuery(queryId);
+                    _tableModel.refreshContent();
                     // The selection is cleared because it may have pointed at the removed row.
                     _tableQueryDef.setSelectedKeys(new System.String[0]);
                 }

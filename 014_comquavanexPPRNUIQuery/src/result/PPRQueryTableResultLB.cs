@@ -35,7 +35,7 @@ namespace com.quavanex.PPRNUIQuery.result
         /// Mandatory !
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private static CATIMonitor _trace = null;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryTableResultLB");
         /// <summary>
         /// The associated CATTable
         /// </summary>

@@ -44,7 +44,7 @@ namespace com.quavanex.PPRNUIQuery.result
         /// Mandatory !
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private static CATIMonitor _trace = null;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryTableResultModel");
         /// <summary>
         /// The context menu model.
         /// </summary>
@@ -219,7 +219,7 @@ namespace com.quavanex.PPRNUIQuery.result
         /// Mandatory !
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
-        private static CATIMonitor _trace = null;
+        private static CATIMonitor _trace = CATMonitorServices.createTrace("PPRNUIQuery/PPRQueryTableResultWSModel");
         /// <summary>
         /// The associated table. 
         /// </summary>
@@ -407,6 +407,9 @@ namespace com.quavanex.PPRNUIQuery.result
             if (_trace.isTracing(1))
                 _trace.traceText("PPRQueryTableResultWSModel.stop");
             base.stop(iSession);
+            _keyCount = -1;
+            removeVolatileProperty("Results");
+            removeVolatileProperty("ResultsRequest");
         }
         private PPRQueryObjectsIF getQueryObjects()
         {
@@ -424,9 +427,10 @@ namespace com.quavanex.PPRNUIQuery.result
             if (_trace.isTracing(1))
                 _trace.traceText("PPRQueryTableResultWSModel.getQueryObjects");
             
-            // Once results are cached, later calls return them whatever range is asked for, so the
-            // first fetch decides which objects the table can page through.
-            PPRQueryObjectsIF retour = (PPRQueryObjectsIF)getVolatileProperty("Results");
+            // Cached results are returned only for the same range and column sort they were fetched for.
+            CATColumnSort lastSort = _table.getLastSort();
+            String request = startRange + "/" + endRange + (lastSort != null ? "/" + lastSort._col + "/" + lastSort._ascending : "");
+            PPRQueryObjectsIF retour = request.Equals(getVolatileProperty("ResultsRequest")) ? (PPRQueryObjectsIF)getVolatileProperty("Results") : null;
             if (retour != null)
             {
                 if (_trace.isTracing(1))
@@ -435,7 +439,6 @@ namespace com.quavanex.PPRNUIQuery.result
             }
             if (_criteria != null)
             {
-                CATColumnSort lastSort = _table.getLastSort();
                 // Sorting works on a clone so the column sort never accumulates in the shared
                 // criteria across queries.
                 PPRCriteria criteria = _criteria.cloneCriteria();
@@ -463,7 +466,10 @@ namespace com.quavanex.PPRNUIQuery.result
                     // Failed or empty calls are not cached, so the next getKeys retries the
                     // service.
                     if (retour != null)
+                    {
                         setVolatileProperty("Results", retour);
+                        setVolatileProperty("ResultsRequest", request);
+                    }
                 }
             }
             return retour;
