@@ -12,8 +12,14 @@ namespace com.quavanex.catjdialog
         /// <summary>The object the notification carries (the one given to the constructor).</summary>
         public virtual object getObject() { return _name; }
 
-        /// <summary>Hookup notifications match by class: a callback set on one is called for every one of its class.</summary>
-        public override bool Equals(object obj) { return obj != null && obj.GetType() == GetType(); }
+        /// <summary>Hookup notifications match by class and object: a callback set on one whose object is null is called
+        /// for every one of its class.</summary>
+        public override bool Equals(object obj)
+        {
+            if (obj == null || obj.GetType() != GetType()) return false;
+            object other = ((CATHookupNotification)obj)._name;
+            return _name == null || other == null || _name.Equals(other);
+        }
         public override int GetHashCode() { return GetType().GetHashCode(); }
 
         /// <summary>Object.clone: a shallow copy.</summary>

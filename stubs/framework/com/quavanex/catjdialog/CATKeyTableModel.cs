@@ -25,8 +25,24 @@ namespace com.quavanex.catjdialog
         /// <summary>The settings repository keeping the table's column preferences, or null.</summary>
         public virtual string getTablePrefsRepository(CATTable iTable) { return null; }
 
-        /// <summary>Asks the tables showing the model to read it again.</summary>
-        public virtual void refreshContent() { _contentRefreshes++; }
+        /// <summary>Asks the tables showing the model to read it again: the model is stopped (dropping what it keeps)
+        /// and started again in each table's session.</summary>
+        public virtual void refreshContent()
+        {
+            _contentRefreshes++;
+            object[] tables = new object[_tables.size()];
+            _tables.copyInto(tables);
+            foreach (CATTable table in tables)
+            {
+                stop(table.getSession());
+                start(table.getSession());
+            }
+        }
+
+        /// <summary>The tables showing the model (set by CATTable.setKeyModel).</summary>
+        internal void addTable(CATTable iTable) { if (!_tables.contains(iTable)) _tables.addElement(iTable); }
+        internal void removeTable(CATTable iTable) { _tables.removeElement(iTable); }
+        private readonly java.util.Vector _tables = new java.util.Vector();
         public virtual int getContentRefreshCount() { return _contentRefreshes; }
         private int _contentRefreshes;
     }

@@ -11,7 +11,13 @@ namespace com.quavanex.catjdialog
 
         public CATTable(CATDialog parent, string name) : base(parent, name) { }
 
-        public virtual void setKeyModel(CATKeyTableModel model) { _model = model; }
+        /// <summary>Shows that model (started in the table's session); the one shown before is stopped.</summary>
+        public virtual void setKeyModel(CATKeyTableModel model)
+        {
+            if (_model != null && _model != model) { _model.removeTable(this); _model.stop(getSession()); }
+            _model = model;
+            if (model != null) { model.addTable(this); model.start(getSession()); }
+        }
         public virtual CATKeyTableModel getKeyModel() { return _model; }
         public virtual void setSelectionMode(int mode) { _selectionMode = mode; }
         public virtual void setModel(CATTableModel model) { _tableModel = model; }
