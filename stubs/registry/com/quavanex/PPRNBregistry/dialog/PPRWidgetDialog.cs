@@ -1,11 +1,11 @@
 // Stand-in for the registry's PPRWidgetDialog: a navigator widget built from a dialog resource, with its controller
-// name and actions; activate is called when it is shown, activateAgain when it is shown again.
+// name and actions; activate is called when it is shown, activateAgain when it is shown again (PPRActivateIF).
 using com.quavanex.catjdialog;
 using com.quavanex.PPRNBregistry.action.interfaces;
 
 namespace com.quavanex.PPRNBregistry.dialog
 {
-    public class PPRWidgetDialog : CATUserDialog
+    public class PPRWidgetDialog : CATUserDialog, com.quavanex.PPRNBbase.interfaces.PPRActivateIF
     {
         public PPRWidgetDialog() { }
         public PPRWidgetDialog(CATDialog iParent, string iName, string iResource) : base(iParent, iName, iResource) { }

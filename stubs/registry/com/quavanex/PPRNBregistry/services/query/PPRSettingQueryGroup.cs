@@ -18,7 +18,7 @@ namespace com.quavanex.PPRNBregistry.services.query
             PPRSettingQueryGroup group = new PPRSettingQueryGroup();
             foreach (string id in ids.Split(','))
             {
-                PPRSettingQuery q = id.Trim().Length == 0 ? null : PPRSettingQuery.getSettingQuery(PortalUID.getPortalUID("QueryAdapter", "default", id.Trim(), "PredefinedQuery"));
+                PPRSettingQuery q = id.Trim().Length == 0 ? null : PPRSettingQuery.getSettingQuery(PortalUID.getPortalUID("QueryAdapter", "default", id.Trim(), "QUERYXMLDlg"));
                 if (q != null) group._queries.addElement(q);
             }
             return group;

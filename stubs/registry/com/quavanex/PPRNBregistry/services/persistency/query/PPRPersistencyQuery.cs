@@ -1,5 +1,5 @@
 // Stand-in for the registry's PPRPersistencyQuery: a saved query: its id, name, adapter, owner, sharing, criteria and
-// its save status in an editing list; its UID is UID/QueryAdapter/default/<id>.PersistencyQuery.
+// its save status in an editing list; its UID is UID/QueryAdapter/default/<id>.QUERYPERSIST.
 using com.quavanex.PPRNBbase.query;
 using com.quavanex.PPRNBbase.uid;
 
@@ -36,6 +36,6 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
         public virtual void setCriteria(PPRCriteria criteria) { _criteria = criteria; }
         public virtual int getSaveStatus() { return _saveStatus; }
         public virtual void setSaveStatus(int status) { _saveStatus = status; }
-        public virtual PortalUID getPortalUid() { return _id == null ? null : PortalUID.getPortalUID("QueryAdapter", "default", _id, "PersistencyQuery"); }
+        public virtual PortalUID getPortalUid() { return _id == null ? null : PortalUID.getPortalUID("QueryAdapter", "default", _id, "QUERYPERSIST"); }
     }
 }
