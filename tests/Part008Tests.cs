@@ -81,15 +81,8 @@ namespace BackEndTests
 
         public void Dispose() { try { Directory.Delete(_root, true); } catch (IOException) { } }
 
-        private PPRPropertiesWidget Widget()
-        {
-            CATFrame top = new CATFrame();
-            top.setSession(_session);
-            PPRPropertiesWidget w = new PPRPropertiesWidget(top, "PropertiesWD");
-            w.toolbar = new CATFrame(w, "toolbar");
-            w.zone = new CATFrame(w, "zone");
-            return w;
-        }
+        /// <summary>The widget opened by its dialog name, as the portal opens it.</summary>
+        private PPRPropertiesWidget Widget() { return (PPRPropertiesWidget)CATDialogBuilder.open(_session, "PPRPropertiesWidget", null); }
 
         private static void Invoke(object target, string method, params object[] args)
         {
@@ -122,6 +115,28 @@ namespace BackEndTests
             CATToolbar toolbar = (CATToolbar)w.toolbar.getChild("CommandsTool");
             Assert.Same(uid, ((com.quavanex.PPRNBregistry.action.model.ActionMenuModel)toolbar.getModel()).getObjectUIDs()[0]);
             Assert.Same(w, _session.getVolatileProperty("PPRWidgetDialog.Focus"));
+        }
+
+        // The description gives the widget its toolbar, zone and hidden action list; shown, the action list gets the
+        // object. The registry offers the widget's "properties" action on any object: chosen in another widget's menu,
+        // it shows that object in the open widget.
+        [Fact]
+        public void TheRegistryRunsThePropertiesActionChosenInAMenu()
+        {
+            PPRPropertiesWidget w = Widget();
+            Assert.False(w.getActionListVisible());
+            w.setActionListVisible(true);
+            w.EditPerformed(PortalUID.getPortalUID("UID/PropsPDM/env/P-1.Part"));
+            Assert.Equal("UID/PropsPDM/env/P-1.Part", ((com.quavanex.PPRNBJdialog.ActionListControler)w.actions).getObject().ToString());
+
+            CATFrame other = new CATFrame(CATDocumentManager.getDocumentManager(_session).getRootFrame(), "other");
+            com.quavanex.PPRNBregistry.action.model.ActionMenuModel menu = new com.quavanex.PPRNBregistry.action.model.ActionMenuModel(other);
+            menu.setObjectUID(PortalUID.getPortalUID("UID/PropsPDM/env/P-2.Part"));
+            Assert.Equal("properties", menu.getItemLabel("PPR_Properties", other));
+            other.chooseCommand("PPR_Properties");
+
+            Assert.Equal("UID/PropsPDM/env/P-2.Part", w.p_uid.ToString());
+            Assert.Equal("Bolt <M6>", ((JIdentityCardWSTable)w.zone.getChild("Properties"))._model.getCell("Name", 1));
         }
 
         // Showing a second object in the same widget shows its own values (the results are kept per object), and

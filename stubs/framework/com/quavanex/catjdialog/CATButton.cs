@@ -14,5 +14,8 @@ namespace com.quavanex.catjdialog
         public virtual void setEnable(bool enabled) { _enabled = enabled; }
         public virtual bool getEnable() { return _enabled; }
         public virtual CATNotification getButtonActivatedNotification() { return _activated; }
+
+        /// <summary>The user pushes the button.</summary>
+        public virtual void push() { sendNotification(_activated); }
     }
 }

@@ -15,5 +15,8 @@ namespace com.quavanex.catjdialog
         public virtual void setEnable(bool enabled) { _enabled = enabled; }
         public virtual bool getEnable() { return _enabled; }
         public virtual CATNotification getStateChangedNotification() { return _changed; }
+
+        /// <summary>The user ticks or unticks the box.</summary>
+        public virtual void click() { _state = !_state; sendNotification(_changed); }
     }
 }

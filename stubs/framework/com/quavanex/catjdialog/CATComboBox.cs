@@ -22,5 +22,20 @@ namespace com.quavanex.catjdialog
         public virtual bool isEditable() { return _editable; }
         private bool _editable;
         public virtual bool getEnable() { return _enabled; }
+
+        /// <summary>The notification sent when the user chooses an item.</summary>
+        public virtual CATNotification getSelectNotification() { return _select; }
+        private readonly CATNotification _select = new CATNotification();
+
+        /// <summary>The user chooses that item (or types it into an editable combo).</summary>
+        public virtual void choose(string item)
+        {
+            setSelection(item);
+            if (_selection < 0 && _editable) { addItem(item); setSelection(item); }
+            sendNotification(_select);
+        }
+
+        /// <summary>The items, in order.</summary>
+        public virtual string[] getItemList() { return _items; }
     }
 }

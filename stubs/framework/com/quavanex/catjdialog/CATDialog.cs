@@ -83,6 +83,10 @@ namespace com.quavanex.catjdialog
 
         public virtual bool isDestroyed() { return _destroyed; }
 
+        /// <summary>The notification sent once the dialog is built from its description and opened.</summary>
+        public virtual CATNotification getCreateNotification() { return _create; }
+        private readonly CATNotification _create = new CATNotification();
+
         /// <summary>When the notification is sent, iTarget's public method iMethod(CATDialog, CATNotification, object data)
         /// is called.</summary>
         public virtual void addCallback(CATNotification iNotification, object iTarget, string iMethod, object iData)
@@ -97,14 +101,25 @@ namespace com.quavanex.catjdialog
         public new virtual object MemberwiseClone() { return base.MemberwiseClone(); }
 
         /// <summary>Calls the callbacks set on that notification.</summary>
-        public virtual void sendNotification(CATNotification iNotification)
+        public virtual void sendNotification(CATNotification iNotification) { notify(iNotification, iNotification); }
+
+        /// <summary>The notification sent with the command the user chose in the widget's menu (a CATMenuNotification).</summary>
+        public virtual CATNotification getMenuNotification() { return _menu; }
+        private readonly CATNotification _menu = new CATNotification();
+
+        /// <summary>The user chooses that command in the widget's menu or toolbar.</summary>
+        public virtual void chooseCommand(string iCommandID) { notify(_menu, new CATMenuNotification(iCommandID)); }
+
+        /// <summary>Calls the callbacks set on iKind with iSent (a notification of that kind carrying data).</summary>
+        protected virtual void notify(CATNotification iKind, CATNotification iSent)
         {
+            CATNotification iNotification = iKind;
             object[] callbacks = new object[_callbacks.size()];
             _callbacks.copyInto(callbacks);
             foreach (object[] cb in callbacks)
                 if (cb[0] == iNotification)
                     cb[1].GetType().GetMethod((string)cb[2], new[] { typeof(CATDialog), typeof(CATNotification), typeof(object) })
-                        .Invoke(cb[1], new[] { this, iNotification, cb[3] });
+                        .Invoke(cb[1], new[] { this, iSent, cb[3] });
         }
     }
 }

@@ -14,6 +14,6 @@ namespace com.quavanex.catjdialog
         public virtual void setRowResizable(int row, int flag) { }
 
         /// <summary>Builds the dialog of that description as a child of that name.</summary>
-        public virtual CATDialog instanciate(string iDialogName, string iName) { return new CATUserDialog(this, iName, iDialogName); }
+        public virtual CATDialog instanciate(string iDialogName, string iName) { return CATDialogBuilder.make(this, iName, iDialogName); }
     }
 }

@@ -33,6 +33,9 @@ namespace com.quavanex.catjdialog
         public virtual string getSelection() { return _selection; }
         public virtual CATNotification getTabActivatedNotification() { return _activated; }
 
+        /// <summary>The user activates that tab.</summary>
+        public virtual void activateTab(string name) { setSelection(name); sendNotification(_activated); }
+
         /// <summary>The text of key in the catalog of the dialog holding this page (its resource name), or the default.</summary>
         public override string getNLS(string key, string defaultValue)
         {

@@ -43,5 +43,26 @@ namespace com.quavanex.catjdialog
         /// <summary>The cell the user selected (set by the toolkit before it calls the selection callback), or null.</summary>
         public virtual CATCellSelection getSelection() { return _cellSelection; }
         public virtual void setSelection(int row, int column) { _cellSelection = new CATCellSelection(row, column); }
+
+        /// <summary>The notifications sent when the user selects a cell, and when he activates one (double-click).</summary>
+        public virtual CATNotification getSelectNotification() { return _select; }
+        public virtual CATNotification getActivateNotification() { return _activate; }
+        private readonly CATNotification _select = new CATNotification(), _activate = new CATNotification();
+
+        /// <summary>The user selects that cell: its row's key becomes the selection.</summary>
+        public virtual void selectCell(int row, int column)
+        {
+            setSelection(row, column);
+            string[] keys = new string[1];
+            _model.getKeys(row, keys);
+            setSelectedKeys(keys);
+            sendNotification(_select);
+        }
+
+        /// <summary>The user activates that cell.</summary>
+        public virtual void activateCell(int row, int column) { selectCell(row, column); sendNotification(_activate); }
+
+        /// <summary>The user chooses that command of the table's toolbar.</summary>
+        public virtual void chooseToolbarCommand(string iCommandID) { notify(_toolbarNotification, new CATMenuNotification(iCommandID)); }
     }
 }

@@ -19,6 +19,9 @@ namespace com.quavanex.catjdialog
             _text = text;
         }
         public virtual string getText() { return _text; }
+
+        /// <summary>The user types that text in place of the field's text (refused as setText refuses it).</summary>
+        public virtual void type(string text) { setText(text); }
         public virtual void setTooltip(string tooltip) { _tooltip = tooltip; }
         public virtual void setEnable(bool enabled) { _enabled = enabled; }
         public virtual bool getEnable() { return _enabled; }

@@ -100,6 +100,15 @@ namespace com.quavanex.PPRNBregistry.controler
             try { status = service.getObject(token, new Identifier(StringImpl.getBytes(iUid.ToString())), new SelectClause(iMask), oResults); }
             catch (CATServiceException e) { throw Error(e, "properties_error", iUid.getAdapter(), null); }
             if (oResults.getValue() == null) throw Error(null, "properties_error", iUid.getAdapter(), status == null ? null : status.getStatus());
+            // The meta model "_AllModel_" (the object's attributes; its instance gives each one's value type, none
+            // known here) is added when the adapter's answer has none.
+            com.quavanex.catjsystem.catjsyreplica.ClassDefSet classes = oResults.getValue().getClasses();
+            com.quavanex.catjsystem.catjsyreplica.ClassDef objectClass = classes.getItem(iUid.getType());
+            if (classes.getItem("_AllModel_") != null || objectClass == null) return;
+            com.quavanex.catjsystem.catjsyreplica.ClassDef model = oResults.getValue().createClassDef("_AllModel_");
+            for (int a = 0; a < objectClass.getAttributes().getCount(); a++)
+                model.getAttributes().add(new com.quavanex.catjsystem.catjsyreplica.AttributeDef(objectClass.getAttributes().getItem(a).getName(), objectClass.getAttributes().getItem(a).getType()));
+            model.createInstance();
         }
 
         /// <summary>The objects linked to the object (iLevels down the relation), as rows: one column per attribute
