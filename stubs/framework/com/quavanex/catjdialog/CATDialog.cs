@@ -87,6 +87,11 @@ namespace com.quavanex.catjdialog
         public virtual CATNotification getCreateNotification() { return _create; }
         private readonly CATNotification _create = new CATNotification();
 
+        /// <summary>The notification sent when the dialog's document is set (after the create notification of a dialog
+        /// opened by stacking its document).</summary>
+        public virtual CATNotification getDocumentChangedNotification() { return _documentChanged; }
+        private readonly CATNotification _documentChanged = new CATNotification();
+
         /// <summary>When the notification is sent, iTarget's public method iMethod(CATDialog, CATNotification, object data)
         /// is called.</summary>
         public virtual void addCallback(CATNotification iNotification, object iTarget, string iMethod, object iData)

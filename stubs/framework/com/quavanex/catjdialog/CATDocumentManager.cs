@@ -39,7 +39,9 @@ namespace com.quavanex.catjdialog
         {
             object[] entry = new object[] { iDocumentName, iDocument, null };
             _stack.addElement(entry);
-            entry[2] = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
+            CATDialog dialog = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
+            entry[2] = dialog;
+            dialog.sendNotification(dialog.getDocumentChangedNotification());
         }
 
         /// <summary>Closes the dialog on top and takes its document off.</summary>

@@ -68,6 +68,33 @@ namespace com.quavanex.catjdialog
         /// <summary>The user activates that cell.</summary>
         public virtual void activateCell(int row, int column) { selectCell(row, column); sendNotification(_activate); }
 
+        /// <summary>The user opens the context menu on the selected cell (the model's menu for it, when the model has one)
+        /// and chooses that command.</summary>
+        public override void chooseCommand(string iCommandID)
+        {
+            if (_model is CATKeyTableModelCtxMenuEx menus)
+                menus.getContextualMenu(_selectedKeys.Length == 0 ? null : _selectedKeys[0], _cellSelection == null ? -1 : _cellSelection._column);
+            base.chooseCommand(iCommandID);
+        }
+
+        /// <summary>The notifications sent when the user sorts on a column, and when he changes an editable cell.</summary>
+        public virtual CATNotification getSortNotification() { return _sort; }
+        public virtual CATNotification getCellChangedNotification() { return _cellChanged; }
+        private readonly CATNotification _sort = new CATNotification(), _cellChanged = new CATNotification();
+
+        /// <summary>The user sorts the table on that column (the table reads the model again).</summary>
+        public virtual void sortColumn(int column, bool ascending) { setLastSort(new CATColumnSort(column, ascending)); sendNotification(_sort); }
+
+        /// <summary>The user types that text into the cell (row, column): the model's setCell is called with the row's key.</summary>
+        public virtual void editCell(int row, int column, string text)
+        {
+            setSelection(row, column);
+            string[] keys = new string[1];
+            _model.getKeys(row, keys);
+            _model.setCell(keys[0], column, text);
+            sendNotification(_cellChanged);
+        }
+
         /// <summary>The user chooses that command of the table's toolbar.</summary>
         public virtual void chooseToolbarCommand(string iCommandID) { notify(_toolbarNotification, new CATMenuNotification(iCommandID)); }
     }

@@ -12,8 +12,8 @@ namespace com.quavanex.PPRNBregistry.dialog
 
         public virtual string getCtrlName() { return null; }
         public virtual ActionDescription[] getSupportedActions() { return new ActionDescription[0]; }
-        /// <summary>The actions the widget offers on those objects.</summary>
-        public virtual ActionDescription[] getSupportedActions(com.quavanex.PPRNBbase.uid.PortalUID[] iUids) { return getSupportedActions(); }
+        /// <summary>The actions the widget offers on those objects besides those of getSupportedActions (none here).</summary>
+        public virtual ActionDescription[] getSupportedActions(com.quavanex.PPRNBbase.uid.PortalUID[] iUids) { return null; }
         public virtual void activate() { }
 
         /// <summary>Called when the widget is destroyed.</summary>

@@ -1,7 +1,8 @@
 // Stand-in for the registry's ActionMenuModel: the menu (or toolbar) of the actions offered on the objects it is set
 // on; the actions come from the adapters registered with it and those of <CATInstallPath>/resources/pprregistry/
 // actions.xml (<Action Adapter="class" Controller="class"/>, session or context kinds), and the actions that the
-// widgets it names (<Widget Dialog="name"/>) declare for the objects' types (getSupportedActions: "ALL" or the type).
+// widgets it names (<Widget Dialog="name"/>) declare for the objects' types (getSupportedActions, and those for the
+// objects, getSupportedActions(uids): "ALL" or the type).
 // A widget's action chosen opens the widget in the session (or shows it) and calls its method by name with the object.
 // A command chosen in its
 // widget's menu asks the controller paired with the adapter that offered it, and carries out the ActionCtrl: type 2
@@ -79,13 +80,26 @@ namespace com.quavanex.PPRNBregistry.action.model
             return adapter is ActionAdapterSessionIF s ? s.getActionsOn(session, _uids) : ((ActionAdapterContextIF)adapter).getActionsOn(Context(), _uids);
         }
 
-        /// <summary>The session's widget of that dialog: the open one, else one opened hidden.</summary>
+        /// <summary>The session's widget of that dialog: the open one (a top dialog, or one held in an open dialog), else
+        /// one opened hidden.</summary>
         private static dialog.PPRWidgetDialog Widget(CATSession session, string dialogName)
         {
             CATFrame root = CATDocumentManager.getDocumentManager(session).getRootFrame();
-            CATDialog w = root.getChild(dialogName);
+            CATDialog w = root.getChild(dialogName) ?? Find(root, dialogName);
             if (w == null) (w = CATDialogBuilder.make(root, dialogName, dialogName)).setVisibility(false);
             return w as dialog.PPRWidgetDialog;
+        }
+
+        /// <summary>The dialog made from that description under iParent, or null.</summary>
+        private static CATDialog Find(CATDialog iParent, string dialogName)
+        {
+            for (java.util.Enumeration e = iParent.getChildren(); e.hasMoreElements(); )
+            {
+                CATDialog child = (CATDialog)e.nextElement();
+                CATDialog found = child is CATUserDialog u && u.getResource() == dialogName ? child : Find(child, dialogName);
+                if (found != null) return found;
+            }
+            return null;
         }
 
         /// <summary>The registered widgets' actions for the objects, each with its widget.</summary>
@@ -95,10 +109,12 @@ namespace com.quavanex.PPRNBregistry.action.model
             for (int w = 0; _uids != null && w < _widgetDialogs.size(); w++)
             {
                 dialog.PPRWidgetDialog widget = Widget(session, (string)_widgetDialogs.elementAt(w));
-                ActionDescription[] actions = widget == null ? null : widget.getSupportedActions(_uids);
-                for (int i = 0; actions != null && i < actions.Length; i++)
+                java.util.Vector actions = new java.util.Vector();
+                foreach (ActionDescription[] some in widget == null ? new ActionDescription[0][] : new[] { widget.getSupportedActions(), widget.getSupportedActions(_uids) })
+                    for (int i = 0; some != null && i < some.Length; i++) actions.addElement(some[i]);
+                for (int i = 0; i < actions.size(); i++)
                 {
-                    ActionDescriptionImpl a = (ActionDescriptionImpl)actions[i];
+                    ActionDescriptionImpl a = (ActionDescriptionImpl)actions.elementAt(i);
                     string[] types = a.getObjectTypes();
                     bool applies = types == null;
                     for (int t = 0; types != null && t < types.Length; t++)
