@@ -63,8 +63,13 @@ namespace com.quavanex.catjdialog
         /// <summary>The names from the top widget down to this one, joined by '.'.</summary>
         public virtual string getPath() { return _parent == null || _parent.getPath() == null ? _name : _parent.getPath() + "." + _name; }
 
-        /// <summary>The child widgets, in creation order.</summary>
-        public virtual java.util.Enumeration getChildren() { return _children.elements(); }
+        /// <summary>The child widgets, in creation order (as they are now: one destroyed meanwhile stays in the enumeration).</summary>
+        public virtual java.util.Enumeration getChildren()
+        {
+            java.util.Vector children = new java.util.Vector();
+            for (int i = 0; i < _children.size(); i++) children.addElement(_children.elementAt(i));
+            return children.elements();
+        }
 
         /// <summary>The child of that name, or null.</summary>
         public virtual CATDialog getChild(string name)
