@@ -58,7 +58,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
             return list;
         }
 
-        /// <summary>The session user's queries (and shared ones) of that adapter and search type (criteria type).</summary>
+        /// <summary>The session user's queries (and shared ones) of that adapter (any when none) and search type (criteria type).</summary>
         public virtual java.util.Vector getPersistencyQueryListFor(CATSession iSession, string iAdapter, int iType)
         {
             java.util.Vector list = new java.util.Vector();
@@ -66,7 +66,7 @@ namespace com.quavanex.PPRNBregistry.services.persistency.query
             for (int i = 0; i < all.size(); i++)
             {
                 PPRPersistencyQuery q = (PPRPersistencyQuery)all.elementAt(i);
-                if (q.getAdapterId() == iAdapter && (q.getCriteria() == null || q.getCriteria().getSearchType() == iType)) list.addElement(q);
+                if ((iAdapter == null || q.getAdapterId() == iAdapter) && (q.getCriteria() == null || q.getCriteria().getSearchType() == iType)) list.addElement(q);
             }
             return list;
         }
