@@ -27,6 +27,7 @@ namespace BackEnd
             ("SSOServer", env => (Func<object>)(() => new com.quavanex.plmsecssoserver.plmsecssosrvimpl.SSOServerImpl())),
             ("DNBSORWebServices", env => new com.quavanex.dnbsorwebservices.dnbsorws.DNBSORWebServicesImpl()),
             ("TeamPDMWebService", env => new com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart.SmartIplatformServiceImpl()),
+            (com.quavanex.PPRNBbase.favorites.FavoritesAccessFactory.SERVICE_NAME, env => new com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces.FavoritesAccess()),
         };
 
         /// <summary>Servlets, by the URI under the root that they answer.</summary>
