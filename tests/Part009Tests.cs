@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
+using System.IO;
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
-using com.quavanex.PPRNBbase.favorites;
+using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBregistry.action.defaultkit;
 using com.quavanex.PPRNBregistry.action.interfaces;
@@ -19,50 +18,49 @@ namespace BackEndTests
     /// <summary>Part 009: the remote-file base tree (its roots bookmarked in the favourites store), its "Add New Root"
     /// dialog and "Set as root" command reaching the tree through the session hookup, and the settings-repository
     /// editor, driven through the widgets' callbacks by name as the toolkit calls them.</summary>
-    [Collection("Favorites")]
-    public class Part009Tests
+    [Collection("Portal")]
+    public class Part009Tests : IDisposable
     {
-        /// <summary>A favourites store that keeps its folders and bookmarks in memory (service "Favorites").</summary>
-        public class Favorites : DispatchProxy
+        private static readonly string Repo = CATEnvironment.FindInstallPath();
+        private readonly string _work = Path.Combine(Path.GetTempPath(), "p009-" + Guid.NewGuid().ToString("N"));
+        private readonly string _schema = "part009_" + Guid.NewGuid().ToString("N");
+        private readonly fileserver.FileServer _files;
+        private readonly CATEnvironment _env;
+
+        /// <summary>The portal (Portal.register: the RemoteFile service, the favourites store) over a file server on a
+        /// folder of nested directories; the store's tables in a schema of their own.</summary>
+        public Part009Tests()
         {
-            public readonly List<object[]> Bookmarks = new List<object[]>();
-            public FolderInfo Folder;
-
-            public class FolderInfo { public PortalUID Id; public string Name; }
-
-            protected override object Invoke(MethodInfo m, object[] a)
-            {
-                switch (m.Name)
-                {
-                    case "getFolderRootInformation":
-                        if (Folder == null) return null;
-                        java.util.Hashtable info = new java.util.Hashtable();
-                        info.put("RichAtt:Workspace_ID", Folder.Id.ToString());
-                        info.put("RichAtt:Workspace_Name", Folder.Name);
-                        return info;
-                    case "createFolder":
-                        Folder = new FolderInfo { Id = PortalUID.getPortalUID("Favorites", "default", "ws" + a[2], (string)a[3]), Name = (string)a[1] };
-                        return Folder.Id;
-                    case "bookmarkElement":
-                        Bookmarks.Add(new object[] { ((PortalUID)a[1]).ToString(), a[2], ((PortalUID)a[3]).ToString() });
-                        return true;
-                    case "getDocsFromFatherID":
-                        return new PortalUID[0];
-                }
-                throw new NotSupportedException(m.Name);
-            }
+            string files = Path.Combine(_work, "files");
+            Directory.CreateDirectory(Path.Combine(files, "projects", "wheel"));
+            Directory.CreateDirectory(Path.Combine(files, "projects", "axle"));
+            File.WriteAllText(Path.Combine(files, "projects", "plan.txt"), "plan");
+            File.WriteAllText(Path.Combine(files, "readme.txt"), "readme");
+            _files = new fileserver.FileServer(files, Part004Tests.FreePort(), "demo", "demo");
+            _files.Start();
+            string settings = Path.Combine(_work, "install", "resources", "settings");
+            Directory.CreateDirectory(settings);
+            File.WriteAllText(Path.Combine(settings, "PPRSettingAdapter.properties"), "RemoteFile.Port=" + _files.Port + "\n");
+            File.WriteAllText(Path.Combine(settings, "PPRAccess.properties"), File.ReadAllText(Path.Combine(Repo, "resources", "settings", "PPRAccess.properties")) + "\nSchema=" + _schema + "\n");
+            _env = new CATEnvironment("p009" + Guid.NewGuid().ToString("N"));
+            _env.setValue("CATInstallPath", Path.Combine(_work, "install") + ";" + Repo);
+            _env.setValue("CATUser", "demo");
+            _env.setValue("CATPassword", "demo");
+            BackEnd.Portal.register(_env);
         }
 
-        private static Favorites Store()
+        public void Dispose()
         {
-            FavoritesServiceIF store = DispatchProxy.Create<FavoritesServiceIF, Favorites>();
-            CATServiceManager.register(FavoritesAccessFactory.SERVICE_NAME, store);
-            return (Favorites)(object)store;
+            Session("alice");
+            new dbConnect().executeUpdate("DROP SCHEMA IF EXISTS \"" + _schema + "\" CASCADE");
+            CATSession.setCurrentSession(null);
+            _files.Stop();
+            try { Directory.Delete(_work, true); } catch (IOException) { }
         }
 
-        private static CATSession Session()
+        private CATSession Session(string user)
         {
-            CATSession session = new CATSession(Guid.NewGuid().ToString("N"), new CATEnvironment("p009"), "alice");
+            CATSession session = new CATSession(Guid.NewGuid().ToString("N"), _env, user);
             CATSession.setCurrentSession(session);
             return session;
         }
@@ -77,36 +75,43 @@ namespace BackEndTests
             return controller;
         }
 
-        // Job 009-1/009-2: the user types a path and a name in "Add New Root" and clicks Add: the tree bookmarks the
-        // new root under its workspace folder (made on first use, with the default root in it), redraws from its
-        // root, and the dialog closes.
-        [Fact]
-        public void AddNewRootBookmarksTheRootUnderTheWorkspace()
+        /// <summary>The labels the tree shows under an expanded key.</summary>
+        private static string[] Shown(CATTree tree, string key)
         {
-            Favorites store = Store();
-            CATSession session = Session();
-            BaseTreeController controller = Tree(session);
-            AdapterTreeModel model = (AdapterTreeModel)controller._tree.getKeyModel();
+            java.util.Vector keys = tree.getShownChildren(key);
+            string[] labels = new string[keys.size()];
+            for (int i = 0; i < labels.Length; i++) labels[i] = tree.getLabel(keys.elementAt(i));
+            return labels;
+        }
 
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            BaseTreeAddNewRoot add = new BaseTreeAddNewRoot(top, "BaseTreeAddNewRootCmd");
-            add._pathvalue = new CATTextField(add, "_pathvalue");
-            add._namevalue = new CATTextField(add, "_namevalue");
-            add._pathvalue.setText("/data/projects");
-            add._namevalue.setText("Projects");
-            CATDocumentManager.getDocumentManager(add).stack("BaseTreeAddNewRootCmd", "");
-            add.onAddButton(add, new CATNotification(), null);
+        private static string Key(CATTree tree, string key, string label)
+        {
+            java.util.Vector keys = tree.getShownChildren(key);
+            for (int i = 0; i < keys.size(); i++) if (tree.getLabel(keys.elementAt(i)) == label) return (string)keys.elementAt(i);
+            return null;
+        }
 
-            Assert.Equal("Remote File Place", store.Folder.Name);
-            Assert.Equal(2, store.Bookmarks.Count);
-            Assert.Equal(new object[] { store.Folder.Id.ToString(), "Remote File Tree", "UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote File Tree" }, store.Bookmarks[0]);
-            Assert.Equal("Projects", store.Bookmarks[1][1]);
-            PortalUID root = PortalUID.getPortalUID((string)store.Bookmarks[1][2]);
-            Assert.Equal("/data/projects", root.getID());
-            Assert.Equal("DEFAULTTREEROOT", root.getType());
-            Assert.True(model.getRefreshedKeys().contains(model.getRootKey()));
-            Assert.Null(CATDocumentManager.getDocumentManager(add).getCurrentDocumentName());
+        // Job 009-1: the tree shows the user's folder of roots with the default root (bookmarked in the favourites store
+        // on a first run), and expanding a root and a folder shows their folders and files by name; a second session
+        // of the user finds the same root in the store.
+        [Fact]
+        public void TreeShowsTheUsersRootsAndExpandsFolders()
+        {
+            CATTree tree = Tree(Session("demo"))._tree;
+            string root = (string)tree.getRoot();
+            Assert.Equal("Remote File Place", tree.getLabel(root));
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(tree, root));
+            string files = Key(tree, root, "Remote File Tree");
+            tree.expandKey(files);
+            Assert.Equal(new[] { "projects", "readme.txt" }, Shown(tree, files));
+            string projects = Key(tree, files, "projects");
+            tree.expandKey(projects);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, projects));
+            Assert.Equal(files, ((AdapterTreeModel)tree.getKeyModel()).getFatherKey(projects));
+
+            CATTree again = Tree(Session("demo"))._tree;
+            Assert.Equal(root, again.getRoot());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(again, root));
         }
 
         private sealed class Widget : PPRWidgetDialogContextIF
@@ -118,14 +123,17 @@ namespace BackEndTests
 
         // Job 009-3: "Set as root" is offered on one directory inside the base tree widget only; its controller
         // names the tree notification class and its parameters, and the notification built from them by class
-        // name adds the directory as a root (with the directory's name) through the hookup.
+        // name adds the directory as a root (with the directory's name) through the hookup: the tree shows it
+        // beside the default root, and expanding it shows the directory's content.
         [Fact]
         public void SetAsRootAddsTheDirectoryAsARoot()
         {
-            Favorites store = Store();
-            CATSession session = Session();
-            BaseTreeController controller = Tree(session);
-            PortalUID dir = PortalUID.getPortalUID("UID/RemoteFile/default/home.directory?Nickname=bob");
+            CATSession session = Session("demo");
+            CATTree tree = Tree(session)._tree;
+            string root = (string)tree.getRoot();
+            string files = Key(tree, root, "Remote File Tree");
+            tree.expandKey(files);
+            PortalUID dir = PortalUID.getPortalUID(Key(tree, files, "projects"));
             PPRActionContext inTree = new PPRActionContext("portal", new Widget("BaseTreeWD"));
 
             ActionRepSet offered = new SetAsRootAdapter().getActionsOn(inTree, new[] { dir });
@@ -136,11 +144,11 @@ namespace BackEndTests
             CATNotification n = (CATNotification)Activator.CreateInstance(typeof(BaseTreeNotification), new object[] { null, ctrl.getParameters() });
             CATHookup.getHookup(session).sendNotification(n);
 
-            object[] added = store.Bookmarks[store.Bookmarks.Count - 1];
-            Assert.Equal("bob", added[1]);
-            PortalUID root = PortalUID.getPortalUID((string)added[2]);
-            Assert.Equal("home", root.getID());
-            Assert.Equal("DEFAULTTREEROOT", root.getType());
+            Assert.Equal(new[] { "Remote File Tree", "projects" }, Shown(tree, root));
+            string projects = Key(tree, root, "projects");
+            Assert.Equal("DEFAULTTREEROOT", PortalUID.getPortalUID(projects).getType());
+            tree.expandKey(projects);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, projects));
         }
 
         // The commands' rules: Add New Root on exactly one "roottree" item (any case), Set as root on exactly one
@@ -193,7 +201,7 @@ namespace BackEndTests
         [Fact]
         public void SettingsEditorSetsShowsLocksAndDeletesEntries()
         {
-            CATSession session = Session();
+            CATSession session = Session("alice");
             PPRTreeSettingRepositoryContent editor = Editor(session);
             Assert.Equal("TreeEnv / Administrator / RootInfo", editor._Title.getTitle());
             Assert.Same(editor, editor._Content.getModel());

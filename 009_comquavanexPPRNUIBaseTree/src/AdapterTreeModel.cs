@@ -18,6 +18,8 @@ namespace com.quavanex.PPRNUIBaseTree
 		private com.quavanex.PPRNBbase.uid.PortalUID _rootAdapterInput;
 		// ajout pour passage dans l'expand
 		private com.quavanex.PPRNBbase.interfaces.GraphWalkerIF graphWalker;
+		// the father key of each key handed out (getRootURIs, needChildren)
+		private java.util.Hashtable _fathers = new java.util.Hashtable();
 
 		public AdapterTreeModel(com.quavanex.catjsystem.CATSession iSession, String iAdapter, com.quavanex.PPRNBbase.uid.PortalUID iRootURI, com.quavanex.catjdialog.CATDialog iParent)
 		{
@@ -30,6 +32,9 @@ namespace com.quavanex.PPRNUIBaseTree
 			// the workspace folder and reading its bookmarks.
 			UID = "" + iSession.getUserID();
 			_dialog = iParent;
+			// The adapter's tree walker expands the nodes below the roots; the root is the user's folder of roots.
+			graphWalker = (com.quavanex.PPRNBbase.interfaces.GraphWalkerIF)java.lang.Class.forName(com.quavanex.PPRNBregistry.services.register.WSRegisterManager.getRegisterManager(iSession).getTreeWalkerForAdapter(iSession, _adapterInput)).newInstance();
+			_rootNode = getWorspaceRootID(iSession);
 			// Runs last so the adapter input, root URI, user ID and dialog are already set when
 			// base initialisation runs.
 			init(iSession, null);
@@ -53,7 +58,10 @@ namespace com.quavanex.PPRNUIBaseTree
 				rootURIs = new java.util.Vector(count);
 
 				for (int index = 0; index < count; index++)
+				{
 					rootURIs.addElement(docs[index]);
+					_fathers.put(docs[index].ToString(), getRootKey());
+				}
 			}
 			else
 			{
@@ -71,6 +79,7 @@ namespace com.quavanex.PPRNUIBaseTree
 				//4.On retourne le root connu : Local File Tree
 				rootURIs = new java.util.Vector(1);
 				rootURIs.addElement(_rootAdapterInput);
+				_fathers.put(_rootAdapterInput.ToString(), getRootKey());
 			}
 
 			return rootURIs;
@@ -106,6 +115,7 @@ namespace com.quavanex.PPRNUIBaseTree
 				//On rajoute le nom instance du nickname
 				//pour avoir un premier arbre accessible du type : Workspace/MyComputer
 				// on rajoute les parametres
+				workspaceID.addParameter("Nickname", getWorkspaceRootName());
 				//3.On bookmarke le premier arbre
 				java.util.Hashtable parameters = _rootAdapterInput.extractParameters();
 				String nickname = ((String)parameters.get("Nickname"));
@@ -116,8 +126,8 @@ namespace com.quavanex.PPRNUIBaseTree
 			}
 			else
 			{
-				// The stored workspace ID gets the stored name as its Nickname parameter; a newly
-				// created ID does not get one.
+				// The stored workspace ID gets the stored name as its Nickname parameter, as a newly
+				// created ID gets the name it was created with.
 				workspaceID = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID(((String)rootInfo.get("RichAtt:Workspace_ID")));
 				// parametger l'uri du workspace avec le nickname correspondant au RICH_ATT_WORKSPACE_NAME
 				workspaceID.addParameter("Nickname", ((String)rootInfo.get("RichAtt:Workspace_Name")));
@@ -174,7 +184,10 @@ namespace com.quavanex.PPRNUIBaseTree
 				java.util.Vector children = new java.util.Vector(nodes.Length);
 
 				for (int index = 0; index < nodes.Length; index++)
+				{
 					children.addElement(nodes[index].getId());
+					_fathers.put(nodes[index].getId().ToString(), ifather.ToString());
+				}
 
 				return children;
 			}
@@ -194,8 +207,8 @@ namespace com.quavanex.PPRNUIBaseTree
 		public virtual String getFatherKey(String iKey)
 		{
 			java.lang.System.err.println("getFatherKey iKey=" + iKey);
-			// Returns the key itself as its own father.
-			return iKey;
+			// The key it was handed out under; null for the root.
+			return (String)_fathers.get(iKey);
 		}
 		public virtual com.quavanex.catjdialog.CATMenuModel getContextualMenu(String iKey)
 		{

@@ -50,6 +50,7 @@ public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 		// Only the root node is given this walker, so child nodes find it by walking up through
 		// their parents.
 		_root = new TreeWSNode(session, rootUID, null, this);
+		_nodeList.put(rootUID.toStringWithoutParameters(), _root);
 		Vector nodeVect = new Vector();
 		nodeVect.addElement(_root);
 
@@ -98,6 +99,8 @@ public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 
 		   java.lang.System.@out.println(">>>>>>>>TreeWSNode Federation UID="+indexID);
 		   Hashtable hResult = new Hashtable();
+		   // the node expanded: a node this walker gave (its root or a child), kept by key
+		   TreeWSNode parent = (TreeWSNode)_nodeList.get(startNodeId.toStringWithoutParameters());
 
 		   // With no "UID" column, no row can be turned into a node, so an empty enumeration comes
 		   // back.
@@ -122,10 +125,20 @@ public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 					// Keyed by the UID without parameters, so two rows for the same object give
 					// one node and the later row wins; order follows the hashtable, not the result
 					// set.
-					hResult.put(uri.toStringWithoutParameters(),new TreeWSNode(session,uri,null));
+					hResult.put(uri.toStringWithoutParameters(),new TreeWSNode(session,uri,parent));
 
 				}
 			}
+			// The children are stored on the expanded node and kept by key, to be expanded in turn.
+			Vector children = new Vector();
+			for (Enumeration e = hResult.elements(); e.hasMoreElements(); )
+			{
+				TreeWSNode child = (TreeWSNode)e.nextElement();
+				children.addElement(child);
+				_nodeList.put(child.getId().toStringWithoutParameters(), child);
+			}
+			if (parent != null)
+				parent.setChildren(children);
 			return hResult.elements();
 		}
 		catch ( CATPPRCtrlError )

@@ -13,7 +13,7 @@ namespace com.quavanex.PPRNUIBaseTree
 /// <summary>
 /// Tree node for a workspace item; its label comes from the Nickname parameter on its UID.
 /// </summary>
-public class TreeWSNode : GraphNodeIF
+public class TreeWSNode : GraphNodeIF, PPRTreeNodeIF
 {
 	 public PortalUID			_uid;
 	 public string 			_name;
@@ -83,8 +83,7 @@ public class TreeWSNode : GraphNodeIF
 		   WSMetaData		md					= resultSetMD.getMetaData( ) ;
 		   int				indexID				= md.getColumnIndex( "UID" ) ;
 		   int				indexName			= md.getColumnIndex( "Name" ) ;
-		   // The array is sized from the row count, but no element is ever filled, so every entry
-		   // stays null.
+		   // The array is sized from the row count and filled row by row with child nodes of this one.
 		   int				cpt					= resultSet.getRowCount();
 		   
 		   PPRTreeNodeIF[] nodeIDStr	= new PPRTreeNodeIF[cpt];
@@ -108,6 +107,7 @@ public class TreeWSNode : GraphNodeIF
 					}
 					else
 						nickName = (string)parameters.get("Nickname");
+					nodeIDStr[ii] = new TreeWSNode(CATSession.getCurrentSession(), uri, this);
 					ii++;
 				}
 			}
@@ -128,6 +128,14 @@ public class TreeWSNode : GraphNodeIF
 	public virtual GraphNodeIF[] getChildren()
 	{
 		return null;
+	}
+
+	/// <summary>
+	/// The children its walker stored when it expanded the node; none before.
+	/// </summary>
+	Enumeration PPRTreeNodeIF.getChildren()
+	{
+		return children != null ? children.elements() : new Vector().elements();
 	}
 
 	public virtual bool hasChildren()

@@ -103,13 +103,14 @@ namespace com.quavanex.PPRNBregistry.controler
         }
 
         /// <summary>The objects linked to the object (iLevels down the relation), as rows: one column per attribute
-        /// of the answer's classes, one row per instance.</summary>
+        /// of the answer's classes (the object id _WS_UID_ as the column UID), one row per instance; no mask is an
+        /// empty criteria.</summary>
         public virtual controler.interfaces.type.WSDatasResultSet expandObject(CATSession iSession, PortalUID iUid, string iRelation, string iMask, int iDirection, int iLevels)
         {
             IPPRGenericServices2 service = Service(iSession, iUid.getAdapter(), out SessionToken token);
             ReplicaHolder holder = new ReplicaHolder();
             Status status;
-            try { status = service.expandObject(token, new Identifier(StringImpl.getBytes(iUid.ToString())), iRelation, null, iMask == null ? null : new SelectExpression(iMask), iLevels, holder); }
+            try { status = service.expandObject(token, new Identifier(StringImpl.getBytes(iUid.ToString())), iRelation, null, new SelectExpression(iMask ?? com.quavanex.PPRNBbase.query.PPRCriteria.getXmlApplication().getXml(new com.quavanex.PPRNBbase.query.PPRCriteria(), false)), iLevels, holder); }
             catch (CATServiceException e) { throw Error(e, "expand_error", iUid.getAdapter(), null); }
             if (holder.getValue() == null) throw Error(null, "expand_error", iUid.getAdapter(), status == null ? null : status.getStatus());
             java.util.Vector columns = new java.util.Vector(), rows = new java.util.Vector();
@@ -133,6 +134,7 @@ namespace com.quavanex.PPRNBregistry.controler
             }
             string[] names = new string[columns.size()];
             columns.copyInto(names);
+            if (columns.indexOf("_WS_UID_") >= 0) names[columns.indexOf("_WS_UID_")] = "UID";
             return new controler.interfaces.type.WSDatasResultSet(new controler.interfaces.type.WSMetaData(names), new controler.interfaces.type.WSResultSet(rows));
         }
     }
