@@ -114,6 +114,36 @@ namespace BackEndTests
             Assert.Equal(new[] { "Remote File Tree" }, Shown(again, root));
         }
 
+        /// <summary>The labels the tree shows under an expanded node of its node model.</summary>
+        private static string[] ShownNodes(CATTree tree, object node)
+        {
+            java.util.Vector nodes = tree.getShownChildren(node);
+            string[] labels = new string[nodes.size()];
+            for (int i = 0; i < labels.Length; i++) labels[i] = tree.getLabel(nodes.elementAt(i));
+            return labels;
+        }
+
+        // Job 009-4: the object tree shows the roots of BaseTreeUIProperties' RootList, each expanded by the tree
+        // walker its adapter names: the RemoteFile root by the web-service walker (folders, then their content), the
+        // query root by the query walker (the user's saved queries).
+        [Fact]
+        public void ObjectTreeExpandsEachRootWithItsAdaptersWalker()
+        {
+            File.WriteAllText(Path.Combine(_work, "install", "resources", "settings", "PPRPersistencyQuery.properties"),
+                "Ids=q1\nq1.Name=Plans\nq1.Adapter=RemoteFile\nq1.User=demo\nq1.Shared=false\n");
+            CATSession session = Session("demo");
+            CATTree tree = new CATTree(null, "objects");
+            tree.setModel(new PPRBaseTreeModel(session));
+            tree.expandKey("root");
+            Assert.Equal(new[] { "Queries", "Remote File Tree" }, ShownNodes(tree, tree.getRoot()));
+            tree.expandKey("Remote File Tree");
+            tree.expandKey("projects");
+            object projects = tree.getShownChildren(tree.getShownChildren(tree.getRoot()).elementAt(1)).elementAt(0);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, ShownNodes(tree, projects));
+            tree.expandKey("Queries");
+            Assert.Equal(new[] { "Plans" }, ShownNodes(tree, tree.getShownChildren(tree.getRoot()).elementAt(0)));
+        }
+
         private sealed class Widget : PPRWidgetDialogContextIF
         {
             private readonly string _name;
