@@ -51,6 +51,9 @@ namespace BackEndTests
             return (int)r.StatusCode + " " + r.Content.ReadAsStringAsync().Result;
         }
 
+        /// <summary>A request class that only the tests have.</summary>
+        private class NotInTheListener : java.io.Serializable { }
+
         [Fact]
         public void ListenerAnswersTheServiceUntilStopped()
         {
@@ -84,11 +87,18 @@ namespace BackEndTests
                 Assert.Equal("200 Released", Call(client, root, "getReleaseTableStatus", Arg("arg0", table + "N7")));
                 Assert.StartsWith("500 ", Call(client, root, "getReleaseTableStatus", Arg("arg0", table + "N8")));
 
-                // A connection closed before a whole request, and a request of an unknown kind, leave the listener serving.
+                // A connection closed before a whole request, a request of an unknown kind or class, and runtime faults
+                // (no ProjectId, FTP without its login) are answered, and leave the listener serving.
                 using (TcpClient early = new TcpClient("127.0.0.1", int.Parse(port))) { }
                 java.io.IOException unknown = Assert.Throws<java.io.IOException>(() =>
                     new DNBSORWSSocketImpl().sendRequest("127.0.0.1", int.Parse(port), "generateSOI", "not an SOI batch"));
                 Assert.Equal("Unknown request generateSOI (System.String)", unknown.getMessage());
+                Assert.Throws<java.lang.ClassNotFoundException>(() =>
+                    new DNBSORWSSocketImpl().sendRequest("127.0.0.1", int.Parse(port), "generateSOI", new NotInTheListener()));
+                Assert.StartsWith("500 com.quavanex.catjwsinfra.CATServiceException: java.lang.RuntimeException: System.ArgumentNullException",
+                    Call(client, root, "getJobList", Arg("arg0", "MachineName=127.0.0.1"), Arg("arg1", "true")));
+                Assert.StartsWith("500 com.quavanex.catjwsinfra.CATServiceException: java.lang.RuntimeException: System.NullReferenceException",
+                    Call(client, root, "generateSOI", Arg("arg0", "SOIParam=" + Uri.EscapeDataString("MachineName=127.0.0.1&TransactionID=T4&Ftp=true"))));
                 Assert.Equal("200 N7", Call(client, root, "getJobList", Arg("arg0", jobs + "T2"), Arg("arg1", "true")));
 
                 Process stop = StartProgram("DNBSORWS_PORT", port, "DNBSORWSSocketServer", "STOP");

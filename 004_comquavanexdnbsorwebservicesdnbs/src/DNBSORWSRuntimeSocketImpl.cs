@@ -30,26 +30,28 @@ namespace com.quavanex.dnbsorwebservices.dnbsorws
 			try
 			{
 				java.io.ObjectInputStream input = new java.io.ObjectInputStream(socket.getInputStream());
-				object operation;
+				object operation = null;
 				object request;
-				try
-				{
-					operation = input.readObject();
-					request = input.readObject();
-				}
-				catch (java.io.IOException)
-				{
-					// The caller closed the connection before a whole request came.
-					return true;
-				}
 				object answer;
 				try
 				{
+					try
+					{
+						operation = input.readObject();
+						request = input.readObject();
+					}
+					catch (java.io.IOException)
+					{
+						// The caller closed the connection before a whole request came.
+						return true;
+					}
 					answer = run(operation as string, request);
 				}
-				catch (java.lang.Exception e)
+				catch (System.Exception e)
 				{
-					answer = e;
+					// As Java's catch (Exception): also a class the request names that is not here, and the
+					// runtime faults (a null reference or key) that .NET throws as its own exceptions.
+					answer = (e as java.lang.Throwable) ?? new java.lang.RuntimeException(java.lang.Throwable.JavaString(e));
 				}
 				java.io.ObjectOutputStream output = new java.io.ObjectOutputStream(socket.getOutputStream());
 				output.writeObject(answer);
