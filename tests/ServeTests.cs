@@ -118,6 +118,10 @@ namespace BackEndTests
                 using (HttpClient client = new HttpClient())
                 {
                     Assert.Equal("QuickSearch\nSimpleSearch\nProperties", await client.GetStringAsync(service + "getSupportedAccessWidgets?arg0=RemoteFile"));
+                    // An Enumeration one item a line; a bean's array-valued getter item by item.
+                    Assert.Equal("DeclarativeFile\nRemoteFile\nTeamPDM", await client.GetStringAsync(service + "getAdapterList"));
+                    Assert.Equal("InternalNames=CATSetting&InternalNames=DeclarativeFile&InternalNames=QueryAdapter&InternalNames=RemoteFile&InternalNames=TeamPDM&NameCount=5",
+                        await client.GetStringAsync(service + "getAdaptersSupportingAccessWidget?arg0=Properties"));
                     HttpResponseMessage r = (await client.PostAsync(service + "checkAdapter",
                         new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("arg0", "TeamPDM") })));
                     Assert.Equal("true", await r.Content.ReadAsStringAsync());

@@ -154,7 +154,8 @@ namespace com.quavanex.catjsystem
         /// (a CATSession parameter is given the caller's session and takes no argN). Each argument is converted
         /// to the parameter's type (string, int, long, bool, double; an array from each value of a repeated argN;
         /// a bean from "Name=value&amp;..." through its setName setters). The answer is 200 with the result as text
-        /// (an array one item per line, a bean as "Name=value&amp;..." of its getters, an sbyte[] as bytes), 204 when
+        /// (an array or an Enumeration one item per line, a bean as "Name=value&amp;..." of its getters, an array-valued
+        /// getter "Name=item" for each item, an sbyte[] as bytes), 204 when
         /// it is null or void, 404 for an unknown service or operation, 500 with the Java exception text when the
         /// operation throws. An out holder parameter (a type named ...Holder) takes no argN: it is given a new holder,
         /// and the value it receives follows the result, one line each (an array one item per line); an sbyte[] takes
@@ -203,11 +204,22 @@ namespace com.quavanex.catjsystem
 
         private static bool IsHolder(Type t) { return t.Name.EndsWith("Holder", StringComparison.Ordinal) && t.GetConstructor(Type.EmptyTypes) != null && t.GetMethod("getValue", Type.EmptyTypes) != null; }
 
-        /// <summary>An array one item per line, another value as Text gives it ("" for null).</summary>
+        /// <summary>An array or an Enumeration one item per line, another value as Text gives it ("" for null).</summary>
         private static string Lines(object o)
         {
-            if (o is Array items && !(o is sbyte[])) return string.Join("\n", items.Cast<object>().Select(Text));
+            IEnumerable<object> items = Items(o);
+            if (items != null) return string.Join("\n", items.Select(Text));
             return o == null ? "" : Text(o);
+        }
+
+        /// <summary>The items of an array (not an sbyte[]) or of an Enumeration; null for another value.</summary>
+        private static IEnumerable<object> Items(object o)
+        {
+            if (o is Array array && !(o is sbyte[])) return array.Cast<object>();
+            if (!(o is java.util.Enumeration e)) return null;
+            List<object> items = new List<object>();
+            while (e.hasMoreElements()) items.Add(e.nextElement());
+            return items;
         }
 
         private static object Convert(string[] values, Type t)
@@ -218,13 +230,14 @@ namespace com.quavanex.catjsystem
             return array;
         }
 
-        /// <summary>A bean (a class without its own ToString) as "Name=value&amp;..." of its getters, else String.valueOf.</summary>
+        /// <summary>A bean (a class without its own ToString) as "Name=value&amp;..." of its getters (an array-valued
+        /// one as "Name=item" for each item), else String.valueOf.</summary>
         private static string Text(object o)
         {
             if (o == null || o is string || o.GetType().GetMethod("ToString", Type.EmptyTypes).DeclaringType != typeof(object)) return java.lang.StringBuffer.valueOf(o);
             return string.Join("&", o.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .Where(m => m.Name.StartsWith("get") && m.GetParameters().Length == 0).OrderBy(m => m.Name, StringComparer.Ordinal)
-                .Select(m => m.Name.Substring(3) + "=" + Uri.EscapeDataString(java.lang.StringBuffer.valueOf(m.Invoke(o, null)))));
+                .SelectMany(m => { object v = m.Invoke(o, null); return (Items(v) ?? new[] { v }).Select(i => m.Name.Substring(3) + "=" + Uri.EscapeDataString(java.lang.StringBuffer.valueOf(i))); }));
         }
 
         private static object Convert(string s, Type t)
