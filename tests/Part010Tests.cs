@@ -245,13 +245,14 @@ namespace BackEndTests
         }
 
         /// <summary>Expand: children ("def"), parents ("parent") and revisions ("rev", the object itself: the
-        /// database keeps none), in the class common to them; a relation name needs three parts.</summary>
+        /// database keeps none), in the class common to them, each UID with its object's own class; a relation name
+        /// needs three parts.</summary>
         [Theory]
-        [InlineData("4#1004", "PROJECTS", "def#0#0", "class PROJECTS", "Bolt drawing,Bolt model")]
-        [InlineData("2#1001", "DRAWINGS", "parent#0#0", "class DRAWINGS", "Fasteners")]
-        [InlineData("3#1003", "MODELS", "rev#0#0", "class MODELS", "Bolt model")]
-        [InlineData("2#1002", "DRAWINGS", "def#0#0", null, "")]
-        public async Task ExpandObjectOnTheEngine(string id, string type, string relation, string classLine, string names)
+        [InlineData("4#1004", "PROJECTS", "def#0#0", "class PROJECTS", "Bolt drawing,Bolt model", "2%231001.DRAWINGS,3%231003.MODELS")]
+        [InlineData("2#1001", "DRAWINGS", "parent#0#0", "class DRAWINGS", "Fasteners", "4%231004.PROJECTS")]
+        [InlineData("3#1003", "MODELS", "rev#0#0", "class MODELS", "Bolt model", "3%231003.MODELS")]
+        [InlineData("2#1002", "DRAWINGS", "def#0#0", null, "", "")]
+        public async Task ExpandObjectOnTheEngine(string id, string type, string relation, string classLine, string names, string uids)
         {
             using (Portal p = Open())
             {
@@ -261,7 +262,7 @@ namespace BackEndTests
                 Assert.Equal("expandObject OK", lines[0]);
                 if (classLine != null) Assert.Equal(classLine, lines[1]);
                 Assert.Equal(names, string.Join(",", lines.Skip(2).Select(l => l.Split('|').First(f => f.StartsWith("TDM_NAME=")).Substring(9))));
-                if (classLine != null) Assert.Contains("_WS_UID_=UID/TeamPDM/PDM/", text);
+                Assert.Equal(uids, string.Join(",", lines.Skip(2).Select(l => l.Split('|').First(f => f.StartsWith("_WS_UID_=")).Substring(25).Split('?')[0])));
             }
         }
 

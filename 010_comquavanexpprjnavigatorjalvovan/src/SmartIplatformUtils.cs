@@ -88,7 +88,8 @@ public sealed class SmartIplatformUtils {
         "      myRecordList.AddHeader(myName+'_STRCT', -1, myRecordList.Constants.sdtInteger);\n" +
         "  }\n";
     /// <summary>
-    /// Header builder for expand results, with no recursion into referenced classes. Service
+    /// Header builder for expand results, with no recursion into referenced classes. A _3dcType
+    /// column gives each object its own class name, as the object's type. Service
     /// attributes are skipped except OBJECT_ID, CLASS_ID and OPERATION_ID. A reference adds
     /// integer, _EXT and _STRCT columns, and also _LUVAL/_LUVALEXT columns of 2555 characters when
     /// it points to a lookup class. A trailer attribute adds an integer column and an _EXT column.
@@ -97,6 +98,7 @@ public sealed class SmartIplatformUtils {
     /// </summary>
     private static readonly string FUNCTION_ADD_ATTR_HEADERS_LIGHT = FUNCTION_INTERNAL_ADD_ATTR_HEADERS_INFOS +
         "  function addAttributeHeadersLight(myAtts, myRecordList, myRefClassArray, broadcastMasks) {\n" +
+        "    myRecordList.AddHeader('"+ATTR_3DC_TYPE+"', 255, myRecordList.Constants.sdtChar);\n" +
         "    for (var i=0; i<myAtts.Count; i++) {\n" +
         "      var myAtt = myAtts.Item(i);\n" +
         "      if (myAtt.Service && ((myAtt.Name != '"+ST_ATTR_OBJ_ID+"') && (myAtt.Name != '"+ST_ATTR_CLASS_ID+"')\n" +
@@ -237,6 +239,7 @@ public sealed class SmartIplatformUtils {
     private static readonly string FUNCTION_ADD_ATTR_VALUES_LIGHT = FUNCTION_INTERNAL_ADD_ATTR_VALUES_INFOS +
         "  function addAttributeValuesLight(myAtts, myObject, myRecordList, myObjectStore, myRefClassArray, broadcastMasks) {\n" +
         "    var myRecord = myRecordList.AddRecord();\n"+
+        "    myRecordList.Value('"+ATTR_3DC_TYPE+"', myRecord) = myObject.SmClass.Name;\n" +
         "    for (var i=0; i<myAtts.Count; i++) {\n" +
         "      var myAtt = myAtts.Item(i);\n" +
         "      if (myAtt.Service && ((myAtt.Name != '"+ST_ATTR_OBJ_ID+"') && (myAtt.Name != '"+ST_ATTR_CLASS_ID+"')\n" +
