@@ -19,6 +19,17 @@ namespace com.quavanex.PPRNUIBaseTree
 		}
 		public virtual void onCheckPathButton(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, Object iData)
 		{
+			// The path is an object of the adapter when the adapter expands it, as the tree will.
+			com.quavanex.PPRNBbase.uid.PortalUID rootURI = com.quavanex.PPRNBbase.uid.PortalUID.getPortalUID("RemoteFile", "default", _pathvalue.getText(), "DEFAULTTREEROOT");
+			try
+			{
+				com.quavanex.PPRNBregistry.controler.PPREngineControler.getPPRWSEngine().expandObject(iDialog.getSession(), rootURI, "ALL", null, 1, 1);
+				_checkLabel.setTitle("Path found: " + _pathvalue.getText());
+			}
+			catch (com.quavanex.PPRNBbase.exception.CATPPRCtrlError)
+			{
+				_checkLabel.setTitle("Path not found: " + _pathvalue.getText());
+			}
 		}
 		public virtual void onAddButton(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, Object iData)
 		{
@@ -36,6 +47,7 @@ namespace com.quavanex.PPRNUIBaseTree
 		}
 		public virtual void onCancelButton(com.quavanex.catjdialog.CATDialog iDialog, com.quavanex.catjdialog.CATNotification iNotification, Object iData)
 		{
+			com.quavanex.catjdialog.CATDocumentManager.getDocumentManager(iDialog).unstack();
 		}
 	}
 }

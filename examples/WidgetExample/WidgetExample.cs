@@ -76,6 +76,10 @@ public static class WidgetExample
             case CATTree t: return string.Concat(Items(t.getShownNodes()).Cast<string>().Select(n => "\n" + indent + n));
             case CATTable t:
                 CATKeyTableModel model = t.getKeyModel();
+                CATTableModel rows = t.getModel();
+                if (model == null && rows != null)
+                    return "\n" + indent + string.Join(" | ", Enumerable.Range(0, rows.getColumnCount()).Select(rows.getColumnTitle)) + string.Concat(Enumerable.Range(0, rows.getRowCount())
+                        .Select(r => "\n" + indent + string.Join(" | ", Enumerable.Range(0, rows.getColumnCount()).Select(c => rows.getCell(r, c)))));
                 if (model == null) return "";
                 string text = Commands(t.getToolbar(), t, ": commands ") + "\n" + indent + string.Join(" | ", Enumerable.Range(0, model.getColumnCount()).Select(model.getColumnTitle));
                 string[] keys = new string[model.getKeyCount()];

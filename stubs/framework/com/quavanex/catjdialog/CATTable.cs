@@ -49,13 +49,13 @@ namespace com.quavanex.catjdialog
         public virtual CATNotification getActivateNotification() { return _activate; }
         private readonly CATNotification _select = new CATNotification(), _activate = new CATNotification();
 
-        /// <summary>The user selects that cell: its row's key becomes the selection.</summary>
+        /// <summary>The user selects that cell: its row's key (over a key model) becomes the selection.</summary>
         public virtual void selectCell(int row, int column)
         {
             setSelection(row, column);
             string[] keys = new string[1];
-            _model.getKeys(row, keys);
-            setSelectedKeys(keys);
+            if (_model != null) _model.getKeys(row, keys);
+            setSelectedKeys(_model != null ? keys : null);
             sendNotification(_select);
         }
 
