@@ -65,15 +65,7 @@ namespace BackEndTests
             return session;
         }
 
-        private static BaseTreeController Tree(CATSession session)
-        {
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            BaseTreeController controller = new BaseTreeController(top, "BaseTreeWD");
-            controller._tree = new CATTree(controller, "_tree");
-            controller.onCreate(controller, new CATNotification(), null);
-            return controller;
-        }
+        private static BaseTreeController Tree(CATSession session) { return (BaseTreeController)CATDialogBuilder.open(session, "PPRBaseTree", null); }
 
         /// <summary>The labels the tree shows under an expanded key.</summary>
         private static string[] Shown(CATTree tree, string key)
@@ -114,6 +106,59 @@ namespace BackEndTests
             Assert.Equal(new[] { "Remote File Tree" }, Shown(again, root));
         }
 
+        // Job 009-2: "Add New Root" in the context menu of the folder of roots opens its dialog; Check path says the
+        // typed folder is one of the adapter's, Add bookmarks it under its name and closes the dialog, and the tree
+        // shows the new root with its content; the next session of the user reads it back from the store.
+        [Fact]
+        public void AddNewRootThroughItsDialogAddsABookmarkedRoot()
+        {
+            CATSession session = Session("demo");
+            CATTree tree = Tree(session)._tree;
+            tree.chooseNodeCommand("Remote File Place", "AddNewRoot");
+            BaseTreeAddNewRoot add = (BaseTreeAddNewRoot)CATDocumentManager.getDocumentManager(session).getCurrentDialog();
+            add._pathvalue.type("/projects");
+            add._namevalue.type("Work");
+            ((CATButton)add.getChild("check")).push();
+            Assert.Equal("Path found: /projects", add._checkLabel.getTitle());
+            ((CATButton)add.getChild("add")).push();
+
+            Assert.Equal("PPRBaseTree", CATDocumentManager.getDocumentManager(session).getCurrentDocumentName());
+            string root = (string)tree.getRoot();
+            Assert.Equal(new[] { "Remote File Tree", "Work" }, Shown(tree, root));
+            tree.expandKey("Work");
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, Key(tree, root, "Work")));
+            Assert.Equal(new[] { "Remote File Tree", "Work" }, Shown(Tree(Session("demo"))._tree, root));
+        }
+
+        // Check path on a folder the adapter doesn't have says so, and Cancel closes the dialog without a new root.
+        [Fact]
+        public void CheckPathSaysAMissingFolderIsNotFoundAndCancelAddsNothing()
+        {
+            CATSession session = Session("demo");
+            CATTree tree = Tree(session)._tree;
+            tree.chooseNodeCommand("Remote File Place", "AddNewRoot");
+            BaseTreeAddNewRoot add = (BaseTreeAddNewRoot)CATDocumentManager.getDocumentManager(session).getCurrentDialog();
+            add._pathvalue.type("/projects/none");
+            ((CATButton)add.getChild("check")).push();
+            Assert.Equal("Path not found: /projects/none", add._checkLabel.getTitle());
+            ((CATButton)add.getChild("cancel")).push();
+            Assert.Equal("PPRBaseTree", CATDocumentManager.getDocumentManager(session).getCurrentDocumentName());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(tree, (string)tree.getRoot()));
+        }
+
+        // The roots are each user's own: another user gets his own folder with the default root only.
+        [Fact]
+        public void EachUserHasHisOwnRoots()
+        {
+            CATTree tree = Tree(Session("demo"))._tree;
+            tree.expandKey("Remote File Tree");
+            tree.chooseNodeCommand("projects", "SetAsRoot");
+            CATTree other = Tree(Session("bob"))._tree;
+            Assert.NotEqual(tree.getRoot(), other.getRoot());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(other, (string)other.getRoot()));
+            Assert.Equal(new[] { "Remote File Tree", "projects" }, Shown(tree, (string)tree.getRoot()));
+        }
+
         /// <summary>The labels the tree shows under an expanded node of its node model.</summary>
         private static string[] ShownNodes(CATTree tree, object node)
         {
@@ -131,9 +176,7 @@ namespace BackEndTests
         {
             File.WriteAllText(Path.Combine(_work, "install", "resources", "settings", "PPRPersistencyQuery.properties"),
                 "Ids=q1\nq1.Name=Plans\nq1.Adapter=RemoteFile\nq1.User=demo\nq1.Shared=false\n");
-            CATSession session = Session("demo");
-            CATTree tree = new CATTree(null, "objects");
-            tree.setModel(new PPRBaseTreeModel(session));
+            CATTree tree = (CATTree)CATDialogBuilder.open(Session("demo"), "PPRObjectTree", null).getChild("objects");
             tree.expandKey("root");
             Assert.Equal(new[] { "Queries", "Remote File Tree" }, ShownNodes(tree, tree.getRoot()));
             tree.expandKey("Remote File Tree");
@@ -151,29 +194,17 @@ namespace BackEndTests
             public string getWidgetName() { return _name; }
         }
 
-        // Job 009-3: "Set as root" is offered on one directory inside the base tree widget only; its controller
-        // names the tree notification class and its parameters, and the notification built from them by class
-        // name adds the directory as a root (with the directory's name) through the hookup: the tree shows it
-        // beside the default root, and expanding it shows the directory's content.
+        // Job 009-3: "Set as root" in the context menu of a directory of the tree sends the tree's notification
+        // (the class its controller names, made with its parameters) on the session's hookup, and the widget adds the
+        // directory as a root under its name: the tree shows it beside the default root, with its content.
         [Fact]
         public void SetAsRootAddsTheDirectoryAsARoot()
         {
-            CATSession session = Session("demo");
-            CATTree tree = Tree(session)._tree;
+            CATTree tree = Tree(Session("demo"))._tree;
+            tree.expandKey("Remote File Tree");
+            tree.chooseNodeCommand("projects", "SetAsRoot");
+
             string root = (string)tree.getRoot();
-            string files = Key(tree, root, "Remote File Tree");
-            tree.expandKey(files);
-            PortalUID dir = PortalUID.getPortalUID(Key(tree, files, "projects"));
-            PPRActionContext inTree = new PPRActionContext("portal", new Widget("BaseTreeWD"));
-
-            ActionRepSet offered = new SetAsRootAdapter().getActionsOn(inTree, new[] { dir });
-            Assert.Equal("SetAsRoot", offered.getActionRep(0).getId());
-            ActionCtrl ctrl = (ActionCtrl)new SetAsRootController().getActionController(inTree, "SetAsRoot", new[] { dir });
-            Assert.Equal(typeof(BaseTreeNotification).FullName, ctrl.getTarget());
-
-            CATNotification n = (CATNotification)Activator.CreateInstance(typeof(BaseTreeNotification), new object[] { null, ctrl.getParameters() });
-            CATHookup.getHookup(session).sendNotification(n);
-
             Assert.Equal(new[] { "Remote File Tree", "projects" }, Shown(tree, root));
             string projects = Key(tree, root, "projects");
             Assert.Equal("DEFAULTTREEROOT", PortalUID.getPortalUID(projects).getType());
@@ -210,58 +241,55 @@ namespace BackEndTests
 
         private static PPRTreeSettingRepositoryContent Editor(CATSession session)
         {
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            PPRTreeSettingRepositoryContent editor = new PPRTreeSettingRepositoryContent();
-            editor._Frame = new CATFrame(top, "_Frame");
-            editor._Content = new CATTable(editor._Frame, "_Content");
-            editor._Title = new CATLabel(editor._Frame, "_Title");
-            editor._Name = new CATTextField(editor._Frame, "_Name");
-            editor._Value = new CATTextField(editor._Frame, "_Value");
-            editor._ComboType = new CATComboBox(editor._Frame, "_ComboType");
-            editor._ComboType.setItemList(new[] { "string", "integer", "float", "double", "short", "boolean", "long", "xml" });
-            editor._ComboLock = new CATComboBox(editor._Frame, "_ComboLock");
-            editor._ComboLock.setItemList(new[] { "true", "false" });
-            editor.onCreate(editor._Frame, new CATNotification(), null);
-            return editor;
+            return (PPRTreeSettingRepositoryContent)((CATUserDialog)CATDialogBuilder.open(session, "PPRTreeSettingRepositoryContent", null)).getController();
         }
 
-        // Job 009-5: the settings editor sets an entry with its type, shows it, loads a row into the fields on a
-        // click, toggles the lock from its column, refuses a value of the wrong type, and deletes by name.
+        // Job 009-5: the settings editor lists the repository's entries; the user sets an entry with its type, selects
+        // its lock cell (the lock toggles and is written), saves the repository, types a value of the wrong type (refused
+        // with a message) and deletes the entry by name.
         [Fact]
-        public void SettingsEditorSetsShowsLocksAndDeletesEntries()
+        public void SettingsEditorSetsSavesLocksAndDeletesEntries()
         {
-            CATSession session = Session("alice");
-            PPRTreeSettingRepositoryContent editor = Editor(session);
-            Assert.Equal("TreeEnv / Administrator / RootInfo", editor._Title.getTitle());
-            Assert.Same(editor, editor._Content.getModel());
-            int before = editor.getRowCount();
+            string saved = Path.Combine(Repo, "resources", "settings", "RootInfo.properties");
+            bool existed = File.Exists(saved);
+            try
+            {
+                PPRTreeSettingRepositoryContent editor = Editor(Session("alice"));
+                Assert.Equal("TreeEnv / Administrator / RootInfo", editor._Title.getTitle());
+                Assert.Same(editor, editor._Content.getModel());
+                int before = editor.getRowCount();
 
-            editor._Name.setText("zz.MaxRoots");
-            editor._Value.setText("12");
-            editor._ComboType.setSelection("integer");
-            editor._ComboLock.setSelection("false");
-            editor.onSet(null, null, null);
-            int row = editor.getRowCount() - 1;
-            Assert.Equal(before + 1, editor.getRowCount());
-            Assert.Equal(new[] { "zz.MaxRoots", "integer", "", "12" }, new[] { editor.getCell(row, 0), editor.getCell(row, 1), editor.getCell(row, 2), editor.getCell(row, 3) });
-            Assert.False(editor.getCheck(row, 2));
+                editor._Name.type("zz.MaxRoots");
+                editor._Value.type("12");
+                editor._ComboType.choose("integer");
+                editor._ComboLock.choose("false");
+                ((CATButton)editor._Frame.getChild("set")).push();
+                int row = editor.getRowCount() - 1;
+                Assert.Equal(before + 1, editor.getRowCount());
+                Assert.Equal(new[] { "zz.MaxRoots", "integer", "", "12" }, new[] { editor.getCell(row, 0), editor.getCell(row, 1), editor.getCell(row, 2), editor.getCell(row, 3) });
+                Assert.False(editor.getCheck(row, 2));
 
-            editor._Name.setText("");
-            editor._Content.setSelection(row, 2);
-            editor.onCellSelect(editor._Content, new CATNotification(), null);
-            Assert.Equal("zz.MaxRoots", editor._Name.getText());
-            Assert.Equal("integer", editor._ComboType.getSelection());
-            Assert.True(editor.getCheck(row, 2));
+                editor._Name.type("");
+                editor._Content.selectCell(row, 2);
+                Assert.Equal("zz.MaxRoots", editor._Name.getText());
+                Assert.Equal("integer", editor._ComboType.getSelection());
+                Assert.True(editor.getCheck(row, 2));
+                ((CATButton)editor._Frame.getChild("save")).push();
+                Assert.Contains("zz.MaxRoots", File.ReadAllText(saved));
 
-            editor._Value.setText("many");
-            editor.onSet(null, null, null);
-            Assert.Equal("12", editor.getCell(row, 3));
-            Assert.NotNull(editor._Frame.getChild("CATMessageBox"));
+                editor._Value.type("many");
+                ((CATButton)editor._Frame.getChild("set")).push();
+                Assert.Equal("12", editor.getCell(row, 3));
+                Assert.NotNull(editor._Frame.getChild("CATMessageBox"));
 
-            editor.onDelete(null, null, null);
-            Assert.Equal(before, editor.getRowCount());
-            Assert.Equal("", editor._Name.getText());
+                ((CATButton)editor._Frame.getChild("delete")).push();
+                Assert.Equal(before, editor.getRowCount());
+                Assert.Equal("", editor._Name.getText());
+            }
+            finally
+            {
+                if (!existed) File.Delete(saved);
+            }
         }
     }
 }
