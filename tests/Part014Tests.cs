@@ -277,6 +277,24 @@ namespace BackEndTests
             Assert.Equal(new[] { "all", "DOCUMENT", "*.txt" }, new[] { form._cbEnvironment.getSelection(), form._cbType.getSelection(), form._tfCriteria.getText() });
         }
 
+        // Step 2: ExecuteQuery on a saved query (the query tabs' action) runs its results process at once, given the
+        // saved criteria.
+        [Fact]
+        public void ExecutingASavedQueryShowsItsResultsAtOnce()
+        {
+            PPRCriteria criteria = new PPRCriteria(1);
+            criteria.setAdapter("RemoteFile");
+            criteria.setEnvironment("all");
+            criteria.setTypeName("DOCUMENT");
+            criteria.setSearchString("spec*");
+            PPRPersistencyQuery saved = Saved("Specs", criteria);
+            CATDialog widget = Open();
+            ((com.quavanex.PPRNUIQuery.tabs.PPRQueryTabsController)widget.getChild("tabs")).executeQueryPerformed(saved.getPortalUid());
+            RunPPRProcessControler query = Query(widget, 0);
+            Assert.Equal("PPRQueryResults", query.getName());
+            Assert.Equal(new[] { "spec-a.txt", "spec-b.doc" }, Names(Results(query)).OrderBy(n => n));
+        }
+
         // Step 5: the editor opened from the list's toolbar (EditList) lists the user's saved queries; Remove takes
         // the selected one out, Reset brings it back, Remove and OK delete it from the store.
         [Fact]
