@@ -3,7 +3,8 @@
 // what the session's open dialogs show and the error boxes shown.
 //   WidgetExample <user> <DialogName> [document=<document>] [<widget.path>:<method>[=arg,arg...]]...
 // A widget path starts at a top dialog's name (a dialog opened later is one too); an act calls that public method of
-// the widget (else of its controller), with the arguments converted to the method's parameter types.
+// the widget (else of its controller), with the arguments converted to the method's parameter types, and prints
+// what it returns.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -34,7 +35,8 @@ public static class WidgetExample
             string[] values = eq < 0 ? new string[0] : act.Substring(eq + 1).Split(',');
             object target = widget.GetType().GetMethods().Any(m => m.Name == method) || !(widget is CATUserDialog u) ? widget : u.getController();
             MethodInfo mi = target.GetType().GetMethods().First(m => m.Name == method && m.GetParameters().Length == values.Length);
-            mi.Invoke(target, mi.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray());
+            object result = mi.Invoke(target, mi.GetParameters().Select((p, i) => Convert(values[i], p.ParameterType)).ToArray());
+            if (result != null) Console.WriteLine(act + " -> " + result);
         }
         Print(manager.getRootFrame(), "");
         foreach (CATError error in Items(manager.getErrorsShown().elements()))
