@@ -576,7 +576,7 @@ namespace com.quavanex.PPRNUIQuery.criteria
 			bool result = true;
 			String environment = _cbEnvironment.getSelection();
 			String type = _cbType.getSelection();
-			PPRCriteria crit = _tableModel.getCriteria().cloneCriteria();
+			PPRCriteria crit = _tableModel.getCriteria();
 			crit.optimize();
 			if (environment == null)
 			{

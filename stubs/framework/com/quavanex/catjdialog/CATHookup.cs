@@ -1,5 +1,5 @@
 // Stand-in for the dialog toolkit's CATHookup: the session's notification bus between dialogs; a hookup notification
-// reaches the callbacks set on a notification equal to it (by default, of the same class).
+// reaches the callbacks set on a notification equal to it (of the same class and object, a null object matching any).
 using com.quavanex.catjsystem;
 
 namespace com.quavanex.catjdialog
