@@ -176,11 +176,11 @@ namespace BackEndTests
         {
             using (Portal p = Open())
             {
-                var (code, text) = await p.Call("getAttributesDefinition", "SessionId=" + await Login(p), "Name=x&pkID=DRAWINGS", "",
+                var (code, text) = await p.Call("getAttributesDefinition", "SessionId=" + await Login(p), "Name=DRAWINGS&pkID=DOCUMENTS", "",
                     "Clause=" + Uri.EscapeDataString("<MaskName>" + mask + "</MaskName>"));
                 Assert.Equal(HttpStatusCode.OK, code);
                 string[] lines = text.Split('\n');
-                Assert.Equal("class PDMDRAWINGS", lines[1]);
+                Assert.Equal("class DOCUMENTSDRAWINGS", lines[1]);
                 Assert.Equal(names, string.Join(" ", lines.Skip(2).Select(l => l.Substring(5, l.IndexOf('|') - 5))));
                 Assert.Contains("Name=STATE|Alias=State|SdtType=10|IsUser=false|StRefClassType=5|StAuthValues=201;202|StAuthValuesExt=7#In work8#Released|Type=0|Operators==|DefaultOperator==", text);
                 if (mask == "READ") Assert.Contains("Name=OWNER|Alias=Owner|SdtType=10|IsUser=true|StRefClassType=3|", text);

@@ -649,14 +649,14 @@ namespace com.quavanex.pprjnavigatorjalvovan.pprgenericws_smart
             return new pprgenericws.Status("getClassesShortDefinition OK");
         }
 
-        /// <summary>The attributes of the type (its class name in pkID) for the mask the mode names.</summary>
+        /// <summary>The attributes of the type (its class name; its package in pkID, as the environment) for the mask the mode names.</summary>
         public virtual pprgenericws.Status getAttributesDefinition(catjwsinfra.SessionToken iSessionId, pprgenericws.ClassIdentifier iType, pprgenericws.ClassIdentifier[] iExtensions, pprgenericws.ModeClause iModeClause, catjwsinfra.catjwsitype.ReplicaHolder oAttributes)
         {
-            string type = com.ms.vjsharp.lang.StringImpl.createString(iType.getpkID());
+            string type = iType.getName();
             string mask = iModeClause == null ? null : getMaskFromSelectExpression(new pprgenericws.SelectClause(iModeClause.getClause()));
             int queryUserMode = getQueryUserMode(getSettingAdapter(getAdapterID()));
             catjsystem.catjsyreplica.Replica replica = toReplica(type, runScript("getAttributesDefinition", iSessionId, SmartIplatformUtils.getScriptGetAttributesDefinition(type, mask, queryUserMode)), false);
-            buildReplicaForAttrDef(getAdapterID(), getDatabase(iSessionId), type, mask, queryUserMode, replica);
+            buildReplicaForAttrDef(getAdapterID(), com.ms.vjsharp.lang.StringImpl.createString(iType.getpkID()), type, mask, queryUserMode, replica);
             oAttributes.setValue(replica);
             return new pprgenericws.Status("getAttributesDefinition OK");
         }
