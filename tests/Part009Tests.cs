@@ -184,7 +184,7 @@ namespace BackEndTests
             object projects = tree.getShownChildren(tree.getShownChildren(tree.getRoot()).elementAt(1)).elementAt(0);
             Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, ShownNodes(tree, projects));
             tree.expandKey("Queries");
-            Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Plans" }, ShownNodes(tree, tree.getShownChildren(tree.getRoot()).elementAt(0)));
+            Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Documents by conditions", "Documents by attribute list", "Plans" }, ShownNodes(tree, tree.getShownChildren(tree.getRoot()).elementAt(0)));
         }
 
         private sealed class Widget : PPRWidgetDialogContextIF

@@ -132,10 +132,10 @@ namespace BackEndTests
         {
             Saved("My bolts", new PPRCriteria(1));
             CATTable list = List(Open());
-            Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "My bolts" }, Rows(list));
-            string[] keys = new string[5];
+            Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Documents by conditions", "Documents by attribute list", "My bolts" }, Rows(list));
+            string[] keys = new string[7];
             list.getKeyModel().getKeys(0, keys);
-            Assert.Equal(new[] { "PredefinedQuery.gif", "SaveQuery.gif" }, new[] { list.getKeyModel().getImage(keys[0], 0), list.getKeyModel().getImage(keys[4], 0) });
+            Assert.Equal(new[] { "PredefinedQuery.gif", "SaveQuery.gif" }, new[] { list.getKeyModel().getImage(keys[0], 0), list.getKeyModel().getImage(keys[6], 0) });
         }
 
         // Steps 2 and 3: a row activated opens a tab titled with the query, holding its process; the criteria form
@@ -272,7 +272,7 @@ namespace BackEndTests
             _session = NextRun();
             widget = Open();
             Assert.Equal("Text files", Rows(List(widget)).Last());
-            List(widget).activateCell(4, 0);
+            List(widget).activateCell(6, 0);
             CriteriaZoneComponent form = (CriteriaZoneComponent)Query(widget, 0).getChild("criteria");
             Assert.Equal(new[] { "all", "DOCUMENT", "*.txt" }, new[] { form._cbEnvironment.getSelection(), form._cbType.getSelection(), form._tfCriteria.getText() });
         }
@@ -314,7 +314,7 @@ namespace BackEndTests
             editor._tableQueries.chooseToolbarCommand("Remove");
             editor._dialogBox.pushOK();
             Assert.Equal(0, PPRSettingQuery.getPersistencyQueryManager(_session).getPersistencyQueryListFor(_session, "RemoteFile", 1).size());
-            Assert.Equal(4, Rows(List(widget)).Length);
+            Assert.Equal(6, Rows(List(widget)).Length);
         }
 
         // A save form opened with a register id that holds no criteria (or none) shows an error and has nothing to apply.
@@ -345,10 +345,10 @@ namespace BackEndTests
             results.chooseCommand("PPR_Find");
 
             CATTable list = List(widget);
-            Assert.Equal("UID/RemoteFile/all//docs.DIRECTORY?Nickname=docs", Rows(list)[4]);
-            string[] keys = new string[5];
+            Assert.Equal("UID/RemoteFile/all//docs.DIRECTORY?Nickname=docs", Rows(list)[6]);
+            string[] keys = new string[7];
             list.getKeyModel().getKeys(0, keys);
-            Assert.Equal("FavoriteQuery.gif", list.getKeyModel().getImage(keys[4], 0));
+            Assert.Equal("FavoriteQuery.gif", list.getKeyModel().getImage(keys[6], 0));
             RunPPRProcessControler findIn = Query(widget, 1);
             CriteriaZoneComponent form = (CriteriaZoneComponent)findIn.getChild("criteria");
             Assert.Equal("docs", form._tfContext.getText());
@@ -358,12 +358,12 @@ namespace BackEndTests
             findIn._next.push();
             Assert.Equal(new[] { "notes.txt", "spec-a.txt", "spec-b.doc" }, Names(Results(findIn)).OrderBy(n => n));
 
-            list.selectCell(4, 0);
+            list.selectCell(6, 0);
             list.chooseCommand("PPRQueryListRemove");
             com.quavanex.PPRNBJdialog.PPRAskBox ask = Assert.IsType<com.quavanex.PPRNBJdialog.PPRAskBox>(CATDocumentManager.getDocumentManager(_session).getCurrentDialog());
             Assert.StartsWith("Remove the query UID/RemoteFile/", ask._message.getTitle());
             W<CATButton>(ask, "_yes").push();
-            Assert.Equal(4, Rows(list).Length);
+            Assert.Equal(6, Rows(list).Length);
             Assert.Equal("PPRDoQueryWidget", CATDocumentManager.getDocumentManager(_session).getCurrentDocumentName());
         }
 
@@ -379,7 +379,7 @@ namespace BackEndTests
             Assert.Equal("Queries", root.getLabel());
             java.util.Vector labels = new java.util.Vector();
             for (java.util.Enumeration e = root.getChildren(); e.hasMoreElements(); ) labels.addElement(((PPRTreeNodeIF)e.nextElement()).getLabel());
-            Assert.Equal(new object[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "My bolts" }, Enumerable.Range(0, labels.size()).Select(labels.elementAt));
+            Assert.Equal(new object[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Documents by conditions", "Documents by attribute list", "My bolts" }, Enumerable.Range(0, labels.size()).Select(labels.elementAt));
         }
     }
 }
