@@ -26,16 +26,17 @@ namespace BackEndTests
     /// <summary>Part 014: the query UI as a user goes through it, every dialog built from its description: the query
     /// widget (list and tabs), a query opened in a tab (its process: criteria form, Next, result table), the count,
     /// the saved-query editor, a find-in on a folder and its removal through the yes/no box, the query root of the
-    /// object tree; on the RemoteFile adapter over the file-server stand-in serving a folder of the test's own.</summary>
+    /// object tree; on the RemoteFile adapter over the file-server stand-in serving a folder of the test's own, and on
+    /// the TeamPDM adapter over the script-engine stand-in's sample PDM (as part 010's tests start it).</summary>
     [Collection("Portal")]
-    public class Part014Tests : IDisposable
+    public class Part014Tests : IDisposable, IClassFixture<ScriptEngineFixture>
     {
         private readonly string _root = Path.Combine(Path.GetTempPath(), "p014-" + Guid.NewGuid().ToString("N"));
         private readonly fileserver.FileServer _files;
         private readonly CATEnvironment _env;
         private CATSession _session;
 
-        public Part014Tests()
+        public Part014Tests(ScriptEngineFixture engine)
         {
             foreach (string f in new[] { "readme.txt", "docs/notes.txt", "docs/specs/spec-a.txt", "docs/specs/spec-b.doc", "parts/bracket.CATPart" })
             {
@@ -45,7 +46,7 @@ namespace BackEndTests
             _files = new fileserver.FileServer(Path.Combine(_root, "files"), Part004Tests.FreePort(), "demo", "demo");
             _files.Start();
             Directory.CreateDirectory(Path.Combine(_root, "resources", "settings"));
-            File.WriteAllText(Path.Combine(_root, "resources", "settings", "PPRSettingAdapter.properties"), "RemoteFile.Port=" + _files.Port + "\n");
+            File.WriteAllText(Path.Combine(_root, "resources", "settings", "PPRSettingAdapter.properties"), "RemoteFile.Port=" + _files.Port + "\nTeamPDM.ServerURL=" + engine.Engine.BaseUrl + "\n");
             _env = new CATEnvironment("p014" + Guid.NewGuid().ToString("N"));
             _env.setValue("CATInstallPath", _root + ";" + CATEnvironment.FindInstallPath());
             _env.setValue("CATUser", "demo");
@@ -251,6 +252,40 @@ namespace BackEndTests
             PPRCriteria criteria = PPRCriteria.readCriteria(new java.io.StringReader(form.getSelectExpression().getValue()));
             Assert.Equal(1, criteria.getNumContexts());
             Assert.Equal(1, criteria.getNumConditions());
+        }
+
+        // Steps 3 and 4 on TeamPDM: the intermediate form's condition (Name like Bolt*) is counted, then Next shows only
+        // the documents matching it (not the Nut drawing).
+        [Fact]
+        public void TeamPDMConditionsAreCountedThenRunToTheMatchingObjects()
+        {
+            CATDialog widget = Open();
+            List(widget).activateCell(4, 0);
+            RunPPRProcessControler query = Query(widget, 0);
+            PPRIntermediateCriteriaZoneComponent form = (PPRIntermediateCriteriaZoneComponent)query.getChild("criteria");
+            Assert.Equal(new[] { "DOCUMENTS", "DOCUMENTS" }, new[] { form._cbEnvironment.getSelection(), form._cbType.getSelection() });
+            form._cbAttribute.choose("TDM_NAME");
+            form._cbOperator.choose("Like");
+            W<CATTextField>(form._frameOperand, "Field1").type("Bolt*");
+            W<CATButton>(form._frame, "add").push();
+            form._btCount.push();
+            Assert.Equal("2 object(s) found matching DOCUMENTS.", form._lblCount.getTitle());
+            query._next.push();
+            Assert.Equal(new[] { "D-100 | Bolt drawing", "M-200 | Bolt model" }, Rows(Results(query)).Select(r => string.Join(" | ", r.Split(" | ").Take(2))).OrderBy(n => n));
+        }
+
+        // Step 4 on TeamPDM: the attribute-list form's value (Name = Nut drawing) runs to the one document having it.
+        [Fact]
+        public void TeamPDMAttributeListRunsToTheObjectsWithItsValues()
+        {
+            CATDialog widget = Open();
+            List(widget).activateCell(5, 0);
+            RunPPRProcessControler query = Query(widget, 0);
+            CATTable attributes = ((PPRSimpleListCriteriaZoneComponent)query.getChild("criteria"))._tableAttributes;
+            Assert.StartsWith("Name | ", Rows(attributes)[1]);
+            attributes.editCell(1, 1, "Nut drawing");
+            query._next.push();
+            Assert.Equal(new[] { "D-101" }, Names(Results(query)));
         }
 
         // Step 5: Save opens the saved-query editor with the form's criteria under the default name; renamed and
