@@ -9,14 +9,17 @@ namespace com.quavanex.PPRNBbase.server
 	{
 		/// <summary>
 		/// The adapters configured for the session: every adapter whose descriptor the install tree
-		/// holds. Never null.
+		/// holds, but those the adapter settings disabled (PPRSettingAdapterGroup: &lt;adapter&gt;=false).
+		/// Never null.
 		/// </summary>
 		private Vector getConfiguredAdapterList(CATSession iSession)
 		{
 			Vector configured = new Vector();
+			CATSetting group = iSession == null ? null : new CATSetting(iSession.getEnv(), true);
 			if (_orderedAdapters != null)
 				for (int i = 0; i < _orderedAdapters.Length; i++)
-					configured.addElement(_orderedAdapters[i]);
+					if (group == null || !"false".Equals(group.getString("PPRSettingAdapterGroup", _orderedAdapters[i], "true")))
+						configured.addElement(_orderedAdapters[i]);
 			return configured;
 		}
 
