@@ -113,6 +113,7 @@ namespace com.quavanex.enovtranslationservices
 			ENOVTranslationServerResponse message = new ENOVTranslationServerResponse();
 			try
 			{
+				setSettings(); // read again: the administration panel (ENOVTranslationConfig) may have changed it
 				iSession.setProperty("TSStorePath", destinationDirectory);
 				string XMLMessage = null;
 				if (!"POST".Equals(iRequest.getMethod()))

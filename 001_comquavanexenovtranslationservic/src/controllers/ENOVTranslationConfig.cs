@@ -19,6 +19,35 @@ namespace com.quavanex.enovtranslationservices.controllers
 		{
 			TSStorePath.setText(storePath);
 		}
+		/// <summary>
+		/// On open: reads TranslationService/TSStorePath of the panel's settings into storePath and the field.
+		/// </summary>
+		public virtual void  onCreate(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		{
+			_settings = optionPanel.getSetting();
+			_name = "TranslationService";
+			_settingName = "TSStorePath";
+			storePath = _settings.getString(_name, _settingName, "");
+			TSStorePath.setText(storePath);
+		}
+		/// <summary>
+		/// OK and Apply: a path that checkPath refuses is shown with the catalog's text; another is saved.
+		/// </summary>
+		public virtual void  onOK(CATDialog iDialog, CATNotification iNotification, System.Object iData)
+		{
+			System.String path = TSStorePath.getText();
+			try
+			{
+				checkPath(path);
+				_settings.setString(_name, _settingName, path);
+				_settings.saveRepo(_name);
+				storePath = path;
+			}
+			catch (java.io.IOException e)
+			{
+				new CATMessageBox(optionPanel, e.getMessage());
+			}
+		}
 		public CATOptionPanel optionPanel;
 		public CATTextField TSStorePath;
 		public CATLabel rootURILabel;
