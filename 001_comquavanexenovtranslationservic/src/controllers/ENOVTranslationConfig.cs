@@ -31,7 +31,8 @@ namespace com.quavanex.enovtranslationservices.controllers
 			TSStorePath.setText(storePath);
 		}
 		/// <summary>
-		/// OK and Apply: a path that checkPath refuses is shown with the catalog's text; another is saved.
+		/// OK and Apply: a path that checkPath refuses is shown with the catalog's text; another is set (the
+		/// settings window then saves it).
 		/// </summary>
 		public virtual void  onOK(CATDialog iDialog, CATNotification iNotification, System.Object iData)
 		{
@@ -40,7 +41,6 @@ namespace com.quavanex.enovtranslationservices.controllers
 			{
 				checkPath(path);
 				_settings.setString(_name, _settingName, path);
-				_settings.saveRepo(_name);
 				storePath = path;
 			}
 			catch (java.io.IOException e)
@@ -76,6 +76,11 @@ namespace com.quavanex.enovtranslationservices.controllers
 		  }
 
 		public ENOVTranslationConfig()
+		{
+			this._name = "";
+		}
+
+		public ENOVTranslationConfig(CATDialog iParent, System.String iName) : base(iParent, iName, "ENOVTranslationConfig")
 		{
 			this._name = "";
 		}

@@ -40,6 +40,7 @@ namespace com.quavanex.catjdialog
             object[] entry = new object[] { iDocumentName, iDocument, null };
             _stack.addElement(entry);
             entry[2] = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
+            if (!_stack.contains(entry)) ((CATDialog)entry[2]).requestDestruction(); // unstacked while it opened
         }
 
         /// <summary>Closes the dialog on top and takes its document off.</summary>

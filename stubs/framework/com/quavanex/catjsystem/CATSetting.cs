@@ -10,6 +10,7 @@ namespace com.quavanex.catjsystem
         private readonly CATEnvironment _env;
         private readonly java.util.Hashtable _repositories = new java.util.Hashtable();
         private readonly java.util.Hashtable _kinds = new java.util.Hashtable();
+        private readonly java.util.Hashtable _changed = new java.util.Hashtable();
 
         /// <summary>An entry of a repository: its name, its type (1 string, 2 int, 3 float, 4 double, 5 short,
         /// 6 boolean, 7 long, 8 xml) and its lock (0 unlocked).</summary>
@@ -80,6 +81,7 @@ namespace com.quavanex.catjsystem
 
         private void Kind(string repository, string name, int type)
         {
+            _changed.put(repository, repository);
             int[] kind = (int[])_kinds.get(repository + "\n" + name);
             _kinds.put(repository + "\n" + name, new[] { type, kind == null ? 0 : kind[1] });
         }
@@ -124,12 +126,14 @@ namespace com.quavanex.catjsystem
         {
             Repository(repository).remove(name);
             _kinds.remove(repository + "\n" + name);
+            _changed.put(repository, repository);
         }
 
         /// <summary>Drops the changes not saved: the next read takes the file again.</summary>
         public virtual void resetRepo(string repository)
         {
             _repositories.remove(repository);
+            _changed.remove(repository);
         }
 
         /// <summary>Writes the repository to the first root's resources/settings (made if missing); the next read
@@ -155,6 +159,15 @@ namespace com.quavanex.catjsystem
                 throw new CATSettingException(repository + ": " + e.Message);
             }
             _repositories.remove(repository);
+            _changed.remove(repository);
+        }
+
+        /// <summary>Saves each repository changed here and not saved yet (a settings window's OK).</summary>
+        public virtual void saveChangedRepos()
+        {
+            java.util.Vector names = new java.util.Vector();
+            for (java.util.Enumeration e = _changed.keys(); e.hasMoreElements(); ) names.addElement(e.nextElement());
+            for (int i = 0; i < names.size(); i++) saveRepo((string)names.elementAt(i));
         }
 
         private java.util.Properties Repository(string repository)
