@@ -9,10 +9,12 @@ using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Xml;
+using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.enovtranslationservices;
 using com.quavanex.enovtranslationservices.comp;
+using com.quavanex.enovtranslationservices.controllers;
 using com.quavanex.enovtranslationservices.msg;
 using com.quavanex.enovtranslationservices.utils;
 using com.quavanex.PPRNBbase.uid;
@@ -237,6 +239,39 @@ namespace BackEndTests
                 }
                 else
                     AssertError(r, "ERROR_CANNOT_CREATE_FILE");
+            }
+        }
+
+        // J5/G8: the administration panel shows the store path, refuses a missing folder and a file with the catalog's
+        // texts, saves a new folder, and the running servlet then stores there.
+        [Fact]
+        public async Task StorePathPanelSavesANewFolderThatTheServletThenStoresIn()
+        {
+            using (Serve serve = new Serve("none"))
+            {
+                CATSession session = Session(serve.Install.InstallPath);
+                CATSession.setCurrentSession(session);
+                ENOVTranslationConfig panel = (ENOVTranslationConfig)CATDialogBuilder.open(session, "ENOVTranslationConfig", null);
+                Assert.Equal(serve.Install.Store, panel.TSStorePath.getText());
+                string missing = Path.Combine(serve.Install.Root, "missing"), file = Path.Combine(serve.Install.Root, "file"), moved = Path.Combine(serve.Install.Root, "moved");
+                File.WriteAllText(file, "");
+                Directory.CreateDirectory(moved);
+                panel.TSStorePath.type(missing);
+                panel.optionPanel.pushOK();
+                panel.TSStorePath.type(file);
+                panel.optionPanel.pushApply();
+                java.util.Enumeration shown = panel.optionPanel.getChildren();
+                List<string> messages = new List<string>();
+                while (shown.hasMoreElements()) if (shown.nextElement() is CATMessageBox box) messages.Add(box.getMessage());
+                Assert.Equal(new[] { missing + " : no such folder.", file + " : not a folder." }, messages);
+                panel.optionPanel.pushCancel();
+                Assert.Equal(serve.Install.Store, panel.TSStorePath.getText());
+                panel.TSStorePath.type(moved);
+                panel.optionPanel.pushOK();
+                CATSession.setCurrentSession(null);
+                Assert.Equal(moved, new CATSetting(session.getEnv(), true).getString("TranslationService", "TSStorePath", null));
+                Data(await Post(serve.Url, Request("Stream", "cgr", "<Data value=\"" + Base64("mesh") + "\"/>")), "OK");
+                Assert.Equal(new[] { "mesh" }, Directory.GetFiles(moved).Select(File.ReadAllText));
             }
         }
 

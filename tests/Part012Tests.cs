@@ -4,6 +4,7 @@ using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Threading.Tasks;
+using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.PPRNBbase.exception;
@@ -16,6 +17,8 @@ using com.quavanex.PPRNPEWSImpl.driver.http;
 using com.quavanex.PPRNPEWSImpl.driver.http.icon;
 using com.quavanex.PPRNPEWSImpl.driver.http.namemodel;
 using com.quavanex.PPRNPEWSImpl.driver.http.querymodel;
+using com.quavanex.PPRNPEWSImpl.servlet;
+using com.quavanex.PPRNPEWSImpl.settings;
 using Xunit;
 
 namespace BackEndTests
@@ -378,6 +381,120 @@ namespace BackEndTests
             Assert.DoesNotContain("s3cret", crypted);
             Assert.Equal("s3cret é", CryptBlackBox.uncryptPassword(crypted));
             Assert.Null(CryptBlackBox.cryptPassword(null));
+        }
+            // ---- the adapters' settings panel (dialog PPRAdapterSettingsBis) ----
+
+        private static CATTabPage Tabs(PPRAdapterSettings panel) { return (CATTabPage)panel._option.getChild("TabPage"); }
+
+        /// <summary>The widget of that name in the tab's settings form, or its button bar.</summary>
+        private static CATDialog InTab(PPRAdapterSettings panel, string tab, string name)
+        {
+            CATDialog t = Tabs(panel).getChild(tab);
+            return t.getChild("settingsWPF").getChild("Settings").getChild(name) ?? t.getChild("buttonFrame").getChild(name) ?? t.getChild(name);
+        }
+
+        [Fact]
+        public async Task AdapterSettingsPanelSavesThePortThatTheServiceThenUses()
+        {
+            using Portal p = new Portal();
+            string folder = Path.Combine(Path.GetTempPath(), "p012fs-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            File.WriteAllText(Path.Combine(folder, "second.txt"), "on the second server");
+            fileserver.FileServer second = new fileserver.FileServer(folder, Part004Tests.FreePort(), "demo", "demo");
+            second.Start();
+            try
+            {
+                PPRAdapterSettings panel = (PPRAdapterSettings)CATDialogBuilder.open(p.Session(), "PPRAdapterSettingsBis", null);
+                CATTabPage tabs = Tabs(panel);
+                Assert.Equal(new[] { "Declared files", "Remote files", "TeamPDM" }, Enumerable.Range(0, tabs.getTabCount()).Select(i => tabs.getTabTitle(tabs.getTabAt(i))));
+                Assert.Equal("127.0.0.1", ((CATTextField)InTab(panel, "tab0", "param-0-1")).getText());
+                tabs.activateTab("tab1");
+                CATTextField port = (CATTextField)InTab(panel, "tab1", "param-1-1");
+                Assert.Equal(p.Files.Port.ToString(), port.getText());
+                port.type(second.Port + "x");   // a Number setting: letters are refused
+                Assert.Equal(p.Files.Port.ToString(), port.getText());
+                port.type(second.Port.ToString());
+                ((CATButton)InTab(panel, "tab1", "validateButton")).push();
+                panel._option.pushOK();
+
+                HttpResponseMessage r = await p.Client.GetAsync(p.Base + "pprwsdownload/start?PortalUID=UID/RemoteFile/all//second.txt.txt");
+                Assert.StartsWith("http://127.0.0.1:" + second.Port + "/Download?", r.Headers.Location.ToString());
+                Assert.Equal("on the second server", await p.Client.GetStringAsync(r.Headers.Location));
+            }
+            finally
+            {
+                second.Stop();
+                Directory.Delete(folder, true);
+            }
+        }
+
+        [Fact]
+        public void AdapterSettingsCheckIsRefusedByTheLicenceAndDefaultsGivesTheDeclaredValues()
+        {
+            using Portal p = new Portal();
+            PPRAdapterSettings panel = (PPRAdapterSettings)CATDialogBuilder.open(p.Session(), "PPRAdapterSettingsBis", null);
+            ((CATButton)InTab(panel, "tab0", "checkButton")).push();
+            Assert.Equal("Status KO", ((CATLabel)InTab(panel, "tab0", "adapterStatus").getChild("img")).getTitle());
+            Assert.EndsWith("I_PNRResultKO.gif", ((CATLabel)InTab(panel, "tab0", "adapterStatus").getChild("img")).getImage());
+            Assert.Equal(p.Files.Port.ToString(), ((CATTextField)InTab(panel, "tab0", "param-1-1")).getText());
+            ((CATButton)InTab(panel, "tab0", "defaultButton")).push();
+            Assert.Equal("8092", ((CATTextField)InTab(panel, "tab0", "param-1-1")).getText());
+        }
+
+        [Fact]
+        public async Task DisabledAdapterLeavesTheNavigatorsAdapterListOverServe()
+        {
+            using Portal p = new Portal();
+            Assert.Equal("DeclarativeFile\nRemoteFile\nTeamPDM", await Call(p, "CATPPRNavigator", "getAdapterList"));
+            PPRAdapterSettings panel = (PPRAdapterSettings)CATDialogBuilder.open(p.Session(), "PPRAdapterSettingsBis", null);
+            ((CATCheckBox)InTab(panel, "tab0", "activationCheckBox")).click();
+            Assert.False(((CATButton)InTab(panel, "tab0", "validateButton")).getEnable());
+            Assert.False(((CATTextField)InTab(panel, "tab0", "param-1-1")).getEnable());
+            Assert.Equal("DeclarativeFile\nRemoteFile\nTeamPDM", await Call(p, "CATPPRNavigator", "getAdapterList")); // not saved before OK
+            panel._option.pushOK();
+            Assert.Equal("RemoteFile\nTeamPDM", await Call(p, "CATPPRNavigator", "getAdapterList"));
+            Assert.Equal("", await Call(p, "CATPPRNavigator", "getSupportedAccessWidgets", "DeclarativeFile"));
+            // Opened again, the panel shows it disabled.
+            panel = (PPRAdapterSettings)CATDialogBuilder.open(p.Session(), "PPRAdapterSettingsBis", null);
+            Assert.False(((CATCheckBox)InTab(panel, "tab0", "activationCheckBox")).getState());
+        }
+
+        // ---- opening a document (PPROpenNativeApps, PPRLaunchStarter, PPRStartAdapter) ----
+
+        [Fact]
+        public async Task OpeningADocumentStartsItsAdapterThenSubmitsTheUrlOfTheFile()
+        {
+            using Portal p = new Portal();
+            CATSession s = p.Session();
+            CATDocumentManager documents = CATDocumentManager.getDocumentManager(s);
+            CATDialogBuilder.open(s, "PPROpenNativeApps", "PortalUID=UID/RemoteFile/all//docs/notes.txt.txt");
+            CATUserDialog open = (CATUserDialog)documents.getRootFrame().getChild("PPROpenNativeApps");
+            Assert.Null(((PPROpenNativeApps)open.getController()).submit.getURL());
+            Assert.Equal("PPRLaunchStarter", documents.getCurrentDocumentName());
+            PPRStartAdapter start = (PPRStartAdapter)((PPRLaunchStarter)((CATUserDialog)documents.getCurrentDialog()).getController())._startAdapter;
+            string url = ((CATSubmitURL)start.myContainer.getChild("MyURL")).getURL();
+            Assert.Equal("/pprwsdownload/start?PortalUID=UID/RemoteFile/all//docs/notes.txt.txt", url);
+            byte[] notes = File.ReadAllBytes(Path.Combine(Sample, "docs", "notes.txt"));
+            Assert.Equal(notes, await p.Client.GetByteArrayAsync((await p.Client.GetAsync(p.Base + url.Substring(1))).Headers.Location));
+
+            // The adapter is started now: the next document is submitted at once.
+            open = (CATUserDialog)CATDialogBuilder.open(s, "PPROpenNativeApps", "PortalUID=UID/RemoteFile/all//docs/notes.txt.txt");
+            Assert.Equal("PPROpenNativeApps", documents.getCurrentDocumentName());
+            Assert.Equal(url, ((PPROpenNativeApps)open.getController()).submit.getURL());
+        }
+
+        [Fact]
+        public void OpeningAPlainUrlSubmitsItAndARefusedAdapterLoginClosesTheStarter()
+        {
+            using Portal p = new Portal("wrong");
+            CATSession s = p.Session();
+            CATUserDialog open = (CATUserDialog)CATDialogBuilder.open(s, "PPROpenNativeApps", "URL=http://127.0.0.1:1/elsewhere.txt");
+            Assert.Equal("http://127.0.0.1:1/elsewhere.txt", ((PPROpenNativeApps)open.getController()).submit.getURL());
+            open = (CATUserDialog)CATDialogBuilder.open(s, "PPROpenNativeApps", "PortalUID=UID/RemoteFile/all//docs/notes.txt.txt");
+            CATDocumentManager documents = CATDocumentManager.getDocumentManager(s);
+            Assert.Equal("PPROpenNativeApps", documents.getCurrentDocumentName());
+            Assert.Null(documents.getRootFrame().getChild("PPRLaunchStarter"));
+            Assert.Null(((PPROpenNativeApps)open.getController()).submit.getURL());
         }
     }
 }

@@ -63,8 +63,9 @@ namespace com.quavanex.catjdialog
         /// <summary>The names from the top widget down to this one, joined by '.'.</summary>
         public virtual string getPath() { return _parent == null || _parent.getPath() == null ? _name : _parent.getPath() + "." + _name; }
 
-        /// <summary>The child widgets, in creation order.</summary>
-        public virtual java.util.Enumeration getChildren() { return _children.elements(); }
+        /// <summary>The child widgets, in creation order, as they are when asked (destroying one while going through
+        /// them leaves the others in the walk, as the toolkit's requested destructions do).</summary>
+        public virtual java.util.Enumeration getChildren() { return ((java.util.Vector)_children.MemberwiseClone()).elements(); }
 
         /// <summary>The child of that name, or null.</summary>
         public virtual CATDialog getChild(string name)
