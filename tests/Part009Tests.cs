@@ -1,10 +1,9 @@
 using System;
-using System.Collections.Generic;
-using System.Reflection;
+using System.IO;
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
-using com.quavanex.PPRNBbase.favorites;
+using com.quavanex.enovcollaborativeworkspace.enovcwsinterfaces;
 using com.quavanex.PPRNBbase.uid;
 using com.quavanex.PPRNBregistry.action.defaultkit;
 using com.quavanex.PPRNBregistry.action.interfaces;
@@ -19,94 +18,173 @@ namespace BackEndTests
     /// <summary>Part 009: the remote-file base tree (its roots bookmarked in the favourites store), its "Add New Root"
     /// dialog and "Set as root" command reaching the tree through the session hookup, and the settings-repository
     /// editor, driven through the widgets' callbacks by name as the toolkit calls them.</summary>
-    [Collection("Favorites")]
-    public class Part009Tests
+    [Collection("Portal")]
+    public class Part009Tests : IDisposable
     {
-        /// <summary>A favourites store that keeps its folders and bookmarks in memory (service "Favorites").</summary>
-        public class Favorites : DispatchProxy
+        private static readonly string Repo = CATEnvironment.FindInstallPath();
+        private readonly string _work = Path.Combine(Path.GetTempPath(), "p009-" + Guid.NewGuid().ToString("N"));
+        private readonly string _schema = "part009_" + Guid.NewGuid().ToString("N");
+        private readonly fileserver.FileServer _files;
+        private readonly CATEnvironment _env;
+
+        /// <summary>The portal (Portal.register: the RemoteFile service, the favourites store) over a file server on a
+        /// folder of nested directories; the store's tables in a schema of their own.</summary>
+        public Part009Tests()
         {
-            public readonly List<object[]> Bookmarks = new List<object[]>();
-            public FolderInfo Folder;
-
-            public class FolderInfo { public PortalUID Id; public string Name; }
-
-            protected override object Invoke(MethodInfo m, object[] a)
-            {
-                switch (m.Name)
-                {
-                    case "getFolderRootInformation":
-                        if (Folder == null) return null;
-                        java.util.Hashtable info = new java.util.Hashtable();
-                        info.put("RichAtt:Workspace_ID", Folder.Id.ToString());
-                        info.put("RichAtt:Workspace_Name", Folder.Name);
-                        return info;
-                    case "createFolder":
-                        Folder = new FolderInfo { Id = PortalUID.getPortalUID("Favorites", "default", "ws" + a[2], (string)a[3]), Name = (string)a[1] };
-                        return Folder.Id;
-                    case "bookmarkElement":
-                        Bookmarks.Add(new object[] { ((PortalUID)a[1]).ToString(), a[2], ((PortalUID)a[3]).ToString() });
-                        return true;
-                    case "getDocsFromFatherID":
-                        return new PortalUID[0];
-                }
-                throw new NotSupportedException(m.Name);
-            }
+            string files = Path.Combine(_work, "files");
+            Directory.CreateDirectory(Path.Combine(files, "projects", "wheel"));
+            Directory.CreateDirectory(Path.Combine(files, "projects", "axle"));
+            File.WriteAllText(Path.Combine(files, "projects", "plan.txt"), "plan");
+            File.WriteAllText(Path.Combine(files, "readme.txt"), "readme");
+            _files = new fileserver.FileServer(files, Part004Tests.FreePort(), "demo", "demo");
+            _files.Start();
+            string settings = Path.Combine(_work, "install", "resources", "settings");
+            Directory.CreateDirectory(settings);
+            File.WriteAllText(Path.Combine(settings, "PPRSettingAdapter.properties"), "RemoteFile.Port=" + _files.Port + "\n");
+            File.WriteAllText(Path.Combine(settings, "PPRAccess.properties"), File.ReadAllText(Path.Combine(Repo, "resources", "settings", "PPRAccess.properties")) + "\nSchema=" + _schema + "\n");
+            _env = new CATEnvironment("p009" + Guid.NewGuid().ToString("N"));
+            _env.setValue("CATInstallPath", Path.Combine(_work, "install") + ";" + Repo);
+            _env.setValue("CATUser", "demo");
+            _env.setValue("CATPassword", "demo");
+            BackEnd.Portal.register(_env);
         }
 
-        private static Favorites Store()
+        public void Dispose()
         {
-            FavoritesServiceIF store = DispatchProxy.Create<FavoritesServiceIF, Favorites>();
-            CATServiceManager.register(FavoritesAccessFactory.SERVICE_NAME, store);
-            return (Favorites)(object)store;
+            Session("alice");
+            new dbConnect().executeUpdate("DROP SCHEMA IF EXISTS \"" + _schema + "\" CASCADE");
+            CATSession.setCurrentSession(null);
+            _files.Stop();
+            try { Directory.Delete(_work, true); } catch (IOException) { }
         }
 
-        private static CATSession Session()
+        private CATSession Session(string user)
         {
-            CATSession session = new CATSession(Guid.NewGuid().ToString("N"), new CATEnvironment("p009"), "alice");
+            CATSession session = new CATSession(Guid.NewGuid().ToString("N"), _env, user);
             CATSession.setCurrentSession(session);
             return session;
         }
 
-        private static BaseTreeController Tree(CATSession session)
+        private static BaseTreeController Tree(CATSession session) { return (BaseTreeController)CATDialogBuilder.open(session, "PPRBaseTree", null); }
+
+        /// <summary>The labels the tree shows under an expanded key.</summary>
+        private static string[] Shown(CATTree tree, string key)
         {
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            BaseTreeController controller = new BaseTreeController(top, "BaseTreeWD");
-            controller._tree = new CATTree(controller, "_tree");
-            controller.onCreate(controller, new CATNotification(), null);
-            return controller;
+            java.util.Vector keys = tree.getShownChildren(key);
+            string[] labels = new string[keys.size()];
+            for (int i = 0; i < labels.Length; i++) labels[i] = tree.getLabel(keys.elementAt(i));
+            return labels;
         }
 
-        // Job 009-1/009-2: the user types a path and a name in "Add New Root" and clicks Add: the tree bookmarks the
-        // new root under its workspace folder (made on first use, with the default root in it), redraws from its
-        // root, and the dialog closes.
-        [Fact]
-        public void AddNewRootBookmarksTheRootUnderTheWorkspace()
+        private static string Key(CATTree tree, string key, string label)
         {
-            Favorites store = Store();
-            CATSession session = Session();
-            BaseTreeController controller = Tree(session);
-            AdapterTreeModel model = (AdapterTreeModel)controller._tree.getKeyModel();
+            java.util.Vector keys = tree.getShownChildren(key);
+            for (int i = 0; i < keys.size(); i++) if (tree.getLabel(keys.elementAt(i)) == label) return (string)keys.elementAt(i);
+            return null;
+        }
 
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            BaseTreeAddNewRoot add = new BaseTreeAddNewRoot(top, "BaseTreeAddNewRootCmd");
-            add._pathvalue = new CATTextField(add, "_pathvalue");
-            add._namevalue = new CATTextField(add, "_namevalue");
-            add._pathvalue.setText("/data/projects");
-            add._namevalue.setText("Projects");
-            CATDocumentManager.getDocumentManager(add).stack("BaseTreeAddNewRootCmd", "");
-            add.onAddButton(add, new CATNotification(), null);
+        // Job 009-1: the tree shows the user's folder of roots with the default root (bookmarked in the favourites store
+        // on a first run), and expanding a root and a folder shows their folders and files by name; a second session
+        // of the user finds the same root in the store.
+        [Fact]
+        public void TreeShowsTheUsersRootsAndExpandsFolders()
+        {
+            CATTree tree = Tree(Session("demo"))._tree;
+            string root = (string)tree.getRoot();
+            Assert.Equal("Remote File Place", tree.getLabel(root));
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(tree, root));
+            string files = Key(tree, root, "Remote File Tree");
+            tree.expandKey(files);
+            Assert.Equal(new[] { "projects", "readme.txt" }, Shown(tree, files));
+            string projects = Key(tree, files, "projects");
+            tree.expandKey(projects);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, projects));
+            Assert.Equal(files, ((AdapterTreeModel)tree.getKeyModel()).getFatherKey(projects));
 
-            Assert.Equal("Remote File Place", store.Folder.Name);
-            Assert.Equal(2, store.Bookmarks.Count);
-            Assert.Equal(new object[] { store.Folder.Id.ToString(), "Remote File Tree", "UID/RemoteFile/default/root.DEFAULTTREEROOT?Nickname=Remote File Tree" }, store.Bookmarks[0]);
-            Assert.Equal("Projects", store.Bookmarks[1][1]);
-            PortalUID root = PortalUID.getPortalUID((string)store.Bookmarks[1][2]);
-            Assert.Equal("/data/projects", root.getID());
-            Assert.Equal("DEFAULTTREEROOT", root.getType());
-            Assert.True(model.getRefreshedKeys().contains(model.getRootKey()));
-            Assert.Null(CATDocumentManager.getDocumentManager(add).getCurrentDocumentName());
+            CATTree again = Tree(Session("demo"))._tree;
+            Assert.Equal(root, again.getRoot());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(again, root));
+        }
+
+        // Job 009-2: "Add New Root" in the context menu of the folder of roots opens its dialog; Check path says the
+        // typed folder is one of the adapter's, Add bookmarks it under its name and closes the dialog, and the tree
+        // shows the new root with its content; the next session of the user reads it back from the store.
+        [Fact]
+        public void AddNewRootThroughItsDialogAddsABookmarkedRoot()
+        {
+            CATSession session = Session("demo");
+            CATTree tree = Tree(session)._tree;
+            tree.chooseNodeCommand("Remote File Place", "AddNewRoot");
+            BaseTreeAddNewRoot add = (BaseTreeAddNewRoot)CATDocumentManager.getDocumentManager(session).getCurrentDialog();
+            add._pathvalue.type("/projects");
+            add._namevalue.type("Work");
+            ((CATButton)add.getChild("check")).push();
+            Assert.Equal("Path found: /projects", add._checkLabel.getTitle());
+            ((CATButton)add.getChild("add")).push();
+
+            Assert.Equal("PPRBaseTree", CATDocumentManager.getDocumentManager(session).getCurrentDocumentName());
+            string root = (string)tree.getRoot();
+            Assert.Equal(new[] { "Remote File Tree", "Work" }, Shown(tree, root));
+            tree.expandKey("Work");
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, Key(tree, root, "Work")));
+            Assert.Equal(new[] { "Remote File Tree", "Work" }, Shown(Tree(Session("demo"))._tree, root));
+        }
+
+        // Check path on a folder the adapter doesn't have says so, and Cancel closes the dialog without a new root.
+        [Fact]
+        public void CheckPathSaysAMissingFolderIsNotFoundAndCancelAddsNothing()
+        {
+            CATSession session = Session("demo");
+            CATTree tree = Tree(session)._tree;
+            tree.chooseNodeCommand("Remote File Place", "AddNewRoot");
+            BaseTreeAddNewRoot add = (BaseTreeAddNewRoot)CATDocumentManager.getDocumentManager(session).getCurrentDialog();
+            add._pathvalue.type("/projects/none");
+            ((CATButton)add.getChild("check")).push();
+            Assert.Equal("Path not found: /projects/none", add._checkLabel.getTitle());
+            ((CATButton)add.getChild("cancel")).push();
+            Assert.Equal("PPRBaseTree", CATDocumentManager.getDocumentManager(session).getCurrentDocumentName());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(tree, (string)tree.getRoot()));
+        }
+
+        // The roots are each user's own: another user gets his own folder with the default root only.
+        [Fact]
+        public void EachUserHasHisOwnRoots()
+        {
+            CATTree tree = Tree(Session("demo"))._tree;
+            tree.expandKey("Remote File Tree");
+            tree.chooseNodeCommand("projects", "SetAsRoot");
+            CATTree other = Tree(Session("bob"))._tree;
+            Assert.NotEqual(tree.getRoot(), other.getRoot());
+            Assert.Equal(new[] { "Remote File Tree" }, Shown(other, (string)other.getRoot()));
+            Assert.Equal(new[] { "Remote File Tree", "projects" }, Shown(tree, (string)tree.getRoot()));
+        }
+
+        /// <summary>The labels the tree shows under an expanded node of its node model.</summary>
+        private static string[] ShownNodes(CATTree tree, object node)
+        {
+            java.util.Vector nodes = tree.getShownChildren(node);
+            string[] labels = new string[nodes.size()];
+            for (int i = 0; i < labels.Length; i++) labels[i] = tree.getLabel(nodes.elementAt(i));
+            return labels;
+        }
+
+        // Job 009-4: the object tree shows the roots of BaseTreeUIProperties' RootList, each expanded by the tree
+        // walker its adapter names: the RemoteFile root by the web-service walker (folders, then their content), the
+        // query root by the query walker (the predefined queries shipped, then the user's saved queries).
+        [Fact]
+        public void ObjectTreeExpandsEachRootWithItsAdaptersWalker()
+        {
+            File.WriteAllText(Path.Combine(_work, "install", "resources", "settings", "PPRPersistencyQuery.properties"),
+                "Ids=q1\nq1.Name=Plans\nq1.Adapter=RemoteFile\nq1.User=demo\nq1.Shared=false\n");
+            CATTree tree = (CATTree)CATDialogBuilder.open(Session("demo"), "PPRObjectTree", null).getChild("objects");
+            tree.expandKey("root");
+            Assert.Equal(new[] { "Queries", "Remote File Tree" }, ShownNodes(tree, tree.getRoot()));
+            tree.expandKey("Remote File Tree");
+            tree.expandKey("projects");
+            object projects = tree.getShownChildren(tree.getShownChildren(tree.getRoot()).elementAt(1)).elementAt(0);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, ShownNodes(tree, projects));
+            tree.expandKey("Queries");
+            Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Plans" }, ShownNodes(tree, tree.getShownChildren(tree.getRoot()).elementAt(0)));
         }
 
         private sealed class Widget : PPRWidgetDialogContextIF
@@ -116,31 +194,22 @@ namespace BackEndTests
             public string getWidgetName() { return _name; }
         }
 
-        // Job 009-3: "Set as root" is offered on one directory inside the base tree widget only; its controller
-        // names the tree notification class and its parameters, and the notification built from them by class
-        // name adds the directory as a root (with the directory's name) through the hookup.
+        // Job 009-3: "Set as root" in the context menu of a directory of the tree sends the tree's notification
+        // (the class its controller names, made with its parameters) on the session's hookup, and the widget adds the
+        // directory as a root under its name: the tree shows it beside the default root, with its content.
         [Fact]
         public void SetAsRootAddsTheDirectoryAsARoot()
         {
-            Favorites store = Store();
-            CATSession session = Session();
-            BaseTreeController controller = Tree(session);
-            PortalUID dir = PortalUID.getPortalUID("UID/RemoteFile/default/home.directory?Nickname=bob");
-            PPRActionContext inTree = new PPRActionContext("portal", new Widget("BaseTreeWD"));
+            CATTree tree = Tree(Session("demo"))._tree;
+            tree.expandKey("Remote File Tree");
+            tree.chooseNodeCommand("projects", "SetAsRoot");
 
-            ActionRepSet offered = new SetAsRootAdapter().getActionsOn(inTree, new[] { dir });
-            Assert.Equal("SetAsRoot", offered.getActionRep(0).getId());
-            ActionCtrl ctrl = (ActionCtrl)new SetAsRootController().getActionController(inTree, "SetAsRoot", new[] { dir });
-            Assert.Equal(typeof(BaseTreeNotification).FullName, ctrl.getTarget());
-
-            CATNotification n = (CATNotification)Activator.CreateInstance(typeof(BaseTreeNotification), new object[] { null, ctrl.getParameters() });
-            CATHookup.getHookup(session).sendNotification(n);
-
-            object[] added = store.Bookmarks[store.Bookmarks.Count - 1];
-            Assert.Equal("bob", added[1]);
-            PortalUID root = PortalUID.getPortalUID((string)added[2]);
-            Assert.Equal("home", root.getID());
-            Assert.Equal("DEFAULTTREEROOT", root.getType());
+            string root = (string)tree.getRoot();
+            Assert.Equal(new[] { "Remote File Tree", "projects" }, Shown(tree, root));
+            string projects = Key(tree, root, "projects");
+            Assert.Equal("DEFAULTTREEROOT", PortalUID.getPortalUID(projects).getType());
+            tree.expandKey(projects);
+            Assert.Equal(new[] { "axle", "wheel", "plan.txt" }, Shown(tree, projects));
         }
 
         // The commands' rules: Add New Root on exactly one "roottree" item (any case), Set as root on exactly one
@@ -172,58 +241,55 @@ namespace BackEndTests
 
         private static PPRTreeSettingRepositoryContent Editor(CATSession session)
         {
-            CATFrame top = new CATFrame();
-            top.setSession(session);
-            PPRTreeSettingRepositoryContent editor = new PPRTreeSettingRepositoryContent();
-            editor._Frame = new CATFrame(top, "_Frame");
-            editor._Content = new CATTable(editor._Frame, "_Content");
-            editor._Title = new CATLabel(editor._Frame, "_Title");
-            editor._Name = new CATTextField(editor._Frame, "_Name");
-            editor._Value = new CATTextField(editor._Frame, "_Value");
-            editor._ComboType = new CATComboBox(editor._Frame, "_ComboType");
-            editor._ComboType.setItemList(new[] { "string", "integer", "float", "double", "short", "boolean", "long", "xml" });
-            editor._ComboLock = new CATComboBox(editor._Frame, "_ComboLock");
-            editor._ComboLock.setItemList(new[] { "true", "false" });
-            editor.onCreate(editor._Frame, new CATNotification(), null);
-            return editor;
+            return (PPRTreeSettingRepositoryContent)((CATUserDialog)CATDialogBuilder.open(session, "PPRTreeSettingRepositoryContent", null)).getController();
         }
 
-        // Job 009-5: the settings editor sets an entry with its type, shows it, loads a row into the fields on a
-        // click, toggles the lock from its column, refuses a value of the wrong type, and deletes by name.
+        // Job 009-5: the settings editor lists the repository's entries; the user sets an entry with its type, selects
+        // its lock cell (the lock toggles and is written), saves the repository, types a value of the wrong type (refused
+        // with a message) and deletes the entry by name.
         [Fact]
-        public void SettingsEditorSetsShowsLocksAndDeletesEntries()
+        public void SettingsEditorSetsSavesLocksAndDeletesEntries()
         {
-            CATSession session = Session();
-            PPRTreeSettingRepositoryContent editor = Editor(session);
-            Assert.Equal("TreeEnv / Administrator / RootInfo", editor._Title.getTitle());
-            Assert.Same(editor, editor._Content.getModel());
-            int before = editor.getRowCount();
+            string saved = Path.Combine(Repo, "resources", "settings", "RootInfo.properties");
+            bool existed = File.Exists(saved);
+            try
+            {
+                PPRTreeSettingRepositoryContent editor = Editor(Session("alice"));
+                Assert.Equal("TreeEnv / Administrator / RootInfo", editor._Title.getTitle());
+                Assert.Same(editor, editor._Content.getModel());
+                int before = editor.getRowCount();
 
-            editor._Name.setText("zz.MaxRoots");
-            editor._Value.setText("12");
-            editor._ComboType.setSelection("integer");
-            editor._ComboLock.setSelection("false");
-            editor.onSet(null, null, null);
-            int row = editor.getRowCount() - 1;
-            Assert.Equal(before + 1, editor.getRowCount());
-            Assert.Equal(new[] { "zz.MaxRoots", "integer", "", "12" }, new[] { editor.getCell(row, 0), editor.getCell(row, 1), editor.getCell(row, 2), editor.getCell(row, 3) });
-            Assert.False(editor.getCheck(row, 2));
+                editor._Name.type("zz.MaxRoots");
+                editor._Value.type("12");
+                editor._ComboType.choose("integer");
+                editor._ComboLock.choose("false");
+                ((CATButton)editor._Frame.getChild("set")).push();
+                int row = editor.getRowCount() - 1;
+                Assert.Equal(before + 1, editor.getRowCount());
+                Assert.Equal(new[] { "zz.MaxRoots", "integer", "", "12" }, new[] { editor.getCell(row, 0), editor.getCell(row, 1), editor.getCell(row, 2), editor.getCell(row, 3) });
+                Assert.False(editor.getCheck(row, 2));
 
-            editor._Name.setText("");
-            editor._Content.setSelection(row, 2);
-            editor.onCellSelect(editor._Content, new CATNotification(), null);
-            Assert.Equal("zz.MaxRoots", editor._Name.getText());
-            Assert.Equal("integer", editor._ComboType.getSelection());
-            Assert.True(editor.getCheck(row, 2));
+                editor._Name.type("");
+                editor._Content.selectCell(row, 2);
+                Assert.Equal("zz.MaxRoots", editor._Name.getText());
+                Assert.Equal("integer", editor._ComboType.getSelection());
+                Assert.True(editor.getCheck(row, 2));
+                ((CATButton)editor._Frame.getChild("save")).push();
+                Assert.Contains("zz.MaxRoots", File.ReadAllText(saved));
 
-            editor._Value.setText("many");
-            editor.onSet(null, null, null);
-            Assert.Equal("12", editor.getCell(row, 3));
-            Assert.NotNull(editor._Frame.getChild("CATMessageBox"));
+                editor._Value.type("many");
+                ((CATButton)editor._Frame.getChild("set")).push();
+                Assert.Equal("12", editor.getCell(row, 3));
+                Assert.NotNull(editor._Frame.getChild("CATMessageBox"));
 
-            editor.onDelete(null, null, null);
-            Assert.Equal(before, editor.getRowCount());
-            Assert.Equal("", editor._Name.getText());
+                ((CATButton)editor._Frame.getChild("delete")).push();
+                Assert.Equal(before, editor.getRowCount());
+                Assert.Equal("", editor._Name.getText());
+            }
+            finally
+            {
+                if (!existed) File.Delete(saved);
+            }
         }
     }
 }

@@ -63,9 +63,13 @@ namespace com.quavanex.catjdialog
         /// <summary>The names from the top widget down to this one, joined by '.'.</summary>
         public virtual string getPath() { return _parent == null || _parent.getPath() == null ? _name : _parent.getPath() + "." + _name; }
 
-        /// <summary>The child widgets, in creation order, as they are when asked (destroying one while going through
-        /// them leaves the others in the walk, as the toolkit's requested destructions do).</summary>
-        public virtual java.util.Enumeration getChildren() { return ((java.util.Vector)_children.MemberwiseClone()).elements(); }
+        /// <summary>The child widgets, in creation order (as they are now: one destroyed meanwhile stays in the enumeration).</summary>
+        public virtual java.util.Enumeration getChildren()
+        {
+            java.util.Vector children = new java.util.Vector();
+            for (int i = 0; i < _children.size(); i++) children.addElement(_children.elementAt(i));
+            return children.elements();
+        }
 
         /// <summary>The child of that name, or null.</summary>
         public virtual CATDialog getChild(string name)
@@ -87,6 +91,11 @@ namespace com.quavanex.catjdialog
         /// <summary>The notification sent once the dialog is built from its description and opened.</summary>
         public virtual CATNotification getCreateNotification() { return _create; }
         private readonly CATNotification _create = new CATNotification();
+
+        /// <summary>The notification sent when the dialog's document is set (after the create notification of a dialog
+        /// opened by stacking its document).</summary>
+        public virtual CATNotification getDocumentChangedNotification() { return _documentChanged; }
+        private readonly CATNotification _documentChanged = new CATNotification();
 
         /// <summary>When the notification is sent, iTarget's public method iMethod(CATDialog, CATNotification, object data)
         /// is called.</summary>

@@ -39,8 +39,10 @@ namespace com.quavanex.catjdialog
         {
             object[] entry = new object[] { iDocumentName, iDocument, null };
             _stack.addElement(entry);
-            entry[2] = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
-            if (!_stack.contains(entry)) ((CATDialog)entry[2]).requestDestruction(); // unstacked while it opened
+            CATDialog dialog = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
+            entry[2] = dialog;
+            if (!_stack.contains(entry)) { dialog.requestDestruction(); return; } // unstacked while it opened
+            dialog.sendNotification(dialog.getDocumentChangedNotification());
         }
 
         /// <summary>Closes the dialog on top and takes its document off.</summary>

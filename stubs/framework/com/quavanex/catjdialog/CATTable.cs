@@ -11,7 +11,13 @@ namespace com.quavanex.catjdialog
 
         public CATTable(CATDialog parent, string name) : base(parent, name) { }
 
-        public virtual void setKeyModel(CATKeyTableModel model) { _model = model; }
+        /// <summary>Shows that model (started in the table's session); the one shown before is stopped.</summary>
+        public virtual void setKeyModel(CATKeyTableModel model)
+        {
+            if (_model != null && _model != model) { _model.removeTable(this); _model.stop(getSession()); }
+            _model = model;
+            if (model != null) { model.addTable(this); model.start(getSession()); }
+        }
         public virtual CATKeyTableModel getKeyModel() { return _model; }
         public virtual void setSelectionMode(int mode) { _selectionMode = mode; }
         public virtual void setModel(CATTableModel model) { _tableModel = model; }
@@ -49,18 +55,45 @@ namespace com.quavanex.catjdialog
         public virtual CATNotification getActivateNotification() { return _activate; }
         private readonly CATNotification _select = new CATNotification(), _activate = new CATNotification();
 
-        /// <summary>The user selects that cell: its row's key becomes the selection.</summary>
+        /// <summary>The user selects that cell: its row's key (over a key model) becomes the selection.</summary>
         public virtual void selectCell(int row, int column)
         {
             setSelection(row, column);
             string[] keys = new string[1];
-            _model.getKeys(row, keys);
-            setSelectedKeys(keys);
+            if (_model != null) _model.getKeys(row, keys);
+            setSelectedKeys(_model != null ? keys : null);
             sendNotification(_select);
         }
 
         /// <summary>The user activates that cell.</summary>
         public virtual void activateCell(int row, int column) { selectCell(row, column); sendNotification(_activate); }
+
+        /// <summary>The user opens the context menu on the selected cell (the model's menu for it, when the model has one)
+        /// and chooses that command.</summary>
+        public override void chooseCommand(string iCommandID)
+        {
+            if (_model is CATKeyTableModelCtxMenuEx menus)
+                menus.getContextualMenu(_selectedKeys.Length == 0 ? null : _selectedKeys[0], _cellSelection == null ? -1 : _cellSelection._column);
+            base.chooseCommand(iCommandID);
+        }
+
+        /// <summary>The notifications sent when the user sorts on a column, and when he changes an editable cell.</summary>
+        public virtual CATNotification getSortNotification() { return _sort; }
+        public virtual CATNotification getCellChangedNotification() { return _cellChanged; }
+        private readonly CATNotification _sort = new CATNotification(), _cellChanged = new CATNotification();
+
+        /// <summary>The user sorts the table on that column (the table reads the model again).</summary>
+        public virtual void sortColumn(int column, bool ascending) { setLastSort(new CATColumnSort(column, ascending)); sendNotification(_sort); }
+
+        /// <summary>The user types that text into the cell (row, column): the model's setCell is called with the row's key.</summary>
+        public virtual void editCell(int row, int column, string text)
+        {
+            setSelection(row, column);
+            string[] keys = new string[1];
+            _model.getKeys(row, keys);
+            _model.setCell(keys[0], column, text);
+            sendNotification(_cellChanged);
+        }
 
         /// <summary>The user chooses that command of the table's toolbar.</summary>
         public virtual void chooseToolbarCommand(string iCommandID) { notify(_toolbarNotification, new CATMenuNotification(iCommandID)); }

@@ -1,19 +1,19 @@
 // Stand-in for the registry's PPRWidgetDialog: a navigator widget built from a dialog resource, with its controller
-// name and actions; activate is called when it is shown, activateAgain when it is shown again.
+// name and actions; activate is called when it is shown, activateAgain when it is shown again (PPRActivateIF).
 using com.quavanex.catjdialog;
 using com.quavanex.PPRNBregistry.action.interfaces;
 
 namespace com.quavanex.PPRNBregistry.dialog
 {
-    public class PPRWidgetDialog : CATUserDialog
+    public class PPRWidgetDialog : CATUserDialog, com.quavanex.PPRNBbase.interfaces.PPRActivateIF
     {
         public PPRWidgetDialog() { }
         public PPRWidgetDialog(CATDialog iParent, string iName, string iResource) : base(iParent, iName, iResource) { }
 
         public virtual string getCtrlName() { return null; }
         public virtual ActionDescription[] getSupportedActions() { return new ActionDescription[0]; }
-        /// <summary>The actions the widget offers on those objects.</summary>
-        public virtual ActionDescription[] getSupportedActions(com.quavanex.PPRNBbase.uid.PortalUID[] iUids) { return getSupportedActions(); }
+        /// <summary>The actions the widget offers on those objects besides those of getSupportedActions (none here).</summary>
+        public virtual ActionDescription[] getSupportedActions(com.quavanex.PPRNBbase.uid.PortalUID[] iUids) { return null; }
         public virtual void activate() { }
 
         /// <summary>Called when the widget is destroyed.</summary>
