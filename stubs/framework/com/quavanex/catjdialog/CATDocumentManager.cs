@@ -41,6 +41,7 @@ namespace com.quavanex.catjdialog
             _stack.addElement(entry);
             CATDialog dialog = CATDialogBuilder.make(_root, iDocumentName, iDocumentName);
             entry[2] = dialog;
+            if (!_stack.contains(entry)) { dialog.requestDestruction(); return; } // unstacked while it opened
             dialog.sendNotification(dialog.getDocumentChangedNotification());
         }
 
