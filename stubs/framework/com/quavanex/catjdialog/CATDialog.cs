@@ -123,11 +123,10 @@ namespace com.quavanex.catjdialog
         /// <summary>Calls the callbacks set on iKind with iSent (a notification of that kind carrying data).</summary>
         protected virtual void notify(CATNotification iKind, CATNotification iSent)
         {
-            CATNotification iNotification = iKind;
             object[] callbacks = new object[_callbacks.size()];
             _callbacks.copyInto(callbacks);
             foreach (object[] cb in callbacks)
-                if (cb[0] == iNotification)
+                if (cb[0] == iKind)
                     cb[1].GetType().GetMethod((string)cb[2], new[] { typeof(CATDialog), typeof(CATNotification), typeof(object) })
                         .Invoke(cb[1], new[] { this, iSent, cb[3] });
         }

@@ -59,9 +59,7 @@ namespace com.quavanex.catjdialog
         public virtual void selectCell(int row, int column)
         {
             setSelection(row, column);
-            string[] keys = new string[1];
-            if (_model != null) _model.getKeys(row, keys);
-            setSelectedKeys(_model != null ? keys : null);
+            setSelectedKeys(_model != null ? new[] { KeyAt(row) } : null);
             sendNotification(_select);
         }
 
@@ -89,10 +87,16 @@ namespace com.quavanex.catjdialog
         public virtual void editCell(int row, int column, string text)
         {
             setSelection(row, column);
+            _model.setCell(KeyAt(row), column, text);
+            sendNotification(_cellChanged);
+        }
+
+        /// <summary>The key of the model's row at that index.</summary>
+        private string KeyAt(int row)
+        {
             string[] keys = new string[1];
             _model.getKeys(row, keys);
-            _model.setCell(keys[0], column, text);
-            sendNotification(_cellChanged);
+            return keys[0];
         }
 
         /// <summary>The user chooses that command of the table's toolbar.</summary>

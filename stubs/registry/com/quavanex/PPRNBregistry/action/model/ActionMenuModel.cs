@@ -4,10 +4,10 @@
 // widgets it names (<Widget Dialog="name"/>) declare for the objects' types (getSupportedActions, and those for the
 // objects, getSupportedActions(uids): "ALL" or the type).
 // A widget's action chosen opens the widget in the session (or shows it) and calls its method by name with the object.
-// A command chosen in its
-// widget's menu asks the controller paired with the adapter that offered it, and carries out the ActionCtrl: type 2
-// opens the dialog named by its target with the parameters (joined by '/') or the object as document, type 3 sends
-// the notification class named by its target, made with (widget, parameters), on the session's hookup.
+// A command chosen in its widget's menu asks the controller paired with the adapter that offered it, and carries out
+// the ActionCtrl: type 2 opens the dialog named by its target with the parameters (joined by '/') or the object as
+// document, type 3 sends the notification class named by its target, made with (widget, parameters), on the
+// session's hookup.
 using com.quavanex.catjdialog;
 using com.quavanex.catjsystem;
 using com.quavanex.PPRNBbase.uid;
