@@ -218,6 +218,19 @@ namespace BackEndTests
             Assert.StartsWith("com.quavanex.catjwsinfra.CATServiceException", await r.Content.ReadAsStringAsync());
         }
 
+        // A file server that doesn't answer: the login gives no token, so the Properties widget (008), opened from its
+        // description, shows its error box for a RemoteFile object instead of ending in the service's exception.
+        [Fact]
+        public void AWidgetOnAStoppedFileServerShowsItsErrorBox()
+        {
+            using Portal p = new Portal();
+            p.Files.Stop();
+            CATDialog w = CATDialogBuilder.open(p.Session(), "PPRPropertiesWidget", null);
+            ((com.quavanex.PPRNUIProperties.PPRPropertiesWidget)w).EditPerformed(PortalUID.getPortalUID("UID/RemoteFile/all//docs/notes.txt.txt"));
+            CATPPRWidgetError error = Assert.IsType<CATPPRWidgetError>(CATDocumentManager.getDocumentManager(w).getErrorsShown().lastElement());
+            Assert.IsType<CATPPRCtrlError>(error.getCause());
+        }
+
         [Fact]
         public async Task DownloadServletRedirectsToTheFileOrTheURL()
         {

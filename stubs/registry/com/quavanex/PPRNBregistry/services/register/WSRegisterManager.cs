@@ -1,7 +1,8 @@
 // Stand-in for the registry's WSRegisterManager: per session, the web service of each adapter (the Impl WebService of
 // its declaration, a name registered with CATServiceManager) and the adapter's session token. The first ask for a
 // token logs in through the service's sessionLogin, with the session's user (else the environment value CATUser)
-// and its property Password (else the environment value CATPassword); a refused login gives no token.
+// and its property Password (else the environment value CATPassword); a refused or impossible login (a
+// CATServiceException) gives no token.
 using com.quavanex.catjsystem;
 using com.quavanex.catjsystem.catjsyenv;
 using com.quavanex.catjwsinfra;
@@ -53,7 +54,9 @@ namespace com.quavanex.PPRNBregistry.services.register
                 string password = (string)_session.getProperty("Password") ?? env.getValue("CATPassword", null);
                 if (service == null || user == null) return null;
                 SessionTokenHolder holder = new SessionTokenHolder();
-                Status status = service.sessionLogin(new UserNamePassword(user, password ?? ""), null, holder);
+                Status status;
+                try { status = service.sessionLogin(new UserNamePassword(user, password ?? ""), null, holder); }
+                catch (CATServiceException e) { java.lang.System.err.println("WSRegisterManager: login to " + iAdapter + " impossible: " + e.getMessage()); return null; }
                 token = holder.getValue();
                 if (token == null)
                 {
