@@ -72,6 +72,19 @@ namespace com.quavanex.enovtranslationservices.utils
             {
                 Console.WriteLine("I/O exception while reading " + fileName);
             }
+            finally
+            {
+                if (reader != null)
+                {
+                    try
+                    {
+                        reader.close();
+                    }
+                    catch (IOException)
+                    {
+                    }
+                }
+            }
             return hash;
         }
 
