@@ -99,6 +99,16 @@ namespace BackEndTests
         }
 
         [Fact]
+        public void FormValuesAreWrittenAsXmlText()
+        {
+            BOProcessContext context = ProcessManager.getProcessManager().getProcessUserContext();
+            BOResult result = Start(context, "Greeting", Inputs("name", "Ada & <Bo>"), out var pid);
+            System.Xml.XmlDocument form = new System.Xml.XmlDocument();
+            form.LoadXml(((DefaultBOForm)result.getOutputs()).getRepresentation());
+            Assert.Equal("Hello, Ada & <Bo>", form.SelectSingleNode("//BOValue/@value").Value);
+        }
+
+        [Fact]
         public void BackReturnsToThePreviousFormAndTheRunGoesOnFromThere()
         {
             BOProcessContext context = ProcessManager.getProcessManager().getProcessUserContext();

@@ -206,11 +206,11 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			// verifier si le noeud renderer de reference exite dans le prototype !
 			CATXMLNode node=_prototype.getFirstChild();
 
-			// rendererType is upper-cased without a null check, so a prototype without that
-			// attribute fails here. getType treats the same case as XSL.
+			// A prototype without rendererType is not a JAVA renderer. getType treats the same
+			// case as XSL.
 			string rendererType = getAttributeValue(node, "rendererType");
 			System.Console.Out.WriteLine("******************* isExtendedRendererClass=" + rendererType);
-			return "JAVA".Equals(rendererType.ToUpper());
+			return rendererType != null && "JAVA".Equals(rendererType.ToUpper());
 		}
 		
 		public virtual System.String getXSLRenderer()
@@ -270,14 +270,15 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 						java.io.BufferedInputStream bufferedStream = new java.io.BufferedInputStream(_bufferedReader);
                         try
                         {
-							// available() sets the buffer size, and a single read fills it. The
-							// page is taken to be fully available in one read.
+							// available() only sizes the first buffer. The page is read up to
+							// the end of the stream.
 							int size = bufferedStream.available();
-							sbyte[] tmp = new sbyte[size];
-
-							bufferedStream.read(tmp, 0, size);
+							java.io.ByteArrayOutputStream tmp = new java.io.ByteArrayOutputStream(size);
+							int b;
+							while ((b = bufferedStream.read()) != -1)
+								tmp.write(b);
 							bufferedStream.close();
-							return StringImpl.createString(tmp);
+							return StringImpl.createString(tmp.toByteArray());
                         }
                         catch (java.io.IOException EE)
                         {
@@ -362,35 +363,35 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 							{
 								if (StringImpl.equals(one_attr_name,"name"))
 								{
-									_nodeTag.Append(" " + one_attr_name + "=" + '"' + ((DefaultBOObject) attrdef).getBOName().getName() + '"');
+									_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml(((DefaultBOObject) attrdef).getBOName().getName()) + '"');
 									attributes.put(one_attr_name, ((DefaultBOObject)attrdef).getBOName().getName());
 								}
 								else if (StringImpl.equals(one_attr_name,"alias"))
 								{
-									_nodeTag.Append(" " + one_attr_name + "=" + '"' + attrdef.getAlias() + '"');
+									_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml(attrdef.getAlias()) + '"');
 									attributes.put(one_attr_name, attrdef.getAlias());
 								}
 								else if (StringImpl.equals(one_attr_name,"datatype"))
 								{
-									_nodeTag.Append(" " + one_attr_name + "=" + '"' + attrdef.getDataType() + '"');
+									_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml((System.String) attrdef.getDataType()) + '"');
 									attributes.put(one_attr_name, attrdef.getDataType());
 								}
 								else
 								{
-									_nodeTag.Append(" " + one_attr_name + "=" + '"' + one_attr_value + '"');
+									_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml(one_attr_value) + '"');
 									attributes.put(one_attr_name, one_attr_value);
 								}
 							}
 							catch (BOException _e)
 							{
 								// If reading the definition fails, the original XML value is kept.
-								_nodeTag.Append(" " + one_attr_name + "=" + '"' + one_attr_value + '"');
+								_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml(one_attr_value) + '"');
 								attributes.put(one_attr_name, one_attr_value);
 							}
 						}
 						else 
 						{
-							_nodeTag.Append(" " + one_attr_name + "=" + '"' + one_attr_value + '"');
+							_nodeTag.Append(" " + one_attr_name + "=" + '"' + escapeXml(one_attr_value) + '"');
 							attributes.put(one_attr_name, one_attr_value);
 						}
 					}
@@ -422,7 +423,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 						{
 							// les tableaux d'attributs ne sont pas convertis
 						}
-						else _xmlString.append("<BOValue value=" + '"' + value.ToString() + '"' + "/>\n");
+						else _xmlString.append("<BOValue value=" + '"' + escapeXml(value.ToString()) + '"' + "/>\n");
 					}
 					else if (((CATXmlDefaultNode) node).getChildren().hasMoreElements())
 						//recursive search of children of the current attribut
@@ -493,6 +494,13 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				return null;
 			}
 			return c_bo_obj;
+		}
+		
+		private static System.String escapeXml(System.String text)
+		{
+			if (text == null)
+				return null;
+			return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;").Replace("\"", "&quot;");
 		}
 		
 		public virtual bool isRepTypeSupported(System.String type)
