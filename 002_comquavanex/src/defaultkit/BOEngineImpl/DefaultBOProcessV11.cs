@@ -484,7 +484,8 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			while (_result != null && (_result.getStatus() != -11 && _result.getStatus() != 2 && !(_result.getOutputs() is BOForm)))
 			{
 				_result = runForward(inputs);
-				_refDesc.showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]=" + _result.getStatus());
+				if (_result != null)
+					_refDesc.showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 _result.getStatus()]=" + _result.getStatus());
 			}
 			_refDesc.showTrace("#DefaultBOProcessV11# SGS    [STEP ProcessV11 run done]");
 			return _result;
