@@ -212,8 +212,8 @@ namespace com.quavanex.PPRNBbase.server
 			if (success)
 			{
 				def = (PPRAdapterAccessDefinition) _adapters.get(iAdapter);
-				// Also reached with def null when the name is authorized but was never loaded.
-				if (!checkPortalVisibility(iSession, def))
+				// def is null when the name is authorized but was never loaded; it stays null.
+				if (def != null && !checkPortalVisibility(iSession, def))
 					def = null;
 			}
 
@@ -806,9 +806,8 @@ namespace com.quavanex.PPRNBbase.server
 			
 			public virtual Enumeration getSupportedPortals()
 			{
-				// Assumes the definition parsed successfully; after a parse failure
-				// _supportedPortals is null.
-				return _supportedPortals.elements();
+				// Returns null after a parse failure, when _supportedPortals is null.
+				return (_supportedPortals != null) ? _supportedPortals.elements() : null;
 			}
 
 			
