@@ -95,6 +95,12 @@ namespace BackEndTests
             Assert.Equal("0", Call("unsetUserCredentials", "?arg0=alice&arg1=Sample&arg2=prod").Text);
             Assert.Equal("alice", Call("getAllSSOUsers").Text);
             Assert.Equal("", Call("getAuthorizedApplications", "", "alice").Text);
+
+            // A value with XML's own characters is exported as text that parses back to it.
+            Call("setUserCredentials", "?arg0=Sample&arg1=prod&arg2=" + Credential("login", "a%3Cb%22c") + "&arg3=true", "carol");
+            System.Xml.XmlDocument export = new System.Xml.XmlDocument();
+            export.LoadXml(Call("exportUserCredentials", "?arg0=carol").Text);
+            Assert.Equal("a<b\"c", export.SelectSingleNode("//Credential").InnerText);
         }
 
         [Fact]

@@ -432,6 +432,16 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
 												, iApplicationInstanceName, iCredentials, iDefault);
 	}
 
+    private static String escapeXml(String iValue)
+    {
+        if (iValue == null)
+        {
+            return iValue;
+        }
+        return iValue.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;")
+                     .Replace("\"", "&quot;").Replace("'", "&apos;");
+    }
+
     ///
     /// export the xml stream containing all the credentials of the passed in users
     ///
@@ -454,14 +464,13 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
                 {
                     if (!specialData)
                     {
-                        // Names and credential values are appended without XML escaping, so a
-                        // quote, "<" or "&" in them yields output that will not parse.
-                        xmlstream.Append("<User name=\"" + iUsers[i] + "\">\n");
+                        // Names and credential values are XML escaped before they are appended.
+                        xmlstream.Append("<User name=\"" + escapeXml(iUsers[i]) + "\">\n");
                         specialData = true;
                     }
                     if (!special)
                     {
-                        xmlstream.Append("<Application name=\"" + apps[j] + "\">\n");
+                        xmlstream.Append("<Application name=\"" + escapeXml(apps[j]) + "\">\n");
                         special = true;
                     }
                 }
@@ -470,14 +479,14 @@ namespace com.quavanex.plmsecssoserver.plmsecssosrvimpl
                 for (int k = 0; k < instances.Length; k++)
                 {
                     if (instances[k].Equals(defaultinstance))
-                        xmlstream.Append("<ApplicationInstance name=\"" + instances[k] + "\" default=\"true\">\n");
+                        xmlstream.Append("<ApplicationInstance name=\"" + escapeXml(instances[k]) + "\" default=\"true\">\n");
                     else
-                        xmlstream.Append("<ApplicationInstance name=\"" + instances[k] + "\">\n");
+                        xmlstream.Append("<ApplicationInstance name=\"" + escapeXml(instances[k]) + "\">\n");
                     SSOCredential[] credentials = getUserCredentialsBySSOUsername(iUsers[i], apps[j], instances[k]);
                     for (int l = 0; l < credentials.Length; l++)
                     {
-                        xmlstream.Append("<Credential name=\"" + credentials[l].getCredentialName() + "\">"
-                                     + credentials[l].getCredentialValue() + "</Credential>\n");
+                        xmlstream.Append("<Credential name=\"" + escapeXml(credentials[l].getCredentialName()) + "\">"
+                                     + escapeXml(credentials[l].getCredentialValue()) + "</Credential>\n");
                     }
                     xmlstream.Append("</ApplicationInstance>\n");
                 }
