@@ -217,7 +217,8 @@ public virtual String getImage(int iRow, int Column)
     { 
      try
         {
-        _manager.saveRepo(_repositoryName);
+        if(_manager == null) new CATMessageBox(_Frame, "Save Failed");
+        else _manager.saveRepo(_repositoryName);
         }
        catch(CATSettingException e)
        {
@@ -231,7 +232,8 @@ public virtual String getImage(int iRow, int Column)
     { 
      try
      {
-        _manager.resetRepo(_repositoryName);
+        if(_manager == null) new CATMessageBox(_Frame, "Reset Failed");
+        else _manager.resetRepo(_repositoryName);
      }
      catch(CATSettingException e)
      {
@@ -248,7 +250,8 @@ public virtual String getImage(int iRow, int Column)
       {
        // Deletes by the name currently in the text field, not by the selected row; the fields are
        // cleared even if delete fails.
-       _manager.delete(_repositoryName, _Name.getText(), 1);
+       if(_manager == null) new CATMessageBox(_Frame, "Delete Failed");
+       else _manager.delete(_repositoryName, _Name.getText(), 1);
       }
       catch(CATSettingException e)
       {
