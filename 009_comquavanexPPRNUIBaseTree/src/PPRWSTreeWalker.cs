@@ -42,7 +42,8 @@ public class PPRWSTreeWalker : PPRTreeWalkerIF, GraphWalkerIF
 		_rootID = rootUID;
 
 		// Get Nickname
-		string nickName = (string)_rootID.extractParameters().get("Nickname");
+		Hashtable rootParameters = _rootID.extractParameters();
+		string nickName = (rootParameters == null) ? null : (string)rootParameters.get("Nickname");
 
 		if (nickName == null)
 			nickName = rootUID.getID();
