@@ -140,15 +140,15 @@ public class RemoteFileTranslateService : ITranslateService
 							
 						string rootURI = "/" ;
 		
-						// Defaults to "/" when there is no session or setting. session.getProperty
-						// below is still called on a null session.
+						// Defaults to "/" when there is no session or setting. With no session,
+						// no HTTP server prefix is added.
 						if( session != null )
 						{
 							CATEnvironment env = session.getEnv();
 							rootURI = env.getValue("CATServletRootURI","/");
 						}
 
-        		        		string httpServer  = (string) session.getProperty("HTTP.Server") ;
+        		        		string httpServer  = session != null ? (string) session.getProperty("HTTP.Server") : null ;
 
         		        		// The UID is encoded so it can be passed as a query parameter of
         		        		// the download servlet.
