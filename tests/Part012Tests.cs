@@ -241,11 +241,13 @@ namespace BackEndTests
             Uri file = r.Headers.Location;
             Assert.StartsWith("http://127.0.0.1:" + p.Files.Port + "/Download?SessionID=", file.ToString());
             Assert.Equal(File.ReadAllBytes(Path.Combine(Sample, "docs", "notes.txt")), await p.Client.GetByteArrayAsync(file));
-            // URL= with a UID is the same; another URL is redirected to as it is; no parameter gives nothing.
+            // URL= with a UID is the same; a URL on this host is redirected to, another site's is not; no parameter gives nothing.
             r = await p.Client.GetAsync(p.Base + "pprwsdownload/start?URL=" + Uri.EscapeDataString(EncodeDecodeString.encode("UID/DeclarativeFile/Browse//docs/logo.png.png")));
             Assert.Equal(File.ReadAllBytes(Path.Combine(Sample, "docs", "logo.png")), await p.Client.GetByteArrayAsync(r.Headers.Location));
+            r = await p.Client.GetAsync(p.Base + "pprwsdownload/start?URL=" + Uri.EscapeDataString(EncodeDecodeString.encode("/elsewhere")));
+            Assert.Equal("/elsewhere", r.Headers.Location.ToString());
             r = await p.Client.GetAsync(p.Base + "pprwsdownload/start?URL=" + Uri.EscapeDataString(EncodeDecodeString.encode("http://127.0.0.1:1/elsewhere")));
-            Assert.Equal("http://127.0.0.1:1/elsewhere", r.Headers.Location.ToString());
+            Assert.Null(r.Headers.Location);
             r = await p.Client.GetAsync(p.Base + "pprwsdownload/start");
             Assert.Equal(HttpStatusCode.OK, r.StatusCode);
             Assert.Empty(await r.Content.ReadAsByteArrayAsync());

@@ -29,12 +29,22 @@ namespace com.quavanex.PPRNPEWSImpl.servlet
             _trace.traceText(">>>>>>>>>>><<<<<<<<<, PPRWSDownloadServlet s_url=" + url);
           if (PortalUID.isUIDFormat(url))
             extractFromPortalUID(iSession, PortalUID.getPortalUID(url), iRequest);
-          else
+          else if (isLocalURL(url))
             iRequest.sendRedirect(url);
         }
       }
       else
         extractFromPortalUID(iSession, PortalUID.getPortalUID(EncodeDecodeString.decode(portalUID)), iRequest);
+    }
+
+    private static bool isLocalURL(string url)
+    {
+      var u = url.Trim().Replace("\t", "").Replace("\r", "").Replace("\n", "").Replace('\\', '/');
+      if (u.StartsWith("//"))
+        return false;
+      var colon = u.IndexOf(':');
+      var delim = u.IndexOfAny(new[] { '/', '?', '#' });
+      return colon < 0 || (delim >= 0 && delim < colon);
     }
 
     private void extractFromPortalUID(CATSession iSession, PortalUID current_uid, CATServletRequest iRequest)
