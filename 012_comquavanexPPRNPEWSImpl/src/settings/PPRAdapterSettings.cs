@@ -109,9 +109,9 @@ namespace com.quavanex.PPRNPEWSImpl.settings
             if (size == 0) {
                 CATLabel noAdapterConfiguredInfo;
                 noAdapterConfiguredInfo = new CATLabel(_option, "noAdapterLabel");
-                // tabPage is still unset at this point in onCreate, so this call depends on the
-                // field having been set beforehand.
-                noAdapterConfiguredInfo.setTitle(tabPage.getNLS("NoAdapterLabel", "No adapter available."));
+                // tabPage is still unset at this point in onCreate, so the text is read through
+                // the option panel.
+                noAdapterConfiguredInfo.setTitle(_option.getNLS("NoAdapterLabel", "No adapter available."));
                 return;
             }
 
