@@ -75,10 +75,9 @@ namespace BackEndTests
             ConnectionModel model = Open();
             Assert.Null(model.execute("JAVASCRIPT", "Context.Result = null; 5", Params(0, 0)));
 
-            // The engine sends UTC with 'Z'; DateTimeUtils reads that text in the default zone.
+            // The engine sends UTC with 'Z'; DateTimeUtils reads that text as UTC.
             var date = Assert.IsType<java.sql.Timestamp>(model.execute("JAVASCRIPT", "new Date(Date.UTC(2000 + a, b - 1, a + b, 10, 30))", Params(6, 7)));
-            var wall = new DateTime(2006, 7, 13, 10, 30, 0, DateTimeKind.Unspecified);
-            Assert.Equal(new DateTimeOffset(wall, TimeZoneInfo.Local.GetUtcOffset(wall)).ToUnixTimeMilliseconds(), date.getTime());
+            Assert.Equal(new DateTimeOffset(2006, 7, 13, 10, 30, 0, TimeSpan.Zero).ToUnixTimeMilliseconds(), date.getTime());
 
             var list = Assert.IsAssignableFrom<IMutableRecordList>(model.execute("JAVASCRIPT",
                 "var l = Context.CreateObject('SmRecList.SmRecordList'); l.AddColumn('n', 'int'); l.AddColumn('name', 'string');" +

@@ -57,8 +57,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap {
       String utcPattern = getExtendedPattern(timeString);
       // Reference comparison is enough, because getExtendedPattern returns the constant itself.
       if (utcPattern == ISO8601_UTC_ZERO_PATTERN) {
-        formatter.applyPattern(ISO8601_TIME_PATTERN + ISO8601_UTC_ZERO_PATTERN);
-        return ((DateFormat) formatter).parse(timeString);
+        SimpleDateFormat utcFormatter = new SimpleDateFormat(ISO8601_TIME_PATTERN + ISO8601_UTC_ZERO_PATTERN);
+        utcFormatter.setTimeZone(java.util.TimeZone.getTimeZone("UTC"));
+        return utcFormatter.parse(timeString);
       } else {
         formatter.applyPattern(ISO8601_TIME_PATTERN);
         // The offset is not part of the pattern. Parsing stops before it, and it is then applied
@@ -83,7 +84,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap {
     [vjco::JavaFlags(0x8)]
     public static void roll(Calendar c, int field, Boolean /*bool*/ up, int amount) {
       for (int i = 0; i < amount; i++)
-        c.roll(field, up);
+        c.add(field, up ? 1 : -1);
     }
 
     [vjco::JavaThrownExceptions("1;java/lang/Exception;")]
@@ -91,8 +92,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap {
       Date parsedDate;
       String utcPattern = getExtendedPattern(timeStampString);
       if (utcPattern == ISO8601_UTC_ZERO_PATTERN) {
-        formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN + ISO8601_UTC_ZERO_PATTERN);
-        return ((DateFormat) formatter).parse(timeStampString);
+        SimpleDateFormat utcFormatter = new SimpleDateFormat(ISO8601_TIMESTAMP_PATTERN + ISO8601_UTC_ZERO_PATTERN);
+        utcFormatter.setTimeZone(java.util.TimeZone.getTimeZone("UTC"));
+        return utcFormatter.parse(timeStampString);
       } else {
         formatter.applyPattern(ISO8601_TIMESTAMP_PATTERN);
         parsedDate = ((DateFormat) formatter).parse(timeStampString);
@@ -160,11 +162,11 @@ namespace com.jalvovan.client.api.embeddedscripts.soap {
      */
     public static Boolean /*bool*/ isISO8601TimeString(System.String someString) {
       int firstPos, secondPos;
-      // Accepts a length of 7 to 21. It also requires a leading sign or a trailing Z, so plain
-      // "12:00:00.000" is rejected.
+      // Accepts a length of 7 to 21. It also requires a leading sign, a trailing Z or a trailing
+      // offset, so plain "12:00:00.000" is rejected.
       if ((someString.Length <= (ISO8601_TIME_PATTERN.Length + ISO8601_UTC_ZERO_PATTERN.Length + ISO8601_UTC_AHEAD_PATTERN.Length)) &&
           (someString.Length >= (ISO8601_TIME_PATTERN.Length - 5))) {
-        if (someString.StartsWith("-", StringComparison.Ordinal) || someString.StartsWith("+", StringComparison.Ordinal) || someString.EndsWith("Z", StringComparison.Ordinal)) {
+        if (someString.StartsWith("-", StringComparison.Ordinal) || someString.StartsWith("+", StringComparison.Ordinal) || someString.EndsWith("Z", StringComparison.Ordinal) || getExtendedPattern(someString) != "") {
           firstPos = someString.IndexOf(':');
           if ((firstPos == 2) || (firstPos == 1)) {
             secondPos = someString.IndexOf(':', (firstPos + 1));
