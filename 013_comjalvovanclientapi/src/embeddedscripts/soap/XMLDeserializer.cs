@@ -90,7 +90,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 						
 						else if (System.String.Compare(typeValue, "xsd:date") == 0)
 						{
-							System.String dateValue = XMLTools.getTextOnlyChild(response_node).getNodeValue();
+							System.String dateValue = XMLTools.getValidValue(response_node);
+							if (dateValue == null)
+								return null;
 							java.util.Date date = (java.util.Date) _this.parseDate(dateValue);
 							if (date == null)
 								return null;
@@ -99,7 +101,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 						
 						else if (System.String.Compare(typeValue, "xsd:time") == 0)
 						{
-							System.String timeValue = XMLTools.getTextOnlyChild(response_node).getNodeValue();
+							System.String timeValue = XMLTools.getValidValue(response_node);
+							if (timeValue == null)
+								return null;
 							java.util.Date time = (java.util.Date) _this.parseDate(timeValue);
 							if (time == null)
 								return null;
@@ -108,7 +112,9 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 						
 						else if (System.String.Compare(typeValue, "xsd:datetime") == 0)
 						{
-							System.String dateTimeValue = XMLTools.getTextOnlyChild(response_node).getNodeValue();
+							System.String dateTimeValue = XMLTools.getValidValue(response_node);
+							if (dateTimeValue == null)
+								return null;
 							java.util.Date dateTime = (java.util.Date) _this.parseDate(dateTimeValue);
 							if (dateTime == null)
 								return null;
