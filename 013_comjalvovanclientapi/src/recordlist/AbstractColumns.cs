@@ -44,11 +44,10 @@ namespace com.jalvovan.client.api.recordlist
                         fireAfterAdd(new ColumnsChangeEvent(this, null));
                     if (wasColumnRemoved)
                         fireAfterRemove(new ColumnsChangeEvent(this, null));
-                    // Goes through propertyChange, so the summary event is relayed only because
-                    // columnsEvents is still false here and... actually is recorded again; flags
-                    // are cleared just below.
+                    // Fired straight to the listeners with this object as source, since no single
+                    // column applies; flags are cleared just below.
                     if (wasPropertyChanged)
-                        propertyChange(new PropertyChangeEvent(null, null, null, null));
+                        firePropertyChange(new PropertyChangeEvent(this, null, null, null));
                 }
                 // Flags are reset in both directions so events recorded before a disable are not
                 // replayed later.
