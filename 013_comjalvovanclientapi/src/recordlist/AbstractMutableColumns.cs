@@ -100,10 +100,10 @@ namespace com.jalvovan.client.api.recordlist
                         fireAfterAdd(new ColumnsChangeEvent(this, null));
                     if (wasColumnRemoved)
                         fireAfterRemove(new ColumnsChangeEvent(this, null));
-                    // Unlike AbstractColumns, the summary property event uses this object as its
-                    // source.
+                    // As in AbstractColumns, the summary property event goes straight to the
+                    // listeners with this object as its source.
                     if (wasPropertyChanged)
-                        propertyChange(new PropertyChangeEvent(this, null, null, null));
+                        firePropertyChange(new PropertyChangeEvent(this, null, null, null));
                 }
                 wasColumnAdded = false;
                 wasColumnRemoved = false;
@@ -360,10 +360,9 @@ namespace com.jalvovan.client.api.recordlist
 
         private void  incManager(int newSize)
         {
-            // -1 means grow by defaultCapacity; with defaultCapacity 0 the while loops that call
-            // this never end.
+            // -1 means grow by defaultCapacity, or by one slot when defaultCapacity is 0.
             if (newSize == - 1)
-                newSize = manager.Length + defaultCapacity;
+                newSize = manager.Length + System.Math.Max(defaultCapacity, 1);
 
             int[] tempMan = manager;
             AbstractMutableColumns enclInstance = this;
