@@ -18,6 +18,8 @@ namespace com.jalvovan.client.api.recordlist
 		/// </summary>
 		private new bool columnsEvents;
 
+		private System.Collections.Hashtable columnWrappers = new System.Collections.Hashtable();
+
 		public Columns(com.jalvovan.client.api.recordlist.IMutableColumns mutableColumns)
 		{
 			this.columnsEvents = true;
@@ -40,9 +42,16 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual com.jalvovan.client.api.recordlist.IColumn get(int index)
 		{
-			// A new Column wrapper is made on each call, and each one registers itself as a
+			// One Column wrapper is kept per wrapped column, since each one registers itself as a
 			// listener on the column it wraps.
-			return new com.jalvovan.client.api.recordlist.Column(this.parent.get(index));
+			com.jalvovan.client.api.recordlist.IMutableColumn column = this.parent.get(index);
+			com.jalvovan.client.api.recordlist.Column wrapper = (com.jalvovan.client.api.recordlist.Column)this.columnWrappers[column];
+			if (wrapper == null)
+			{
+				wrapper = new com.jalvovan.client.api.recordlist.Column(column);
+				this.columnWrappers[column] = wrapper;
+			}
+			return wrapper;
 		}
 
 		public virtual int[] getCloumnIndices(string[] displayNames)
