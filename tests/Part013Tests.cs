@@ -379,6 +379,7 @@ namespace BackEndTests
             Assert.Equal(30, g.getValueAsInt(0));
             g.setValueAsInt(1, 25);
             Assert.Equal(25, r.getValueAsInt(2));
+            Assert.Equal("25", g.getValueByName("h").ToString());
 
             columns.addColumn("dim.d", java.lang.Class.FromType(typeof(java.lang.Integer)));
             r.setValueByName("dim.d", new java.lang.Integer(4));

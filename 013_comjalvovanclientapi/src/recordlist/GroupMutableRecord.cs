@@ -80,7 +80,7 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual object getValueByName(string columnName)
 		{
-			return this.source.getValue(this.columns.indexOf(columnName));
+			return this.getValue(this.columns.indexOf(columnName));
 		}
 
 		[JavaThrownExceptions("1;com/jalvovan/client/api/recordlist/MutableRecordException;")]
@@ -93,8 +93,7 @@ namespace com.jalvovan.client.api.recordlist
 		public virtual void setValueByName(string columnName, object newValue)
 		{
 			// Goes through setValue, so the name is first looked up as a group index and then
-			// mapped to the source. getValueByName instead passes the group index straight to the
-			// source without mapping.
+			// mapped to the source. getValueByName does the same through getValue.
 			this.setValue(this.columns.indexOf(columnName), newValue);
 		}
 
