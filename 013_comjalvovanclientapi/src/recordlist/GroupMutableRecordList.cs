@@ -157,7 +157,7 @@ namespace com.jalvovan.client.api.recordlist
 					{
 						// For group "ab" (length 2) and name "abqty" (length 5) this takes
 						// characters 2 to 5, which gives "qty".
-						column.setName(com.ms.vjsharp.lang.StringImpl.substring(name, groupLength, com.ms.vjsharp.lang.StringImpl.length(name) - (groupLength - 2)));
+						column.setName(com.ms.vjsharp.lang.StringImpl.substring(name, groupLength, com.ms.vjsharp.lang.StringImpl.length(name)));
 					}
 				}
 			}
