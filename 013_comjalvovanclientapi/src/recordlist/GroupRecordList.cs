@@ -229,6 +229,10 @@ namespace com.jalvovan.client.api.recordlist
 			{
 				wasRecordChanged = true;
 			}
+			if (e != null && e.getRecordChanged() != null)
+			{
+				wrs.remove(e.getRecordChanged());
+			}
 		}
 		public virtual void beforeAdd(com.jalvovan.client.api.recordlist.events.RecordListChangeEvent e)
 		{
