@@ -158,9 +158,8 @@ namespace com.jalvovan.client.api.recordlist {
       }
 
       public virtual IRecordListIterator cloneIterator() {
-        // The clone comes from the inner iterator and is not wrapped, so it yields mutable
-        // records.
-        return this.iterator.cloneIterator();
+        // The clone comes from the inner iterator and is wrapped, so it yields plain records.
+        return new RecordListIterator(outer, this.iterator.cloneIterator());
       }
 
       public virtual bool find(ICondition condition) {
