@@ -72,14 +72,21 @@ namespace com.jalvovan.client.api.recordlist {
           else
             cmp = 1;
           break;
+        } else if (record2 == null) {
+          cmp = -1;
+          break;
         }
 
         // Column indexes are mapped to true positions, so the columns must implement
         // IMutableColumnsManager.
         Object val1 = record1.getValue(columnsManager.getTrueIndexOfColumn(indexes[i]));
-        // Values that are not comparable fall back to ordinal string order. The other value must
-        // then be a String.
-        if (val1 is java.lang.Comparable || val1 is IComparable)
+        // A null value sorts before any other. Values that are not comparable fall back to ordinal
+        // string order. The other value must then be a String.
+        if (val1 == null)
+          cmp = record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])) == null ? 0 : -1;
+        else if (record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])) == null)
+          cmp = 1;
+        else if (val1 is java.lang.Comparable || val1 is IComparable)
           cmp = vjutl::Utilities.callCompareTo(val1, record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])));
         else
           cmp = String.CompareOrdinal(val1.ToString(), (String)record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])));
