@@ -74,9 +74,9 @@ namespace com.quavanex.PPRNUIQuery.criteria
         // throws CATPPRAccessError
         private PPRAttributesDefinitionIF getAttributesDefinition ()
         {
-            // The cache key includes the table path, the environment and the type. Each
+            // The cache key includes the table path, the adapter, the environment and the type. Each
             // combination therefore keeps its own definition in the session's volatile properties.
-            String AttrDef_name = _table.getPath () + ".AttrDef." +
+            String AttrDef_name = _table.getPath () + ".AttrDef." + _adapter + "." +
                                   _selectedEnvironment + "." + _selectedType;
             PPRAttributesDefinitionIF PPRAttrDef =
                     (PPRAttributesDefinitionIF) _table.getSession ().
@@ -119,7 +119,7 @@ namespace com.quavanex.PPRNUIQuery.criteria
                                             selectedEnvironment, selectedType, "QUERY");
             if (PPRAttrDef != null)
             {
-                String AttrDef_name = _table.getPath () + ".AttrDef." +
+                String AttrDef_name = _table.getPath () + ".AttrDef." + _adapter + "." +
                                       _selectedEnvironment + "." + _selectedType;
                 _table.getSession ().setVolatileProperty (AttrDef_name, PPRAttrDef);
                 int attrCount = PPRAttrDef.getAttributesCount ();
