@@ -406,13 +406,15 @@ namespace com.quavanex.Base.System {
                     } else {
                         if (SubSequenceVector.elementAt(i) is SequenceRegionDefinition) {
                             subSeq = ((SequenceRegionDefinition)SubSequenceVector.elementAt(i)).Duplicate(ioReleaseSequence);
+                        } else {
+                            continue;
                         }
                     }
                     if (subSeq != null) {
                         duplicatedSeqReg.AddSubSequence(subSeq);
                     } else {
-                        // A child that is not a definition yields a null copy, which also aborts
-                        // the whole duplication.
+                        // A child that is not a definition is skipped; a definition child that
+                        // yields a null copy aborts the whole duplication.
                         duplicatedSeqReg.RequestDestruction();
                         return null;
                     }
