@@ -391,6 +391,8 @@ namespace BackEndTests
             var ro = (IRecord)readOnly.getIterator(false).next();
             Assert.Equal(25, ro.getValueAsInt(1));
             Assert.Equal(4, ro.getValueAsInt(2));
+            // A cloned iterator of a group view still gives the group's records.
+            Assert.Equal(25, ((IRecord)readOnly.getIterator(false).cloneIterator().next()).getValueAsInt(1));
         }
 
         [Fact]

@@ -33,7 +33,7 @@ namespace com.jalvovan.client.api.recordlist
 			}
 			public virtual IRecordListIterator cloneIterator()
 			{
-				return iterator.cloneIterator();
+				return new GroupMutableRecordList.RecordListIterator(owner, iterator.cloneIterator());
 			}
 			public virtual bool find(com.jalvovan.client.api.util.ICondition condition)
 			{
