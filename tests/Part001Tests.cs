@@ -130,7 +130,7 @@ namespace BackEndTests
 
         private static string Base64(string s) { return Convert.ToBase64String(Encoding.UTF8.GetBytes(s)); }
 
-        // J1, J3, J4 with serve running: a file that needs converting goes through the DTU stand-in.
+        // With serve running: a file that needs converting goes through the DTU stand-in.
         [Fact]
         public async Task RequestOverHttpIsConvertedByTheDtu()
         {
@@ -147,7 +147,7 @@ namespace BackEndTests
             Assert.Equal("true", r.SelectSingleNode("IsAssembly").InnerText);
         }
 
-        // J1: direct-loadable files are answered without a DTU: a path by its RemoteFile UID, a stream stored;
+        // Direct-loadable files are answered without a DTU: a path by its RemoteFile UID, a stream stored;
         // a URL is sent back as it is.
         [Fact]
         public async Task DirectLoadableRequestsAreAnsweredLocally()
@@ -184,7 +184,7 @@ namespace BackEndTests
             yield return new object[] { "POST", Request("Path", "cgr", "").Replace("UID/RemoteFile/default/", "RemoteFile/"), "ERROR_NO_TESSELLATION_UID", null };
         }
 
-        // J1's error paths, and the errors a DTU sends back, over HTTP.
+        // The translation request's error paths, and the errors a DTU sends back, over HTTP.
         [Theory]
         [MemberData(nameof(BadRequests))]
         public async Task BadRequestsGetTheirErrorCode(string method, string body, string code, string info)
@@ -192,7 +192,7 @@ namespace BackEndTests
             AssertError(await Post(_serve.Url, body, method), code, info);
         }
 
-        // J3 with no DTU registered: the NO_DTU error.
+        // With no DTU registered: the NO_DTU error.
         [Fact]
         public async Task WithoutDtuAConversionGetsNoDtu()
         {
@@ -218,7 +218,7 @@ namespace BackEndTests
             return d.DocumentElement;
         }
 
-        // J2: init reads TranslationService/TSStorePath (a trailing separator is added) and models go there;
+        // Init reads TranslationService/TSStorePath (a trailing separator is added) and models go there;
         // without the setting nothing can be stored.
         [Theory]
         [InlineData(true)]
@@ -242,7 +242,7 @@ namespace BackEndTests
             }
         }
 
-        // J5/G8: the administration panel shows the store path, refuses a missing folder and a file with the catalog's
+        // The administration panel shows the store path, refuses a missing folder and a file with the catalog's
         // texts, saves a new folder, and the running servlet then stores there.
         [Fact]
         public async Task StorePathPanelSavesANewFolderThatTheServletThenStoresIn()
@@ -304,7 +304,7 @@ namespace BackEndTests
 
         private static sbyte[] Bytes(string s) { return com.ms.vjsharp.lang.StringImpl.getBytes(s); }
 
-        // J1/J3/J4: a DTU's reply is sorted by its first bytes: Huffman-packed sheets, an XML error, or a model;
+        // A DTU's reply is sorted by its first bytes: Huffman-packed sheets, an XML error, or a model;
         // a DTU that fails (null here) ends its executor thread only, and the client gets ERROR_INTERNAL.
         [Theory]
         [MemberData(nameof(DtuReplies))]
@@ -335,7 +335,7 @@ namespace BackEndTests
             }
         }
 
-        // J3: a DTU whose queue has not pinged for two minutes is dropped, so nothing is left to convert with.
+        // A DTU whose queue has not pinged for two minutes is dropped, so nothing is left to convert with.
         [Fact]
         public void SilentDtuIsDropped()
         {
@@ -354,7 +354,7 @@ namespace BackEndTests
             }
         }
 
-        // J3/J4: the executor picks the first DTU that fits the request's OS, source and MultiCAD need.
+        // The executor picks the first DTU that fits the request's OS, source and MultiCAD need.
         [Theory]
         [InlineData("windows", "RemoteFile", "Path", false, "B")]
         [InlineData("unix", "RemoteFile", "Path", false, "A")]
@@ -393,7 +393,7 @@ namespace BackEndTests
             }
         }
 
-        // J6: what the encoder writes, the decoder reads back, "HUF" header first.
+        // What the encoder writes, the decoder reads back, "HUF" header first.
         [Theory]
         [InlineData("text")]
         [InlineData("one")]
@@ -427,7 +427,7 @@ namespace BackEndTests
             finally { Directory.Delete(dir, true); }
         }
 
-        // J6: a cut tree or an entry at depth 0 is refused with an IOException, not a hang or a crash.
+        // A cut tree or an entry at depth 0 is refused with an IOException, not a hang or a crash.
         [Theory]
         [InlineData("cut")]
         [InlineData("depth0")]
@@ -438,7 +438,7 @@ namespace BackEndTests
             Assert.ThrowsAny<java.io.IOException>(() => new HuffmanDecoder().decodeString(broken));
         }
 
-        // J9: the stack's own self-test main grows a stack of 5 to hold 10 requests, then drops the last.
+        // The stack's own self-test main grows a stack of 5 to hold 10 requests, then drops the last.
         [Fact]
         public void StackSelfTestMain()
         {
@@ -449,7 +449,7 @@ namespace BackEndTests
             Assert.EndsWith("Adding 9\n10\n0\n1\n2\n3\n4\n5\n6\n7\n8\n", output.Replace("\r\n", "\n"));
         }
 
-        // J8: a URL names an assembly by its UID type or its file extension, the query left out.
+        // A URL names an assembly by its UID type or its file extension, the query left out.
         [Theory]
         [InlineData("UID/RemoteFile/default/car.CATProduct", true)]
         [InlineData("UID/RemoteFile/default/wheel.CATPart", false)]
@@ -460,7 +460,7 @@ namespace BackEndTests
             Assert.Equal(assembly, ENOVTranslationUtils.isAssembly(url));
         }
 
-        // J7: the shipped catalogue, in the layout SupportedFilesParser reads.
+        // The shipped catalogue, in the layout SupportedFilesParser reads.
         [Fact]
         public void FormatsCatalogueIsRead()
         {

@@ -53,7 +53,7 @@ namespace BackEndTests
             return new[] { new Parameter("a", new java.lang.Integer(a)), new Parameter("b", new java.lang.Integer(b)) };
         }
 
-        // J1/J3/J4: a session runs scripts with parameters and reads back typed results.
+        // A session runs scripts with parameters and reads back typed results.
         [Theory]
         [InlineData("a * b", 6, 7, typeof(java.lang.Integer), "42")]
         [InlineData("a / b", 1, 4, typeof(java.lang.Double), "0.25")]
@@ -153,7 +153,7 @@ namespace BackEndTests
             Assert.Throws<java.net.MalformedURLException>(() => new ConnectionModel("no url"));
         }
 
-        // J5: a file goes up as multipart form data and the engine stores it.
+        // A file goes up as multipart form data and the engine stores it.
         [Fact]
         public void UploadStoresTheFileAndReturnsItsName()
         {
@@ -170,7 +170,7 @@ namespace BackEndTests
             finally { File.Delete(file); }
         }
 
-        // J4: the xsi:type dispatch rules of deserializeResponse.
+        // The xsi:type dispatch rules of deserializeResponse.
         [Theory]
         [InlineData("<R xsi:type=\"xsd:unsignedShort\">65535</R>", typeof(java.lang.Integer), "65535")]
         [InlineData("<R xsi:type=\"xsd:unsignedByte\">200</R>", typeof(java.lang.Short), "200")]
@@ -204,7 +204,7 @@ namespace BackEndTests
             return reader.getDocument().getDocumentElement();
         }
 
-        // J7: record lists.
+        // Record lists.
         private static MutableRecordList Parts(params (string name, int qty)[] rows)
         {
             var columns = new MutableColumns();
