@@ -168,7 +168,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		
 		private void marshalNode(org.w3c.dom.Node node, java.lang.StringBuffer buf)
 		{
-			if (node.getNodeType() == 3)
+			if (node.getNodeType() == org.w3c.dom.Node.TEXT_NODE)
 			{
 				buf.append(escape(node.getNodeValue(), false));
 				return;

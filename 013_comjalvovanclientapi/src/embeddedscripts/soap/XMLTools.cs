@@ -16,7 +16,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// </summary>
 		public static org.w3c.dom.Node getElementOnlyChild(org.w3c.dom.Node node)
 		{
-			return getTpyedOnlyChild(node, 1);
+			return getTypedOnlyChild(node, org.w3c.dom.Node.ELEMENT_NODE);
 		}
 		
 		/// <summary>
@@ -25,7 +25,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// </summary>
 		public static org.w3c.dom.Node getTextOnlyChild(org.w3c.dom.Node node)
 		{
-			return getTpyedOnlyChild(node, 3);
+			return getTypedOnlyChild(node, org.w3c.dom.Node.TEXT_NODE);
 		}
 		
 		/// <summary>
@@ -46,7 +46,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 				
 				System.String nodeName = aChild.getNodeName();
 				
-				if (nodeType == 1 && System.String.Compare(name, nodeName) == 0)
+				if (nodeType == org.w3c.dom.Node.ELEMENT_NODE && System.String.Compare(name, nodeName) == 0)
 					return aChild;
 			}
 			return null;
@@ -66,7 +66,7 @@ namespace com.jalvovan.client.api.embeddedscripts.soap
 		/// <summary>
 		/// A null child list is treated as an empty one, so the result is null.
 		/// </summary>
-		private static org.w3c.dom.Node getTpyedOnlyChild(org.w3c.dom.Node node, short typeOfNode)
+		private static org.w3c.dom.Node getTypedOnlyChild(org.w3c.dom.Node node, short typeOfNode)
 		{
 			org.w3c.dom.NodeList children = node.getChildNodes();
 			org.w3c.dom.Node aChild = null;

@@ -3,6 +3,7 @@ namespace org.w3c.dom
 {
     public interface Node
     {
+        const short ELEMENT_NODE = NodeTypes.ELEMENT_NODE;
         const short TEXT_NODE = NodeTypes.TEXT_NODE;
 
         short getNodeType();
