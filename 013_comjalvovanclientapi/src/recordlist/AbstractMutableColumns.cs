@@ -71,16 +71,9 @@ namespace com.jalvovan.client.api.recordlist
 
             // defaultCapacity is also the growth step, e.g. 10 slots grow to 20, then 30.
             defaultCapacity = initCapacity;
-            AbstractMutableColumns enclInstance = this;
-            int tempIntVar;
-            int tempInt = initCapacity;
-            if (tempInt >= 0)
-                tempIntVar = tempInt;
-            else
-            {
+            if (initCapacity < 0)
                 throw new java.lang.NegativeArraySizeException();
-            }
-            enclInstance.manager = new int[tempIntVar];
+            manager = new int[initCapacity];
             // Every slot starts free (-1).
             for (int i = 0; i < initCapacity; i++)
                 manager[i] = - 1;
@@ -140,15 +133,7 @@ namespace com.jalvovan.client.api.recordlist
             int count = 0;
             int size = this.size();
             int[] allIndices;
-            int tempIntVar2;
-            int tempInt2 = size;
-            if (tempInt2 >= 0)
-                tempIntVar2 = tempInt2;
-            else
-            {
-                throw new java.lang.NegativeArraySizeException();
-            }
-            allIndices = new int[tempIntVar2];
+            allIndices = new int[size];
             for (int i = 0; i < size; i++)
             {
                 // count never exceeds i, so this break never fires inside the loop.
@@ -167,16 +152,8 @@ namespace com.jalvovan.client.api.recordlist
 
             int realCount = count;
             int[] retIndices;
-            int tempIntVar3;
-            int tempInt3 = realCount;
-            if (tempInt3 >= 0)
-                tempIntVar3 = tempInt3;
-            else
-            {
-                throw new java.lang.NegativeArraySizeException();
-            }
             // Trims to the matched count, e.g. 2 matches out of 5 gives a length-2 array.
-            retIndices = new int[tempIntVar3];
+            retIndices = new int[realCount];
             for (int i = 0; i < realCount; i++)
                 retIndices[i] = allIndices[i];
             return retIndices;
@@ -348,14 +325,13 @@ namespace com.jalvovan.client.api.recordlist
         public virtual void addColumnToManager(int colIndex)
         {
             //index management
-            AbstractMutableColumns enclInstance = this;
             while (colIndex >= manager.Length)
-                enclInstance.incManager(- 1);
+                incManager(- 1);
             //insert into free place
             if (manager[colIndex] == - 1)
                 manager[colIndex] = colIndex;
             else
-                enclInstance.insertColumnToManager(colIndex, colIndex);
+                insertColumnToManager(colIndex, colIndex);
         }
 
         private void  incManager(int newSize)
@@ -364,22 +340,15 @@ namespace com.jalvovan.client.api.recordlist
             if (newSize == - 1)
                 newSize = manager.Length + System.Math.Max(defaultCapacity, 1);
 
-            int[] tempMan = manager;
-            AbstractMutableColumns enclInstance = this;
-            int tempIntVar;
-            int tempInt = newSize;
-            if (tempInt >= 0)
-                tempIntVar = tempInt;
-            else
-            {
+            int[] oldManager = manager;
+            if (newSize < 0)
                 throw new java.lang.NegativeArraySizeException();
-            }
-            enclInstance.manager = new int[tempIntVar];
-            int oldSize = tempMan.Length;
+            manager = new int[newSize];
+            int oldSize = oldManager.Length;
             // Old entries are kept in place and the new tail is marked free.
             for (int i = 0; i < newSize; i++)
                 if (i < oldSize)
-                    manager[i] = tempMan[i];
+                    manager[i] = oldManager[i];
                 else
                     manager[i] = - 1;
         }
@@ -387,13 +356,12 @@ namespace com.jalvovan.client.api.recordlist
         private void  insertColumnToManager(int colIndex, int pos)
         {
             //index management
-            AbstractMutableColumns enclInstance = this;
             // Grows while size() is at least the capacity, so the shift below has a spare slot;
             // the last entry is overwritten by the shift.
             int size = this.size();
             //make sure manager will have free space on the end
             while (size >= manager.Length)
-                enclInstance.incManager(- 1);
+                incManager(- 1);
             //shift manager to insert specified columnIndex
             size = manager.Length - 1;
             // Shifts entries right from the end down to pos, then stores colIndex at pos.
