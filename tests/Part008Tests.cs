@@ -89,7 +89,7 @@ namespace BackEndTests
             target.GetType().GetMethod(method).Invoke(target, args);
         }
 
-        // Job 008-1: the registry declares "properties" with EditPerformed; calling it by name on an object shows
+        // The registry declares "properties" with EditPerformed; calling it by name on an object shows
         // the toolbar for the object and a table of its attributes (the UID not shown, the owner a live name).
         [Fact]
         public void EditPerformedShowsTheObjectsAttributes()
@@ -157,7 +157,7 @@ namespace BackEndTests
             Assert.Equal(2, _service.GetObjectCalls);
         }
 
-        // Job 008-2: the report export gives the attributes as an "array" report; nothing before an object is shown.
+        // The report export gives the attributes as an "array" report; nothing before an object is shown.
         [Fact]
         public void ReportGivesTheAttributesAsAnArray()
         {

@@ -83,7 +83,7 @@ namespace BackEndTests
             return null;
         }
 
-        // Job 009-1: the tree shows the user's folder of roots with the default root (bookmarked in the favourites store
+        // The tree shows the user's folder of roots with the default root (bookmarked in the favourites store
         // on a first run), and expanding a root and a folder shows their folders and files by name; a second session
         // of the user finds the same root in the store.
         [Fact]
@@ -106,7 +106,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "Remote File Tree" }, Shown(again, root));
         }
 
-        // Job 009-2: "Add New Root" in the context menu of the folder of roots opens its dialog; Check path says the
+        // "Add New Root" in the context menu of the folder of roots opens its dialog; Check path says the
         // typed folder is one of the adapter's, Add bookmarks it under its name and closes the dialog, and the tree
         // shows the new root with its content; the next session of the user reads it back from the store.
         [Fact]
@@ -168,7 +168,7 @@ namespace BackEndTests
             return labels;
         }
 
-        // Job 009-4: the object tree shows the roots of BaseTreeUIProperties' RootList, each expanded by the tree
+        // The object tree shows the roots of BaseTreeUIProperties' RootList, each expanded by the tree
         // walker its adapter names: the RemoteFile root by the web-service walker (folders, then their content), the
         // query root by the query walker (the predefined queries shipped, then the user's saved queries).
         [Fact]
@@ -194,7 +194,7 @@ namespace BackEndTests
             public string getWidgetName() { return _name; }
         }
 
-        // Job 009-3: "Set as root" in the context menu of a directory of the tree sends the tree's notification
+        // "Set as root" in the context menu of a directory of the tree sends the tree's notification
         // (the class its controller names, made with its parameters) on the session's hookup, and the widget adds the
         // directory as a root under its name: the tree shows it beside the default root, with its content.
         [Fact]
@@ -244,7 +244,7 @@ namespace BackEndTests
             return (PPRTreeSettingRepositoryContent)((CATUserDialog)CATDialogBuilder.open(session, "PPRTreeSettingRepositoryContent", null)).getController();
         }
 
-        // Job 009-5: the settings editor lists the repository's entries; the user sets an entry with its type, selects
+        // The settings editor lists the repository's entries; the user sets an entry with its type, selects
         // its lock cell (the lock toggles and is written), saves the repository, types a value of the wrong type (refused
         // with a message) and deletes the entry by name.
         [Fact]

@@ -126,7 +126,7 @@ namespace BackEndTests
             return q;
         }
 
-        // Step 1: the list shows the predefined queries of the group QuerySettings (one per criteria form, shipped),
+        // The list shows the predefined queries of the group QuerySettings (one per criteria form, shipped),
         // then the user's saved queries, each by its tag with its kind's icon.
         [Fact]
         public void QueryListShowsPredefinedAndSavedQueries()
@@ -158,7 +158,7 @@ namespace BackEndTests
             Assert.False(query.getChild("result").isDisplayed());
         }
 
-        // Step 4: Next shows the result table with the objects matching the text (and no others), a column sort
+        // Next shows the result table with the objects matching the text (and no others), a column sort
         // queries again in that order, Previous goes back to the form as it was, Close closes the tab.
         [Fact]
         public void NextShowsTheMatchingObjectsSortedAsAskedAndPreviousGoesBack()
@@ -183,7 +183,7 @@ namespace BackEndTests
             Assert.Equal(0, W<CATTabPage>(widget, "tabs._frame._tabPageQuery").getTabCount());
         }
 
-        // Step 4: Next on an empty form shows the validation error box and stays on the form.
+        // Next on an empty form shows the validation error box and stays on the form.
         [Fact]
         public void NextOnAnEmptyFormShowsTheValidationError()
         {
@@ -209,7 +209,7 @@ namespace BackEndTests
             }
         }
 
-        // Step 3: Count shows the number of objects the adapter finds for the form's criteria and the type searched;
+        // Count shows the number of objects the adapter finds for the form's criteria and the type searched;
         // the identity card form (a value per attribute) then runs to the objects matching its values.
         [Fact]
         public void CountShowsTheNumberFoundAndTheIdCardFormRunsToItsObjects()
@@ -232,7 +232,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "spec-a.txt", "spec-b.doc" }, Names(Results(query)).OrderBy(n => n));
         }
 
-        // Step 3: in the intermediate form a condition is added from the attribute, operator and operand editor;
+        // In the intermediate form a condition is added from the attribute, operator and operand editor;
         // counting again and again keeps the query's root context once.
         [Fact]
         public void TheIntermediateFormAddsConditionsAndKeepsOneRootContext()
@@ -274,7 +274,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "D-100 | Bolt drawing", "M-200 | Bolt model" }, Rows(Results(query)).Select(r => string.Join(" | ", r.Split(" | ").Take(2))).OrderBy(n => n));
         }
 
-        // Step 4 on TeamPDM: the attribute-list form's value (Name = Nut drawing) runs to the one document having it.
+        // On TeamPDM: the attribute-list form's value (Name = Nut drawing) runs to the one document having it.
         [Fact]
         public void TeamPDMAttributeListRunsToTheObjectsWithItsValues()
         {
@@ -288,7 +288,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "D-101" }, Names(Results(query)));
         }
 
-        // Step 5: Save opens the saved-query editor with the form's criteria under the default name; renamed and
+        // Save opens the saved-query editor with the form's criteria under the default name; renamed and
         // confirmed, the query is stored and the list shows it, also on the next run, where it opens restored.
         [Fact]
         public void SavedQueryIsListedAndOpensRestoredOnTheNextRun()
@@ -312,7 +312,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "all", "DOCUMENT", "*.txt" }, new[] { form._cbEnvironment.getSelection(), form._cbType.getSelection(), form._tfCriteria.getText() });
         }
 
-        // Step 2: ExecuteQuery on a saved query (the query tabs' action) runs its results process at once, given the
+        // ExecuteQuery on a saved query (the query tabs' action) runs its results process at once, given the
         // saved criteria.
         [Fact]
         public void ExecutingASavedQueryShowsItsResultsAtOnce()
@@ -330,7 +330,7 @@ namespace BackEndTests
             Assert.Equal(new[] { "spec-a.txt", "spec-b.doc" }, Names(Results(query)).OrderBy(n => n));
         }
 
-        // Step 5: the editor opened from the list's toolbar (EditList) lists the user's saved queries; Remove takes
+        // The editor opened from the list's toolbar (EditList) lists the user's saved queries; Remove takes
         // the selected one out, Reset brings it back, Remove and OK delete it from the store.
         [Fact]
         public void TheEditorRemovesAndResetsSavedQueries()
@@ -364,7 +364,7 @@ namespace BackEndTests
             Assert.False(editor._dialogBox.getOKEnable());
         }
 
-        // Step 6: FindIn, offered by the query tabs on a folder of the results, opens a query in that folder (the
+        // FindIn, offered by the query tabs on a folder of the results, opens a query in that folder (the
         // list gains it) whose results are only the folder's; its Remove command asks through the yes/no box and,
         // answered Yes, takes it out of the list.
         [Fact]
@@ -402,7 +402,7 @@ namespace BackEndTests
             Assert.Equal("PPRDoQueryWidget", CATDocumentManager.getDocumentManager(_session).getCurrentDocumentName());
         }
 
-        // Step 7: the query adapter's tree walker (named by its declaration, made by name as the object tree does)
+        // The query adapter's tree walker (named by its declaration, made by name as the object tree does)
         // gives the query root, whose children are the predefined and saved queries.
         [Fact]
         public void TheQueryTreeWalkerGivesTheQueryRoot()
