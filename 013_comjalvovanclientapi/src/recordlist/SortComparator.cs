@@ -80,16 +80,17 @@ namespace com.jalvovan.client.api.recordlist {
         // Column indexes are mapped to true positions, so the columns must implement
         // IMutableColumnsManager.
         Object val1 = record1.getValue(columnsManager.getTrueIndexOfColumn(indexes[i]));
+        Object val2 = record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i]));
         // A null value sorts before any other. Values that are not comparable fall back to ordinal
         // string order. The other value must then be a String.
         if (val1 == null)
-          cmp = record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])) == null ? 0 : -1;
-        else if (record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])) == null)
+          cmp = val2 == null ? 0 : -1;
+        else if (val2 == null)
           cmp = 1;
         else if (val1 is java.lang.Comparable || val1 is IComparable)
-          cmp = vjutl::Utilities.callCompareTo(val1, record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])));
+          cmp = vjutl::Utilities.callCompareTo(val1, val2);
         else
-          cmp = String.CompareOrdinal(val1.ToString(), (String)record2.getValue(columnsManager.getTrueIndexOfColumn(indexes[i])));
+          cmp = String.CompareOrdinal(val1.ToString(), (String)val2);
         if (cmp != 0) {
           // The first column that differs decides the result, and its sign is flipped when that
           // column is DESCENDING.
