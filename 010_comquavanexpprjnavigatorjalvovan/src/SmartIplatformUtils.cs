@@ -326,7 +326,7 @@ public sealed class SmartIplatformUtils {
         "        if ((maxLevel == 0) && (myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier))\n" +
         "          continue;\n" +
         "        var myRefClass = mySession.MetaInfo.SmClass(myAtt.ReferencedClassId);\n" +
-        "        if (myRefClass == Context.NullObject)\n" +
+        "        if ((myAtt.Trailer == '') && (myRefClass == Context.NullObject))\n" +
         "          continue;\n" +
         "        if ((myAtt.AttributeType == mySession.Constants.sdtObjectIdentifier) || (myAtt.Name != '"+ST_ATTR_OPER_ID+"')) {\n" +
         "          var myRefObject = myObject.ReferencedObject(myAtt.Name);\n" +
