@@ -263,12 +263,12 @@ namespace BackEndTests
             Task("T6", "<BOProcess><BOProcess name=\"T6\">"
                 + "<BOProcessStep ObjectUID=\"T6Greet\" ObjectName=\"Greet\" ObjectType=\"BOMethod\"/>"
                 + "<BOProcessStep ObjectUID=\"T6Form\" ObjectName=\"Show\" ObjectType=\"BOForm\">"
-                + "<inelementmap linkstep=\"T6Greet/1\" uidelem=\"greeting\" uidstep=\"greeting\"/></BOProcessStep>"
+                + "<inelementmap linkstep=\"T6Greet/1\" uidelem=\"greeting\" uidstep=\"greeting\"/><outelementmap uidelem=\"greeting\" alias=\"Greeting\"/></BOProcessStep>"
                 + "</BOProcess></BOProcess>");
             Task("T6Greet", "<BOMethod><Method><Inputs><argument uid=\"name\"/></Inputs><Outputs><argument uid=\"greeting\"/></Outputs>"
                 + "<Implemented><Java11Implementation><package value=\"bpexample\"/><class value=\"GreetingMethod\"/></Java11Implementation></Implemented>"
                 + "</Method></BOMethod>");
-            Task("T6Form", "<BOForm><Renderer rendererType=\"XSL\" rendererFile=\"T6.xsl\"><attribute uid=\"greeting\" name=\"greeting\"/></Renderer></BOForm>");
+            Task("T6Form", "<BOForm><Renderer rendererType=\"XSL\" rendererFile=\"T6.xsl\"><message value=\"Hi\"/><attribute uid=\"greeting\" name=\"greeting\"/></Renderer></BOForm>");
             BOProcessContext context = ProcessManager.getProcessManager().getProcessUserContext();
             BOResult form = Start(context, "T6", Inputs("name", "Eve"), out var pid);
             Assert.Equal("T6Form/1", FormUid(form));

@@ -336,7 +336,8 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				{
 					String attr_uid = getAttributeValue(node, "uid");
 					
-					attrdef = (DefaultBOAttributeDefinition) attributes_definition.get(attr_uid);
+					if (attr_uid != null)
+						attrdef = (DefaultBOAttributeDefinition) attributes_definition.get(attr_uid);
 				}
 	
 					// Recuperer les attributs de l'attribut (name, alias ...)
