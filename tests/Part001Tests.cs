@@ -141,6 +141,12 @@ namespace BackEndTests
             Assert.Equal("true", r.SelectSingleNode("MustDelete").InnerText);
             Assert.Equal("cgr", r.SelectSingleNode("ConversionType").InnerText);
 
+            // An extension that the catalogue does not list is converted too: to the 3D format, or kept when native.
+            r = await Post(_serve.Url, Request("Path", "stl", "<Path value=\"" + part + "\"/>"));
+            Assert.Equal("DTU DTU cgr\nwheel part", ServerFile(Data(r, "OK")));
+            r = await Post(_serve.Url, Request("Path", "stl", "<Native>true</Native><Path value=\"" + part + "\"/>"));
+            Assert.Equal("DTU DTU stl\nwheel part", ServerFile(Data(r, "OK")));
+
             // A DMU is always converted: a builder process asks for the assembly format.
             r = await Post(_serve.Url, Request("DMU", "CATProduct", "<Process value=\"builder\"/><Parameters><Parameter name=\"level\" value=\"2\"/></Parameters>"));
             Assert.Equal("DTU DTU 3dxml\nUID/RemoteFile/default/model.CATProduct", ServerFile(Data(r, "OK")));

@@ -77,6 +77,9 @@ namespace com.quavanex.enovtranslationservices {
                 System.Console.WriteLine("I/O Error when trying to read the ViewerFormatSupport.xml file");
                 e.printStackTrace();
             }
+            // An extension the catalogue does not list takes the catalogue's defaults (3D, converted by a DTU).
+            if (format == null)
+                format = new SupportedFormat(upperType);
             if (XMLRequest.isNative() || isDirectLoadable) {
                 conversionType = format.getExtension().ToLower();
                 isAssembly = format.isAssembly();            
