@@ -225,6 +225,14 @@ namespace BackEndTests
             Assert.Null(com.quavanex.PPRNBbase.attributes.PPRAttributes.getAttributeNlsValue(null, def, 0, "x"));
         }
 
+        [Fact]
+        public void ViewerOpenAndAddCommandsDiffer()
+        {
+            var n = new com.quavanex.PPRNBbase.notification.PPR3DVOpenDocsNotification(new PortalUID[0], com.quavanex.PPRNBbase.notification.PPR3DVOpenDocsNotification.ADD_DOC);
+            Assert.NotNull(n.getCommandID());
+            Assert.NotEqual(com.quavanex.PPRNBbase.notification.PPR3DVOpenDocsNotification.OPEN_DOC, n.getCommandID());
+        }
+
         // ---- the adapter registry ----
 
         private static CATEnvironment Env(string installPath)

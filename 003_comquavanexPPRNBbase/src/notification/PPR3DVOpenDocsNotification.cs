@@ -3,8 +3,7 @@ using System;
 namespace com.quavanex.PPRNBbase.notification
 {
 	/// <summary>
-	/// Carries documents with a command string; OPEN_DOC and ADD_DOC are never assigned here and
-	/// stay null.
+	/// Carries documents with a command string, OPEN_DOC or ADD_DOC.
 	/// </summary>
 	public class PPR3DVOpenDocsNotification: com.quavanex.catjdialog.CATHookupNotification
 	{
@@ -14,9 +13,9 @@ namespace com.quavanex.PPRNBbase.notification
 		[com.ms.vjsharp.cor.JavaFlags(0)]
 		public string _cmd;
 		
-		public static string OPEN_DOC;
+		public static string OPEN_DOC = "OPEN_DOC";
 		
-		public static string ADD_DOC;
+		public static string ADD_DOC = "ADD_DOC";
 
 		public PPR3DVOpenDocsNotification(): base("PPR3DVOpenDocsNotification")
 		{
