@@ -186,6 +186,7 @@ namespace BackEndTests
         [InlineData("abc", "abc", true)]
         [InlineData("abc", "xxabc", false)]
         [InlineData("abc", "abcxx", false)]
+        [InlineData("abc", "abcabc", false)]
         [InlineData("*", "anything", true)]
         public void TextFilterMatches(string filter, string text, bool matches)
         {

@@ -80,9 +80,10 @@ namespace com.quavanex.PPRNBbase.query.filter
 					{
 						// The last pattern is also searched at the very end of the text;
 						// endPosition >= newPosition keeps that end match from overlapping the
-						// earlier patterns.
+						// earlier patterns, and a pattern that also starts the text (no star)
+						// must be that same match, the whole text.
 						int endPosition = com.ms.vjsharp.lang.StringImpl.length(text) - com.ms.vjsharp.lang.StringImpl.length(this._filterPatterns[index]);
-						matchStatus = (matchStatus && endPosition >= newPosition && com.ms.vjsharp.lang.StringImpl.indexOf(text, this._filterPatterns[index], endPosition) == endPosition) ? true : false;
+						matchStatus = (matchStatus && endPosition >= newPosition && (index > 0 || this._mustStartWithFirstPattern == false || endPosition == newPosition) && com.ms.vjsharp.lang.StringImpl.indexOf(text, this._filterPatterns[index], endPosition) == endPosition) ? true : false;
 					}
 					// The next search starts after this match, so patterns cannot overlap.
 					newPositionStart = newPosition + com.ms.vjsharp.lang.StringImpl.length(this._filterPatterns[index]);
