@@ -187,6 +187,18 @@ namespace BackEndTests
             Assert.Equal(new[] { "Files by name", "Files by conditions", "Files by attribute list", "Files by identity card", "Documents by conditions", "Documents by attribute list", "Plans" }, ShownNodes(tree, tree.getShownChildren(tree.getRoot()).elementAt(0)));
         }
 
+        // A root of the RootList whose UID has no parameters is shown under the default label.
+        [Fact]
+        public void ObjectTreeShowsARootWithoutNicknameUnderTheDefaultLabel()
+        {
+            Directory.CreateDirectory(Path.Combine(_work, "install", "resources", "uiproperties"));
+            File.WriteAllText(Path.Combine(_work, "install", "resources", "uiproperties", "BaseTreeUIProperties.xml"),
+                "<UIProperties Name=\"BaseTreeUIProperties\"><List Name=\"RootList\"><Prop Name=\"UID/RemoteFile/default/root.DEFAULTTREEROOT\"/></List></UIProperties>");
+            CATTree tree = (CATTree)CATDialogBuilder.open(Session("demo"), "PPRObjectTree", null).getChild("objects");
+            tree.expandKey("root");
+            Assert.Equal(new[] { "No Nickname" }, ShownNodes(tree, tree.getRoot()));
+        }
+
         private sealed class Widget : PPRWidgetDialogContextIF
         {
             private readonly string _name;

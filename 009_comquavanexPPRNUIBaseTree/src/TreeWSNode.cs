@@ -50,9 +50,7 @@ public class TreeWSNode : GraphNodeIF, PPRTreeNodeIF
 
 		_icon = com.quavanex.PPRNBbase.icon.IconsServices.getIconName(session, _uid.getType()); 
 		Hashtable parameters = uid.extractParameters();
-		// The parameters table is read without a null check, so a UID with no parameters fails
-		// here.
-		_name 	  = (string)parameters.get("Nickname"); 
+		_name 	  = (parameters == null) ? null : (string)parameters.get("Nickname"); 
 		if (_name == null)
 		    	_name 	  = "No Nickname"; 
 			
