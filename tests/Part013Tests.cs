@@ -393,6 +393,22 @@ namespace BackEndTests
             Assert.Equal(4, ro.getValueAsInt(2));
             // A cloned iterator of a group view still gives the group's records.
             Assert.Equal(25, ((IRecord)readOnly.getIterator(false).cloneIterator().next()).getValueAsInt(1));
+
+            // A value notice names the column by its place in the group, not in the source.
+            var roSeen = new ValueIndices();
+            var seen = new ValueIndices();
+            readOnly.addRecordListValueChangeListener(roSeen);
+            group.addRecordListValueChangeListener(seen);
+            r.setValueByName("dim.h", new java.lang.Integer(21));
+            Assert.Equal(new[] { 1 }, roSeen.Seen);
+            Assert.Equal(new[] { 1 }, seen.Seen);
+        }
+
+        private sealed class ValueIndices : RecordListValueChangeListener
+        {
+            public readonly System.Collections.Generic.SortedSet<int> Seen = new System.Collections.Generic.SortedSet<int>();
+            public void beforeChange(RecordListValueChangeEvent e) { Seen.Add(e.getIndex()); }
+            public void afterChange(RecordListValueChangeEvent e) { Seen.Add(e.getIndex()); }
         }
 
         [Fact]

@@ -248,7 +248,8 @@ namespace com.jalvovan.client.api.recordlist
 			// summary notice follows when events come back on.
 			if (enableEventsMode)
 			{
-				fireAfterChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex()));
+				// The source's column index becomes this group's position (-1 for a column outside it).
+				fireAfterChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex() < 0 ? e.getIndex() : ((IMutableColumnsManager)columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 			else
 			{
@@ -260,7 +261,7 @@ namespace com.jalvovan.client.api.recordlist
 			// Before-notices are dropped, not replayed, while events are off.
 			if (enableEventsMode)
 			{
-				fireBeforeChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex()));
+				fireBeforeChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IMutableRecord)e.getRecordChanged()), e.getIndex() < 0 ? e.getIndex() : ((IMutableColumnsManager)columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 		}
 		public virtual void enableMutableRecordListEvents(bool enable)

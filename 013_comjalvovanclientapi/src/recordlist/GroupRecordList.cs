@@ -246,7 +246,8 @@ namespace com.jalvovan.client.api.recordlist
 		{
 			if (recordListEvents)
 			{
-				fireAfterChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IRecord)e.getRecordChanged()), e.getIndex()));
+				// The source's column index becomes this group's position (-1 for a column outside it).
+				fireAfterChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IRecord)e.getRecordChanged()), e.getIndex() < 0 ? e.getIndex() : ((IMutableColumnsManager)columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 			else
 			{
@@ -257,7 +258,7 @@ namespace com.jalvovan.client.api.recordlist
 		{
 			if (recordListEvents)
 			{
-				fireBeforeChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IRecord)e.getRecordChanged()), e.getIndex()));
+				fireBeforeChange(new com.jalvovan.client.api.recordlist.events.RecordListValueChangeEvent(this, getRecordFromWR((IRecord)e.getRecordChanged()), e.getIndex() < 0 ? e.getIndex() : ((IMutableColumnsManager)columns).getTrueIndexOfColumn(e.getIndex())));
 			}
 		}
 	}
