@@ -404,6 +404,21 @@ namespace BackEndTests
             Assert.Equal(new[] { 1 }, seen.Seen);
         }
 
+        [Fact]
+        public void GroupViewCopyRenamesOnlyItsOwnColumns()
+        {
+            var columns = new MutableColumns();
+            columns.addColumn("name", java.lang.Class.FromType(typeof(string)));
+            columns.addColumn("dim.dimw", java.lang.Class.FromType(typeof(java.lang.Integer)));
+            var list = new MutableRecordList(columns);
+            list.addRecord().setValueAsInt(1, 30);
+            IMutableRecordList group = RecordListUtils.getRecordListByGroup(list, "dim");
+            var copy = (IMutableRecordList)group.MemberwiseClone();
+            Assert.Equal(0, copy.getColumns().indexOf("w"));
+            Assert.Equal(0, group.getColumns().indexOf("dimw"));
+            Assert.Equal(30, ((IMutableRecord)copy.getIterator(false).next()).getValueAsInt(0));
+        }
+
         private sealed class ValueIndices : RecordListValueChangeListener
         {
             public readonly System.Collections.Generic.SortedSet<int> Seen = new System.Collections.Generic.SortedSet<int>();

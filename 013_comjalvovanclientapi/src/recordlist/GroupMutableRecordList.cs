@@ -138,9 +138,9 @@ namespace com.jalvovan.client.api.recordlist
 		}
 		public virtual object MemberwiseClone()
 		{
-			// A shallow copy shares source, wrapper cache and listener lists with this view, so
-			// renaming its columns below also renames them here.
-			IMutableRecordList copy = (IMutableRecordList)base.MemberwiseClone();
+			// The copy shares only the source; it gets its own group columns, so renaming them below
+			// leaves this view's columns as they are.
+			IMutableRecordList copy = new GroupMutableRecordList(source, new GroupMutableColumns(source.getColumns(), group));
 			int groupLength = com.ms.vjsharp.lang.StringImpl.length(com.ms.vjsharp.lang.StringImpl.trim(group));
 			// A blank or all-space group means no prefix, so names are left as they are.
 			if (groupLength != 0)
