@@ -258,6 +258,8 @@ namespace BackEndTests
             Assert.Null(record.getValueByName("weight"));
             record.setValueAsDouble(2, 0.5);
             Assert.Equal(0.5, record.getValueAsDouble(2));
+            record.getColumns().clear();
+            Assert.Throws<MutableRecordException>(() => record.setValue(0, "x"));
         }
 
         [Fact]

@@ -137,6 +137,12 @@ namespace com.jalvovan.client.api.recordlist
 
 		public virtual void clear()
 		{
+			// Each column's manager entry and listener go with it, as in removeColumn.
+			for (int i = columns.size() - 1; i >= 0; i--)
+			{
+				removeColumnFromManager(i);
+				get(i).removePropertyChangeListener(this);
+			}
 			columns.clear();
 		}
 
