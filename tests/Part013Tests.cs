@@ -395,6 +395,8 @@ namespace BackEndTests
             Assert.Equal(4, ro.getValueAsInt(2));
             // A cloned iterator of a group view still gives the group's records.
             Assert.Equal(25, ((IRecord)readOnly.getIterator(false).cloneIterator().next()).getValueAsInt(1));
+            // So does a copy of the view.
+            Assert.Equal(30, ((IRecord)((IRecordList)readOnly.MemberwiseClone()).getIterator(false).next()).getValueAsInt(0));
 
             // A value notice names the column by its place in the group, not in the source.
             var roSeen = new ValueIndices();

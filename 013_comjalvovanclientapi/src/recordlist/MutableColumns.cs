@@ -148,12 +148,13 @@ namespace com.jalvovan.client.api.recordlist
 
 		public override object MemberwiseClone()
 		{
-			// Deep copy: each column is cloned, and the copy gets its own listener wiring and
-			// manager entries.
+			// Deep copy: each column is cloned, and the copy gets its own listener wiring and a
+			// copy of the manager entries.
 			MutableColumns mutableColumns = new MutableColumns();
 			for (int i = 0; i < size(); i++)
 			{
 				mutableColumns.addColumn((IMutableColumn) get(i).MemberwiseClone(), i);
+				mutableColumns.setTrueIndexOfColumn(i, getIndexOfColumn(i));
 			}
 			return (object) mutableColumns;
 		}
