@@ -347,6 +347,19 @@ namespace BackEndTests
             Assert.Equal(0, added);
             list.enableMutableRecordListEvents(true);
             Assert.Equal(1, added);
+
+            // Group views pass the replayed notice (no record) on.
+            int groupAdded = 0;
+            var groupCounter = new Counter(() => groupAdded++);
+            IRecordList readOnly = list.getRecordList();
+            RecordListUtils.getRecordListByGroup(list, "x").addRecordListChangeListener(groupCounter);
+            RecordListUtils.getRecordListByGroup(readOnly, "x").addRecordListChangeListener(groupCounter);
+            readOnly.enableRecordListEvents(false);
+            list.enableMutableRecordListEvents(false);
+            list.addRecord();
+            list.enableMutableRecordListEvents(true);
+            readOnly.enableRecordListEvents(true);
+            Assert.Equal(2, groupAdded);
         }
 
         private sealed class Counter : RecordListChangeListener

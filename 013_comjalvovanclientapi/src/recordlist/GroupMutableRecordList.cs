@@ -232,6 +232,9 @@ namespace com.jalvovan.client.api.recordlist
 		/// </summary>
 		private IMutableRecord getRecordFromWR(IMutableRecord record)
 		{
+			// The summary notice replayed when events come back on carries no record.
+			if (record == null)
+				return null;
 			IMutableRecord wrapper = null;
 			wrapper = (IMutableRecord)wrs.get(record);
 			if (wrapper == null)

@@ -183,6 +183,9 @@ namespace com.jalvovan.client.api.recordlist
 		}
 		private IRecord getRecordFromWR(IRecord record)
 		{
+			// The summary notice replayed when events come back on carries no record.
+			if (record == null)
+				return null;
 			IRecord wrapper = null;
 			wrapper = (IRecord)wrs.get(record);
 			if (wrapper == null)
