@@ -348,17 +348,15 @@ namespace BackEndTests
             list.enableMutableRecordListEvents(true);
             Assert.Equal(1, added);
 
-            // Group views pass the replayed notice (no record) on.
+            // The read-only view and group views pass the replayed notices (no record) on.
             int groupAdded = 0;
             var groupCounter = new Counter(() => groupAdded++);
             IRecordList readOnly = list.getRecordList();
             RecordListUtils.getRecordListByGroup(list, "x").addRecordListChangeListener(groupCounter);
             RecordListUtils.getRecordListByGroup(readOnly, "x").addRecordListChangeListener(groupCounter);
-            readOnly.enableRecordListEvents(false);
             list.enableMutableRecordListEvents(false);
-            list.addRecord();
+            list.addRecord().setValue(0, "nut");
             list.enableMutableRecordListEvents(true);
-            readOnly.enableRecordListEvents(true);
             Assert.Equal(2, groupAdded);
         }
 

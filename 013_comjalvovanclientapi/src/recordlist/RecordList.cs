@@ -82,8 +82,9 @@ namespace com.jalvovan.client.api.recordlist {
       // When record list events are switched off, nothing is fired; the change is only flagged so
       // it can be noticed later.
       if (recordListEvents) {
-        // A null event is passed on unchanged, because there is no record to unwrap from it.
-        if (e == null)
+        // A null event, or the summary one replayed when events come back on, is passed on
+        // unchanged, because there is no record to unwrap from it.
+        if (e == null || e.getRecordChanged() == null)
           fireAfterAdd(e);
         else
           fireAfterAdd(new RecordListChangeEvent(this, ((IMutableRecord)e.getRecordChanged()).getRecord()));
@@ -94,7 +95,7 @@ namespace com.jalvovan.client.api.recordlist {
 
     public virtual void afterRemove(RecordListChangeEvent e) {
       if (recordListEvents) {
-        if (e == null)
+        if (e == null || e.getRecordChanged() == null)
           fireAfterRemove(e);
         else
           fireAfterRemove(new RecordListChangeEvent(this, ((IMutableRecord)e.getRecordChanged()).getRecord()));
@@ -123,9 +124,9 @@ namespace com.jalvovan.client.api.recordlist {
 
     public virtual void afterChange(RecordListValueChangeEvent e) {
       // The column index is copied over unchanged, and only the record is swapped for its plain
-      // form.
+      // form; the replayed summary notice carries none.
       if (recordListEvents)
-        fireAfterChange(new RecordListValueChangeEvent(this, ((IMutableRecord)e.getRecordChanged()).getRecord(), e.getIndex()));
+        fireAfterChange(new RecordListValueChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord)e.getRecordChanged()).getRecord(), e.getIndex()));
       else
         wasRecordValueChanged = true;
     }
