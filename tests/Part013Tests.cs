@@ -408,6 +408,9 @@ namespace BackEndTests
             Assert.Equal(25, ((IRecord)readOnly.getIterator(false).cloneIterator().next()).getValueAsInt(1));
             // So does a copy of the view.
             Assert.Equal(30, ((IRecord)((IRecordList)readOnly.MemberwiseClone()).getIterator(false).next()).getValueAsInt(0));
+            // A column added to the source after the view's columns were read joins them.
+            columns.addColumn("dim.e", java.lang.Class.FromType(typeof(java.lang.Integer)));
+            Assert.Equal(4, readOnly.getColumns().size());
 
             // A value notice names the column by its place in the group, not in the source.
             var roSeen = new ValueIndices();

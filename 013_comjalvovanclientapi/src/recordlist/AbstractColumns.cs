@@ -181,12 +181,13 @@ namespace com.jalvovan.client.api.recordlist
         }
 
         /// <summary>
-        /// The incoming event source must be an IMutableColumn, otherwise the cast throws.
+        /// The incoming event source must be an IMutableColumn, otherwise the cast throws; the
+        /// summary notice replayed when events come back on carries none.
         /// </summary>
         public virtual void afterAdd(ColumnsChangeEvent e)
         {
             if (columnsEvents)
-                fireAfterAdd(new ColumnsChangeEvent(this, ((IMutableColumn) e.getColumnChanged()).getColumn()));
+                fireAfterAdd(new ColumnsChangeEvent(this, e.getColumnChanged() == null ? null : ((IMutableColumn) e.getColumnChanged()).getColumn()));
             else
                 wasColumnAdded = true;
         }
@@ -194,7 +195,7 @@ namespace com.jalvovan.client.api.recordlist
         public virtual void afterRemove(ColumnsChangeEvent e)
         {
             if (columnsEvents)
-                fireAfterRemove(new ColumnsChangeEvent(this, ((IMutableColumn) e.getColumnChanged()).getColumn()));
+                fireAfterRemove(new ColumnsChangeEvent(this, e.getColumnChanged() == null ? null : ((IMutableColumn) e.getColumnChanged()).getColumn()));
             else
                 wasColumnRemoved = true;
         }
