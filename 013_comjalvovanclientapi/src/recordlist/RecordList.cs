@@ -82,12 +82,12 @@ namespace com.jalvovan.client.api.recordlist {
       // When record list events are switched off, nothing is fired; the change is only flagged so
       // it can be noticed later.
       if (recordListEvents) {
-        // A null event, or the summary one replayed when events come back on, is passed on
-        // unchanged, because there is no record to unwrap from it.
-        if (e == null || e.getRecordChanged() == null)
+        // A null event is passed on unchanged, because there is no record to unwrap from it; nor
+        // is there in the summary notice replayed when events come back on.
+        if (e == null)
           fireAfterAdd(e);
         else
-          fireAfterAdd(new RecordListChangeEvent(this, ((IMutableRecord)e.getRecordChanged()).getRecord()));
+          fireAfterAdd(new RecordListChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord)e.getRecordChanged()).getRecord()));
       }
       else
         wasRecordChanged = true;
@@ -95,10 +95,10 @@ namespace com.jalvovan.client.api.recordlist {
 
     public virtual void afterRemove(RecordListChangeEvent e) {
       if (recordListEvents) {
-        if (e == null || e.getRecordChanged() == null)
+        if (e == null)
           fireAfterRemove(e);
         else
-          fireAfterRemove(new RecordListChangeEvent(this, ((IMutableRecord)e.getRecordChanged()).getRecord()));
+          fireAfterRemove(new RecordListChangeEvent(this, e.getRecordChanged() == null ? null : ((IMutableRecord)e.getRecordChanged()).getRecord()));
       }
       else
         wasRecordChanged = true;
