@@ -278,6 +278,28 @@ namespace BackEndTests
             Assert.Equal(BOResult.FINISH, context.run(pid, Inputs()).getStatus());
         }
 
+        [Fact]
+        public void SubProcessThatGivesNoResultEndsInError()
+        {
+            Task("T9Form", "<BOForm><Renderer rendererType=\"XSL\" rendererFile=\"T9.xsl\"><message value=\"Hi\"/></Renderer></BOForm>");
+            Task("T9Child", "<BOProcess><BOProcess name=\"T9Child\"><BOProcessStep ObjectUID=\"T9Form\" ObjectName=\"Show\" ObjectType=\"BOForm\"/>"
+                + "<BOProcessStep ObjectUID=\"T9Form\" ObjectName=\"Again\" ObjectType=\"BOForm\"><inelementmap value=\"x\"/></BOProcessStep></BOProcess></BOProcess>");
+            Task("T9", "<BOProcess><BOProcess name=\"T9\"><BOProcessStep ObjectUID=\"T9Child\" ObjectName=\"Child\" ObjectType=\"BOProcess\"/></BOProcess></BOProcess>");
+            BOProcessContext context = ProcessManager.getProcessManager().getProcessUserContext();
+            Assert.Equal("T9Form/1", FormUid(Start(context, "T9", Inputs(), out var pid)));
+            BOResult failed = context.run(pid, Inputs());
+            Assert.Equal(BOResult.ERROR, failed.getStatus());
+            Assert.Contains("gave no result", failed.getXMLDescription());
+
+            Task("T9Bad", "<BOProcess><BOProcess name=\"T9Bad\"><BOProcessStep ObjectUID=\"T9Form\" ObjectName=\"Again\" ObjectType=\"BOForm\"><inelementmap value=\"x\"/></BOProcessStep></BOProcess></BOProcess>");
+            Task("T9b", "<BOProcess><BOProcess name=\"T9b\"><BOProcessStep ObjectUID=\"T9Bad\" ObjectName=\"Child\" ObjectType=\"BOProcess\"/></BOProcess></BOProcess>");
+            Assert.Equal(BOResult.ERROR, Start(context, "T9b", Inputs(), out _).getStatus());
+
+            Task("T9P", Process11("T9P", "", "<BOProcessStep ObjectUID=\"T9Child\" ObjectName=\"Child\" ObjectType=\"BOProcess\"/>"));
+            Assert.Equal("T9Form/1", FormUid(Start(context, "T9P", Inputs(), out var pid11)));
+            Assert.Equal(BOResult.ERROR, context.run(pid11, Inputs()).getStatus());
+        }
+
         private static double Evaluate(string expression, params string[] vars)
         {
             Expression e = ParseExpression.expression(new java.io.StreamTokenizer(new java.io.StringReader(expression)));

@@ -550,9 +550,9 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				System.Console.Out.WriteLine("^^^^^^^^^^^^^^^DefaultBOProcess stack_process.peek()!=this");
 				_result = ((BOProcess) stack_process.peek()).runForward(inputs);
 				// A status of 2 from the nested process means it has finished: it is popped and
-				// this process continues with its own next step; any other status is handed
-				// straight back to the caller, so the sub-process keeps control on the next call.
-				if (_result.getStatus() == 2)
+				// this process continues with its own next step; any other status, or no result, is
+				// handed straight back to the caller, so the sub-process keeps control on the next call.
+				if (_result != null && _result.getStatus() == 2)
 					stack_process.pop();
 				else
 					return _result;
@@ -702,7 +702,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 				// A sub-process runs on top of the stack until it finishes.
 				stack_process.push(i_object);
 				BOResult _subResult = ((BOProcess) i_object).start(inputs);
-				if (_subResult.getStatus() != 2)
+				if (_subResult == null || _subResult.getStatus() != 2)
 					return _subResult;
 				stack_process.pop();
 				return new DefaultBOResult(1, 1, _subResult.getXMLDescription());

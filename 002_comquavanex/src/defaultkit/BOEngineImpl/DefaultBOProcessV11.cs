@@ -514,7 +514,7 @@ namespace com.quavanex.defaultkit.BOEngineImpl
 			if (stack_process.peek() != this)
 			{
 				_result = ((BOProcess) stack_process.peek()).run(inputs);
-				if (_result.getStatus() == 2)
+				if (_result != null && _result.getStatus() == 2)
 				{
 					BOProcess proc = (BOProcess) stack_process.peek();
 					// dans le cas d'un processus de remonte d'erreurs
