@@ -270,6 +270,11 @@ namespace BackEndTests
             Assert.Equal("bolt nut washer", Names(list.getFilteredIterator(null, false)));
             Assert.Equal("nut washer bolt", Names(list.getSortedIterator(new ByQty(), false)));
             Assert.Equal("", Names(Parts().getSortedIterator(new ByQty(), false)));
+            IRecordListIterator found = list.getFilteredIterator(null, false);
+            Assert.True(found.find(new QtyAbove(10)));
+            Assert.True(found.findNext());
+            Assert.Equal("washer", Names(found));
+            Assert.False(found.findNext());
             list.clear();
             Assert.Equal(0, list.size());
         }

@@ -530,6 +530,9 @@ namespace com.jalvovan.client.api.recordlist
 
 			public virtual bool findNext()
 			{
+				// Still on the last match (find stepped back onto it): step over it first.
+				if (iterator.hasNext() && list.get(iterator.nextIndex()) == lastReturned)
+					next();
 				return this.find(this.condition);
 			}
 
